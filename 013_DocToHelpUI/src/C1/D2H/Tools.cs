@@ -1,0 +1,186 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Reflection;
+using System.Text;
+
+namespace C1.D2H
+{
+	/// <summary>
+	/// Provides various support methods
+	/// </summary>
+	internal class Tools
+	{
+		static readonly string HTMLDocumentDLL = C1.D2HGlobals.Installation.HTMLDocumentDLL;
+		static readonly string CHMConverterDLL = C1.D2HGlobals.Installation.CHMConverterDLL;
+		static readonly string RTFConverterDLL = C1.D2HGlobals.Installation.RTFConverterDLL;
+		static readonly string DBWorksDLLName  = C1.D2HGlobals.Installation.DBWorksDLLName;
+		
+		/// <summary>
+		/// Parameters are marshalled as wide strings to match the native exports; changing a
+		/// delegate signature breaks the call at run time, not at compile time.
+		/// </summary>
+		delegate int AddCSS([MarshalAs(UnmanagedType.LPWStr)] string docName, [MarshalAs(UnmanagedType.LPWStr)] string cssName, [MarshalAs(UnmanagedType.LPWStr)] string title);
+		delegate int ConvertToXHTMLMethod([MarshalAs(UnmanagedType.LPWStr)] string docName, [MarshalAs(UnmanagedType.LPWStr)] string styles);
+		delegate int EditHtmlHelpControlMethod(int hInstance, int hWnd, [MarshalAs(UnmanagedType.LPWStr)] string lpszTitle, [MarshalAs(UnmanagedType.LPWStr)] StringBuilder lpValue);
+
+		[DllImport("kernel32.dll")]
+		private static extern int LoadLibrary(string lpFileName);
+
+		[DllImport("kernel32.dll")]
+		private static extern int FreeLibrary(int module);
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi, ExactSpelling=true)]
+		private static extern int GetProcAddress(int hModule, String procName);
+
+		internal static string ConvertToD2H(IntPtr ownerForm, ConverterType type, object d2h)
+		{
+			switch (type)
+			{
+				case ConverterType.WexTech : return ConvertWexTechToD2H(d2h);
+				case ConverterType.RoboHtml: return ConvertHtmlHelpToD2H(ownerForm, true, d2h);
+				case ConverterType.HtmlHelp: return ConvertHtmlHelpToD2H(ownerForm, false, d2h);
+				case ConverterType.RoboWord: return ConvertWinHelpToD2H(ownerForm, true, d2h);
+				case ConverterType.WinHelp : return ConvertWinHelpToD2H(ownerForm, false, d2h);
+			}
+			
+			// Converter types without a case return an empty string instead of a project name.
+			return string.Empty;
+		}
+
+		internal static string ConvertWexTechToD2H(object d2h)
+		{
+			Type t = Type.GetTypeFromProgID(C1.D2HGlobals.ProgIDs.D2HConverter);
+			object conv = Activator.CreateInstance(t);
+			// The project property is set to false before Run is invoked.
+			t.InvokeMember("ShowProject", BindingFlags.SetProperty, null, conv, new object[] {false});
+			t.InvokeMember("Run", BindingFlags.InvokeMethod, null, conv, new object[] {d2h});
+
+			object obj = t.InvokeMember("ProjectName", BindingFlags.GetProperty, null, conv, null);
+			// A result that is not a string comes back as null.
+			return obj as string;
+		}
+
+		internal static string ConvertHtmlHelpToD2H(IntPtr ownerForm, bool isRoboHelp, object d2h)
+		{
+			Assembly a = Assembly.LoadFrom(CHMConverterDLL);
+			Type t = a.GetType(C1.D2HGlobals.TypeNames.CHMConverter);
+			object conv = Activator.CreateInstance(t);
+			return t.InvokeMember("Run", BindingFlags.InvokeMethod, null, conv, new object[] {ownerForm, isRoboHelp, d2h}) as string;
+		}
+
+		internal static string ConvertWinHelpToD2H(IntPtr ownerForm, bool isRoboHelp, object d2h)
+		{
+			Assembly a = Assembly.LoadFrom(RTFConverterDLL);
+			Type t = a.GetType(C1.D2HGlobals.TypeNames.WinHelpConverter);
+			object conv = Activator.CreateInstance(t);
+			return t.InvokeMember("Run", BindingFlags.InvokeMethod, null, conv, new object[] {ownerForm, isRoboHelp, d2h}) as string;
+		}
+
+		internal static void CompactDatabase(string fileName)
+		{
+			string tempFile = System.IO.Path.GetTempFileName();
+			// GetTempFileName creates the file; it is deleted so that the compaction can create
+			// the target itself under the reserved unique name.
+			System.IO.File.Delete(tempFile);
+
+			Type t = Type.GetTypeFromProgID(C1.D2HGlobals.ProgIDs.JetEngine);
+			object comp = Activator.CreateInstance(t);
+			t.InvokeMember("CompactDatabase", BindingFlags.InvokeMethod, null, comp, new object[] {
+				string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}", fileName),
+				string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Engine Type=5", tempFile)});
+
+			// The compacted copy overwrites the original only after CompactDatabase returns; if it
+			// throws, the original file is left untouched.
+			System.IO.File.Copy(tempFile, fileName, true);
+			System.IO.File.Delete(tempFile);
+		}
+
+		public static bool AttachCSS(string filePath, string cssPath, string title)
+		{
+			// Stays -1 unless the native call runs and returns, so a missing library, a missing
+			// export or any exception all make the method return false; only a native result of 0
+			// counts as success.
+			int result = -1;
+			int HMod = LoadLibrary(HTMLDocumentDLL);
+			
+			if (HMod > 0)
+			{
+				try
+				{
+					// GetProcAddress binds by exact ANSI name, so this string must match the
+					// export name in the library exactly.
+					int entryPoint = GetProcAddress(HMod, "AddCSS");
+					AddCSS method = (AddCSS)Marshal.GetDelegateForFunctionPointer((IntPtr)entryPoint, typeof(AddCSS));
+					result = method(filePath, cssPath, title);
+				}
+				catch
+				{
+				}
+				
+				// The library is freed after the try block, whether the native call succeeded or
+				// threw, so each LoadLibrary here is paired with one FreeLibrary.
+				FreeLibrary(HMod);
+			}
+			
+			return result == 0;
+		}
+
+		public static bool ConvertToXHTML(string fileName, string styles)
+		{
+			// Same pattern as AttachCSS: -1 means the library, the export or the call failed, and
+			// only a native result of 0 returns true.
+			int result = -1;
+			int HMod = LoadLibrary(HTMLDocumentDLL);
+
+			if (HMod > 0)
+			{
+				try
+				{
+					int entryPoint = GetProcAddress(HMod, "ConvertToXHTML");
+					ConvertToXHTMLMethod method = (ConvertToXHTMLMethod)Marshal.GetDelegateForFunctionPointer((IntPtr)entryPoint, typeof(ConvertToXHTMLMethod));
+					result = method(fileName, styles);
+				}
+				catch
+				{
+				}
+
+				FreeLibrary(HMod);
+			}
+
+			return result == 0;
+		}
+
+		public static string EditHtmlHelpControl(IntPtr hInstance, IntPtr hWnd, string title)
+		{
+			string dialogData = string.Empty;
+			int HMod = LoadLibrary(DBWorksDLLName);
+			
+			if (HMod > 0)
+			{
+				try
+				{
+					int entryPoint = GetProcAddress(HMod, "EditHtmlHelpControl");
+					EditHtmlHelpControlMethod method = (EditHtmlHelpControlMethod)Marshal.GetDelegateForFunctionPointer((IntPtr)entryPoint, typeof(EditHtmlHelpControlMethod));
+					// The native side writes the dialog data into this buffer, which is sized at
+					// 2048 characters.
+					StringBuilder builder = new StringBuilder(2048);
+
+					// Unlike the other native calls, a nonzero result means success here; on zero
+					// or on any failure the method returns an empty string.
+					if (method(hInstance.ToInt32(), hWnd.ToInt32(), title, builder) != 0)
+					{
+						dialogData = builder.ToString();
+					}
+				}
+				catch
+				{
+				}
+
+				FreeLibrary(HMod);
+			}
+
+			return dialogData;
+		}
+	}
+}
