@@ -5,4 +5,11 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build D2H.sln -c Release -nologo -v:q
 cd bin/Release
-xvfb-run -a mono xunit/xunit.console.exe D2H.Tests.dll -parallel none -noappdomain "$@"
+set +e
+xvfb-run -a mono xunit/xunit.console.exe D2H.Tests.dll -parallel none -noappdomain "$@" | tee /tmp/d2h-tests.log
+rc=${PIPESTATUS[0]}
+set -e
+# The closing line: "tests: N passed, N failed, N skipped".
+grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/d2h-tests.log | tail -1 |
+  awk -F'[:,] *' '{ printf "tests: %d passed, %d failed, %d skipped\n", $2-$4-$6-$8, $4+$6, $8 }'
+exit $rc

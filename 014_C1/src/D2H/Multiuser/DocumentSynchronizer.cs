@@ -4,7 +4,6 @@ using System.Collections;
 #if TFS
 using C1.D2H.Multiuser.VersionControl.TFS;
 #else
-using C1.D2H.Multiuser.VersionControl.TFS2010;
 #endif
 
 using System.Windows.Forms;

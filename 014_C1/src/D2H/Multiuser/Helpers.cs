@@ -5,7 +5,6 @@ namespace C1.D2H.Multiuser
 	using System.Threading;
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
-	using C1.D2H.WebDav;
 
 	public class Util
 	{

@@ -8,7 +8,6 @@ using System.Threading;
 using System.IO;
 using System.Text;
 using System.Net;
-using C1.D2H.Multiuser.IO;
 
 
 namespace C1.D2H.Multiuser

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-using Const = C1.D2H.Multiuser.MultiuserConst;
-using Utils = C1.D2H.Multiuser.Utils;
+using Const = C1.D2H.Multiuser.Const;
+using Utils = global::Utils;
 
 namespace C1.D2H.Multiuser.GUI
 {

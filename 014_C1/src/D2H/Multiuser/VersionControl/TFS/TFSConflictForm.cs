@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.TeamFoundation.VersionControl.Client;
 using System.IO;
 
-using C1.Util.Win;
 
 
 namespace C1.D2H.Multiuser.VersionControl.TFS

@@ -8,7 +8,6 @@ using Microsoft.TeamFoundation.VersionControl.Client;
 using Microsoft.TeamFoundation.VersionControl.Common;
 using C1.D2H.Multiuser.GUI;
 using C1.D2H.Multiuser.VersionControl.TFS;
-using D2HMultiAuthor;
 using C1.D2H.Multiuser;
 using System.ComponentModel;
 

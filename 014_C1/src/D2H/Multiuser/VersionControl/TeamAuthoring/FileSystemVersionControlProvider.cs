@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using C1.D2H.Multiuser.RemoteHelp;
 using C1.D2H.Multiuser;
 
 namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring

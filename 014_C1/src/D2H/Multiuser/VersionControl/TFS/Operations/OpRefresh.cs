@@ -2,7 +2,6 @@ using C1.D2H.Multiuser.GUI;
 using System.Windows.Forms;
 using Microsoft.TeamFoundation.VersionControl.Client;
 using C1.D2H.Multiuser.VersionControl.TFS;
-using C1.Util.Win;
 
 namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 {

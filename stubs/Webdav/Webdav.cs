@@ -1,0 +1,2 @@
+// Stand-in for the WebDAV client library Independentsoft.Webdav.
+namespace Independentsoft.Webdav { internal class Placeholder { } }

@@ -1,0 +1,80 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The batch runner (001) run as a user runs it: it finds the engine through the installation key,
+	/// hands it the command line and relays its output and exit code.
+	/// </summary>
+	public class BatchRunnerTests
+	{
+		private static string Run(string installPath, out int exitCode, params string[] args)
+		{
+			if (installPath != null)
+			{
+				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(C1.D2HGlobals.GlobalConst.RegistryInstallKey))
+					key.SetValue(string.Empty, installPath);
+			}
+			try
+			{
+				string exe = Path.Combine(Path.GetDirectoryName(typeof(BatchRunnerTests).Assembly.Location), "D2HRunner.exe");
+				ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+				psi.UseShellExecute = false;
+				psi.RedirectStandardOutput = true;
+				using (Process p = Process.Start(psi))
+				{
+					string output = p.StandardOutput.ReadToEnd();
+					p.WaitForExit();
+					exitCode = p.ExitCode;
+					return output;
+				}
+			}
+			finally
+			{
+				if (installPath != null)
+					Registry.LocalMachine.DeleteSubKeyTree(C1.D2HGlobals.GlobalConst.RegistryInstallKey, false);
+			}
+		}
+
+		[Fact]
+		public void ReportsWhenNotInstalled()
+		{
+			int exitCode;
+			string output = Run(null, out exitCode, "project.d2h", "NetHelp");
+			Assert.Contains("Doc-To-Help is not registered", output);
+			Assert.Equal(1, exitCode);
+		}
+
+		[Fact]
+		public void ReportsWhenEngineMissing()
+		{
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "d2hrunner_" + Guid.NewGuid().ToString("N"))).FullName;
+			int exitCode;
+			string output = Run(folder, out exitCode, "project.d2h");
+			Assert.StartsWith("Error running Doc-To-Help:", output);
+			Assert.Equal(1, exitCode);
+		}
+
+		[Fact]
+		public void PassesArgumentsAndRelaysEngineOutput()
+		{
+			// The engine's place is taken by a script that echoes its arguments and announces a word processor.
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "d2hrunner_" + Guid.NewGuid().ToString("N"))).FullName;
+			string engine = Path.Combine(folder, C1.D2HGlobals.GlobalConst.D2HExeName);
+			File.WriteAllText(engine, "#!/bin/sh\necho \"D2H:Word opened:999999\"\nfor a in \"$@\"; do echo \"arg=$a\"; done\nexit 3\n");
+			Process.Start("chmod", "+x \"" + engine + "\"").WaitForExit();
+
+			int exitCode;
+			string output = Run(folder, out exitCode, "-build", "my project.d2h", "NetHelp");
+			Assert.Contains("arg=-build", output);
+			Assert.Contains("arg=my project.d2h", output);
+			Assert.Contains("arg=NetHelp", output);
+			Assert.DoesNotContain("Word opened", output);
+			Assert.Equal(3, exitCode);
+		}
+	}
+}
