@@ -31,6 +31,10 @@ using System.Runtime.InteropServices;
 
 [assembly: ComVisible(false)]
 
+// The main program uses the theme classes shared with it (ToolbarCommands, IconStrip, CustomDocumentEditor, Theme).
+[assembly: InternalsVisibleTo("DocToHelp")]
+[assembly: InternalsVisibleTo("D2H.Tests")]
+
 //
 // In order to sign your assembly you must specify a key to use. Refer to the 
 // Microsoft .NET Framework documentation for more information on assembly signing.

@@ -1,5 +1,5 @@
 using System;
-using Calrezo.DocToHelpAddIn.Word;
+using Microsoft.Office.Interop.Word;
 
 namespace C1
 {

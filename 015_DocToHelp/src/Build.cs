@@ -97,6 +97,9 @@ namespace DocToHelp
         d2hSourceDitaMap = 6,
         d2hSourcePluggable = 9,
         d2hSourceXHTML = 10,
+        // The engine's table of contents as a document: its topics' URLs are not relative to a
+        // source folder. No caller gives its number; it is set apart from the source types.
+        ST_TOC = 12,
     }
 
     /// <summary>

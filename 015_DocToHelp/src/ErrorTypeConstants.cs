@@ -10,6 +10,10 @@ namespace DocToHelp
         // Fields
         d2hErrorNote,
         d2hErrorWarning,
-        d2hErrorSevere
+        d2hErrorSevere,
+        // The same three levels under the names the XML source plug-in logs with.
+        c1Info = d2hErrorNote,
+        c1Warning = d2hErrorWarning,
+        c1Error = d2hErrorSevere
     }
 }

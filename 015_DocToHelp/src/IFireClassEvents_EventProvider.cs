@@ -233,7 +233,7 @@ using System.Collections;
 
 		public void Dispose()
 		{
-			this.Finalize();
+			this.Release();
 			GC.SuppressFinalize(this);
 		}
 	}

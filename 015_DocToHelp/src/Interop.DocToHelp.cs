@@ -267,6 +267,18 @@ namespace DocToHelp {
         [DispIdAttribute(66)]
         [TypeLibFuncAttribute(TypeLibFuncFlags.FHidden)]
         public virtual extern bool IsSourcePath([MarshalAs(UnmanagedType.BStr)] string Path);
+
+        /// <summary>
+        /// The build events of IFireClassEvents_Event; the runtime joins them to the server's
+        /// connection point.
+        /// </summary>
+        public virtual extern event IFireClassEvents_OnAbortEventHandler OnAbort;
+
+        public virtual extern event IFireClassEvents_OnBuildMessageEventHandler OnBuildMessage;
+
+        public virtual extern event IFireClassEvents_OnBuildProgressEventHandler OnBuildProgress;
+
+        public virtual extern event IFireClassEvents_OnBuildEndEventHandler OnBuildEnd;
     }
 
     /// <summary>

@@ -71,14 +71,14 @@ namespace DocToHelp
         Documents Documents { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(2)] get; }
 
         /// <summary>
-        /// IndexerName only renames the indexer's metadata property to Styles, so C# callers write
-        /// project[...] while late-bound callers see Styles. The optional VARIANT argument may be
-        /// omitted, in which case interop passes Type.Missing as a "parameter not found" VARIANT
-        /// instead of null.
+        /// Styles is an indexed property of the server (DispId 3), read through its accessor
+        /// get_Styles, which is how callers name it. The optional VARIANT argument may be omitted,
+        /// in which case interop passes Type.Missing as a "parameter not found" VARIANT instead of
+        /// null.
         /// </summary>
-        [IndexerName("Styles")]
-        [DispId(3)]
-        Styles this[[MarshalAs(UnmanagedType.Struct), Optional] object All] { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(3)] get; }
+        [DispId(3), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Styles get_Styles([MarshalAs(UnmanagedType.Struct), Optional] object All);
 
         [DispId(4)]
         Keywords Keywords { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(4)] get; }

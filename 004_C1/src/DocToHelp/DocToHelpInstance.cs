@@ -936,7 +936,7 @@ namespace DocToHelp
 				while (true)
 				{
 					System.Threading.Thread.Sleep(first ? 100 : 20);
-					Application.DoEvents();
+					System.Windows.Forms.Application.DoEvents();
 					int r = (int)InvokeMethod(_d2h,
 						Command.GetCommandRunning, null);
 
@@ -1604,6 +1604,9 @@ namespace DocToHelp
 
 		[DllImport("user32", EntryPoint = "ShowWindow")]
 		public static extern int ShowWindow(int hwnd, int cmdShow);
+
+		/// <summary>The ShowWindow commands used here.</summary>
+		internal enum WindowShow { SW_HIDE = 0, SW_SHOWNORMAL = 1 }
 
 		internal class Style
 		{

@@ -1,5 +1,5 @@
 using System;
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace DocletAPI
 {

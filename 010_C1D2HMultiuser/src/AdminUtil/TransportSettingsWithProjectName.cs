@@ -39,7 +39,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 		/// </summary>
 		public TransportSettingsWithProjectName(RecentProjectItem item) : this(item.Path)
 		{
-			MainSettings.ServerLocation = item.Type == ServerType.SharedFolder ? ServerLocation.WebDavFolder : ServerLocation.SharedFolder;
+			MainSettings.ServerLocation = item.Type == RecentProjectType.Local ? ServerLocation.SharedFolder : ServerLocation.WebDavFolder;
 			if (MainSettings.ServerLocation == ServerLocation.WebDavFolder)
 			{
 				MainSettings.WindowsIntegratedAuthentication = item.IsWindowsAuthentication;

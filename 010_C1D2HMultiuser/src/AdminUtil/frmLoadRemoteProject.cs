@@ -511,7 +511,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 				return;
 			// Web entries go to the URL list. All other entries go to the shared-folder list.
 			foreach(RecentProjectItem item in repository.Items)
-				if (item.Type == RecentProjectItem.TransportType.Web)
+				if (item.Type == RecentProjectType.Remote)
 					cbProjectUrl.Items.Add(item);
 				else
 					cbSharedProject.Items.Add(item);

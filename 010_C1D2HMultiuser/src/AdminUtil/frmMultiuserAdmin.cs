@@ -9,6 +9,7 @@ using System.Net;
 using C1.D2H.Multiuser.GUI;
 using C1.Util.Localization;
 using DocToHelp;
+using Application = System.Windows.Forms.Application;
 using C1.D2H;
 using C1.Util;
 using Microsoft.Win32;
@@ -1049,7 +1050,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if (this._tracer != null)
 			{
 				this._tracer.Text = AdminConst.taskOpenProject;
-				this._tracer.SetOperation(new OperationHandler(InitOperation));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(InitOperation));
 				this._tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				this._tracer.ShowDialog();
 			}
@@ -1598,7 +1599,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			{
 				OnExpandDirOperationClass o = new OnExpandDirOperationClass(this, node);
 				this._tracer.Text = Const.taskExpandFolder;
-				this._tracer.SetOperation(new OperationHandler(o.Action));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(o.Action));
 				this._tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				this._tracer.ShowDialog();
 				success = o.IsSuccess;
@@ -1731,7 +1732,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if(this._tracer != null && !this._tracer.Visible)
 			{
 				this._tracer.Text = Const.taskRefresh;
-				this._tracer.SetOperation(new OperationHandler(RefreshOperation));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(RefreshOperation));
 				this._tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				this._tracer.ShowDialog();
 			} 
@@ -1762,7 +1763,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if(this._tracer != null && !this._tracer.Visible)
 			{
 				this._tracer.Text = AdminConst.taskUnlockAll;
-				this._tracer.SetOperation(new OperationHandler(UnlockAllOperation));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(UnlockAllOperation));
 				this._tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				this._tracer.ShowDialog();
 			} 
@@ -1780,7 +1781,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if(this._tracer != null && !this._tracer.Visible)
 			{
 				this._tracer.Text = AdminConst.taskToggleLock;
-				this._tracer.SetOperation(new OperationHandler(ToggleLockOperation));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(ToggleLockOperation));
 				this._tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				this._tracer.ShowDialog();
 			} 
@@ -1861,7 +1862,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if(_tracer != null)
 			{
 				_tracer.Text = AdminConst.taskToggleLock;
-				_tracer.SetOperation(new OperationHandler(operClass.Action));
+				_tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(operClass.Action));
 				_tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				_tracer.ShowDialog();
 			}
@@ -1882,7 +1883,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if(_tracer != null)
 			{
 				_tracer.Text = AdminConst.taskToggleLock;
-				_tracer.SetOperation(new OperationHandler(operClass.Action));
+				_tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(operClass.Action));
 				_tracer.SetFinished(new CancelEventHandler(OperationFinished));
 				_tracer.ShowDialog();
 			}
@@ -2367,7 +2368,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			{
 				ProjectSynchronizer project = this._admin._project;
 				frmProgress tracer = this._admin._tracer;
-				DocToHelp.Application app = null;
+				global::DocToHelp.Application app = null;
 				IOperationProgress overallProgress = project.Tracer.CommonProgress;
 				bool success = false;
 				this._closeProgressDlg = true;
@@ -2603,7 +2604,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 		{
 			this._tracer.Text = AdminConst.UpgradeServerProjectCaption;
 			UpgradeProject uP = new UpgradeProject(this);
-			this._tracer.SetOperation(new OperationHandler(uP.Run));
+			this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(uP.Run));
 			this._tracer.SetFinished(new CancelEventHandler(uP.Finished));
 			this._tracer.ShowDialog();
 			this.UpdateResourceList();
@@ -2707,7 +2708,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			this._tracer.Text = AdminConst.DeleteBackupedFilesInRepositoryCaption;
 			DateTime zeroTime = frm.GetBarrierTime();
 			CleanBackupOperation cb = new CleanBackupOperation(frm.UseLimit, this, zeroTime, frm.Limit);
-			this._tracer.SetOperation(new OperationHandler(cb.Run));
+			this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(cb.Run));
 			this._tracer.SetFinished(new CancelEventHandler(cb.Finished));
 			this._tracer.ShowDialog();
 			this.UpdateResourceList();
@@ -3098,7 +3099,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 			{
 				this._prevSettings = null;
 				this._tracer.Text = AdminConst.RepositoryOptionsCaption;
-				this._tracer.SetOperation(new OperationHandler(GetSettingsFromRepository));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(GetSettingsFromRepository));
 				this._tracer.SetFinished(new CancelEventHandler(this.Finished));
 				this._tracer.ShowDialog();
 				if (!_result)
@@ -3114,7 +3115,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 				frmOptions frm = new frmOptions(vers.RepositorySettings.Backup);
 				_storeToRepository = frm.ShowDialog() == DialogResult.OK;
 
-				this._tracer.SetOperation(new OperationHandler(AfterSettingsChanging));
+				this._tracer.SetOperation(new C1.D2H.Multiuser.OperationHandler(AfterSettingsChanging));
 				this._tracer.SetFinished(new CancelEventHandler(this.Finished));
 				this._tracer.ShowDialog();
 				return _result;

@@ -7,7 +7,7 @@ using System.Diagnostics;
 using System.IO;
 using C1.Util.Localization;
 using C1.D2HGlobals;
-using C1.D2HGlobals.GlobalEnums;
+using static C1.D2HGlobals.GlobalEnums;
 
 
 namespace DocToHelpUI

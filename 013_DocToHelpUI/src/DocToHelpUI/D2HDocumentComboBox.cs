@@ -193,7 +193,7 @@ namespace DocToHelpUI
                     string msg = "";
                     // A sheet of unknown type takes this box's source/target mode. A sheet of the
                     // opposite type is rejected.
-                    if (styleSheet.Type == StyleSheetTypes.Unknown)
+                    if (styleSheet.Type == StyleSheetTypes.None)
                     {
                         if (_isSource)
                             styleSheet.Type = StyleSheetTypes.Source;

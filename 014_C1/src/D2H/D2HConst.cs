@@ -8,6 +8,15 @@ namespace C1.D2H
     /// </summary>
     internal class D2HConst
     {
+        // Help target types, as the [type] column of the targets table stores them
+        internal const short TargetTypeWinHelp = 0;
+        internal const short TargetTypeNetHelp = 1;
+        internal const short TargetTypeHtmlHelp = 2;
+        internal const short TargetTypeManual = 3;
+        internal const short TargetTypeMsHelp = 4;
+        internal const short TargetTypeJavaHelp = 5;
+        internal const short TargetTypeMsHelpViewer = 7;
+
         // Application constants
         internal static readonly string D2HProductName = C1Localizer.GetD2HString("VelteNor Doc-To-Help");
         /// <summary>

@@ -689,7 +689,21 @@ namespace C1.D2H
 			this._key = key.ToString();
 
 			// Unlike the file case, exceptions here are not caught and propagate to the caller.
-			AuthorizationRuleCollection keyRules = key.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+			AuthorizationRuleCollection keyRules;
+			try
+			{
+				keyRules = key.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+			}
+			catch (PlatformNotSupportedException)
+			{
+				// The registry keeps no access lists on this platform (Mono): the rights are the
+				// ones opening the key for writing grants.
+				RegistryKey writable = key.OpenSubKey(string.Empty, true);
+				this._regAllow = writable != null ? RegistryRights.FullControl : RegistryRights.ReadKey;
+				if (writable != null)
+					writable.Close();
+				return;
+			}
 
 			// get access rigts for User Name
 			foreach (RegistryAccessRule rule in keyRules)

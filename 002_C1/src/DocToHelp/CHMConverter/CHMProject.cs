@@ -13,7 +13,7 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Web;
 using Microsoft.Win32;
-using C1.Native.Html.NativeMethods;
+using static Native.Html.NativeMethods;
 using C1.Cryptography;
 using C1.D2H;
 using C1.Util;
@@ -437,11 +437,11 @@ namespace C1.DocToHelp.CHMConverter
             {
                 if (d2hProject != null)
                 {
-                    d2hProject.Dispose();
+                    ((IDisposable)d2hProject).Dispose();
                 }
 
                 // This always runs because _templates is created before the try block.
-                _templates.Dispose();
+                ((IDisposable)_templates).Dispose();
             }
         }
 
@@ -1242,7 +1242,7 @@ namespace C1.DocToHelp.CHMConverter
             }
             finally
             {
-                doc.Dispose();
+                ((IDisposable)doc).Dispose();
             }
         }
 
@@ -1277,7 +1277,7 @@ namespace C1.DocToHelp.CHMConverter
             }
             finally
             {
-                doc.Dispose();
+                ((IDisposable)doc).Dispose();
             }
         }
 
@@ -1871,7 +1871,7 @@ namespace C1.DocToHelp.CHMConverter
                     }
                     finally
                     {
-                        doc.Dispose();
+                        ((IDisposable)doc).Dispose();
                     }
                 }
 
@@ -3284,7 +3284,7 @@ namespace C1.DocToHelp.CHMConverter
                     }
                     if (gloss_doc != null)
                     {
-                        gloss_doc.Dispose();
+                        ((IDisposable)gloss_doc).Dispose();
                     }
                 }
             }

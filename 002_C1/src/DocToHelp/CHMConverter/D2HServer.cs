@@ -24,7 +24,7 @@ namespace C1.DocToHelp.CHMConverter
 			{
 				// Creating the automation server by ProgID fails when the authoring tool is not
 				// registered. Any failure is reported as one "cannot start" error.
-				_d2hType = Type.GetTypeFromProgID("DocToHelp.Application");
+				_d2hType = C1.Util.ComActivation.GetTypeFromProgID("DocToHelp.Application");
 				_d2hServer = Activator.CreateInstance(_d2hType);
 			}
 			catch
@@ -261,7 +261,9 @@ namespace C1.DocToHelp.CHMConverter
 				// The application is told to quit before the COM reference is released. Nulling
 				// the field afterward makes a second Dispose do nothing.
 				_d2hType.InvokeMember("Quit", System.Reflection.BindingFlags.InvokeMethod, null, _d2hServer, null);
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(_d2hServer);
+				// A server resolved among the managed types is no COM object.
+				if (System.Runtime.InteropServices.Marshal.IsComObject(_d2hServer))
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(_d2hServer);
 			}
 			_d2hServer = null;
 		}

@@ -56,7 +56,8 @@ namespace C1.DocToHelp.CHMConverter
         #region ** IDisposable
         void IDisposable.Dispose()
         {
-            if(_doc != null)
+            // The document may be a managed object rather than a COM one.
+            if(_doc != null && Marshal.IsComObject(_doc))
                 Marshal.ReleaseComObject(_doc);
             _doc = null;
         }

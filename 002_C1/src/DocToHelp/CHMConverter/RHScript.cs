@@ -1,5 +1,5 @@
 using System;
-using Native.Html.NativeMethods;
+using static Native.Html.NativeMethods;
 
 namespace C1.DocToHelp.CHMConverter
 {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Collections;
-using Native.Html.NativeMethods;
+using static Native.Html.NativeMethods;
 
 namespace C1.DocToHelp.CHMConverter
 {

@@ -227,9 +227,10 @@ namespace C1.Util.Win7
         {
             get
             {
-                // Windows 7 is version 6.1; Vista (6.0) lacks the taskbar progress interface.
-                return (Environment.OSVersion.Version.Major > 6) ||
-                    (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor >= 1);
+                // Windows 7 is version 6.1; Vista (6.0) lacks the taskbar progress interface. Other
+                // systems report their own version numbers.
+                return Environment.OSVersion.Platform == PlatformID.Win32NT && ((Environment.OSVersion.Version.Major > 6) ||
+                    (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor >= 1));
             }
         }
 

@@ -75,9 +75,21 @@ namespace C1.Util
         /// </summary>
         public static Font GetDefaultFont()
         {
-            IntPtr infoContext = CreateIC("DISPLAY", IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
-            int dpiY = GetDeviceCaps(infoContext, LOGPIXELSY);
-            DeleteDC(infoContext);
+            int dpiY;
+            try
+            {
+                IntPtr infoContext = CreateIC("DISPLAY", IntPtr.Zero, IntPtr.Zero, IntPtr.Zero);
+                dpiY = GetDeviceCaps(infoContext, LOGPIXELSY);
+                DeleteDC(infoContext);
+            }
+            catch (DllNotFoundException)
+            {
+                // Off Windows the display's resolution comes from the screen's graphics.
+                using (Graphics graphics = Graphics.FromHwnd(IntPtr.Zero))
+                {
+                    dpiY = (int)graphics.DpiY;
+                }
+            }
             // At more than 125 dpi a fixed small Tahoma font is returned instead of the system
             // menu font.
             if (dpiY > 125)

@@ -6,6 +6,9 @@ using System.IO;
 
 namespace C1.D2H.Scripts
 {
+    // DocToHelp here is the engine's object model, not the C1.DocToHelp namespace of the shared assembly.
+    using DocToHelp = global::DocToHelp;
+
     /// <summary>
     /// Base for manifest-loaded scripts. Open sets the name before OnOpen runs, so overrides can
     /// read Name; Project stays null until SetProject is called.

@@ -7,7 +7,8 @@ using System.Reflection;
 
 namespace C1.D2H.XmlSource
 {
-    internal static class Utils
+    // The plug-in's helper classes (Text, Common, IO ...), used by name and by the API-reference plug-in's usings.
+    namespace Utils
     {
         internal static class Text
         {

@@ -7,7 +7,6 @@ using System.Collections;
 using System.Collections.Specialized;
 using C1.Util.IO;
 using C1.D2H;
-using C1.D2H.Win32;
 
 namespace C1.DocToHelp.CHMConverter
 {

@@ -59,7 +59,7 @@ namespace C1.DocToHelp.RTFConverter
 		/// Adds an attribute into a collection.
 		/// </summary>
 		/// <param name="attribute">An attribute.</param>
-		internal void Add(RTFConverter.Attribute attribute)
+		internal void Add(Attribute attribute)
 		{
 			// Throws ArgumentException when an attribute with the same name is already present.
 			_items.Add(attribute.Name, attribute);

@@ -1,18 +1,13 @@
 using System;
 using System.IO;
 
-using Microsoft.Office.Interop.SHGLib;
 using Word = Microsoft.Office.Interop.Word;
 
 
 using RHBuildTag = C1.DocToHelp.RTFConverter.RHBuildTag;
-using D2HException = C1.DocToHelp.RTFConverter.D2HException;
-using D2HMessages = C1.DocToHelp.RTFConverter.D2HMessages;
-using D2HTopicLinkTags = C1.DocToHelp.RTFConverter.D2HTopicLinkTags;
 
 using C1.DocToHelp.Utils;
 
-using switches = C1.DocToHelp.RTFConverter.Switches;
 
 
 namespace C1.DocToHelp.RTFConverter

@@ -270,7 +270,7 @@ namespace C1.DocToHelp.RTFConverter
 			} 
 			catch(Exception e) 
 			{
-				throw new Exception(string.Format(CHMConst.ErrorReadingProjectFile, e.Message));
+				throw new Exception(string.Format(CHMConst.ErrorReadingProjectFile, fileName, e.Message, e.StackTrace));
 			}
 			finally 
 			{
@@ -1094,9 +1094,9 @@ namespace C1.DocToHelp.RTFConverter
 		/// <returns></returns>
 		private string GetAbsolutePath(string path, bool checkReplace)
 		{
-			// Forward slashes are normalized before rooting, so "img/a.bmp" resolves to "<project
-			// dir>\img\a.bmp".
-			string absolutePath = path.Trim().Replace("/", "\\");
+			// Forward slashes are normalized to the system's separator before rooting, so
+			// "img/a.bmp" resolves to "<project dir>\img\a.bmp" on Windows.
+			string absolutePath = path.Trim().Replace("/", Path.DirectorySeparatorChar.ToString());
 			if(!Path.IsPathRooted(absolutePath))
 			{
 				absolutePath = Path.Combine(_projectDir, absolutePath).Trim();

@@ -2,8 +2,7 @@ using System;
 using System.Xml;
 using System.IO;
 using C1.DocToHelp.CHMConverter;
-using C1.DocToHelp.Interop;
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace C1.DocToHelp.RTFConverter
 {

@@ -135,6 +135,7 @@ namespace C1.DocToHelp.RTFConverter
             internal static object C1HExpandText = "C1H Expand Text";
             internal static object C1HDropdownText = "C1H Dropdown Text";
             internal static object C1HPopupText = "C1H Popup Text";
+            internal static object C1HCondHidden = "C1H Conditional Hidden";
             internal static object C1HJumpAppearance = "C1H Jump Appearance";
             internal static object C1HPopupAppearance = "C1H Popup Appearance";
             internal static object C1HGroupLinkAppearance = "C1H Group Link Appearance";

@@ -6,7 +6,7 @@ using System.IO;
 using System.Resources;
 using System.Reflection;
 
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 using C1.Util;
 using C1.Util.Collections;
 using C1.DocToHelp.CHMConverter;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using C1.DocToHelp;
 using C1.DocToHelp.Utils;
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace C1.DocToHelp.RTFConverter
 {

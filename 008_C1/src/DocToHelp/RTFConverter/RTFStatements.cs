@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 using C1.DocToHelp.CHMConverter;
 
 namespace C1.DocToHelp.RTFConverter

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using D2H.Interop;
 using C1.DocToHelp.CHMConverter;
 
 namespace C1.DocToHelp.RTFConverter

@@ -1,9 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
-using D2H = Calrezo.DocToHelpAddIn.Word;
 
 namespace C1.DocToHelp.RTFConverter
 {
+    using D2H = Microsoft.Office.Interop.Word;
+
 	/// <summary>
 	/// WinHelpConverterData が提供するメソッドを実装します。
 	/// </summary>

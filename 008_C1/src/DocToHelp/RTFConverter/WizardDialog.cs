@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Word = D2H.Interop.Word;
+using Word = Microsoft.Office.Interop.Word;
 using C1.DocToHelp.CHMConverter;
 
 namespace C1.DocToHelp.RTFConverter

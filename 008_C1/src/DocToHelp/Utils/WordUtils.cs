@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Word = Microsoft.Office.Interop.Word;
 
 namespace C1.DocToHelp.Utils 
 {
@@ -154,6 +155,25 @@ namespace C1.DocToHelp.Utils
 				// moves the user's selection.
 				range.Select();
 				range.Application.Selection.Delete(ref Optional, ref Optional);
+			}
+		}
+
+		/// <summary>
+		/// Adds an empty paragraph after the given one.
+		/// </summary>
+		internal static void AddParagraph(Word.Paragraph paragraph)
+		{
+			paragraph.Range.InsertParagraphAfter();
+		}
+
+		/// <summary>
+		/// Gives the paragraphs of a range another paragraph style.
+		/// </summary>
+		internal static void ChangeParagraphStyle(Word.Range range, object style)
+		{
+			foreach (Word.Paragraph paragraph in range.Paragraphs)
+			{
+				paragraph.Style = style;
 			}
 		}
 	}

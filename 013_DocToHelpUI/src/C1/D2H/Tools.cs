@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Text;
+using System.Data.OleDb;
 
 namespace C1.D2H
 {
@@ -94,6 +95,34 @@ namespace C1.D2H
 			// throws, the original file is left untouched.
 			System.IO.File.Copy(tempFile, fileName, true);
 			System.IO.File.Delete(tempFile);
+		}
+
+		/// <summary>
+		/// Creates a new, empty project database: the file starts empty and the statements of the schema script
+		/// shipped beside the program (Schema\D2HProject.sql) make its tables.
+		/// </summary>
+		public static void CreateDatabase(string fileName)
+		{
+			StringBuilder script = new StringBuilder();
+			foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(
+				System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Schema", "D2HProject.sql")))
+			{
+				if (!line.TrimStart().StartsWith("--"))
+					script.AppendLine(line);
+			}
+			System.IO.File.WriteAllBytes(fileName, new byte[0]);
+			using (OleDbConnection connection = new OleDbConnection(
+				string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=\"{0}\";", fileName)))
+			{
+				connection.Open();
+				foreach (string statement in script.ToString().Split(';'))
+				{
+					if (statement.Trim().Length == 0)
+						continue;
+					using (OleDbCommand command = new OleDbCommand(statement, connection))
+						command.ExecuteNonQuery();
+				}
+			}
 		}
 
 		public static bool AttachCSS(string filePath, string cssPath, string title)

@@ -8,10 +8,9 @@ namespace CSSEditor.CSSModel
     using System.Xml;
     using C1.Util.Collections;
     using DocToHelpUI;
-    using DocToHelpUI.XHTMLEditor;
+    using static DocToHelpUI.XHTMLEditor;
     using Native.Html;
     using CSSEditor.CSSModel.DOM;
-    using CSSEditor.CSSModel.Create;
 
     /// <summary>
     /// Provides factory methods to create object instances of the classes that represent 
@@ -1279,29 +1278,13 @@ namespace CSSEditor.CSSModel
             }
 
             Native.Html.NativeMethods.IHTMLDocument2 htmlDocument = null;
-            WebBrowser browser = null;
 
             try
             {
-                // THIS IS A REALLY UGLY HACK!
-                // This code is a hotfix for a problem where the target web browser
-                // control component does not load immediately, and hence, the value 
-                // for the Document member of the component is null.
-                browser = new WebBrowser();
-                // DoEvents pumps pending window messages so the control finishes creating itself
-                // and loading the document text. Without this, Document can still be null.
-                Application.DoEvents();
-
-                browser.DocumentText = htmlDocumentText;
-                C1.D2H.NetHelp.Search.HTMLDocument.IsHTMLDocumentLoaded(browser);
-                Application.DoEvents();
-
-                // This can return null if the document has not loaded yet, which is why the caller
-                // retries.
-                if (browser.Document != null)
-                {
-                    htmlDocument = (Native.Html.NativeMethods.IHTMLDocument2) browser.Document.DomDocument;
-                } // if.
+                // The HTML document object reads the wrapper and loads the style sheet it links.
+                htmlDocument = new Native.Html.NativeMethods.HTMLDocument();
+                htmlDocument.Write(htmlDocumentText);
+                htmlDocument.Close();
             }
             catch (InvalidOperationException)
             {

@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-using Constants = CSSEditor.CSSModel.DOM.Constants;
+using Constants = CSSEditor.Constants;
 using CSSEditor.CSSModel.DOM;
 using Res = DocToHelpUI.Properties.Resources;
-using XHTMLEditorCore;
-using DocToHelpUI.XHTMLEditor;
+using static DocToHelpUI.XHTMLEditor;
 
 namespace CSSEditor.CSSModel
 {

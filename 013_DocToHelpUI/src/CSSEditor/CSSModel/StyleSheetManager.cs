@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Collections.Generic;
-using DocToHelpUI.Const;
+using static DocToHelpUI.Const;
 using CSSEditor.CSSModel.DOM;
 using DocToHelpUI;
 using System.Windows.Forms;
@@ -533,7 +533,7 @@ namespace CSSEditor.CSSModel
                     writer.WriteAttributeString("hidden", styleSheet.IsHidden.ToString());
                 }
 
-                if (styleSheet.Type != StyleSheetTypes.Any)
+                if (styleSheet.Type != StyleSheetTypes.None)
                 {
                     writer.WriteAttributeString("type", styleSheet.Type == StyleSheetTypes.Source ? "Source" : "Target");
                 }

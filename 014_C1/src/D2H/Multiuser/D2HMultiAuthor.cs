@@ -217,7 +217,7 @@ namespace C1.D2H.Multiuser
 				AsyncOperationStatus status;
 				if (e.Cancel)
 				{
-					status = _tracer.HasErrors() ? AsyncOperationStatus.Error : AsyncOperationStatus.Aborted;
+					status = _tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
 					_tracer.WriteLine(Const.Aborted, LogLevel.Info);
 				}
 				else
@@ -297,7 +297,7 @@ namespace C1.D2H.Multiuser
 				AsyncOperationStatus status;
 				if (e.Cancel)
 				{
-					status = _tracer.HasErrors() ? AsyncOperationStatus.Error : AsyncOperationStatus.Aborted;
+					status = _tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
 					_tracer.WriteLine(Const.Aborted, LogLevel.Info);
 				}
 				else
@@ -371,7 +371,7 @@ namespace C1.D2H.Multiuser
 				AsyncOperationStatus status;
 				if (e.Cancel)
 				{
-					status = _tracer.HasErrors() ? AsyncOperationStatus.Error : AsyncOperationStatus.Aborted;
+					status = _tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
 					_tracer.WriteLine(Const.Aborted, LogLevel.Info);
 				}
 				else
@@ -594,7 +594,7 @@ namespace C1.D2H.Multiuser
                 AsyncOperationStatus status;
                 if (e.Cancel)
                 {
-                    status = _tracer.HasErrors() ? AsyncOperationStatus.Error : AsyncOperationStatus.Aborted;
+                    status = _tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
                     _tracer.WriteLine(Const.Aborted, LogLevel.Info);
                 }
                 else

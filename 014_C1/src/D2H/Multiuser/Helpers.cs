@@ -438,7 +438,7 @@ namespace C1.D2H.Multiuser
 						Versions versionsOnServer = GetVersions(true, false, false);
 						// The server versions decide the state: absent there means Added, present
 						// means Modified.
-						ver.FileState = (versionsOnServer.GetDocumentVersion(ver.Name) == null) ? FileState.Added : FileState.Modified;
+						ver.FileState = (versionsOnServer.GetDocumentVersion(ver.Name) == null) ? FileState.Added : FileState.Existing;
 						ver.VersionControl = true;
 					}
 				}

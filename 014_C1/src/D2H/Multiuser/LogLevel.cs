@@ -20,6 +20,11 @@ namespace C1.D2H.Multiuser
         /// <summary>
         /// Warning messages
         /// </summary>
-        Exclamation
+        Exclamation,
+
+        /// <summary>
+        /// Logged only, never shown
+        /// </summary>
+        Silent
     }
 }

@@ -417,7 +417,7 @@ namespace C1.D2H.Multiuser
 		/// Safe to call more than once: the connection is nulled after closing, and disposing the
 		/// identity command twice is harmless.
 		/// </summary>
-		void IDisposable.Dispose()
+		public void Dispose()
 		{
 			if (_cmdIdentity != null)
 				_cmdIdentity.Dispose();

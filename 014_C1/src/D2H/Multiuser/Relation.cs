@@ -103,8 +103,8 @@ namespace C1.D2H.Multiuser
 				{
 					int rowNum = localPrimaryRow.RowNum;
 					// When the parent is not new, the conflict is that the remote side lacks it
-					// (InvalidParentRow). When it is new, the conflict is that it was excluded
-					// locally (RemovedParentRow).
+					// (PrimaryKeyDeleted). When it is new, the conflict is that it was excluded
+					// locally (PrimaryKeyExcluded).
 					if (!localPrimaryRow.IsNew)
 						need_unexclude_primary = true;
 					bool excludedRow = !need_unexclude_primary && localPrimaryRow.Excluded;
@@ -114,7 +114,7 @@ namespace C1.D2H.Multiuser
 						row.NullifyForeignKey(this);
 						MergeConflict conflict;
 						conflicts.HandleConflict(true, row,
-							excludedRow ? MergeConflictType.RemovedParentRow : MergeConflictType.InvalidParentRow,
+							excludedRow ? MergeConflictType.PrimaryKeyExcluded : MergeConflictType.PrimaryKeyDeleted,
 							_foreignKeyField.Name, _canIgnore, _canIgnore, out conflict, localPrimaryRow);
 						// HandleConflict may produce no conflict object, so the parent is recorded
 						// only when it produces one.

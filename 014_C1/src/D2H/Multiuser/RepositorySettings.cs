@@ -5,6 +5,8 @@ namespace C1.D2H.Multiuser
 {
 	public class RepositorySettings : ICloneable
 	{
+		private BackupSettings _backup;
+
 		#region Constructors and Destructor
 		public RepositorySettings()
 		{

@@ -42,7 +42,15 @@ namespace C1.Util.Localization
 			CurrentUICulture = GetCurrentUICulter();
 			// The system culture comes from the OS default locale and is independent of the
 			// registry setting used for the UI culture.
-			SystemCulture = new CultureInfo(GetSystemDefaultLCID());
+			try
+			{
+				SystemCulture = new CultureInfo(GetSystemDefaultLCID());
+			}
+			catch (EntryPointNotFoundException)
+			{
+				// Where the system has no such call (Mono off Windows), its installed culture stands in.
+				SystemCulture = CultureInfo.InstalledUICulture;
+			}
 		}
 		
 		private static CultureInfo GetCurrentUICulter()

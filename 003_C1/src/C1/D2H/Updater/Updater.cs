@@ -6,12 +6,14 @@ using System.Threading;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Collections.Specialized;
+using System.Configuration;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using C1.D2H.TrueHelp;
 using C1.D2H.Bits;
 
 using C1.D2H.Updater.Utils;
+using Utils;
 
 namespace C1.D2H.Updater
 {
@@ -442,7 +444,7 @@ namespace C1.D2H.Updater
             {
                 if (_serverUpdatesLocation.Length != 0)
                     return;
-                WebRequest req = WebRequest.Create(@"http://updates.example/redirector/webredirector.aspx?redirectcode=D2HLiveUpdate");
+                WebRequest req = WebRequest.Create(ConfigurationManager.AppSettings["UpdatesRedirector"]);
                 req.Timeout = timeout;
                 req.Proxy = WebProxy.GetDefaultProxy();
                 WebResponse resp = req.GetResponse();
@@ -501,7 +503,7 @@ namespace C1.D2H.Updater
 
         void ReleaseBCM()
         {
-            if (_bcm != null)
+            if (_bcm != null && Marshal.IsComObject(_bcm))
                 Marshal.ReleaseComObject(_bcm);
             _bcm = null;
         }
@@ -517,8 +519,8 @@ namespace C1.D2H.Updater
 
         bool FillPathStrings()
         {
-            StringBuilder buffer = new StringBuilder(MAX_PATH);
-            if (0 != SHGetFolderPath(IntPtr.Zero, CSIDL_APPDATA, IntPtr.Zero, 0, buffer))
+            StringBuilder buffer = new StringBuilder(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+            if (buffer.Length == 0)
                 return false;
             _updateDir = buffer.ToString().Trim();
             if (_updateDir[_updateDir.Length - 1] == '\\')
@@ -768,7 +770,7 @@ namespace C1.D2H.Updater
             }
             finally
             {
-                if (job != null)
+                if (job != null && Marshal.IsComObject(job))
                     Marshal.ReleaseComObject(job);
             }
         }
@@ -823,7 +825,7 @@ namespace C1.D2H.Updater
             }
             finally
             {
-                if (job != null)
+                if (job != null && Marshal.IsComObject(job))
                     Marshal.ReleaseComObject(job);
             }
         }
@@ -862,7 +864,7 @@ namespace C1.D2H.Updater
             catch {}
             finally
             {
-                if (job != null)
+                if (job != null && Marshal.IsComObject(job))
                     Marshal.ReleaseComObject(job);
             }
         }
@@ -928,7 +930,7 @@ namespace C1.D2H.Updater
             }
             finally
             {
-                if (job != null)
+                if (job != null && Marshal.IsComObject(job))
                     Marshal.ReleaseComObject(job);
             }
         }

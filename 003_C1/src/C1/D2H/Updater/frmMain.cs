@@ -157,7 +157,7 @@ namespace C1.D2H.Updater
 
 			this.Hide();
 
-			StoredJobState state = _updater.ExecuteInTaskbar(_manifestPrefix, _buildNo, _currentVersion, _foreground);
+			JobState state = _updater.ExecuteInTaskbar(_manifestPrefix, _buildNo, _currentVersion, _foreground);
 
 			notifyIcon.Text = Const.UpdateDownloadTooltip;
 			
@@ -177,10 +177,10 @@ namespace C1.D2H.Updater
 
 			switch (state)
 			{
-				case StoredJobState.Aborted:
+				case JobState.Aborted:
 					ShowBalloonError();
 					break;
-				case StoredJobState.Unknown:
+				case JobState.Unknown:
 					ShowBalloonError();
 					break;
 			}

@@ -23,7 +23,7 @@ namespace C1.D2HML.Gui {
 		private System.Windows.Forms.Label labelTop;
 		private System.Windows.Forms.ImageList imageList;
 		private System.Windows.Forms.Panel panelMode;
-		private C1.D2HML.Gui.PropControls.ButtonWithImage buttonMore;
+		private PropControls.ButtonWithImage buttonMore;
 		private System.Windows.Forms.Label labelBottom;
 		private System.ComponentModel.IContainer components;
 		private int _moreHeight = 0;
@@ -83,7 +83,7 @@ namespace C1.D2HML.Gui {
 			this.labelTop = new System.Windows.Forms.Label();
 			this.imageList = new System.Windows.Forms.ImageList(this.components);
 			this.panelMode = new System.Windows.Forms.Panel();
-			this.buttonMore = new C1.D2HML.Gui.PropControls.ButtonWithImage();
+			this.buttonMore = new PropControls.ButtonWithImage();
 			this.labelBottom = new System.Windows.Forms.Label();
 			this.panelApply.SuspendLayout();
 			this.panelMode.SuspendLayout();

@@ -1,6 +1,7 @@
 namespace C1.D2HML.Gui
 {
-	using DocToHelp;
+	using global::DocToHelp;
+	using Application = System.Windows.Forms.Application;
 	using System;
 	using System.ComponentModel;
 	using System.Drawing;

@@ -417,7 +417,7 @@ namespace C1.D2HML.Gui
 		/// <exclude/>
 		public bool IsValidItem(string name, string text)
 		{
-			// Passthrough is accepted only for conditional-text behavior on a link source, only
+			// Passthrough is accepted only for conditional-text behavior on an HTML source, only
 			// when its value parses as true, and only when a platform supporting passthrough is
 			// already in the list. Because of this, platforms must be added before passthrough.
 			if (!base.IsValidItem(text)) { return false; }
@@ -427,7 +427,7 @@ namespace C1.D2HML.Gui
 			}
 			if (name == UIConst.Name.Passthrough) {
 				if (Behavior != BehaviorConstants.d2hBehaviorConditionalText) { return false; }
-				if (Source != SourceConditionConstants.d2hSourceConditionLink) { return false; }
+				if (Source != SourceType.d2hSourceHTML) { return false; }
 				bool value;
 				if (!Decoder.GetBoolValue(text, out value)) { return false; }
 				if (!value) { return false; }

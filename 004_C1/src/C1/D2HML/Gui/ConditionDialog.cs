@@ -51,7 +51,7 @@ namespace C1.D2HML.Gui
 			InitializeMode(source, behavior, linkType);
 			DialogStorage.Load(this);
 			imageList.TransparentColor = Const.Image.TealArgb;
-            C1Localizer.LocalizeInheritedForm(this, components, this.listView.Items);
+            C1Localizer.LocalizeInheritedForm(this, components, new object[] { this.listView.Items });
 		}
 
 		private void InitializeMode(

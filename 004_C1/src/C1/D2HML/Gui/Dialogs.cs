@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 using C1.D2H;
-using C1.D2HGui;
 using C1.Util;
 using DocToHelp;
 

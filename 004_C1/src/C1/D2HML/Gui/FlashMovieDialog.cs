@@ -5,12 +5,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Xml;
 using DocToHelp;
-using VSWordAddIn.MSWord2000;
 using C1.Util;
 using C1.Util.Localization;
-using HTMLUtils = C1.Util.Xml.HTMLUtils;
 using HtmlSizeType = C1.Util.Xml.HtmlSizeType;
-using C1.Win.C1Themes;
 
 namespace C1.D2HML.Gui
 {

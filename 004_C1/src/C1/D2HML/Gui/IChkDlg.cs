@@ -9,7 +9,14 @@ namespace C1.D2HML.Gui {
     public enum SourceType : int {
         Word = 0,
         FrontPage = 1,
-        DreamWeaver = 2
+        DreamWeaver = 2,
+        /// <summary>The program's own editor (HTML source). The dialogs also name it HTMLHelp, Advanced and d2hSourceHTML.</summary>
+        Editor = 3,
+        HTMLHelp = Editor,
+        Advanced = Editor,
+        d2hSourceHTML = Editor,
+        /// <summary>A Word document.</summary>
+        Doc = Word
     }
     [ComVisible(false)]
     public delegate void BrowseEventHandler(Object sender, BrowseEventArgs e);

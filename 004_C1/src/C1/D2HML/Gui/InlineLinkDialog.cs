@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using C1.Util.Win;
 using DocToHelp;
 
 namespace C1.D2HML.Gui

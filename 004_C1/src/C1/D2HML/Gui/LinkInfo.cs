@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Runtime.InteropServices;
 using C1.Util;
+using Decoder = C1.Util.Decoder;
 using DocToHelp;
 
 namespace C1.D2HML.Gui

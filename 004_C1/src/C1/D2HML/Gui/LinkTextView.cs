@@ -6,7 +6,6 @@ namespace C1.D2HML.Gui
 	using System.Resources;
 	using System.Text;
 	using C1.D2HML.Gui;
-	using C1.D2HML.Package;
 
 	/// <summary>
 	/// Summary description for TextView.

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using C1.Util;
+using Decoder = C1.Util.Decoder;
 using C1.D2H;
 
 namespace C1.D2HML.Gui
@@ -43,8 +44,8 @@ namespace C1.D2HML.Gui
 		private bool _numericItems;
 		private string _itemName, _labelText, _noItemsText, _checkText;
 		private SourceType _source;
-		private DocToHelp.BehaviorConstants _behavior;
-		private DocToHelp.LinkTypeConstants _linkType;
+		private global::DocToHelp.BehaviorConstants _behavior;
+		private global::DocToHelp.LinkTypeConstants _linkType;
 		#endregion
 
 		#region ctor
@@ -65,8 +66,8 @@ namespace C1.D2HML.Gui
 			_noItemsText = String.Empty;
 			_itemName = UIConst.Name.Item;
 			_labelText = UIConst.Name.Items;
-			_linkType = DocToHelp.LinkTypeConstants.d2hLinkDefault;
-			_behavior = DocToHelp.BehaviorConstants.d2hBehaviorNone;
+			_linkType = global::DocToHelp.LinkTypeConstants.d2hLinkDefault;
+			_behavior = global::DocToHelp.BehaviorConstants.d2hBehaviorNone;
 			_source = SourceType.Word;
 		}
 
@@ -293,8 +294,8 @@ namespace C1.D2HML.Gui
 		}
 
 		[Category("Appearance")]
-		[DefaultValue(DocToHelp.BehaviorConstants.d2hBehaviorNone)]
-		public DocToHelp.BehaviorConstants Behavior
+		[DefaultValue(global::DocToHelp.BehaviorConstants.d2hBehaviorNone)]
+		public global::DocToHelp.BehaviorConstants Behavior
 		{
 			get { return _behavior; }
 			set
@@ -304,9 +305,9 @@ namespace C1.D2HML.Gui
 			}
 		}
 
-		[DefaultValue(DocToHelp.LinkTypeConstants.d2hLinkDefault)]
+		[DefaultValue(global::DocToHelp.LinkTypeConstants.d2hLinkDefault)]
 		[Category("Appearance")]
-		public DocToHelp.LinkTypeConstants LinkType
+		public global::DocToHelp.LinkTypeConstants LinkType
 		{
 			get { return _linkType; }
 			set
@@ -431,8 +432,8 @@ namespace C1.D2HML.Gui
 		{
 			switch (_behavior)
 			{
-				case DocToHelp.BehaviorConstants.d2hBehaviorGroup:
-				case DocToHelp.BehaviorConstants.d2hBehaviorLinkTag:
+				case global::DocToHelp.BehaviorConstants.d2hBehaviorGroup:
+				case global::DocToHelp.BehaviorConstants.d2hBehaviorLinkTag:
 					if (listView.FocusedItem != null)
 						return new object[]{listView.FocusedItem.Text};
 					return Type.Missing;
@@ -447,14 +448,14 @@ namespace C1.D2HML.Gui
 		/// </summary>
 		private void ItemsBrowsed(object sender, BrowseEventArgs e)
 		{
-			DocToHelp.DynamicLinkData data = e.Data as DocToHelp.DynamicLinkData;
+			global::DocToHelp.DynamicLinkData data = e.Data as global::DocToHelp.DynamicLinkData;
 			if (data != null)
 			{
-				bool clear = DocToHelp.DocToHelpInstance.DataEscaped(_behavior);
+				bool clear = global::DocToHelp.DocToHelpInstance.DataEscaped(_behavior);
 				switch (_behavior)
 				{
-					case DocToHelp.BehaviorConstants.d2hBehaviorLinkTag:
-					case DocToHelp.BehaviorConstants.d2hBehaviorContextID:
+					case global::DocToHelp.BehaviorConstants.d2hBehaviorLinkTag:
+					case global::DocToHelp.BehaviorConstants.d2hBehaviorContextID:
 						SetItems(data.Items, clear);
 						break;
 					default:

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using C1.Util.Localization;
 
 using DocToHelp;
+using Application = System.Windows.Forms.Application;
 using C1.D2H;
 using C1.Util;
 
@@ -882,7 +883,7 @@ namespace C1.D2HML.Gui
 			DocToHelpInstance docToHelp = DocToHelpInstance.GetRunningDocToHelp(false, this);
 			if (docToHelp != null)
 			{
-				bookmarks = docToHelp.GetArray(58649, GetLinkDocument(), GetLinkTopic());
+				bookmarks = docToHelp.GetArray(58649, new object[] {GetLinkDocument(), GetLinkTopic()});
 				if (bookmarks == null)
 					bookmarks = new string[0];
 			}

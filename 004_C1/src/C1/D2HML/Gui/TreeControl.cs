@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Resources;
 
-using C1.D2HML.Gui.PropControls;
+using PropControls;
 using C1.D2H;
 using C1.Util;
 using C1.Util.Localization;
@@ -47,8 +47,8 @@ namespace C1.D2HML.Gui
 		private string _labelText;
 		private string _noItemsText;
 		private string _checkText;
-		private DocToHelp.BehaviorConstants _behavior;
-		private DocToHelp.LinkTypeConstants _linkType;
+		private global::DocToHelp.BehaviorConstants _behavior;
+		private global::DocToHelp.LinkTypeConstants _linkType;
 
 		public TreeControl()
 		{
@@ -66,8 +66,8 @@ namespace C1.D2HML.Gui
 			_noItemsText = string.Empty;
 			_itemName = UIConst.Name.Item;
 			_labelText = UIConst.Name.Items;
-			_linkType = DocToHelp.LinkTypeConstants.d2hLinkDefault;
-			_behavior = DocToHelp.BehaviorConstants.d2hBehaviorNone;
+			_linkType = global::DocToHelp.LinkTypeConstants.d2hLinkDefault;
+			_behavior = global::DocToHelp.BehaviorConstants.d2hBehaviorNone;
 		}
 
 		/// <summary> 
@@ -101,10 +101,10 @@ namespace C1.D2HML.Gui
 			this.menuItemSeparator = new System.Windows.Forms.MenuItem();
 			this.menuItemRename = new System.Windows.Forms.MenuItem();
 			this.menuItemDelete = new System.Windows.Forms.MenuItem();
-			this.buttonAdd = new C1.D2HML.Gui.PropControls.ButtonWithImage();
-			this.buttonRename = new C1.D2HML.Gui.PropControls.ButtonWithImage();
-			this.buttonDelete = new C1.D2HML.Gui.PropControls.ButtonWithImage();
-			this.buttonAddChild = new C1.D2HML.Gui.PropControls.ButtonWithImage();
+			this.buttonAdd = new PropControls.ButtonWithImage();
+			this.buttonRename = new PropControls.ButtonWithImage();
+			this.buttonDelete = new PropControls.ButtonWithImage();
+			this.buttonAddChild = new PropControls.ButtonWithImage();
 			this.label = new System.Windows.Forms.Label();
 			this.labelNoItems = new System.Windows.Forms.Label();
 			this.browseButton = new C1.D2HML.Gui.BrowseButton();

@@ -38,7 +38,9 @@ namespace C1.D2HML.Gui {
         EditNone = 0,
         EditDialog = 1,
         EditProject = 2,
-        EditDirect = 3
+        EditDirect = 3,
+        /// <summary>A new area: the chosen command replaces whatever the area held.</summary>
+        Create = 4
     }
     /// <summary>
     /// The fixed GUIDs give these interfaces stable COM identities; changing one breaks existing
@@ -157,5 +159,7 @@ namespace DocToHelp {
         d2hLinkKeyword = -4,/*0xfffffffc*/
         d2hLinkDefault = -5,/*0xfffffffb*/
         d2hLinkGlossaryTerm = -6,/*0xfffffffa*/
+        /// <summary>Items without a link kind (keywords, groups): the index-only type.</summary>
+        d2hLinkUnknown = d2hLinkIndexOnly,
     }
 }

@@ -7,6 +7,7 @@ using C1.D2HML.Gui;
 using C1.Util;
 using C1.Util.Localization;
 using DocToHelp;
+using Application = System.Windows.Forms.Application;
 
 namespace C1.D2HML.Gui
 {
@@ -41,7 +42,7 @@ namespace C1.D2HML.Gui
 		public VariableDialog(SourceType source, BehaviorConstants behavior, LinkTypeConstants linkType)
 		{
 			InitializeComponent();
-			C1Localizer.LocalizeInheritedForm(this, components, advancedView.DisplayInItems);
+			C1Localizer.LocalizeInheritedForm(this, components, new object[] { advancedView.DisplayInItems });
 
 			_source		= source;
 			_behavior	= behavior;

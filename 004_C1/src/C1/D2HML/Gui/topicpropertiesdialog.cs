@@ -536,7 +536,7 @@ namespace C1.D2HML.Gui
             // Text and End are copied before the properties change. The properties string is built
             // only after the conditions are written back into _linkInfo. The boolean strings are
             // stored without escaping because they are only "", "true" or "false".
-            C1.D2H.Link link = new C1.D2H.Link();
+            Link link = new Link();
             link.Text = _linkInfo.Text;
             link.End = _linkInfo.EndTrim;
             _linkInfo["default"] = DefaultTopic;

@@ -10,7 +10,6 @@ using System.Security.Permissions;
 using System.Security.Policy;
 
 using C1.Util;
-using C1.Util.Win;
 
 
 namespace C1.D2H.RunTime

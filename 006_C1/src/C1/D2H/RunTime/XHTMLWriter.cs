@@ -3,12 +3,12 @@ using System.Xml.XPath;
 using Sgml;
 
 using DocToHelp;
-using Odf;
 using C1.D2H;
 using C1.Util;
 
 namespace C1.D2H.RunTime
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	/// <summary>
 	/// Summary description for XHTMLWriter.
 	/// </summary>

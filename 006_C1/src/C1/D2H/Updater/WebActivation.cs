@@ -4,10 +4,9 @@ using System;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.IO;
-using WinFormsHelper;
 using System.Windows.Forms;
 using System.Collections;
-using C1.D2HNET;
+using System.Data;
 using C1.Util;
 using C1.Util.Localization;
 using System.Security;
@@ -704,7 +703,7 @@ namespace C1.D2H.Gui.Themes
             bool state = _name.Enabled;
             _nameCaption.Enabled = state;
             _fontPanel.Enabled = (_style.SelectedValue != null)
-                && ((int)_style.SelectedValue != (int)NavigatorStyle.ImageOnly)
+                && ((int)_style.SelectedValue != (int)CommandStyle.Picture)
                 && (_name.Text != string.Empty);
         }
 
@@ -726,13 +725,13 @@ namespace C1.D2H.Gui.Themes
             {
                 switch ((int) _style.SelectedValue)
             {
-                case (int)NavigatorStyle.Text:
+                case (int)CommandStyle.Text:
                         text = true;
                         break;
-                    case (int)NavigatorStyle.ImageOnly:
+                    case (int)CommandStyle.Picture:
                         image = true;
                         break;
-                    case (int)NavigatorStyle.ImageAndText:
+                    case (int)CommandStyle.TextPicture:
                         text = true;
                         image = true;
                         break;

@@ -6,6 +6,7 @@ using C1.D2H.Sandcastle.Xml;
 
 namespace C1.D2H.Sandcastle.Script
 {
+    using DocToHelp = global::DocToHelp;
     /// <summary>
     /// DocumentInfo provides meta data about a D2H document
     /// </summary>

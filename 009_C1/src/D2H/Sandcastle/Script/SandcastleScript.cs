@@ -1,4 +1,5 @@
 namespace C1.D2H.Sandcastle.Script {
+	using DocToHelp = global::DocToHelp;
 	public class SandcastleScript : C1.D2H.Scripts.BaseScript, System.IDisposable
 	{
 		#region Constructor

@@ -23,7 +23,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 		public RecentProjectItem( TransportSettings settings, string prj_name )
 			: this( settings )
 		{
-			if (settings.ServerLocation == ServerLocation.FileSystem)
+			if (settings.ServerLocation == ServerLocation.SharedFolder)
 				Path = System.IO.Path.Combine( Path, prj_name );
 			else
 				Path += prj_name;
@@ -35,9 +35,9 @@ namespace C1.D2H.Multiuser.AdminUtil
 		public RecentProjectItem( TransportSettings settings )
 		{
 			Path = settings.RemoteFolder;
-			Type = settings.ServerLocation == ServerLocation.FileSystem ?
-				RecentProjectType.File : RecentProjectType.Web;
-			if( Type == RecentProjectType.Web )
+			Type = settings.ServerLocation == ServerLocation.SharedFolder ?
+				RecentProjectType.Local : RecentProjectType.Remote;
+			if( Type == RecentProjectType.Remote )
 			{
 				IsWindowsAuthentication = settings.WindowsIntegratedAuthentication;
 				if( !IsWindowsAuthentication )

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 using Const = C1.D2H.Multiuser.Const;
-using Utils = global::Utils;
 
 namespace C1.D2H.Multiuser.GUI
 {

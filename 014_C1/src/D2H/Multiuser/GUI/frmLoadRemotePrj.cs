@@ -1732,7 +1732,7 @@ namespace C1.D2H.Multiuser.GUI
                 // Web-server entries fill the URL list and shared-folder entries fill the shared
                 // project list. Any other type is skipped. The first entry of each list is
                 // preselected as text.
-                if (recentItem.Type == AdminUtil.RecentProjectType.RemoteWebDav)
+                if (recentItem.Type == AdminUtil.RecentProjectType.Remote)
                 {
                     cbProjectUrl.Items.Add(recentItem);
                 }

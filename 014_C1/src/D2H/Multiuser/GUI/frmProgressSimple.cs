@@ -342,7 +342,7 @@ namespace C1.D2H.Multiuser.GUI
 			AsyncOperationStatus result;
 			if (e.Cancel)
 			{
-				result = _hasErrors ? AsyncOperationStatus.Error : AsyncOperationStatus.Break;
+				result = _hasErrors ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
 				WriteLine(Const.Aborted, LogLevel.Info);
 			}
 			else

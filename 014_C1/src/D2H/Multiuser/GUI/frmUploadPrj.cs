@@ -2209,7 +2209,7 @@ namespace C1.D2H.Multiuser.GUI
 				// own entries unchanged.
 				RecentProjectItem item = (RecentProjectItem)origItem.Clone();
 
-				if(item.Type == RecentProjectType.WebDAV)
+				if(item.Type == RecentProjectType.Remote)
 				{
 					// Recent entries hold a project path, and the combo boxes list its parent
 					// folder. Entries without one are skipped.

@@ -11,6 +11,7 @@ using C1.Util.Localization;
 using Microsoft.Win32;
 
 namespace C1.D2H.Gui.Dialogs {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	#region class OptionsFrm
 	/// <summary>
 	/// Form for selection options.
@@ -1450,7 +1451,7 @@ namespace C1.D2H.Gui.Dialogs {
 		}
         #endregion
 
-        private void LoadAuthorColor(RegistryKey key, string name, C1.D2H.Gui.PropControls.ColorButton colorButton) {
+        private void LoadAuthorColor(RegistryKey key, string name, PropControls.ColorButton colorButton) {
             try {
                 // The fallback is the button's current colour as an OLE integer. A missing
                 // registry value, or one that fails to parse, therefore leaves the designer colour

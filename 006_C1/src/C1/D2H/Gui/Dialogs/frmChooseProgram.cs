@@ -7,6 +7,7 @@ using System.IO;
 
 namespace C1.D2H.Gui.Dialogs
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	/// <summary>
 	/// Dialog for adding or editing one HTML editor entry (a display name plus a program file).
 	/// With a null manager it shows identifier/URI messages and skips the duplicate checks.

@@ -1,4 +1,5 @@
 namespace C1.D2H.Gui.H20CtxtStrings {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	using System;
 	using System.Drawing;
 	using System.Collections;

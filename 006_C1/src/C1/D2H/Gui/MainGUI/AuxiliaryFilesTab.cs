@@ -15,6 +15,7 @@ using C1.D2H.Multiuser.VersionControl;
 
 namespace C1.D2H.Gui.MainGUI
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	public class AuxiliaryFilesTab : System.Windows.Forms.UserControl
 	{
 		/// <summary>

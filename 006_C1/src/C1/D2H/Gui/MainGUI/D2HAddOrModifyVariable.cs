@@ -8,6 +8,7 @@ using DocToHelp;
 
 namespace C1.D2H.Gui.MainGUI
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	public class D2HAddOrModifyVariable : Form
 	{
 		#region Data members

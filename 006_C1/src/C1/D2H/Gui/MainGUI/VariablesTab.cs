@@ -9,6 +9,7 @@ using C1.D2H.Multiuser.VersionControl;
 
 namespace C1.D2H.Gui.MainGUI
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	/// <summary>
 	/// Shows the active project's text variables and its rich-content variable documents. Every
 	/// change is routed through DoAction, which enforces the multi-author check-out.

@@ -669,7 +669,7 @@ namespace C1.D2H.Gui.Themes
 				_parent.Viewer.SendMessage(74, Handle);
 			}
 			_mustUpdateViewer = false;
-			ax.Invoke(this, null);
+			isUpdated.Invoke(this, null);
 		}
 
 		private void PredefinedChanged(object sender, EventArgs e)

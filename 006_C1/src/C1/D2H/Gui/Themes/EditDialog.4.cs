@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Resources;
-using C1.Util.UI;
-using C1.Util.UI.Ribbon;
 using C1.Util.Localization;
 using DocToHelp;
 

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using C1.Util;
-using Data = C1.D2H.Gui.Data;
+using Data = C1.D2H.Gui.Themes.Data;
 using ToolbarGraphics = C1.D2H.Gui.Themes.ToolbarGraphics;
 
 namespace C1.D2H.Gui.Themes

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Globalization;
 using C1.Util;
-using C1.D2H.Gui.Data;
+using static C1.D2H.Gui.Themes.Data;
 using Microsoft.Win32;
 
 namespace C1.D2H.Gui.Themes
@@ -87,7 +87,7 @@ namespace C1.D2H.Gui.Themes
   /// </summary>
   internal class ToolbarCommand
   {
-    private D2H.Gui.Data.CommandRow _rowCommand;
+    private Data.CommandRow _rowCommand;
 
     private CommandStyle _style;
     private bool _isValid;
@@ -113,7 +113,7 @@ namespace C1.D2H.Gui.Themes
     /// valid. The rest of the node after that prefix is the command name and selects the built-in
     /// onclick script.
     /// </summary>
-    public ToolbarCommand(D2H.Gui.Data.CommandRow rowCommand)
+    public ToolbarCommand(Data.CommandRow rowCommand)
     {
       _isValid = false;
       if (rowCommand == null)

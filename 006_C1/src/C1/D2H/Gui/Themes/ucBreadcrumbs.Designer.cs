@@ -33,7 +33,7 @@ namespace C1.D2H.Gui.Themes
 		private PropControls.ButtonWithImage btnStyleNormal;
 		private PropControls.ButtonWithImage btnStyleSelected;
 		private System.Windows.Forms.CheckBox cbIncludeCurrentTopic;
-		private C1.D2H.Data properties;
+		private Data properties;
 		private System.Windows.Forms.TextBox txtLinkSeparator;
 
 		/// <summary> 
@@ -60,7 +60,7 @@ namespace C1.D2H.Gui.Themes
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ucBreadcrumbs));
 			this.cbUseBreadcrumbs = new System.Windows.Forms.CheckBox();
-			this.properties = new C1.D2H.Data();
+			this.properties = new Data();
 			this.cbLabelInherit = new System.Windows.Forms.CheckBox();
 			this.txtLabel = new System.Windows.Forms.TextBox();
 			this.lblLabel = new System.Windows.Forms.Label();
@@ -81,12 +81,12 @@ namespace C1.D2H.Gui.Themes
 			this.lblLinkSeparator = new System.Windows.Forms.Label();
 			this.lblStyleLinkSeparator = new System.Windows.Forms.Label();
 			this.lblStyleLabel = new System.Windows.Forms.Label();
-			this.btnStyleContentsOnly = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
-			this.btnStyleLinkSeparator = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
-			this.btnStyleLabel = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
-			this.btnStyleHover = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
-			this.btnStyleNormal = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
-			this.btnStyleSelected = new C1.D2H.Gui.Themes.PropControls.ButtonWithImage();
+			this.btnStyleContentsOnly = new PropControls.ButtonWithImage();
+			this.btnStyleLinkSeparator = new PropControls.ButtonWithImage();
+			this.btnStyleLabel = new PropControls.ButtonWithImage();
+			this.btnStyleHover = new PropControls.ButtonWithImage();
+			this.btnStyleNormal = new PropControls.ButtonWithImage();
+			this.btnStyleSelected = new PropControls.ButtonWithImage();
 			this.cbIncludeCurrentTopic = new System.Windows.Forms.CheckBox();
 			((System.ComponentModel.ISupportInitialize)(this.properties)).BeginInit();
 			this.gbStylePreviewBox.SuspendLayout();

@@ -27,7 +27,7 @@ namespace C1.D2H.Gui.Themes
 		/// Properties, keeping the control property and data member. The loop runs backwards
 		/// because each binding is removed and the new one is appended at the end.
 		/// </summary>
-		private void setBindings( Control ctrl, C1.D2H.Data Properties )
+		private void setBindings( Control ctrl, Data Properties )
 		{
 			for( int nCtrl = 0; nCtrl < ctrl.Controls.Count; nCtrl++ )
 			{
@@ -49,7 +49,7 @@ namespace C1.D2H.Gui.Themes
 			}
 		}
 
-		public void SetBindings( System.Windows.Forms.BindingContext BC, C1.D2H.Data Properties )
+		public void SetBindings( System.Windows.Forms.BindingContext BC, Data Properties )
 		{
 			// With no Breadcrumbs rows, the designer data set and its bindings are left in place.
 			if( Properties.Breadcrumbs.Count > 0 )

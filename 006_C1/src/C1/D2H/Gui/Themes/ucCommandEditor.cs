@@ -7,7 +7,6 @@ using System.Globalization;
 using PropControls;
 using C1.D2H;
 using C1.Util;
-using ColorPicker;
 
 namespace C1.D2H.Gui.Themes
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using C1.D2H.Forms;
 using PropControls;
 namespace C1.D2H.Gui.Themes
 {

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Data;
 using C1.D2H;
-using C1.D2H.Gui.UserControls;
 using System.IO;
 
 namespace C1.D2H.Gui.Themes

@@ -46,8 +46,8 @@ namespace C1.D2H.Gui.Themes
 			dt.Columns.Add(@"ID", typeof(int));
 			dt.Columns.Add(@"Name", typeof(string));
 
-			dt.Rows.Add(new object[] { 0, ToolbarPosition.Top });
-			dt.Rows.Add(new object[] { 1, ToolbarPosition.Bottom });
+			dt.Rows.Add(new object[] { 0, ToolbarPositionNames.Top });
+			dt.Rows.Add(new object[] { 1, ToolbarPositionNames.Bottom });
 			
 			return dt;
 		}

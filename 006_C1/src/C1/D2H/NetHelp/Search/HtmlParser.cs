@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using C1.D2Hmu;
 using C1.Util.Localization;
 
 namespace C1.D2H.NetHelp.Search

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Specialized;
 
 using C1.D2H.XmlSource.Import.DOM;
-using Utils;
+using C1.D2H.XmlSource.Utils;
 
 namespace C1.D2H.XmlSource.Import.Convertors
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using Interop.DocToHelp;
 
 
 namespace C1.D2H.XmlSource.Import.DOM

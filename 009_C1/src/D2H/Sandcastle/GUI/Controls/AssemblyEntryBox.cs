@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.IO;
 
-using GuiUtils;
+using static C1.D2H.Sandcastle.GUI.GuiUtils;
 
 using C1.D2H.Sandcastle.Generation;
 using C1.D2H.XmlSource.Utils;

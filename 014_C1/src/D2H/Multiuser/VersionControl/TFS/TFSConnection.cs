@@ -517,7 +517,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 				if (e.Failure != null)
 					m_progress.WriteLine(e.Failure.Message, e.Failure.Severity == SeverityType.Error && ShowErrorMessages ? LogLevel.Error : LogLevel.Info);
 				else if (e.Exception != null)
-					m_progress.WriteLine(e.Exception.Message, ShowErrorMessages ? LogLevel.Warning : LogLevel.Info);
+					m_progress.WriteLine(e.Exception.Message, ShowErrorMessages ? LogLevel.Exclamation : LogLevel.Info);
 			}
 
 			private void server_Getting(object sender, GettingEventArgs e)

@@ -122,7 +122,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 			AsyncOperationStatus status;
 			if (e.Cancel)
 			{
-				status = Tracer.HasErrors() ? AsyncOperationStatus.Error : AsyncOperationStatus.Aborted;
+				status = Tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
 				if (_errors == null)
 				{
 					_errors = new Exception[] { new Exception(Const.Messages.Canceled) };

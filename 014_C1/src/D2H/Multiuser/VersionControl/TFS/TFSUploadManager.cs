@@ -9,6 +9,7 @@ using Microsoft.TeamFoundation.VersionControl.Common;
 using C1.D2H.Multiuser.GUI;
 using C1.D2H.Multiuser.VersionControl.TFS;
 using C1.D2H.Multiuser;
+using static C1.D2H.Multiuser.D2HMultiAuthor;
 using System.ComponentModel;
 
 namespace C1.D2H.Multiuser.VersionControl.TFS
@@ -140,7 +141,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
             AsyncOperationStatus result;
             if (e.Cancel)
             {
-                result = Tracer.HasErrors() ? AsyncOperationStatus.CanceledWithErrors : AsyncOperationStatus.Canceled;
+                result = Tracer.HasErrors() ? AsyncOperationStatus.HasErrors : AsyncOperationStatus.Aborted;
                 // A cancel with no recorded errors still gives callers one exception explaining
                 // the cancellation.
                 if (_errors == null)

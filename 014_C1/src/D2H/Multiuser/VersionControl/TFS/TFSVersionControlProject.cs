@@ -1397,7 +1397,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 					MsgBox(progress ?? parentForm, Const.NoChangesToCheckIn, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				if (projectChanged)
 				{
-					ProjectDb projDb = new ProjectDb(ProjectFullPath);
+					ProjectDb projDb = new ProjectDb(ProjectFullPath, null);
 					using (projDb)
 						projDb.ClearTimeStampField();
 					e.NeedReload = true;
@@ -2231,7 +2231,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 		{
 			// The application's lock setting is mapped to server lock levels. Edit keeps the
 			// current lock, and any unknown value means no lock.
-			if (Workaround.DefaultLockLevel == D2HLockLevel.Edit)
+			if (Workaround.DefaultLockLevel == D2HLockLevel.Unchanged)
 				return LockLevel.Unchanged;
 			if (Workaround.DefaultLockLevel == D2HLockLevel.CheckOut)
 				return LockLevel.Checkout;

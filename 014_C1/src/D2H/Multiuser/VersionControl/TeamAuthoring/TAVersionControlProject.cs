@@ -313,7 +313,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 				// A missing, empty or disabled project status means the project is not under
 				// version control. It is Exclusive while the current user holds the project
 				// check-out, and Shared otherwise.
-				if (_projectInfo == null || _projectInfo.Status == FileStatus.None
+				if (_projectInfo == null || _projectInfo.Status == FileStatus.Unknown
 					|| (_projectInfo.Status & FileStatus.Disabled) == FileStatus.Disabled)
 					return TeamStatus.None;
 

@@ -12,7 +12,7 @@ using System.Xml;
 using C1.D2H.Sandcastle.Generation;
 using C1.D2H.Sandcastle.Xml;
 using C1.D2H.Sandcastle.GUI.Controls.Reflection;
-using GuiUtils;
+using static C1.D2H.Sandcastle.GUI.GuiUtils;
 
 namespace C1.D2H.Sandcastle.GUI.Controls.Reflection
 {

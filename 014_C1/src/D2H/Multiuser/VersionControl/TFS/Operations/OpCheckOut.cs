@@ -5,7 +5,7 @@ using C1.D2H.Multiuser.GUI;
 
 namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 {
-  internal class OpCheckOut : TFSOperation, ICheckOut
+  internal class OpCheckOut : TFSOperation, ICheckOut, IMultiCheckOut
   {
     private LockLevel m_LockLevel;
 

@@ -4,7 +4,7 @@ using Microsoft.TeamFoundation.VersionControl.Client;
 
 namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 {
-	class OpLock : TFSOperation, ILock
+	class OpLock : TFSOperation, ILock, IMultiLock
 	{
 		#region ILock Members
 

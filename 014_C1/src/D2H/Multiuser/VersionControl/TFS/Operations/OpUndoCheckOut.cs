@@ -7,7 +7,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 	/// Reverts pending changes. Configure lets the user choose which files, and DoIt then undoes
 	/// exactly that set.
 	/// </summary>
-	internal class OpUndoCheckOut : TFSOperation, IUndoCheckOut
+	internal class OpUndoCheckOut : TFSOperation, IUndoCheckOut, IMultiUndoCheckOut
 	{
 		public OpUndoCheckOut( TFSVersionControlProject owner, bool isEnabled, string filePath )
 			: base( true, isEnabled, owner, filePath )

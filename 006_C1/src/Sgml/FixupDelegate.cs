@@ -1,0 +1,9 @@
+using System.Xml;
+
+namespace Sgml
+{
+	/// <summary>
+	/// Repairs the XHTML document a conversion produced (XHTMLConverter.Fixup is the default).
+	/// </summary>
+	internal delegate void FixupDelegate(XmlDocument xmlDoc, bool useXhtmlNamespace);
+}

@@ -1,0 +1,284 @@
+-- The project database (.d2h): a new project file is created by running these statements on an empty database.
+-- Every table but properties and map has an autonumber key [id] (extender: [pkid]). Yes/No columns are BIT.
+
+CREATE TABLE [files] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[type] SMALLINT DEFAULT 0,
+	[dirty] BIT DEFAULT TRUE,
+	[split] BIT DEFAULT FALSE,
+	[order] INT DEFAULT -1,
+	[hh_split] SMALLINT DEFAULT 2,
+	[hh_textpopup] BIT DEFAULT FALSE,
+	[singletopic] BIT DEFAULT FALSE,
+	[style] INT DEFAULT -1,
+	[title] TEXT(255),
+	[topic] INT DEFAULT 0,
+	[basename] TEXT(255),
+	[level] INT DEFAULT 1,
+	[editor] TEXT(255) DEFAULT '',
+	[valid] BIT DEFAULT TRUE,
+	[haspagerefs] BIT DEFAULT FALSE,
+	[variable] BIT DEFAULT FALSE,
+	[plugin] TEXT(255),
+	[timestamp] INT
+);
+
+CREATE TABLE [topics] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[title] TEXT(255),
+	[file] INT REFERENCES [files] ([id]),
+	[style] INT DEFAULT 0,
+	[order] INT DEFAULT 0,
+	[autojump] BIT DEFAULT TRUE,
+	[autokeyword] BIT DEFAULT TRUE,
+	[contentsonly] BIT DEFAULT FALSE,
+	[parent] INT DEFAULT 0,
+	[docstyle] INT DEFAULT 0,
+	[asciiname] TEXT(255),
+	[asciinameauto] BIT DEFAULT TRUE,
+	[autoid] INT DEFAULT -1,
+	[xmlid] TEXT(255),
+	[xmlseparation] SMALLINT DEFAULT 0,
+	[guid] TEXT(38),
+	[url] TEXT(255),
+	[urlauto] BIT DEFAULT TRUE,
+	[imported] INT,
+	[contentfile] TEXT(255),
+	[timestamp] INT
+);
+
+CREATE TABLE [scripts] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[script] MEMO,
+	[type] SMALLINT DEFAULT 0,
+	[folder] TEXT(255),
+	[private] BIT DEFAULT FALSE,
+	[suppressdefault] BIT DEFAULT FALSE,
+	[timestamp] INT
+);
+
+CREATE TABLE [windows] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[wh_caption] TEXT(255),
+	[wh_left] SMALLINT,
+	[wh_top] SMALLINT,
+	[wh_width] SMALLINT,
+	[wh_height] SMALLINT,
+	[wh_colortopic] INT,
+	[wh_colortitle] INT,
+	[wh_buttons] INT,
+	[wh_state] SMALLINT,
+	[hh_caption] TEXT(255),
+	[hh_left] SMALLINT,
+	[hh_top] SMALLINT,
+	[hh_width] SMALLINT,
+	[hh_height] SMALLINT,
+	[hh_buttons] INT,
+	[hh_state] INT,
+	[hh_tab] SMALLINT,
+	[hh_style] INT,
+	[hh_exstyle] INT,
+	[timestamp] INT
+);
+
+CREATE TABLE [styles] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[level] SMALLINT DEFAULT 0,
+	[autokeyword] BIT DEFAULT FALSE,
+	[autojump] BIT DEFAULT TRUE,
+	[autobrowse] BIT DEFAULT FALSE,
+	[autobuttons] BIT DEFAULT FALSE,
+	[autonext] BIT DEFAULT FALSE,
+	[autoindex] BIT DEFAULT FALSE,
+	[contentsonly] BIT DEFAULT FALSE,
+	[script] INT DEFAULT 0,
+	[window] INT DEFAULT 0,
+	[pageref] BIT DEFAULT FALSE,
+	[replacement] TEXT(255),
+	[untitled] BIT DEFAULT FALSE,
+	[private] BIT DEFAULT FALSE,
+	[midtopic] BIT DEFAULT FALSE,
+	[nonscrolling] BIT DEFAULT FALSE,
+	[explicit] BIT DEFAULT FALSE,
+	[popup] BIT DEFAULT FALSE,
+	[automap] BIT DEFAULT FALSE,
+	[multilink] BIT DEFAULT TRUE,
+	[affectsappearance] BIT DEFAULT FALSE,
+	[hidden] BIT DEFAULT FALSE,
+	[behavior] SMALLINT DEFAULT 0,
+	[htmlname] TEXT(255),
+	[condition] MEMO,
+	[builtin] INT,
+	[wordbuiltin] INT,
+	[suppressemptytopics] BIT DEFAULT FALSE,
+	[displaylevel] INT DEFAULT 0,
+	[preformatted] BIT DEFAULT FALSE,
+	[timestamp] INT
+);
+
+CREATE TABLE [attributes] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[value] TEXT(255),
+	[style] INT DEFAULT 0,
+	[script] INT DEFAULT 0,
+	[number] INT DEFAULT 0,
+	[timestamp] INT
+);
+
+CREATE TABLE [groups] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[style] INT DEFAULT 0,
+	[script] INT DEFAULT 0,
+	[auto] BIT DEFAULT FALSE,
+	[autorelation] BIT DEFAULT FALSE,
+	[imported] INT,
+	[timestamp] INT
+);
+
+CREATE TABLE [keywords] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[parent] INT DEFAULT 0,
+	[style] INT DEFAULT 0,
+	[script] INT DEFAULT 0,
+	[auto] BIT DEFAULT FALSE,
+	[imported] INT,
+	[timestamp] INT
+);
+
+CREATE TABLE [assoc] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT REFERENCES [topics] ([id]),
+	[group] INT REFERENCES [groups] ([id]),
+	[type] SMALLINT DEFAULT 0,
+	[timestamp] INT
+);
+
+CREATE TABLE [index] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT REFERENCES [topics] ([id]),
+	[keyword] INT REFERENCES [keywords] ([id]),
+	[type] SMALLINT DEFAULT 0,
+	[timestamp] INT
+);
+
+CREATE TABLE [jumps] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[style] INT DEFAULT 0,
+	[script] INT DEFAULT 0,
+	[topic] INT REFERENCES [topics] ([id]),
+	[auto] BIT DEFAULT FALSE,
+	[importtype] SMALLINT,
+	[imported] INT,
+	[timestamp] INT
+);
+
+CREATE TABLE [map] (
+	[value] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT REFERENCES [topics] ([id]),
+	[auto] BIT DEFAULT FALSE,
+	[custom] BIT DEFAULT TRUE,
+	[timestamp] INT
+);
+
+CREATE TABLE [related] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT REFERENCES [topics] ([id]),
+	[jump] INT REFERENCES [topics] ([id]),
+	[timestamp] INT
+);
+
+CREATE TABLE [targets] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[type] SMALLINT DEFAULT 0,
+	[dir] TEXT(255),
+	[dirty] BIT DEFAULT TRUE,
+	[timestamp] INT
+);
+
+CREATE TABLE [attrmap] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT REFERENCES [topics] ([id]),
+	[attribute] INT REFERENCES [attributes] ([id]),
+	[target] INT REFERENCES [targets] ([id]),
+	[timestamp] INT
+);
+
+CREATE TABLE [toc] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[topic] INT DEFAULT 0,
+	[parent] INT DEFAULT 0,
+	[previous] INT DEFAULT 0,
+	[alias] TEXT(255),
+	[book] BIT DEFAULT FALSE,
+	[target] INT DEFAULT 0,
+	[timestamp] INT
+);
+
+CREATE TABLE [extender] (
+	[pkid] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[id] INT DEFAULT 0,
+	[table] TEXT(64),
+	[name] TEXT(255),
+	[value] MEMO,
+	[number] INT,
+	[target] INT DEFAULT 0,
+	[auto] BIT DEFAULT FALSE,
+	[timestamp] INT
+);
+
+CREATE TABLE [properties] (
+	[name] TEXT(255) NOT NULL PRIMARY KEY,
+	[value] MEMO,
+	[id] INT DEFAULT 0
+);
+
+CREATE TABLE [variables] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[name] TEXT(255),
+	[text] MEMO,
+	[condition] MEMO,
+	[timestamp] INT
+);
+
+CREATE TABLE [links] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[text] MEMO,
+	[goto] INT DEFAULT 0,
+	[status] SMALLINT DEFAULT 0,
+	[autolink] TEXT(255),
+	[tag] TEXT(255),
+	[originaltag] TEXT(255),
+	[misc] INT DEFAULT 0,
+	[anchor] TEXT(255),
+	[byxmlid] BIT DEFAULT FALSE,
+	[document] INT DEFAULT 0,
+	[topic] INT DEFAULT 0,
+	[style] INT DEFAULT 0,
+	[window] INT DEFAULT 0
+);
+
+CREATE TABLE [linkrefs] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[link] INT DEFAULT 0,
+	[target] INT DEFAULT 0,
+	[private] BIT DEFAULT FALSE
+);
+
+CREATE TABLE [errors] (
+	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
+	[type] SMALLINT DEFAULT 0,
+	[message] MEMO,
+	[code] INT DEFAULT 0,
+	[file] INT DEFAULT 0,
+	[topic] INT DEFAULT 0,
+	[target] INT DEFAULT 0
+);

@@ -1,0 +1,8 @@
+using System;
+
+namespace DocToHelpUI
+{
+	public partial class D2HProject : SmartDataSet
+	{
+	}
+}
