@@ -190,8 +190,9 @@ namespace C1.D2H.Bits
 		{
 			lock (this)
 			{
-				// Cancel or Complete took the job out of the queue meanwhile
-				if (_state == BG_JOB_STATE.BG_JOB_STATE_CANCELLED || _state == BG_JOB_STATE.BG_JOB_STATE_ACKNOWLEDGED)
+				// Cancel or Complete took the job out of the queue meanwhile, here or in another process
+				if (_state == BG_JOB_STATE.BG_JOB_STATE_CANCELLED || _state == BG_JOB_STATE.BG_JOB_STATE_ACKNOWLEDGED ||
+					!File.Exists(JobPath))
 					return false;
 				_state = state;
 				Save();
@@ -234,6 +235,10 @@ namespace C1.D2H.Bits
 					_filesTransferred++;
 				}
 				Set(BG_JOB_STATE.BG_JOB_STATE_TRANSFERRED);
+			}
+			catch (ThreadAbortException)
+			{
+				// the process ends: the job stays as it is, for the next process that asks for it
 			}
 			catch
 			{

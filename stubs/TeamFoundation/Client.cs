@@ -56,12 +56,10 @@ namespace Microsoft.TeamFoundation.Client
 
 		public Uri Uri { get; private set; }
 		public string Name { get; private set; }
-		public bool HasAuthenticated { get; private set; }
 
 		public void Authenticate()
 		{
 			ServerStore.For(Uri);
-			HasAuthenticated = true;
 		}
 
 		public void EnsureAuthenticated()

@@ -43,7 +43,7 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		/// <summary>The changeset number this spec names on the given state.</summary>
 		internal abstract int Resolve(StateRecord state);
 
-		public abstract string DisplayString { get; }
+		internal abstract string DisplayString { get; }
 
 		/// <summary>The item name followed by the version, e.g. "Guide;C12".</summary>
 		public string Format(string item)
@@ -55,7 +55,7 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 	public sealed class LatestVersionSpec : VersionSpec
 	{
 		internal override int Resolve(StateRecord state) { return state.LastChangeset; }
-		public override string DisplayString { get { return "T"; } }
+		internal override string DisplayString { get { return "T"; } }
 	}
 
 	public sealed class ChangesetVersionSpec : VersionSpec
@@ -64,14 +64,14 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		public ChangesetVersionSpec(string changeset) : this(int.Parse(changeset.Trim().TrimStart('C', 'c'))) { }
 		public int ChangesetId { get; private set; }
 		internal override int Resolve(StateRecord state) { return ChangesetId; }
-		public override string DisplayString { get { return "C" + ChangesetId; } }
+		internal override string DisplayString { get { return "C" + ChangesetId; } }
 	}
 
 	public sealed class DateVersionSpec : VersionSpec
 	{
 		public DateVersionSpec(DateTime date) { Date = date; }
 		public DateTime Date { get; private set; }
-		public override string DisplayString { get { return "D" + Date.ToString("yyyy-MM-ddTHH:mm:ss"); } }
+		internal override string DisplayString { get { return "D" + Date.ToString("yyyy-MM-ddTHH:mm:ss"); } }
 		internal override int Resolve(StateRecord state)
 		{
 			int id = 0;
@@ -177,11 +177,10 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 
 	public class GetStatus
 	{
-		public int NumOperations { get; internal set; }
+		internal int NumOperations { get; set; }
 		public int NumConflicts { get; internal set; }
-		public int NumFailures { get; internal set; }
+		internal int NumFailures { get; set; }
 		public bool NoActionNeeded { get { return NumOperations == 0 && NumConflicts == 0 && NumFailures == 0; } }
-		public Failure[] GetFailures() { return _failures.ToArray(); }
 		internal List<Failure> _failures = new List<Failure>();
 	}
 
@@ -193,7 +192,6 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 			ItemType = rec.IsFolder ? ItemType.Folder : ItemType.File;
 			ChangesetId = rec.Version;
 			CheckinDate = rec.CheckinDate;
-			ItemId = rec.ItemId;
 			DeletionId = rec.Deleted ? rec.Version : 0;
 		}
 
@@ -201,7 +199,6 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		public ItemType ItemType { get; private set; }
 		public int ChangesetId { get; private set; }
 		public DateTime CheckinDate { get; private set; }
-		public int ItemId { get; private set; }
 		public int DeletionId { get; private set; }
 	}
 
@@ -228,7 +225,6 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		internal VersionControlServer Server;
 		public int ChangesetId { get; internal set; }
 		public string Owner { get; internal set; }
-		public string Committer { get { return Owner; } }
 		public DateTime CreationDate { get; internal set; }
 		public string Comment { get; set; }
 		public Change[] Changes { get; internal set; }
@@ -260,7 +256,6 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		public ChangeType ChangeType { get; private set; }
 		public string ChangeTypeName { get { return ChangeType.ToString().ToLowerInvariant(); } }
 		public LockLevel LockLevel { get; private set; }
-		public string LockLevelName { get { return LockLevel.ToString().ToLowerInvariant(); } }
 		public ItemType ItemType { get; private set; }
 		public DateTime CreationDate { get; private set; }
 
@@ -291,10 +286,8 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 	{
 		public string LocalItem { get; internal set; }
 		public string SourceServerItem { get; internal set; }
-		public string TargetServerItem { get; internal set; }
 		public ChangeType ChangeType { get; internal set; }
 		public LockLevel LockStatus { get; internal set; }
-		public string LockOwner { get; internal set; }
 		public bool IsLatest { get { return VersionLocal == VersionLatest; } }
 		public bool IsInWorkspace { get { return VersionLocal != 0 || ChangeType != ChangeType.None; } }
 		public int VersionLocal { get; internal set; }
@@ -322,8 +315,8 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		public string ServerItem { get; private set; }
 		public string SourceLocalItem { get; private set; }
 		public string TargetLocalItem { get; private set; }
-		public int TheirVersion { get; private set; }
-		public int BaseVersion { get; private set; }
+		internal int TheirVersion { get; private set; }
+		internal int BaseVersion { get; private set; }
 		public Resolution Resolution { get; set; }
 		public ResolutionOptions ResolutionOptions { get; private set; } = new ResolutionOptions();
 		public bool IsResolved { get; internal set; }
@@ -601,7 +594,7 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 				ItemRecord rec = Find(state, path);
 				if (rec == null)
 					return new ExtendedItem[0];
-				return new[] { new ExtendedItem { SourceServerItem = rec.Path, TargetServerItem = rec.Path, ChangeType = ChangeType.None, VersionLatest = rec.Version, ItemType = rec.IsFolder ? ItemType.Folder : ItemType.File, DeletionId = rec.Deleted ? rec.Version : 0, CheckinDate = rec.CheckinDate } };
+				return new[] { new ExtendedItem { SourceServerItem = rec.Path, ChangeType = ChangeType.None, VersionLatest = rec.Version, ItemType = rec.IsFolder ? ItemType.Folder : ItemType.File, DeletionId = rec.Deleted ? rec.Version : 0, CheckinDate = rec.CheckinDate } };
 			});
 		}
 

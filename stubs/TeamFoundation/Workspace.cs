@@ -679,10 +679,8 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 							{
 								LocalItem = ToLocal(ws, path),
 								SourceServerItem = path,
-								TargetServerItem = path,
 								ChangeType = p == null ? ChangeType.None : (ChangeType)p.ChangeType,
 								LockStatus = anyLock == null ? LockLevel.None : (LockLevel)anyLock.LockLevel,
-								LockOwner = anyLock == null ? null : state.Workspaces.First(w => w.Pending.Contains(anyLock)).Owner,
 								VersionLocal = LocalVersion(ws, path),
 								VersionLatest = rec == null ? 0 : rec.Version,
 								DeletionId = deleted ? rec.Version : 0,

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using Microsoft.Win32;
 using Xunit;
 
 namespace D2H.Tests
@@ -14,29 +13,26 @@ namespace D2H.Tests
 	{
 		private static string Run(string installPath, out int exitCode, params string[] args)
 		{
+			// The runner gets a registry of its own (Mono keeps it in MONO_REGISTRY_PATH), holding the installation
+			// key only when installPath is given.
+			string registry = Path.Combine(Path.GetTempPath(), "d2hrunner_reg_" + Guid.NewGuid().ToString("N"));
 			if (installPath != null)
 			{
-				using (RegistryKey key = Registry.LocalMachine.CreateSubKey(C1.D2HGlobals.GlobalConst.RegistryInstallKey))
-					key.SetValue(string.Empty, installPath);
+				string key = Path.Combine(registry, "LocalMachine", C1.D2HGlobals.GlobalConst.RegistryInstallKey.Replace('\\', '/').ToLowerInvariant());
+				Directory.CreateDirectory(key);
+				File.WriteAllText(Path.Combine(key, "values.xml"), "<values><value name=\"\" type=\"string\">" + installPath + "</value></values>");
 			}
-			try
+			string exe = Path.Combine(Path.GetDirectoryName(typeof(BatchRunnerTests).Assembly.Location), "D2HRunner.exe");
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			psi.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+			using (Process p = Process.Start(psi))
 			{
-				string exe = Path.Combine(Path.GetDirectoryName(typeof(BatchRunnerTests).Assembly.Location), "D2HRunner.exe");
-				ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")));
-				psi.UseShellExecute = false;
-				psi.RedirectStandardOutput = true;
-				using (Process p = Process.Start(psi))
-				{
-					string output = p.StandardOutput.ReadToEnd();
-					p.WaitForExit();
-					exitCode = p.ExitCode;
-					return output;
-				}
-			}
-			finally
-			{
-				if (installPath != null)
-					Registry.LocalMachine.DeleteSubKeyTree(C1.D2HGlobals.GlobalConst.RegistryInstallKey, false);
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit();
+				exitCode = p.ExitCode;
+				return output;
 			}
 		}
 

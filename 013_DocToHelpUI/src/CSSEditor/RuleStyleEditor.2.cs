@@ -9,6 +9,7 @@ using CSSEditor.CSSModel;
 using CSSEditor.CSSModel.DOM;
 using DocToHelpUI;
 using DocToHelpUI.Properties;
+using StyleType = CSSEditor.CSSModel.StyleType;
 
 namespace CSSEditor
 {

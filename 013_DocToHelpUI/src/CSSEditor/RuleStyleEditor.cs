@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Windows.Forms;
 
-using DocToHelpUtils;
 using DocToHelpUI;
 
-using C1.Win.C1SuperTooltip;
 
 using CSSEditor.CSSModel;
-using CSSEditor.Properties;
 
 namespace CSSEditor {
     /// <summary>

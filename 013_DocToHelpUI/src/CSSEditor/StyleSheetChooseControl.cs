@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DocToHelpUI.Const;
 using DocToHelpUI.Properties;
 using DocToHelpUI;
 using CSSEditor.CSSModel;

@@ -2,6 +2,7 @@ using System;
 
 namespace DocToHelp
 {
+#if OWN_INTEROP_ENUMS // LinkTypeConstants: the built copy is the interop's (Interop.DocToHelp, part 015)
 	/// <summary>
 	/// Link kinds use negative values, and IndexOnly is 0.
 	/// </summary>
@@ -14,6 +15,7 @@ namespace DocToHelp
 		d2hLinkJump = -1,
 		d2hLinkIndexOnly = 0,
 	}
+#endif
 	/// <summary>
 	/// All marks except Unknown are negative, counting down from -1.
 	/// </summary>
@@ -30,6 +32,7 @@ namespace DocToHelp
 		d2hMarkKindTopicPopup = -8,
 		d2hMarkKindTopicDefault = -9,
 	}
+#if OWN_INTEROP_ENUMS // BehaviorConstants, DisplayInConstants: the built copies are the interop's (Interop.DocToHelp, part 015)
 	/// <summary>
 	/// Same order as CharacterStyleBehavior, so the numbers match: 0 is None and 16 is Variable.
 	/// </summary>
@@ -59,6 +62,7 @@ namespace DocToHelp
 		d2hDisplayInDialog = 1,
 		d2hDisplayInMenu = 2,
 	}
+#endif
 }
 
 namespace DocToHelpUI
@@ -188,6 +192,7 @@ namespace DocToHelpUI
 		Pluggable = 9,
 		XHtml = 10,
 		Media = 11,
+		Chm = 12,
  	}
 	/// <summary>
 	/// Severity grows from Note (0) to Fatal (3); BrokenLink is 4 and sits outside that order.
@@ -212,6 +217,8 @@ namespace DocToHelpUI
 		CharacterStyle,
 		Script,
 		XEField,
+		See,
+		Undefined = -1,
 	}
 	public enum TopicListType
 	{

@@ -16,7 +16,7 @@ namespace DocToHelpUI
     /// The <see cref="Const"></see> class represents everything that is constant in the program.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(false)]
-	public class Const
+	public partial class Const
     {
         /// <summary>
         /// Separator between the parts of a selector name. Text that already contains a period

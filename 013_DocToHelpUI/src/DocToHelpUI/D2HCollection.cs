@@ -18,6 +18,11 @@ namespace DocToHelpUI
         protected D2HProject _project;
         protected SmartDataTable _dt;
 
+        // A collection whose table the derived class sets (a filtered part of a project table).
+        public D2HCollection(D2HProject project)
+            : this(project, null)
+        {}
+
         public D2HCollection(D2HProject project, string tableName)
             : this(project, tableName, true)
         {}
@@ -39,6 +44,11 @@ namespace DocToHelpUI
                 if (fill)
                     Fill(null, null, false);
             }
+        }
+
+        protected void Fill(string filterFormat, object filterValue, bool useIndex)
+        {
+            Fill(filterFormat, new object[] { filterValue }, useIndex);
         }
 
         protected void Fill(string filterFormat, object[] filterValues, bool useIndex)
@@ -86,7 +96,7 @@ namespace DocToHelpUI
             return GetWrapper(row);
         }
 
-        public T Find(string filterFormat, object[] values)
+        public T Find(string filterFormat, params object[] values)
         {
             // Only the first matching row is used. Returns null when nothing matches.
             SmartDataRow[] rows = _dt.GetRows(filterFormat, values, true, false);
@@ -97,7 +107,7 @@ namespace DocToHelpUI
             return null;
         }
 
-        public T[] FindAll(string filterFormat, object[] values)
+        public T[] FindAll(string filterFormat, params object[] values)
         {
             return FindAll(filterFormat, values, true);
         }

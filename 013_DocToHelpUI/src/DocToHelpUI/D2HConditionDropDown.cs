@@ -42,7 +42,7 @@ namespace DocToHelpUI
 			_editor.Leave							+= new EventHandler(_editor_LostFocus);
 		}
 
-		public DocToHelp.D2HProject Project
+		public D2HProject Project
 		{
 			get	{return _editor.Project;}
 			set	{_editor.Project = value;}

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using C1.Util;
-using D2H.Interop;
 
 namespace DocToHelpUI
 {

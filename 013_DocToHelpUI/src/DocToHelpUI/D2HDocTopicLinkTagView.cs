@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using C1.D2H;
-using C1.D2H.Components;
 
 namespace DocToHelpUI
 {

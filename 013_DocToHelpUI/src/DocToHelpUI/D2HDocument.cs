@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using C1.Win.C1Editor;
 using DocToHelpUI.Properties;
-using c1d2hmu;
 
 namespace DocToHelpUI
 {
@@ -728,7 +727,7 @@ namespace DocToHelpUI
 				int ord = 0;
 				foreach(XmlNode n in topics.ChildNodes)
 				{
-					D2HTopic topic = new D2HTopic(importer.Project.Topics.DataTable.NewRow());
+					D2HTopic topic = new D2HTopic((SmartDataRow)importer.Project.Topics.DataTable.NewRow());
 					importer.Project.Topics.Add(topic);
 					topic.FromXml(this, importer, n, null, ref ord);
 					ord++;

@@ -303,7 +303,7 @@ namespace DocToHelpUI
                     {
                         // For source documents, Word means DOC or DOCX files; for templates and
                         // style sheets it means Word templates.
-                        return ((Find(filter, new object[] { (int)DocumentType.Doc }) != null) || (Find(filter, new object[] { (int)DocumentType.Docx }) != null));
+                        return ((Find(filter, new object[] { (int)DocumentType.Doc }) != null) || (Find(filter, new object[] { (int)DocumentType.DocX }) != null));
                     }
                     else
                     {
@@ -376,7 +376,7 @@ namespace DocToHelpUI
                 if (item.Variable)
                 {
                     writer.WriteStartElement(D2HExporter.CreateElementName(typeof(D2HDocument)));
-                    D2HExporter.ToXml(item, writer);
+                    D2HExporter.ToXml(item, writer, null);
                     writer.WriteEndElement();
                 }
             }

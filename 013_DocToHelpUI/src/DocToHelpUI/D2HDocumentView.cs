@@ -4,13 +4,10 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
 using C1.Util;
-using C1.Util.Win;
 using C1.Util.IO;
 using C1.Win.C1DynamicHelp;
 using C1.D2H;
 
-using D2H.Interop;
-using Support.Convert.VbaScript;
 using C1.D2H.Multiuser;
 using C1.D2H.Multiuser.VersionControl;
 using IO = C1.Util.IO.IO;

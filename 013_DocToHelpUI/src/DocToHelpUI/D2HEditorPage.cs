@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using C1D2HBase;
 using System.Drawing;
-using D2H.Interop;
 
 namespace DocToHelpUI
 {

@@ -85,7 +85,7 @@ namespace DocToHelpUI
 			{
 				foreach(ValidationException err in errors)
 				{
-					if(err.Type == LevelType.Error)
+					if(err.Type == ValidationErrorType.Stop)
 					{
 						_owner.ShowException(err);
 						return false;
@@ -283,7 +283,7 @@ namespace DocToHelpUI
 			if(MSWordUtils.Version >= 12)
 			{
 				if(target.Type == TargetType.Manual
-					|| target.Type == TargetType.Help1
+					|| target.Type == TargetType.HtmlHelp
 					|| target.Project.Documents.HasDocumentsByType(ProjectDocumentType.Word))
 				{
 					// If Word is running, application can't delete temp files, so
@@ -686,7 +686,7 @@ namespace DocToHelpUI
 		public void CreateSourceFolder(D2HProject project, DocumentType type)
 		{
 			// Folder creation errors are ignored here.
-			List<string> folders = project.Properties.GetSourceFolders(type, false);
+			string[] folders = project.Properties.GetSourceFolders(type, false);
 			foreach(string folder in folders)
 			{
 				if(!Directory.Exists(folder))
@@ -930,7 +930,7 @@ namespace DocToHelpUI
 				if(line.StartsWith("D2H:unresolved link document"))
 				{
 					string document = line.Substring(29);
-					_output.WriteError(ErrorType.Link, _linkText, document, _linkTopic, _linkStyle);
+					_output.WriteError(ErrorType.BrokenLink, _linkText, document, _linkTopic, _linkStyle);
 					_linkText = _linkStyle = _linkTopic = string.Empty;
 					return;
 				}
@@ -993,14 +993,14 @@ namespace DocToHelpUI
 				}
 			}
 
-			D2HAppSettingsProperties setting = _owner.Project.Properties;
+			D2HPropertyCollection setting = _owner.Project.Properties;
 			CreateSourceFolder(_owner.Project, DocumentType.Doc);
 			CreateSourceFolder(_owner.Project, DocumentType.Media);
 
 			bool hasHtmSource = _owner.Project.Documents.HasDocumentsByType(ProjectDocumentType.Html);
             // CSS is checked when there are HTML sources, or when the target is neither Help1 nor
             // Manual.
-            bool checkCSS = hasHtmSource || !(target.Type == TargetType.Help1 || target.Type == TargetType.Manual);
+            bool checkCSS = hasHtmSource || !(target.Type == TargetType.HtmlHelp || target.Type == TargetType.Manual);
 			if (checkCSS)
 			{
 				if (target.StyleSheet != null)

@@ -7,7 +7,6 @@ namespace DocToHelpUI
 
     using C1.Win.C1FlexGrid;
 
-    using DocToHelpBase;
 
 
     /// <summary>

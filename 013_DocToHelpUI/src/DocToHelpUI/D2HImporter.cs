@@ -1,6 +1,5 @@
 using C1.Util;
 using C1.Win.C1DynamicHelp;
-using D2H.Interop.Word;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -279,7 +278,7 @@ namespace DocToHelpUI {
                 // A non-built-in style is removed when it is public or is a topic type, even a
                 // private one; all other styles stay.
                 if (!_project.Styles[ind].Private || _project.Styles[ind].Type == StyleType.TopicType) {
-                    if (_project.Styles[ind].BuiltIn == BuiltInType.None) {
+                    if (_project.Styles[ind].BuiltIn == 0) {
                         _project.Styles.RemoveAt(ind);
                         continue;
                     }
@@ -320,7 +319,7 @@ namespace DocToHelpUI {
             // When no source project is given, the XML file itself serves as the source, so copied
             // files are looked up next to it.
             importer._sourceProjectFileName = String.IsNullOrEmpty(sourceProjectFileName) ? fileName : sourceProjectFileName;
-            importer._importMode = String.IsNullOrEmpty(sourceProjectFileName) ? ExportImportMode.FromFile : ExportImportMode.FromProject;
+            importer._importMode = String.IsNullOrEmpty(sourceProjectFileName) ? ExportImportMode.XML : ExportImportMode.D2H;
             importer._collectionFlags = collectionFlags;
             importer._clearProject = clearCollections;
             bool res = importer.ImportFromXml();
@@ -339,7 +338,7 @@ namespace DocToHelpUI {
             // Unlike the file overload, a missing source project leaves the name empty, so file
             // copies have no source folder to resolve against.
             importer._sourceProjectFileName = sourceProjectFileName;
-            importer._importMode = String.IsNullOrEmpty(sourceProjectFileName) ? ExportImportMode.FromFile : ExportImportMode.FromProject;
+            importer._importMode = String.IsNullOrEmpty(sourceProjectFileName) ? ExportImportMode.XML : ExportImportMode.D2H;
             importer._collectionFlags = collectionFlags;
             importer._clearProject = clearCollections;
             bool res = importer.ImportFromXml();

@@ -5,7 +5,6 @@ namespace DocToHelpUI
     using System.Drawing;
     using System.ComponentModel;
     using C1.D2H;
-    using C1.C1SuperTooltip;
 
     public partial class D2HIndexPanel
     {
@@ -63,11 +62,11 @@ namespace DocToHelpUI
 			this._btnAddSub = new System.Windows.Forms.ToolStripButton();
 			this._btnRename = new System.Windows.Forms.ToolStripButton();
 			this._btnRemove = new System.Windows.Forms.ToolStripButton();
-			this.collapsibleSplitContainer1 = new C1.D2H.CollapsibleSplitContainer();
+			this.collapsibleSplitContainer1 = new DocToHelpUI.CollapsibleSplitContainer();
 			this._groupView = new DocToHelpUI.D2HKeywordGroupView();
 			this._treeView = new DocToHelpUI.D2HKeywordGroupView();
 			this._indexView = new DocToHelpUI.D2HIndexView();
-			this._contextMenuStripIndexed = new C1.C1SuperTooltip.C1ContextMenuStrip(this.components);
+			this._contextMenuStripIndexed = new DocToHelpUI.C1ContextMenuStrip(this.components);
 			this._menuItemCopy = new System.Windows.Forms.ToolStripMenuItem();
 			this._menuItemPaste = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();

@@ -6,8 +6,6 @@ namespace DocToHelpUI
     using System.Data;
     using System.Windows.Forms;
 
-    using C1.D2H.DatabaseLayer;
-    using DocToHelpUI.Commands;
     using C1.D2H.Multiuser.VersionControl;
 
     [ToolboxItem(false)]

@@ -6,7 +6,6 @@ using C1.Util;
 using DD = System.Data;
 using System.ComponentModel;
 using DocToHelpUI.Properties;
-using D2HProxy;
 
 namespace DocToHelpUI
 {

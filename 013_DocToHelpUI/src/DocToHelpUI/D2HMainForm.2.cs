@@ -14,7 +14,6 @@ using C1.D2H;
 using C1.D2H.Gui;
 using C1.D2H.Gui.Dialogs;
 using C1.D2H.Multiuser.VersionControl;
-using Converters;
 using DocToHelpUI.D2HmlDialogsSupport;
 using ConverterType = C1.D2H.ConverterType;
 using CSSEditor;

@@ -14,44 +14,24 @@ using System.Globalization;
 using C1.D2H;
 using C1.D2H.Multiuser;
 using C1.D2H.Multiuser.VersionControl;
-using C1.D2H.Plugin;
-using C1.D2H.Render;
-using C1.D2H.Rendering.Topics;
-using C1.D2H.RTF2HTM;
 
-using C1.D2H.Localization;
-using C1.D2H.Utilities;
-using DocToHelpUI.Customize;
 using DocToHelpUI.Properties;
+using Resources = DocToHelpUI.Properties.Resources;
 
 using C1.D2H.Gui;
-using C1.D2H.Gui.Data;
 using C1.D2H.Gui.Dialogs;
-using C1.D2H.Gui.Helpers;
-using C1.D2H.Gui.Localization;
 
 using C1.Win.C1Ribbon;
 using C1.Util;
-using C1.Util.WinAPI;
-using C1.Util.WinAPI.Rtf;
-using C1.Win.C1Command;
-using C1.Win.C1SuperTooltip;
 using C1.Win.C1Report;
 using C1.Win.C1Editor;
 using C1.Win.C1SpellChecker;
 
 using Microsoft.Win32;
 using System.Globalization;
-using C1.D2HPluginManager;
-using DocToHelpUI.Blackbox;
-using DocToHelpUI.Wizards.CreateProject;
 using CSSEditor.CSSModel;
-using C1.D2HPluginManager;
-using DocToHelpUI.Utilities;
 using C1.Win.C1DynamicHelp;
 
-using HMLEdit;
-using CSSParser.Model;
 using System.Web;
 
 namespace DocToHelpUI
@@ -305,6 +285,8 @@ namespace DocToHelpUI
 		{
 			get { return tabControl; }
 		}
+
+		public RibbonTab ProjectRibbonTab { get { return ribbonTabProject; } }
 
 		public D2HOutputPage OutputPage
 		{
@@ -716,8 +698,8 @@ namespace DocToHelpUI
         {
             get
             {
-                WindowEnumerator enumerator = new WindowEnumerator();
-                IntPtr[] windows = enumerator.GetWindowsByProcessId(Handle, true);
+                WinAPI.WindowEnumerator enumerator = new WinAPI.WindowEnumerator();
+                int[] windows = enumerator.GetWindowsByProcessId(Handle, true);
                 // This counts the windows owned by this process. More than one suggests that a
                 // modal or other editing window is open.
                 return windows.Length > 1;
@@ -1002,16 +984,16 @@ namespace DocToHelpUI
 
         private void OnBeginUpdate(EventArgs e)
         {
-            if (BeginUpdate != null)
+            if (hk != null)
             {
-                BeginUpdate(this, e);
+                hk(this, e);
             }
         }
         private void OnEndUpdate(EventArgs e)
         {
-            if (EndUpdate != null)
+            if (hl != null)
             {
-                EndUpdate(this, e);
+                hl(this, e);
             }
         }
 

@@ -9,22 +9,12 @@ using System.Web;
 using System.Collections.Generic;
 
 using C1.D2H;
-using C1.D2H.Designtime;
 using C1.D2H.Multiuser.VersionControl;
-using C1.B;
-using C1.D2HConverter;
 using CSSEditor;
 using CSSEditor.CSSModel;
-using CSSEditor.UI;
-using D2H.Interop.Word;
-using SOTRToolset;
-using LTM;
-using C1.D2H.D2HPluginManager;
-using C1.D2H.Multiuser.VersionControl.MSSCCI;
-using C1.D2H.Multiuser.VersionControl.Subversion;
 
 using File = System.IO.File;
-using C1.D2H.Multiuser.VersionControl.Workaround;
+using static C1.D2H.Multiuser.VersionControl.Workaround;
 
 namespace DocToHelpUI
 {
@@ -175,9 +165,9 @@ namespace DocToHelpUI
 			}
 			this.spellChecker.Options.Ignore = ignore;
 
-			if (hn != null)
+			if (SpellingOptionsChanged != null)
 			{
-				hn(this, new EventArgs());
+				SpellingOptionsChanged(this, new EventArgs());
 			}
 		}
 

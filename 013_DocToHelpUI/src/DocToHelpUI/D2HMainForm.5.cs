@@ -7,22 +7,16 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Text;
-using DocToHelpUI.Printing;
 using System.Diagnostics.CodeAnalysis;
-using C1.Win.C1SuperTooltip;
 using System.Collections.Generic;
 using C1.Win.C1Report;
 using C1.Win.C1DynamicHelp;
 using C1.Win.C1SpellChecker;
-using DocToHelpUI.Search;
-using DocToHelpUI.DocUpdate;
 using C1.Win.C1FlexGrid;
-using C1.D2H.Plugin;
 using C1.D2H.Multiuser.VersionControl;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting;
-using DocToHelpUI.ToC;
 using CSSEditor.CSSModel;
 
 namespace DocToHelpUI
@@ -138,7 +132,7 @@ namespace DocToHelpUI
 			switch (e.Command)
 			{
 				case TeamCommand.CheckOut:
-				case TeamCommand.GetLatest:
+				case TeamCommand.Get:
 					// Check-out and get-latest overwrite the local files, so open editors are
 					// closed and then reopened on the new content; a refusal cancels the whole
 					// command.

@@ -4,23 +4,12 @@ using System.Windows.Forms;
 using System.Resources;
 using C1.Win.C1Ribbon;
 using System.Runtime.InteropServices;
-using VSLookAndFeel;
 using C1.Win.C1Editor;
 using C1.D2H.Gui;
-using C1.D2H.Engine;
-using C1.D2H.Gui.DragAndDrop;
 using C1.D2H.Gui.Dialogs;
-using C1.D2H.Gui.WebHelpViewer;
-using C1.Win.C1Input;
 using C1.Win.C1SpellChecker;
 using CSSEditor;
-using C1.D2H.Services;
-using C1.D2H.ML;
 using System.Drawing.Drawing2D;
-using C1.D2H.Tasks;
-using CrownWood.DotNetMagic.Docking;
-using DotNetDocking = CrownWood.DotNetMagic.Docking;
-using DotNetMagic = CrownWood.DotNetMagic.Common;
 
 namespace DocToHelpUI
 {

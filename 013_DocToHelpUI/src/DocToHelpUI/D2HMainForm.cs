@@ -25,11 +25,11 @@ namespace DocToHelpUI
 		private const int WM_DRAWCLIPBOARD = 0x0308;
 		private const int WM_CHANGECBCHAIN = 0x030D;
 
-		private delegate int DllDelegate(Int32 handle);
-		private delegate int Dll1Delegate(Int32 handle, D2HProject.GetResourceStringFunction func);
-		private delegate int DllStateDelegate();
 
 		#endregion
+
+		// the handlers of BeginUpdate, EndUpdate and UpdateThemes
+		private EventHandler hk, hl, hm;
 
 		public event EventHandler BeginUpdate
 		{
@@ -201,7 +201,7 @@ namespace DocToHelpUI
 			Logger.WriteLog("Plugins");
 			// Plugins object
 			_project.Plugins = new D2HPlugins(this.Handle);
-			_project.Plugins.Error += new ErrorEventHandler(Plugins_Error);
+			_project.Plugins.Error += new System.IO.ErrorEventHandler(Plugins_Error);
 
 			// designer
 			Logger.WriteLog("Initialize component");

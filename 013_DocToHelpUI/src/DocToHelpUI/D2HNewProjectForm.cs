@@ -3,13 +3,11 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using SDK = C1.D2H;
-using D2HXhtml;
 using C1.Win.C1Ribbon;
 using C1.Win.C1DynamicHelp;
 using C1.Util;
 using System.ComponentModel;
 using C1.Win.C1FlexGrid;
-using D2HUIBuilderProxy;
 
 namespace DocToHelpUI
 {

@@ -6,11 +6,6 @@ using System.Drawing.Design;
 using System.Security.Permissions;
 using Microsoft.Win32;
 
-using D2H;
-using D2H.Env;
-using C1Build = D2H.Build;
-using D2H.Docs;
-using D2H.Plugins;
 
 using DocToHelpUI.Properties;
 

@@ -11,6 +11,8 @@ using C1.Util;
 using C1.D2H.Gui.Dialogs;
 using C1.D2H.Multiuser.VersionControl;
 using DocToHelp;
+using HtmlEditor = C1.D2H.Gui.Dialogs.HtmlEditor;
+using HtmlEditorsManager = C1.D2H.Gui.Dialogs.HtmlEditorsManager;
 
 namespace DocToHelpUI
 {
@@ -216,7 +218,7 @@ namespace DocToHelpUI
 
         public D2HDocument AddNewDocument(DocumentType type)
         {
-            return AddNewDocument(false, ForVariables? D2HCreateDocumentForm.DocumentRole.OnlyVariables : D2HCreateDocumentForm.DocumentRole.NormalDocument, true, null, type, true);
+            return AddNewDocument(false, ForVariables? D2HCreateDocumentForm.DocumentRole.Variable : D2HCreateDocumentForm.DocumentRole.Generic, true, null, type, true);
         }
 
         public D2HDocument AddNewDocument(bool promptForHTML, D2HCreateDocumentForm.DocumentRole role, bool openInEditor, string fileName, DocumentType type, bool forceSave)
@@ -1247,7 +1249,7 @@ namespace DocToHelpUI
                 {
                     // XHTML documents open in the XHTML editor; other types open in the normal
                     // internal editor.
-                    _owner.MainForm.OpenDocument(_owner.SelectedDocument, _owner.SelectedDocument.Type == DocumentType.XHtml ? D2HMainForm.OpenDocumentModes.XhtmlInternal : D2HMainForm.OpenDocumentModes.Internal, null);
+                    _owner.MainForm.OpenDocument(_owner.SelectedDocument, _owner.SelectedDocument.Type == DocumentType.XHtml ? D2HMainForm.OpenDocumentModes.AsXHTML : D2HMainForm.OpenDocumentModes.Default, null);
                 }
                 else if (e.ClickedItem == _btnConvertToXHTML)
                 {

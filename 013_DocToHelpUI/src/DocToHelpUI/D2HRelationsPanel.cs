@@ -6,9 +6,8 @@ using System.Drawing;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 
-using C1.Win.C1Command;
 using D2H = DocToHelpUI;
-using OT = C1.D2H.ObjectsTree;
+using OT = DocToHelpUI;
 using C1.D2H.Multiuser.VersionControl;
 
 namespace DocToHelpUI
@@ -156,7 +155,7 @@ namespace DocToHelpUI
             this._menuItemViewRelations = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemSeparatorUnrelate = new System.Windows.Forms.ToolStripSeparator();
             this._menuItemOpen = new System.Windows.Forms.ToolStripMenuItem();
-            this.collapsibleSplitContainer = new C1.D2H.CollapsibleSplitContainer();
+            this.collapsibleSplitContainer = new DocToHelpUI.CollapsibleSplitContainer();
             this._topicView = new DocToHelpUI.D2HTopicRelationsView();
             this._groupView = new DocToHelpUI.D2HKeywordGroupView();
             this._keywordView = new DocToHelpUI.D2HKeywordGroupView();
@@ -1266,7 +1265,7 @@ namespace DocToHelpUI
                 // modes it shows the selected node's tooltip.
                 if (SelectedTopic != null)
                     _labelRealted.Text =
-                        C1.D2H.ObjectsTree.D2HRelation.FormatCountText(SelectedTopic.GetAllRelatedTopics().Count);
+                        D2HRelation.FormatCountText(SelectedTopic.GetAllRelatedTopics().Count);
                 else
                     _labelRealted.Text = string.Empty;
             }

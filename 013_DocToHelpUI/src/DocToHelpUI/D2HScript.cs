@@ -23,7 +23,7 @@ namespace DocToHelpUI
         // NameChanged event
         public event EventHandler NameChanged;
 
-        [D2HExport(PropertyOrder = 0, SpecialName = D2HExportAttribute.ExportSpecialName.Key1)]
+        [D2HExport(PropertyOrder = 0, SpecialName = ExportSpecialName.Key1)]
         public string Name
         {
             get
@@ -66,7 +66,7 @@ namespace DocToHelpUI
             }
 		}
 
-        [D2HExport(D2HExportAttribute.ExportMode.Internal)]
+        [D2HExport(ExportMode.Internal)]
 		public bool Private
 		{
 			get
@@ -135,7 +135,7 @@ namespace DocToHelpUI
         {
             // Private scripts are written only in internal export mode. Otherwise they are left
             // out of the XML.
-            if (D2HExporter.Mode == D2HExporter.ExportMode.Internal || !this.Private)
+            if (D2HExporter.Mode == ExportMode.Internal || !this.Private)
                 base.ToXml(writer);
         }
 

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using C1.D2H;
 using C1.Util;
 using DocToHelpUI.Properties;
-using Native.Html.NativeMethods;
+using static Native.Html.NativeMethods;
 using System.IO;
 using System.Runtime.InteropServices;
 

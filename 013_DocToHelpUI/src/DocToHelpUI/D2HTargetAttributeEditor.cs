@@ -10,7 +10,7 @@ namespace DocToHelpUI
     /// </summary>
     /// <seealso cref="D2HTarget">D2HTarget</seealso>
     [ToolboxItem(false)]
-    public class D2HTargetAttributeEditor : C1.Util.DropDownEditor
+    public class D2HTargetAttributeEditor : DropDownEditor
     {
         private TargetAttributeEditor _editor;
         private ErrorProviderFixed _errProvider;

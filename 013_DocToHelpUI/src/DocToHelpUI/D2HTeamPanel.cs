@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.IO;
 using System.Windows.Forms;
-using C1.Framework;
 using C1.D2H;
 using C1.D2H.Multiuser;
 using C1.D2H.Multiuser.VersionControl;

@@ -5,7 +5,6 @@ namespace DocToHelpUI
     using System.Configuration;
     using System.Windows.Forms;
 
-    using DocToHelpBase;
 
     /// <summary>
     /// User-scoped settings that persist which property groups a topic window shows collapsed.

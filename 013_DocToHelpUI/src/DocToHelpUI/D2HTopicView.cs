@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-using D2H;
 using C1.Win.C1Editor;
 using C1.Win.C1SpellChecker;
 

@@ -10,7 +10,6 @@ namespace DocToHelpUI
 	using System.Xml;
 	using System.Runtime.InteropServices;
 
-	using D2HProj = D2HCOMProj.DocToHelpProj;
 
 	/// <summary>
 	/// Wrapper class for help window.

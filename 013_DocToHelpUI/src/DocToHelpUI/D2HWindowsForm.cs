@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Util;
-using DocToHelpProxy;
 
 namespace DocToHelpUI
 {

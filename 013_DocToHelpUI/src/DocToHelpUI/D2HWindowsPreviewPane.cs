@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using PellaFen;
 using Microsoft.Win32;
 
 namespace DocToHelpUI

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using D2H.Interop;
 
 
 namespace DocToHelpUI

@@ -1,4 +1,3 @@
-using Const;
 
 namespace DocToHelpUI
 {

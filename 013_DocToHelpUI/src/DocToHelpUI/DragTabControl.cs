@@ -10,7 +10,6 @@ using System.Drawing.Drawing2D;
 using System.Runtime.CompilerServices;
 using C1.Util;
 using DocToHelpUI.Properties;
-using C1.Win.C1SuperTooltip;
 namespace DocToHelpUI
 {
 	#region DragTabControl

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace DocToHelpUI
 {
     [ToolboxItem(false)]
-    public class DragTabPage : Panel
+    public partial class DragTabPage : Panel
     {
         private Rectangle _bounds;
         private GraphicsPath _graphicsPath;

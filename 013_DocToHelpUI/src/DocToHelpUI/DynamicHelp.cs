@@ -9,8 +9,6 @@ using C1.Win.C1DynamicHelp;
 using DocToHelpUI.Properties;
 using C1.D2HGlobals;
 using C1.Win.C1Ribbon;
-using D2H.Interop;
-using C1D2HBase;
 
 namespace DocToHelpUI
 {
@@ -220,7 +218,7 @@ namespace DocToHelpUI
 			catch (System.ComponentModel.Win32Exception ex)
 			{
 				// A missing help file is ignored; any other Win32 failure is rethrown.
-				if (ex.NativeErrorCode != Win32ErrorCode.FILE_NOT_FOUND)
+				if (ex.NativeErrorCode != Win32ErrorCodes.ERROR_FILE_NOT_FOUND)
 					throw;
 			}
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using C1.Win.C1EditorWizard;
 using System.Windows.Forms;
 
 namespace DocToHelpUI

@@ -1,4 +1,3 @@
-using FrEnd;
 
 namespace DocToHelpUI
 {

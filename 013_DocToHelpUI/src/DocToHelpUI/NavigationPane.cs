@@ -5,7 +5,6 @@ using System.Windows.Forms.Design;
 using System.ComponentModel;
 using System.Collections;
 using System.ComponentModel.Design;
-using C1.Win.C1Command;
 using C1.Util;
 
 namespace DocToHelpUI

@@ -12,10 +12,7 @@ using System.Diagnostics;
 using System.Security.Principal;
 using System.Configuration;
 using C1.Util;
-using C1.D2H.HtmlHelp;
-using C1.D2HMLProxy;
 using C1.D2HGlobals;
-using C1.D2H.CSharpHl;
 using C1.D2H.Multiuser.VersionControl;
 using Microsoft.Win32;
 using IpcRegisterServerType = C1.Util.IpcConst.IpcRegisterServerType;
@@ -279,7 +276,7 @@ namespace DocToHelpUI
 
         private static void RunCurrentInstance(ApplicationWrapper app)
         {
-            DateTime expirationDate = D2HGlobals.AppStatic.BetaExpirationDate;
+            DateTime expirationDate = C1.D2HGlobals.AppStatic.BetaExpirationDate;
             Logger.WriteLog("Expiration");
             if (!expirationDate.Equals(DateTime.MinValue) && DateTime.Today >= expirationDate)
             {

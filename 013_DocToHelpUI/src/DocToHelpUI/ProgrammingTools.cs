@@ -4,19 +4,15 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
 using C1.DocToHelp;
-using C1.DocToHelp.Options;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Report;
 
 using C1.Win.C1Editor;
 using C1.D2H.XmlSource;
-using C1.D2H.XmlSource.Options;
 using C1.D2H.XmlSource.GUI;
-using C1.D2H.XmlSource.GUI.Options;
 using C1.D2H.Scripts;
 using C1.D2H.Scripts.GUI;
 using System.Text;
-using DocToHelpUI.Forms;
 
 namespace DocToHelpUI
 {
@@ -441,7 +437,7 @@ namespace DocToHelpUI
             C1.D2H.XmlSource.GUI.GuiManager manager = PluginsGuiManager;
             // The starting folder is reset to the project's XML source folder whenever it is not a
             // plugin source folder, and it is created on disk so the file dialog can open there.
-            if (!_project.IsSourceFolder(manager.InitialXmlFolder, DocumentType.Plugin))
+            if (!_project.IsSourceFolder(manager.InitialXmlFolder, DocumentType.Pluggable))
                 manager.InitialXmlFolder = _project.GetXmlSourceFolder();
             if (!Directory.Exists(manager.InitialXmlFolder))
                 Directory.CreateDirectory(manager.InitialXmlFolder);
@@ -459,7 +455,7 @@ namespace DocToHelpUI
             for (int i = fileNames.Length - 1; i >= 0; i--)
             {
                 string path = Path.GetDirectoryName(fileNames[i]);
-                if (_project.IsSourceFolder(path, DocumentType.Plugin))
+                if (_project.IsSourceFolder(path, DocumentType.Pluggable))
                 {
                     manager.InitialXmlFolder = path;
                     break;
@@ -487,7 +483,7 @@ namespace DocToHelpUI
             {
                 // With team mode on, a file outside every source folder stops the whole selection
                 // without asking the user.
-                if (_project.Team.Enabled && !_project.IsSourceFolder(Path.GetDirectoryName(fileName), DocumentType.Null))
+                if (_project.Team.Enabled && !_project.IsSourceFolder(Path.GetDirectoryName(fileName), DocumentType.Unknown))
                 {
                     OnError(new ErrorEventArgs(new Exception(Properties.Resources.sTeamDocOutSource)));
                     return false;
@@ -498,7 +494,7 @@ namespace DocToHelpUI
             // source folders.
             foreach (string fileName in fileNames)
             {
-                if (!_project.IsSourceFolder(Path.GetDirectoryName(fileName), DocumentType.Plugin))
+                if (!_project.IsSourceFolder(Path.GetDirectoryName(fileName), DocumentType.Pluggable))
                 {
                     if (MessageBox.Show(Properties.Resources.sPluginOutSource,
                         Properties.Resources.sApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)

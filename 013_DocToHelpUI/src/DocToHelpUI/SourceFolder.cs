@@ -75,7 +75,7 @@ namespace DocToHelpUI
 			// Html, NotSet and Rtf share DocumentSourceFolder, and other types leave the editor
 			// untouched. Tag keeps the loaded value for RemoveOldSourceDirectoriesFromTargets.
 			if (_docType == DocumentType.Html ||
-				_docType == DocumentType.NotSet ||
+				_docType == DocumentType.Unknown ||
 				_docType == DocumentType.Rtf)
 			{
 				_editor.Tag = _editor.Text = _project.Properties.DocumentSourceFolder;
@@ -158,7 +158,7 @@ namespace DocToHelpUI
 		void Save()
 		{
 			if (_docType == DocumentType.Html ||
-				_docType == DocumentType.NotSet ||
+				_docType == DocumentType.Unknown ||
 				_docType == DocumentType.Rtf)
 			{
 				_project.Properties.DocumentSourceFolder

@@ -7,9 +7,7 @@ using System.ComponentModel;
 using C1.Util;
 using C1.D2H;
 using C1.Win.C1Editor;
-using C1.Win.C1Editor.Plugins;
 using C1.Win.C1SpellChecker;
-using C1.Win.C1SpellChecker.Core;
 using C1.Win.C1Ribbon;
 using C1.Win.C1DynamicHelp;
 
@@ -510,13 +508,13 @@ namespace DocToHelpUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-            this.dragTabControl1 = new C1.Win.C1DynamicHelp.DragTabControl();
-            this.dragTabPage1 = new C1.Win.C1DynamicHelp.DragTabPage();
+            this.dragTabControl1 = new DocToHelpUI.DragTabControl();
+            this.dragTabPage1 = new DocToHelpUI.DragTabPage();
             this._attributeView = new DocToHelpUI.D2HAttributeView();
             this._panelInfo = new System.Windows.Forms.TableLayoutPanel();
             this.labelInfoImage = new System.Windows.Forms.Label();
             this.labelInfoText = new System.Windows.Forms.Label();
-            this.dragTabPage2 = new C1.Win.C1DynamicHelp.DragTabPage();
+            this.dragTabPage2 = new DocToHelpUI.DragTabPage();
             this._panelExpression = new DocToHelpUI.D2HAdvancedConditionView();
             this._toolStripExpression = new System.Windows.Forms.ToolStrip();
             this._btnAttribute = new System.Windows.Forms.ToolStripDropDownButton();
@@ -549,7 +547,7 @@ namespace DocToHelpUI
             this.dragTabControl1.TabIndex = 0;
             this.dragTabControl1.TabPages.Add(this.dragTabPage1);
             this.dragTabControl1.TabPages.Add(this.dragTabPage2);
-            this.dragTabControl1.TabPosition = C1.Win.C1DynamicHelp.TabPosition.Top;
+            this.dragTabControl1.TabPosition = TabPosition.Top;
             // 
             // dragTabPage1
             // 

@@ -256,7 +256,7 @@ namespace DocToHelpUI
 			if (D2HTarget.CheckBaseName(Target, baseName, out vex) == false)
 			{
 				// Any other validation type falls through and the name is accepted.
-				if (vex.Type == ValidationErrorType.Error)
+				if (vex.Type == ValidationErrorType.Stop)
 				{
 					MessageBox.Show(vex.Message, Resources.sApplicationName,
 									MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -6,7 +6,6 @@ using C1.Win.C1Ribbon;
 using C1.Win.C1FlexGrid;
 using Microsoft.Win32;
 
-using WWHelp;
 
 namespace DocToHelpUI
 {

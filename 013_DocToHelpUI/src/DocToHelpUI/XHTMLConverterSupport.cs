@@ -12,7 +12,6 @@ namespace DocToHelpUI
     using C1.Win.C1Editor;
     using C1.Win.C1Editor.Internal;
     using C1.Win.C1FlexGrid;
-    using C1.Win.Util;
 
     using C1.Util;
     using C1.Util.Collections;
@@ -216,7 +215,7 @@ namespace DocToHelpUI
 
                 string toFolder = Path.GetDirectoryName(_toFileName) + "\\";
                 _projectPath = _project != null ? Path.GetDirectoryName(_project.FileName) + "\\" : toFolder;
-                string[] mediaFolders = _project != null ? _project.Properties.GetSourceFolders(DocumentType.NotSet) : null;
+                string[] mediaFolders = _project != null ? _project.Properties.GetSourceFolders(DocumentType.Unknown) : null;
                 // Media goes to the project's first source folder, or to the target folder when
                 // there is no project.
                 _mediaPath = mediaFolders != null && mediaFolders.Length > 0 ? mediaFolders[0] : toFolder;

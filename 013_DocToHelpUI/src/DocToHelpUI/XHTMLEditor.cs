@@ -20,11 +20,9 @@ using C1.Win.C1Ribbon;
 using CSSEditor.CSSModel;
 using System.Windows.Forms;
 using CSSEditor;
-using Const;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using DocToHelpUI.Properties;
-using XmlDom;
 using C1.Win.C1SpellChecker;
 using System.Runtime.InteropServices;
 
@@ -391,7 +389,7 @@ namespace DocToHelpUI
 
                     // ProjectPath and MediaPath
                     _editor.ProjectPath = Path.GetDirectoryName(mainForm.Project.FileName);
-                    string[] folders = mainForm.Project.Properties.GetSourceFolders(DocumentType.Image);
+                    string[] folders = mainForm.Project.Properties.GetSourceFolders(DocumentType.Media);
                     if (folders.Length > 0) _editor.MediaPath = folders[0];
 
                     // Fill style sheet collection
@@ -579,7 +577,7 @@ namespace DocToHelpUI
 
                     // ProjectPath and MediaPath
                     _editor.ProjectPath = Path.GetDirectoryName(mainForm.Project.FileName);
-                    string[] folders = mainForm.Project.Properties.GetSourceFolders(DocumentType.Image);
+                    string[] folders = mainForm.Project.Properties.GetSourceFolders(DocumentType.Media);
                     if (folders.Length > 0) _editor.MediaPath = folders[0];
 
                     // styles
@@ -2580,6 +2578,14 @@ namespace DocToHelpUI
             }
         }
 
+        // The editor's kind of a rule's style: characters are inline, paragraphs blocks, tables and lists containers.
+        private static C1StyleType ToC1StyleType(CSSEditor.CSSModel.StyleType type)
+        {
+            if (type == CSSEditor.CSSModel.StyleType.Character)
+                return C1StyleType.Inline;
+            return type == CSSEditor.CSSModel.StyleType.Paragraph ? C1StyleType.Block : C1StyleType.BlockContainer;
+        }
+
         /// <summary>
         /// Applies a CSS rule as markup in one transaction. A conflicting duplicate rule only
         /// warns, and the rule is still applied. On failure the transaction is rolled back and the
@@ -2649,7 +2655,7 @@ namespace DocToHelpUI
                     }
                     if (styleRule.IsStyleTag() && !string.IsNullOrEmpty(className))
                     {
-                        ranges.ApplyFormatting(tagName, null, styleRule.StyleType);
+                        ranges.ApplyFormatting(tagName, null, ToC1StyleType(styleRule.StyleType));
                     }
 
                     // In the case of a whole selected table we should get 
@@ -2673,7 +2679,7 @@ namespace DocToHelpUI
                         Dictionary<string, string> attributes = new Dictionary<string, string>();
                         if (!string.IsNullOrEmpty(className))
                             attributes.Add("class", className);
-                        ranges.ApplyFormatting(tagName, attributes, styleRule.StyleType);
+                        ranges.ApplyFormatting(tagName, attributes, ToC1StyleType(styleRule.StyleType));
                     }
                 }
 
@@ -2962,13 +2968,13 @@ namespace DocToHelpUI
 
             foreach (D2HStyle style in styles)
             {
-                if (style.Type == StyleType.CharacterRun || style.Type == StyleType.Paragraph)
+                if (style.Type == StyleType.Character || style.Type == StyleType.Paragraph)
                 {
                     htmlName = style.HtmlName;
                     if (string.IsNullOrEmpty(htmlName)) continue;
                     XmlUtils.ParseHTMLName(htmlName, ref t1, ref t2, ref t3, ref t4);
 
-                    if (style.Type == StyleType.CharacterRun)
+                    if (style.Type == StyleType.Character)
                     {
                         // t3 is the element name that ParseHTMLName takes out of the style's HTML
                         // name.

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
-using DocToHelpUI.Const;
-using DocToHelpUI.Windows;
 
-using D2H.Interop.Word;
-using D2H.Interop.FlexGrid;
 
 using C1.Win.C1Ribbon;
 

@@ -133,47 +133,53 @@ namespace C1.DocToHelp.CHMConverter
 			_converter = converter;
 			_d2h = d2h;
 			Text = converter.IsRoboHelp ? Const.CaptionRoboHelpProject : Const.CaptionGenericHTMLHelpProject;
-			ClientSize = new Size(520, 440);
+			ClientSize = new Size(520, 448);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
 
 			Label intro = new Label();
 			intro.Text = converter.IsRoboHelp ? Const.IntroductionRoboHelpProject : Const.IntroductionGenericHTMLHelpProject;
-			intro.SetBounds(10, 10, 500, 110);
+			intro.SetBounds(10, 10, 500, 130);
 			Controls.Add(intro);
-			AddRow(125, _txtProject, new EventHandler(BrowseProject));
-			AddRow(160, _txtLocation, new EventHandler(BrowseLocation));
-			_txtName.SetBounds(10, 195, 410, 22);
-			Controls.Add(_txtName);
-			_lblStage.SetBounds(10, 228, 500, 18);
-			_progress.SetBounds(10, 248, 500, 18);
+			AddRow(145, "Project file:", _txtProject, new EventHandler(BrowseProject));
+			AddRow(190, Const.LocationDlgCaption + ":", _txtLocation, new EventHandler(BrowseLocation));
+			AddRow(235, "Doc-To-Help project name:", _txtName, null);
+			_lblStage.SetBounds(10, 268, 500, 18);
+			_progress.SetBounds(10, 288, 500, 18);
 			_txtLog.Multiline = true;
 			_txtLog.ReadOnly = true;
 			_txtLog.ScrollBars = ScrollBars.Vertical;
-			_txtLog.SetBounds(10, 272, 500, 120);
+			_txtLog.SetBounds(10, 312, 500, 90);
 			_btnConvert.Text = Const.btnNextTextConvert;
-			_btnConvert.SetBounds(330, 402, 85, 26);
+			_btnConvert.SetBounds(330, 412, 85, 26);
 			_btnConvert.Click += new EventHandler(ConvertClick);
 			Button close = new Button();
 			close.Text = Const.btnNextTextClose;
 			close.DialogResult = DialogResult.Cancel;
-			close.SetBounds(425, 402, 85, 26);
+			close.SetBounds(425, 412, 85, 26);
 			Controls.AddRange(new Control[] { _lblStage, _progress, _txtLog, _btnConvert, close });
 			CancelButton = close;
 		}
 
 		internal string Result { get { return _result; } }
 
-		void AddRow(int top, TextBox box, EventHandler browse)
+		void AddRow(int top, string caption, TextBox box, EventHandler browse)
 		{
-			box.SetBounds(10, top, 410, 22);
-			Button button = new Button();
-			button.Text = "...";
-			button.SetBounds(425, top - 1, 85, 24);
-			button.Click += browse;
+			Label label = new Label();
+			label.Text = caption;
+			label.SetBounds(10, top, 410, 16);
+			box.SetBounds(10, top + 17, 410, 22);
+			Controls.Add(label);
 			Controls.Add(box);
-			Controls.Add(button);
+			if (browse != null)
+			{
+				Button button = new Button();
+				button.Text = "...";
+				button.SetBounds(425, top + 16, 85, 24);
+				button.Click += browse;
+				Controls.Add(button);
+			}
 		}
 
 		void BrowseProject(object sender, EventArgs e)

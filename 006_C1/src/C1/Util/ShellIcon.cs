@@ -39,8 +39,16 @@ namespace C1.Util
 			else
 				countOfFlags = countOfFlags; // SHGFI_LARGEICON
 
-			Shell32.SHGetFileInfo(name, 0x80, ref shfi,
-				(uint)Marshal.SizeOf(shfi), countOfFlags);
+			try
+			{
+				Shell32.SHGetFileInfo(name, 0x80, ref shfi,
+					(uint)Marshal.SizeOf(shfi), countOfFlags);
+			}
+			catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+			{
+				// Without shell32 (Mono on Linux) every file gets the generic application icon.
+				return new Icon(SystemIcons.Application, IconSize.Small == size ? 16 : 32, IconSize.Small == size ? 16 : 32);
+			}
 				}
 
       // The clone owns its own handle, so the shell's handle can be destroyed right after.

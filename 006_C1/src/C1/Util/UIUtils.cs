@@ -108,7 +108,16 @@ namespace C1.Util
             IntPtr hMenu, dMenu;
 
             int hwnd = form.Handle.ToInt32();
-            hMenu = GetSystemMenu(hwnd, false);
+            try
+            {
+                hMenu = GetSystemMenu(hwnd, false);
+            }
+            catch (Exception e) when (e is EntryPointNotFoundException || e is DllNotFoundException)
+            {
+                // Without user32 (Mono on Linux) there is no system menu to change: the close
+                // button stays.
+                return;
+            }
             dMenu = GetMenuItemCount(hMenu.ToInt32());
             // The last two system-menu items are removed by position, taken here as the Close item
             // and the separator before it; calling this twice removes more items.

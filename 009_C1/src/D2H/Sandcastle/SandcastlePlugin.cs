@@ -19,7 +19,6 @@ using C1.D2H.Sandcastle.Xml;
 using C1.D2H.Sandcastle.Xml.Transforms;
 using C1.D2H.Sandcastle.GUI;
 
-using C1.D2H.Sandcastle.Xml.Matching;
 
 namespace C1.D2H.Sandcastle
 {

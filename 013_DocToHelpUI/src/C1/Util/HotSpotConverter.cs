@@ -6,6 +6,7 @@ using C1.Util.Collections;
 
 namespace C1.Util
 {
+	using DocToHelp = global::DocToHelp;
 	/// <summary>
 	/// Converts hotspots between TrueHelp and D2HML(Proxy).
 	/// </summary>

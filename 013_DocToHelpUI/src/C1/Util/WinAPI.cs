@@ -57,13 +57,15 @@ namespace C1.Util
 		{
 			// Only one window can be locked at a time. Every LockWindow must be paired with
 			// UnlockWindow, which releases the lock by passing a zero handle. The result is
-			// ignored.
-			LockWindowUpdate(handle);
+			// ignored. Only Windows has the call: elsewhere the window just repaints as it changes.
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				LockWindowUpdate(handle);
 		}
 		//.........................................................................................
 		public static void UnlockWindow()
 		{
-			LockWindowUpdate(IntPtr.Zero);
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				LockWindowUpdate(IntPtr.Zero);
 		}
 		//.........................................................................................
 		[DllImport("user32.dll", EntryPoint="SetForegroundWindow")]

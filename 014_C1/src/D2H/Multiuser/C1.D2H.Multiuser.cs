@@ -183,7 +183,19 @@ namespace  C1.D2H.Multiuser
 					attribOld = System.IO.File.GetAttributes(to);
 					System.IO.File.SetAttributes(to, System.IO.FileAttributes.Normal);
 				}
-				int ret = Const.Win32.CopyFileEx(from, to, _fileOperation.ProgressRoutine, 0, 0, 0);
+				int ret;
+				try
+				{
+					ret = Const.Win32.CopyFileEx(from, to, _fileOperation.ProgressRoutine, 0, 0, 0);
+				}
+				catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+				{
+					// Without kernel32 (Mono on Linux) the file is copied in one step and the bar
+					// shows it done.
+					System.IO.File.Copy(from, to, true);
+					Tracer.FileProgress.Position = Tracer.FileProgress.Maximum;
+					ret = 1;
+				}
 				if (ret != 0)
 				{
 					if (attribOld != System.IO.FileAttributes.Normal)

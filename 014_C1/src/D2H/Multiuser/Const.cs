@@ -760,8 +760,26 @@ namespace C1.D2H.Multiuser
 					// PathIsDirectory returns false for a path that does not exist, so a missing
 					// "from" is treated as a file and the result is relative to its containing
 					// folder.
-					uint attrFrom	= PathIsDirectory(from) ? FILE_ATTRIBUTE_DIRECTORY : FILE_ATTRIBUTE_NORMAL;
-					uint attrTo		= PathIsDirectory(to)	? FILE_ATTRIBUTE_DIRECTORY : FILE_ATTRIBUTE_NORMAL;
+					uint attrFrom, attrTo;
+					try
+					{
+						attrFrom	= PathIsDirectory(from) ? FILE_ATTRIBUTE_DIRECTORY : FILE_ATTRIBUTE_NORMAL;
+						attrTo		= PathIsDirectory(to)	? FILE_ATTRIBUTE_DIRECTORY : FILE_ATTRIBUTE_NORMAL;
+					}
+					catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+					{
+						// Without shlwapi (Mono on Linux) the path is made relative through URIs,
+						// with the same rules: a "from" that is no folder stands for its folder.
+						string fromDir = System.IO.Path.GetFullPath(from);
+						if (!System.IO.Directory.Exists(fromDir))
+							fromDir = System.IO.Path.GetDirectoryName(fromDir);
+						Uri fromUri = new Uri(fromDir.TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar);
+						Uri toUri = new Uri(System.IO.Path.GetFullPath(to));
+						string relative = Uri.UnescapeDataString(fromUri.MakeRelativeUri(toUri).ToString());
+						if (relative.StartsWith(".."))
+							return to;
+						return relative.Replace('/', System.IO.Path.DirectorySeparatorChar);
+					}
 					// The capacity is the buffer size handed to PathRelativePathTo; the API writes
 					// its result into this buffer.
 					System.Text.StringBuilder pszPath = new System.Text.StringBuilder(MAX_PATH);

@@ -1355,10 +1355,10 @@ namespace C1.D2H.Multiuser
 				foreach (FileInfo fi in fis)
 				{
 					relativePath = Path.Combine(observedFolder, fi.Name);
-					// Version keys are lower-case relative paths. Files that match a key are
-					// removed from dv, so after the loop dv holds only entries whose files are
-					// gone.
-					nameKey = relativePath.ToLower();
+					// Version keys are lower-case relative paths with backslashes. Files that match
+					// a key are removed from dv, so after the loop dv holds only entries whose files
+					// are gone.
+					nameKey = relativePath.Replace('/', '\\').ToLower();
 					vi = dv != null ? (VersionInfo) dv[nameKey] : null;
 					if (vi != null)
 						dv.Remove(nameKey);

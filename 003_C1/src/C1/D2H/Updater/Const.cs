@@ -7,7 +7,6 @@ namespace C1.D2H.Updater
 	/// </summary>
 	internal class Const
 	{
-		internal static string ProductName = C1Localizer.GetString("VelteNor Doc-To-Help");
 		internal static string ConfirmUpgrade = C1Localizer.GetString("A new version of VelteNor Doc-To-Help has been downloaded and is ready for installation.\r\n\r\nNew version: {0}\r\nCurrent version: {1}\r\nInstaller location: {2}\r\n\r\nDo you want to upgrade to the new version?");
 		internal static string MessageWordRunning = C1Localizer.GetString("Doc-To-Help cannot be installed because Microsoft Word is currently running.\r\nClose all Word instances and press OK to proceed with installation. Press Cancel if you don't want to upgrade at this time.");
 		internal static string SuggestDownload = C1Localizer.GetString("A new version of VelteNor Doc-To-Help is available. It can be downloaded to your computer.");
@@ -37,7 +36,6 @@ namespace C1.D2H.Updater
 		internal static string CannotConnect = C1Localizer.GetString("Cannot connect to the server");
 		internal static string ShowsStatusOpen = C1Localizer.GetString("Download in progress. See the icon on the taskbar.");
 		internal static string SubscriptionExpired = C1Localizer.GetString("Your subscription is expired. If you install this update before renewing your subscription, you will not be able to use Doc-To-Help. Please contact VelteNor to discuss your renewal. You can also renew online at www.doctohelp.com.");
-		internal static string Yes = C1Localizer.GetString("Yes");
 	}
 
 	/// <summary>

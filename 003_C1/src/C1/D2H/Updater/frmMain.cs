@@ -448,6 +448,8 @@ namespace C1.D2H.Updater
 				exitTimer.Enabled = false;
 				statusPollTimer.Enabled = false;
 				notifyIcon.Visible = false;
+				// Mono ignores Close on a disabled form
+				Enabled = true;
 				Close();
 			}
 		}

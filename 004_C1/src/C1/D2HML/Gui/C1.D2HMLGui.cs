@@ -427,7 +427,7 @@ namespace C1.D2HML.Gui
 			}
 			if (name == UIConst.Name.Passthrough) {
 				if (Behavior != BehaviorConstants.d2hBehaviorConditionalText) { return false; }
-				if (Source != SourceType.d2hSourceHTML) { return false; }
+				if (Source != SourceType.Editor) { return false; }
 				bool value;
 				if (!Decoder.GetBoolValue(text, out value)) { return false; }
 				if (!value) { return false; }

@@ -70,7 +70,7 @@ namespace C1.D2HML.Gui
 				checkBoxAsComment.Visible = false;
 			}
 
-			if (_source != SourceType.d2hSourceHTML)
+			if (_source != SourceType.Editor)
 			{
 				checkBoxPassthrough.Visible = false;
 				// The platform list takes over the space of the hidden passthrough box.
@@ -455,7 +455,7 @@ namespace C1.D2HML.Gui
 				}
 
 				checkBoxAsComment.Visible = value;
-				if (_source != SourceType.d2hSourceHTML)
+				if (_source != SourceType.Editor)
 				{
 					return;
 				}
@@ -517,7 +517,7 @@ namespace C1.D2HML.Gui
 		//--------------------------------------------------------------
 		private string TargetsFileName
 		{
-			// The source type's name goes into the file name, for example "target.d2hSourceHTML",
+			// The source type's name goes into the file name, for example "target.Editor",
 			// so each source keeps its own list.
 			get	{ return "target" + '.' + _source; }
 		}
@@ -924,7 +924,7 @@ namespace C1.D2HML.Gui
 			userViewAttributes.Visible = tag.Equals("attribute");
 			// The message mask is filled with the selected view's caption.
 			labelInfo.Text = string.Format(_info, _view.Text);
-			if (this.Source == SourceType.d2hSourceHTML 
+			if (this.Source == SourceType.Editor 
 				&& this._behavior == BehaviorConstants.d2hBehaviorConditionalText)
 			{
 				// Passthrough is only offered on the Platforms view, and only for HTML conditional

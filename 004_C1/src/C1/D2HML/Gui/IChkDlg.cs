@@ -10,13 +10,8 @@ namespace C1.D2HML.Gui {
         Word = 0,
         FrontPage = 1,
         DreamWeaver = 2,
-        /// <summary>The program's own editor (HTML source). The dialogs also name it HTMLHelp, Advanced and d2hSourceHTML.</summary>
-        Editor = 3,
-        HTMLHelp = Editor,
-        Advanced = Editor,
-        d2hSourceHTML = Editor,
-        /// <summary>A Word document.</summary>
-        Doc = Word
+        /// <summary>The program's own editor (HTML source).</summary>
+        Editor = 3
     }
     [ComVisible(false)]
     public delegate void BrowseEventHandler(Object sender, BrowseEventArgs e);

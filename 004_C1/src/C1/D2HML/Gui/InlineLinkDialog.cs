@@ -81,7 +81,7 @@ namespace C1.D2HML.Gui
             {
                 case BehaviorConstants.d2hBehaviorInlineExpand:                    
                     checkBoxAsComment.Text = UIConst.Name.ExpandingInComment;
-					if(_source == SourceType.Doc)
+					if(_source == SourceType.Word)
 						checkBoxAsComment.Visible = true;
                     break;
 
@@ -100,7 +100,7 @@ namespace C1.D2HML.Gui
 					// Enter must add a line break here, instead of pressing the accept button.
 					textBoxLinkTo.AcceptsReturn = true;
 					HideProperties = false;
-					if(_source == SourceType.Doc)
+					if(_source == SourceType.Word)
 					{
 						checkBoxAsComment.Visible = true;
 						// Dropdowns from a document default to being shown as a comment.
@@ -356,7 +356,7 @@ namespace C1.D2HML.Gui
             {
                 // Popups and sources other than Doc ignore the value. The getter still reports the
                 // check box state.
-                if(Behavior != BehaviorConstants.d2hBehaviorInlinePopup && _source == SourceType.Doc)
+                if(Behavior != BehaviorConstants.d2hBehaviorInlinePopup && _source == SourceType.Word)
                 {
                     checkBoxAsComment.Checked = value;
                     _asComment = value;
@@ -593,7 +593,7 @@ namespace C1.D2HML.Gui
         {
             if(Behavior != BehaviorConstants.d2hBehaviorInlineDropdown)
                 return;
-			if(_source != SourceType.Doc)
+			if(_source != SourceType.Word)
 				return;
             bool asStyle = CanAsStyle(LinkedText);
             // This returns early while the state is unchanged, so the remembered choice is not

@@ -103,11 +103,11 @@ namespace C1.D2HML.Gui
 		}
 		private void InitializeSource()
 		{
-			if (_source == SourceType.HTMLHelp)
+			if (_source == SourceType.Editor)
 				advancedView.ApplyAsVisible = false;
 			if (_source == SourceType.FrontPage)
 				advancedView.HidePropertiesVisible = false;
-			if (_source != SourceType.HTMLHelp)
+			if (_source != SourceType.Editor)
 			{
 				AsComment = true;
 				advancedView.AsStyleText = UIConst.Name.PropertiesInText;
@@ -469,7 +469,7 @@ namespace C1.D2HML.Gui
 		}
 		private string WindowsFileName
 		{
-			// The enum name is used, for example "window.HTMLHelp", so each source type keeps its
+			// The enum name is used, for example "window.Editor", so each source type keeps its
 			// own window list.
 			get { return "window" + '.' + _source; }
 		}
@@ -506,7 +506,7 @@ namespace C1.D2HML.Gui
 			{
 				advancedView.AsButtonVisible = false;
 				advancedView.OnlyAsStyle = true;
-				if (_source == SourceType.HTMLHelp)
+				if (_source == SourceType.Editor)
 					advancedView.AllowShowProperties = false;
 			}
 			if (!advancedView.CanMore)
@@ -525,8 +525,8 @@ namespace C1.D2HML.Gui
 			link.End = _linkInfo.EndTrim;
 			GetTopic();
 			_linkInfo["window"] = Decoder.SetEscape(Window);
-			// displayasbutton is written only for HTMLHelp sources, and is empty otherwise.
-			_linkInfo["displayasbutton"] = _source == SourceType.HTMLHelp ? ShowAsButton ? "true" : string.Empty : string.Empty;
+			// displayasbutton is written only for Editor sources, and is empty otherwise.
+			_linkInfo["displayasbutton"] = _source == SourceType.Editor ? ShowAsButton ? "true" : string.Empty : string.Empty;
 			link.Properties = _linkInfo.PropertiesString();
 			link.HideProperties = HideProperties;
 			link.ShowAsButton = ShowAsButton;

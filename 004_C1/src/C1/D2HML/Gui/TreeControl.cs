@@ -654,7 +654,10 @@ namespace C1.D2HML.Gui
 
 			// The Check tag is created in AfterCheck, so every node must have Checked assigned
 			// once after it joins the tree; every later cast of Tag to Check relies on that.
+			// Mono raises AfterCheck only when the state changes, so the tag is made here then.
 			node.Checked = false;
+			if (node.Tag == null)
+				node.Tag = new Check(false, node.Checked);
 			return node;
 		}
 

@@ -92,13 +92,13 @@ namespace C1.D2HML.Gui
 
 		private void InitializeSource()
 		{
-			if (_source == SourceType.Advanced)
+			if (_source == SourceType.Editor)
 				advancedView.ApplyAsVisible = false;
 
 			if (_source == SourceType.FrontPage)
 				advancedView.HidePropertiesVisible = false;
 
-			if (_source != SourceType.Advanced)
+			if (_source != SourceType.Editor)
 			{
 				// For sources other than Advanced, properties default to being stored as a
 				// comment.

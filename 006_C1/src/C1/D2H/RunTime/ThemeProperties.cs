@@ -5,6 +5,7 @@ using DocToHelp;
 
 namespace C1.D2H.RunTime
 {
+	using DocToHelp = global::DocToHelp; // the engine interop, not the namespace C1.DocToHelp
 	#region ** ThemeProperties
 	/// <summary>
 	/// Summary description for ThemeProperties.

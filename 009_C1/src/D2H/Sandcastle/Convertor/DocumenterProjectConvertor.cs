@@ -495,7 +495,7 @@ namespace C1.D2H.Sandcastle.Convertor
                             intFlags |= (int)VisibilityFlags.Protected;
                             break;
                         case "ProtectedInternal":
-                            intFlags |= (int)VisibilityFlags.ProtectedOrInternal;
+                            intFlags |= (int)VisibilityFlags.ProtectedInternal;
                             break;
                         case "Internal":
                             intFlags |= (int)VisibilityFlags.Internal;

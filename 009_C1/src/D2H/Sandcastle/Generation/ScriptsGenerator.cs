@@ -25,7 +25,7 @@ namespace C1.D2H.Sandcastle.Generation
         private FrameworkVersion _frameworkVersion = FrameworkVersion.v2_0;
         private PresentationStyle _presentationStyle;
         private SharedContentAdapter _sharedAdapter;
-        private OutputType _outputType = OutputType.Msdn;
+        private OutputType _outputType = OutputType.Help20;
         private bool _selfBranded = true;
         private string _topicVersion = "100";
         private string _tocParent = "-1";
@@ -271,7 +271,7 @@ namespace C1.D2H.Sandcastle.Generation
                                             // file name without extension, others by assembly
                                             // name. For example "C:\lib\Foo.Bar.dll" is matched as
                                             // "Foo.Bar".
-                                            if (assembly.LocationType == AssemblyLocationType.File)
+                                            if (assembly.LocationType == AssemblyLocationType.Path)
                                             {
                                                 assName = Path.GetFileNameWithoutExtension(assembly.AssemblyFile);
                                             }
@@ -369,7 +369,7 @@ namespace C1.D2H.Sandcastle.Generation
                 string path = PresentationStyleAdapter.GetLanguageTransform(style);
                 // Only Microsoft Help 3 output gets a rewritten copy of the transform; every other
                 // output uses the presentation's file in place.
-                if (_scriptsGenerator.OutputType == OutputType.MicrosoftHelp3)
+                if (_scriptsGenerator.OutputType == OutputType.Help3)
                 {
                     path = CorrectTransformsFile(path);
                 }
@@ -636,7 +636,7 @@ namespace C1.D2H.Sandcastle.Generation
                     element.InnerText = _companyInfo.CopyrightText;
                 }
 
-                if (_scriptsGenerator._outputType == OutputType.MicrosoftHelp3)
+                if (_scriptsGenerator._outputType == OutputType.Help3)
                 {
                     // Path from the work directory to the root directory, with forward slashes so
                     // it can be used in URLs. For example "..\.." becomes "../..", and iconPath
@@ -1043,7 +1043,7 @@ namespace C1.D2H.Sandcastle.Generation
             XmlElement targets = resolveLinksComponent.SelectSingleNode("targets[@D2HTag='base']") as XmlElement;
             targets.SetAttribute("type", SdkLinksAdapter.GetLinkType(_sdkLinkTypes));
 
-            if (_outputType == OutputType.MicrosoftHelp3)
+            if (_outputType == OutputType.Help3)
             {
                 resolveLinksComponent.SetAttribute("assembly", Assembly.GetExecutingAssembly().Location);
                 // With Help 3, every link type except None is replaced by the Id link type, and
@@ -1160,7 +1160,7 @@ namespace C1.D2H.Sandcastle.Generation
                 // The template's post-transform content, or the supplied configuration, must
                 // contain an outputPath element, or this throws.
                 codeBlock["outputPath"].SetAttribute("value", @".\Output\html");
-                if (_outputType == OutputType.MicrosoftHelp3)
+                if (_outputType == OutputType.Help3)
                 {
                     XmlElement rootPath = codeBlock.SelectSingleNode("rootPath") as XmlElement;
                     if (rootPath == null)
@@ -1199,7 +1199,7 @@ namespace C1.D2H.Sandcastle.Generation
             XmlElement mhs = doc.SelectSingleNode("//component[@D2HTag='MHS']") as XmlElement;
             if (mhs != null)
             {
-                if (_outputType != OutputType.MicrosoftHelp3)
+                if (_outputType != OutputType.Help3)
                 {
                     mhs.ParentNode.RemoveChild(mhs);
                 }
@@ -1243,7 +1243,7 @@ namespace C1.D2H.Sandcastle.Generation
 
             if (save != null)
             {
-                if (_outputType == OutputType.MicrosoftHelp3)
+                if (_outputType == OutputType.Help3)
                 {
                     save.SetAttribute("assembly", Assembly.GetExecutingAssembly().Location);
                 }
@@ -1264,7 +1264,7 @@ namespace C1.D2H.Sandcastle.Generation
                 }
                 element.SetAttribute("path", path);
                 // Help 3 pages keep the XML declaration, while other outputs omit it.
-                element.SetAttribute("omit-xml-declaration", _outputType == OutputType.MicrosoftHelp3 ? "false" : "true");
+                element.SetAttribute("omit-xml-declaration", _outputType == OutputType.Help3 ? "false" : "true");
             }
 
             return doc;
@@ -1354,7 +1354,7 @@ namespace C1.D2H.Sandcastle.Generation
 
         private static string GetAssemblyPath(AssemblyEntry entry)
         {
-            if (entry.LocationType == AssemblyLocationType.File)
+            if (entry.LocationType == AssemblyLocationType.Path)
             {
                 return entry.AssemblyFile;
             }

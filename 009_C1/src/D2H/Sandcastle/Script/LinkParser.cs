@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using C1.D2H.Sandcastle.Text;
 
 namespace C1.D2H.Sandcastle.Script
 {

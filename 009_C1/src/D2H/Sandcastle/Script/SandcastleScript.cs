@@ -55,7 +55,7 @@ namespace C1.D2H.Sandcastle.Script {
                 documentsEnumerator.Reset();
                 while (documentsEnumerator.MoveNext()){
                     DocToHelp.Document document = (documentsEnumerator.Current as DocToHelp.Document);
-                    if (document.Type == DocToHelp.SourceTypes.SourceSandcastle)
+                    if (document.Type == DocToHelp.SourceTypes.d2hSourcePluggable)
                         LoadDocument(document, topicsBuffer);
                     C1.Util.Com.ReleaseDocument(ref document);
                 }

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 
-using C1.D2H.Sandcastle.Tools;
 using C1.D2H.Sandcastle.Xml;
 using C1.D2H.Sandcastle.Xml.Transforms;
 

@@ -300,6 +300,8 @@ namespace C1.D2H.Multiuser.GUI
 			}
 
 			btnCancel.Text = Const.Close;
+			// The dialog stays open for the log to be read, so Close must be usable.
+			btnCancel.Enabled = true;
 			AcceptButton = btnCancel;
 			CancelButton = btnCancel;
 		}

@@ -465,10 +465,6 @@ namespace C1.D2H.Gui.Themes {
         public partial class PropertiesDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private PropertiesRowChangeEventHandler PropertiesRowChangingEvent;
-            private PropertiesRowChangeEventHandler PropertiesRowChangedEvent;
-            private PropertiesRowChangeEventHandler PropertiesRowDeletingEvent;
-            private PropertiesRowChangeEventHandler PropertiesRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public PropertiesDataTable() {
                 this.TableName = "Properties";
@@ -505,38 +501,6 @@ namespace C1.D2H.Gui.Themes {
             public PropertiesRow this[int index] {
                 get {
                     return ((PropertiesRow)(this.Rows[index]));
-                }
-            }
-            public event PropertiesRowChangeEventHandler PropertiesRowChanging {
-                add {
-                    this.PropertiesRowChangingEvent += value;
-                }
-                remove {
-                    this.PropertiesRowChangingEvent -= value;
-                }
-            }
-            public event PropertiesRowChangeEventHandler PropertiesRowChanged {
-                add {
-                    this.PropertiesRowChangedEvent += value;
-                }
-                remove {
-                    this.PropertiesRowChangedEvent -= value;
-                }
-            }
-            public event PropertiesRowChangeEventHandler PropertiesRowDeleting {
-                add {
-                    this.PropertiesRowDeletingEvent += value;
-                }
-                remove {
-                    this.PropertiesRowDeletingEvent -= value;
-                }
-            }
-            public event PropertiesRowChangeEventHandler PropertiesRowDeleted {
-                add {
-                    this.PropertiesRowDeletedEvent += value;
-                }
-                remove {
-                    this.PropertiesRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -592,10 +556,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public PropertiesRow NewPropertiesRow() {
-                return ((PropertiesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new PropertiesRow(builder);
             }
@@ -603,70 +563,10 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(PropertiesRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.PropertiesRowChangingEvent != null)) {
-                    this.PropertiesRowChangingEvent(this, new PropertiesRowChangeEvent(((PropertiesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.PropertiesRowChangedEvent != null)) {
-                    this.PropertiesRowChangedEvent(this, new PropertiesRowChangeEvent(((PropertiesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.PropertiesRowDeletingEvent != null)) {
-                    this.PropertiesRowDeletingEvent(this, new PropertiesRowChangeEvent(((PropertiesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.PropertiesRowDeletedEvent != null)) {
-                    this.PropertiesRowDeletedEvent(this, new PropertiesRowChangeEvent(((PropertiesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemovePropertiesRow(PropertiesRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void PropertiesRowChangeEventHandler(object sender, PropertiesRowChangeEvent e);
-
-        public class PropertiesRowChangeEvent : global::System.EventArgs {
-            private PropertiesRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public PropertiesRowChangeEvent(PropertiesRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public PropertiesRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class InternalDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnPredefined;
-            private InternalRowChangeEventHandler InternalRowChangingEvent;
-            private InternalRowChangeEventHandler InternalRowChangedEvent;
-            private InternalRowChangeEventHandler InternalRowDeletingEvent;
-            private InternalRowChangeEventHandler InternalRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public InternalDataTable() {
                 this.TableName = "Internal";
@@ -697,38 +597,6 @@ namespace C1.D2H.Gui.Themes {
             public InternalRow this[int index] {
                 get {
                     return ((InternalRow)(this.Rows[index]));
-                }
-            }
-            public event InternalRowChangeEventHandler InternalRowChanging {
-                add {
-                    this.InternalRowChangingEvent += value;
-                }
-                remove {
-                    this.InternalRowChangingEvent -= value;
-                }
-            }
-            public event InternalRowChangeEventHandler InternalRowChanged {
-                add {
-                    this.InternalRowChangedEvent += value;
-                }
-                remove {
-                    this.InternalRowChangedEvent -= value;
-                }
-            }
-            public event InternalRowChangeEventHandler InternalRowDeleting {
-                add {
-                    this.InternalRowDeletingEvent += value;
-                }
-                remove {
-                    this.InternalRowDeletingEvent -= value;
-                }
-            }
-            public event InternalRowChangeEventHandler InternalRowDeleted {
-                add {
-                    this.InternalRowDeletedEvent += value;
-                }
-                remove {
-                    this.InternalRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -770,72 +638,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnPredefined.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InternalRow NewInternalRow() {
-                return ((InternalRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new InternalRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(InternalRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.InternalRowChangingEvent != null)) {
-                    this.InternalRowChangingEvent(this, new InternalRowChangeEvent(((InternalRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.InternalRowChangedEvent != null)) {
-                    this.InternalRowChangedEvent(this, new InternalRowChangeEvent(((InternalRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.InternalRowDeletingEvent != null)) {
-                    this.InternalRowDeletingEvent(this, new InternalRowChangeEvent(((InternalRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.InternalRowDeletedEvent != null)) {
-                    this.InternalRowDeletedEvent(this, new InternalRowChangeEvent(((InternalRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveInternalRow(InternalRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void InternalRowChangeEventHandler(object sender, InternalRowChangeEvent e);
-
-        public class InternalRowChangeEvent : global::System.EventArgs {
-            private InternalRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InternalRowChangeEvent(InternalRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public InternalRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -845,10 +653,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnEMailSubject;
             private global::System.Data.DataColumn columnBorderMargin;
             private global::System.Data.DataColumn columnTopicMargin;
-            private GlobalsRowChangeEventHandler GlobalsRowChangingEvent;
-            private GlobalsRowChangeEventHandler GlobalsRowChangedEvent;
-            private GlobalsRowChangeEventHandler GlobalsRowDeletingEvent;
-            private GlobalsRowChangeEventHandler GlobalsRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public GlobalsDataTable() {
                 this.TableName = "Globals";
@@ -903,38 +707,6 @@ namespace C1.D2H.Gui.Themes {
             public GlobalsRow this[int index] {
                 get {
                     return ((GlobalsRow)(this.Rows[index]));
-                }
-            }
-            public event GlobalsRowChangeEventHandler GlobalsRowChanging {
-                add {
-                    this.GlobalsRowChangingEvent += value;
-                }
-                remove {
-                    this.GlobalsRowChangingEvent -= value;
-                }
-            }
-            public event GlobalsRowChangeEventHandler GlobalsRowChanged {
-                add {
-                    this.GlobalsRowChangedEvent += value;
-                }
-                remove {
-                    this.GlobalsRowChangedEvent -= value;
-                }
-            }
-            public event GlobalsRowChangeEventHandler GlobalsRowDeleting {
-                add {
-                    this.GlobalsRowDeletingEvent += value;
-                }
-                remove {
-                    this.GlobalsRowDeletingEvent -= value;
-                }
-            }
-            public event GlobalsRowChangeEventHandler GlobalsRowDeleted {
-                add {
-                    this.GlobalsRowDeletedEvent += value;
-                }
-                remove {
-                    this.GlobalsRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -996,48 +768,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnTopicMargin.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public GlobalsRow NewGlobalsRow() {
-                return ((GlobalsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new GlobalsRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(GlobalsRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.GlobalsRowChangingEvent != null)) {
-                    this.GlobalsRowChangingEvent(this, new GlobalsRowChangeEvent(((GlobalsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.GlobalsRowChangedEvent != null)) {
-                    this.GlobalsRowChangedEvent(this, new GlobalsRowChangeEvent(((GlobalsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.GlobalsRowDeletingEvent != null)) {
-                    this.GlobalsRowDeletingEvent(this, new GlobalsRowChangeEvent(((GlobalsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.GlobalsRowDeletedEvent != null)) {
-                    this.GlobalsRowDeletedEvent(this, new GlobalsRowChangeEvent(((GlobalsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveGlobalsRow(GlobalsRow row) {
-                this.Rows.Remove(row);
             }
         }
 
@@ -1123,74 +859,22 @@ namespace C1.D2H.Gui.Themes {
                 return this.IsNull(this.tableGlobals.BodyBackgroundColorColumn);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetBodyBackgroundColorNull() {
-                this[this.tableGlobals.BodyBackgroundColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsUseBodyBackgroundColorNull() {
-                return this.IsNull(this.tableGlobals.UseBodyBackgroundColorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseBodyBackgroundColorNull() {
-                this[this.tableGlobals.UseBodyBackgroundColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsEMailSubjectNull() {
                 return this.IsNull(this.tableGlobals.EMailSubjectColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetEMailSubjectNull() {
-                this[this.tableGlobals.EMailSubjectColumn] = global::System.Convert.DBNull;
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsBorderMarginNull() {
                 return this.IsNull(this.tableGlobals.BorderMarginColumn);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetBorderMarginNull() {
-                this[this.tableGlobals.BorderMarginColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsTopicMarginNull() {
                 return this.IsNull(this.tableGlobals.TopicMarginColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetTopicMarginNull() {
-                this[this.tableGlobals.TopicMarginColumn] = global::System.Convert.DBNull;
-            }
-        }
-
-        public delegate void GlobalsRowChangeEventHandler(object sender, GlobalsRowChangeEvent e);
-
-        public class GlobalsRowChangeEvent : global::System.EventArgs {
-            private GlobalsRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public GlobalsRowChangeEvent(GlobalsRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public GlobalsRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
         public partial class WindowsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private WindowsRowChangeEventHandler WindowsRowChangingEvent;
-            private WindowsRowChangeEventHandler WindowsRowChangedEvent;
-            private WindowsRowChangeEventHandler WindowsRowDeletingEvent;
-            private WindowsRowChangeEventHandler WindowsRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public WindowsDataTable() {
                 this.TableName = "Windows";
@@ -1227,38 +911,6 @@ namespace C1.D2H.Gui.Themes {
             public WindowsRow this[int index] {
                 get {
                     return ((WindowsRow)(this.Rows[index]));
-                }
-            }
-            public event WindowsRowChangeEventHandler WindowsRowChanging {
-                add {
-                    this.WindowsRowChangingEvent += value;
-                }
-                remove {
-                    this.WindowsRowChangingEvent -= value;
-                }
-            }
-            public event WindowsRowChangeEventHandler WindowsRowChanged {
-                add {
-                    this.WindowsRowChangedEvent += value;
-                }
-                remove {
-                    this.WindowsRowChangedEvent -= value;
-                }
-            }
-            public event WindowsRowChangeEventHandler WindowsRowDeleting {
-                add {
-                    this.WindowsRowDeletingEvent += value;
-                }
-                remove {
-                    this.WindowsRowDeletingEvent -= value;
-                }
-            }
-            public event WindowsRowChangeEventHandler WindowsRowDeleted {
-                add {
-                    this.WindowsRowDeletedEvent += value;
-                }
-                remove {
-                    this.WindowsRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1314,72 +966,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public WindowsRow NewWindowsRow() {
-                return ((WindowsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new WindowsRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(WindowsRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.WindowsRowChangingEvent != null)) {
-                    this.WindowsRowChangingEvent(this, new WindowsRowChangeEvent(((WindowsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.WindowsRowChangedEvent != null)) {
-                    this.WindowsRowChangedEvent(this, new WindowsRowChangeEvent(((WindowsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.WindowsRowDeletingEvent != null)) {
-                    this.WindowsRowDeletingEvent(this, new WindowsRowChangeEvent(((WindowsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.WindowsRowDeletedEvent != null)) {
-                    this.WindowsRowDeletedEvent(this, new WindowsRowChangeEvent(((WindowsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveWindowsRow(WindowsRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void WindowsRowChangeEventHandler(object sender, WindowsRowChangeEvent e);
-
-        public class WindowsRowChangeEvent : global::System.EventArgs {
-            private WindowsRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public WindowsRowChangeEvent(WindowsRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public WindowsRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -1388,10 +980,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnCaption;
             private global::System.Data.DataColumn columnValue;
-            private MessageRowChangeEventHandler MessageRowChangingEvent;
-            private MessageRowChangeEventHandler MessageRowChangedEvent;
-            private MessageRowChangeEventHandler MessageRowDeletingEvent;
-            private MessageRowChangeEventHandler MessageRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public MessageDataTable() {
                 this.TableName = "Message";
@@ -1440,38 +1028,6 @@ namespace C1.D2H.Gui.Themes {
             public MessageRow this[int index] {
                 get {
                     return ((MessageRow)(this.Rows[index]));
-                }
-            }
-            public event MessageRowChangeEventHandler MessageRowChanging {
-                add {
-                    this.MessageRowChangingEvent += value;
-                }
-                remove {
-                    this.MessageRowChangingEvent -= value;
-                }
-            }
-            public event MessageRowChangeEventHandler MessageRowChanged {
-                add {
-                    this.MessageRowChangedEvent += value;
-                }
-                remove {
-                    this.MessageRowChangedEvent -= value;
-                }
-            }
-            public event MessageRowChangeEventHandler MessageRowDeleting {
-                add {
-                    this.MessageRowDeletingEvent += value;
-                }
-                remove {
-                    this.MessageRowDeletingEvent -= value;
-                }
-            }
-            public event MessageRowChangeEventHandler MessageRowDeleted {
-                add {
-                    this.MessageRowDeletedEvent += value;
-                }
-                remove {
-                    this.MessageRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1528,72 +1084,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MessageRow NewMessageRow() {
-                return ((MessageRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new MessageRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(MessageRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.MessageRowChangingEvent != null)) {
-                    this.MessageRowChangingEvent(this, new MessageRowChangeEvent(((MessageRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.MessageRowChangedEvent != null)) {
-                    this.MessageRowChangedEvent(this, new MessageRowChangeEvent(((MessageRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.MessageRowDeletingEvent != null)) {
-                    this.MessageRowDeletingEvent(this, new MessageRowChangeEvent(((MessageRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.MessageRowDeletedEvent != null)) {
-                    this.MessageRowDeletedEvent(this, new MessageRowChangeEvent(((MessageRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveMessageRow(MessageRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void MessageRowChangeEventHandler(object sender, MessageRowChangeEvent e);
-
-        public class MessageRowChangeEvent : global::System.EventArgs {
-            private MessageRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MessageRowChangeEvent(MessageRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public MessageRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -1609,10 +1105,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnWidthType;
             private global::System.Data.DataColumn columnHighlightUse;
             private global::System.Data.DataColumn columnHighlightColor;
-            private LayoutRowChangeEventHandler LayoutRowChangingEvent;
-            private LayoutRowChangeEventHandler LayoutRowChangedEvent;
-            private LayoutRowChangeEventHandler LayoutRowDeletingEvent;
-            private LayoutRowChangeEventHandler LayoutRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public LayoutDataTable() {
                 this.TableName = "Layout";
@@ -1703,38 +1195,6 @@ namespace C1.D2H.Gui.Themes {
             public LayoutRow this[int index] {
                 get {
                     return ((LayoutRow)(this.Rows[index]));
-                }
-            }
-            public event LayoutRowChangeEventHandler LayoutRowChanging {
-                add {
-                    this.LayoutRowChangingEvent += value;
-                }
-                remove {
-                    this.LayoutRowChangingEvent -= value;
-                }
-            }
-            public event LayoutRowChangeEventHandler LayoutRowChanged {
-                add {
-                    this.LayoutRowChangedEvent += value;
-                }
-                remove {
-                    this.LayoutRowChangedEvent -= value;
-                }
-            }
-            public event LayoutRowChangeEventHandler LayoutRowDeleting {
-                add {
-                    this.LayoutRowDeletingEvent += value;
-                }
-                remove {
-                    this.LayoutRowDeletingEvent -= value;
-                }
-            }
-            public event LayoutRowChangeEventHandler LayoutRowDeleted {
-                add {
-                    this.LayoutRowDeletedEvent += value;
-                }
-                remove {
-                    this.LayoutRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -1835,72 +1295,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnHighlightColor.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public LayoutRow NewLayoutRow() {
-                return ((LayoutRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new LayoutRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(LayoutRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.LayoutRowChangingEvent != null)) {
-                    this.LayoutRowChangingEvent(this, new LayoutRowChangeEvent(((LayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.LayoutRowChangedEvent != null)) {
-                    this.LayoutRowChangedEvent(this, new LayoutRowChangeEvent(((LayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.LayoutRowDeletingEvent != null)) {
-                    this.LayoutRowDeletingEvent(this, new LayoutRowChangeEvent(((LayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.LayoutRowDeletedEvent != null)) {
-                    this.LayoutRowDeletedEvent(this, new LayoutRowChangeEvent(((LayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveLayoutRow(LayoutRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void LayoutRowChangeEventHandler(object sender, LayoutRowChangeEvent e);
-
-        public class LayoutRowChangeEvent : global::System.EventArgs {
-            private LayoutRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public LayoutRowChangeEvent(LayoutRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public LayoutRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -1915,10 +1315,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnOnlyBody;
             private global::System.Data.DataColumn columnUseBtnColor;
             private global::System.Data.DataColumn columnBtnColor;
-            private BackgroundRowChangeEventHandler BackgroundRowChangingEvent;
-            private BackgroundRowChangeEventHandler BackgroundRowChangedEvent;
-            private BackgroundRowChangeEventHandler BackgroundRowDeletingEvent;
-            private BackgroundRowChangeEventHandler BackgroundRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public BackgroundDataTable() {
                 this.TableName = "Background";
@@ -2003,38 +1399,6 @@ namespace C1.D2H.Gui.Themes {
             public BackgroundRow this[int index] {
                 get {
                     return ((BackgroundRow)(this.Rows[index]));
-                }
-            }
-            public event BackgroundRowChangeEventHandler BackgroundRowChanging {
-                add {
-                    this.BackgroundRowChangingEvent += value;
-                }
-                remove {
-                    this.BackgroundRowChangingEvent -= value;
-                }
-            }
-            public event BackgroundRowChangeEventHandler BackgroundRowChanged {
-                add {
-                    this.BackgroundRowChangedEvent += value;
-                }
-                remove {
-                    this.BackgroundRowChangedEvent -= value;
-                }
-            }
-            public event BackgroundRowChangeEventHandler BackgroundRowDeleting {
-                add {
-                    this.BackgroundRowDeletingEvent += value;
-                }
-                remove {
-                    this.BackgroundRowDeletingEvent -= value;
-                }
-            }
-            public event BackgroundRowChangeEventHandler BackgroundRowDeleted {
-                add {
-                    this.BackgroundRowDeletedEvent += value;
-                }
-                remove {
-                    this.BackgroundRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2130,72 +1494,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnBtnColor.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRow NewBackgroundRow() {
-                return ((BackgroundRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new BackgroundRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(BackgroundRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.BackgroundRowChangingEvent != null)) {
-                    this.BackgroundRowChangingEvent(this, new BackgroundRowChangeEvent(((BackgroundRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.BackgroundRowChangedEvent != null)) {
-                    this.BackgroundRowChangedEvent(this, new BackgroundRowChangeEvent(((BackgroundRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.BackgroundRowDeletingEvent != null)) {
-                    this.BackgroundRowDeletingEvent(this, new BackgroundRowChangeEvent(((BackgroundRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.BackgroundRowDeletedEvent != null)) {
-                    this.BackgroundRowDeletedEvent(this, new BackgroundRowChangeEvent(((BackgroundRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveBackgroundRow(BackgroundRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void BackgroundRowChangeEventHandler(object sender, BackgroundRowChangeEvent e);
-
-        public class BackgroundRowChangeEvent : global::System.EventArgs {
-            private BackgroundRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRowChangeEvent(BackgroundRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -2219,10 +1523,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnButtonStyle;
             private global::System.Data.DataColumn columnCustom;
             private global::System.Data.DataColumn columnAction;
-            private CommandRowChangeEventHandler CommandRowChangingEvent;
-            private CommandRowChangeEventHandler CommandRowChangedEvent;
-            private CommandRowChangeEventHandler CommandRowDeletingEvent;
-            private CommandRowChangeEventHandler CommandRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public CommandDataTable() {
                 this.TableName = "Command";
@@ -2361,38 +1661,6 @@ namespace C1.D2H.Gui.Themes {
             public CommandRow this[int index] {
                 get {
                     return ((CommandRow)(this.Rows[index]));
-                }
-            }
-            public event CommandRowChangeEventHandler CommandRowChanging {
-                add {
-                    this.CommandRowChangingEvent += value;
-                }
-                remove {
-                    this.CommandRowChangingEvent -= value;
-                }
-            }
-            public event CommandRowChangeEventHandler CommandRowChanged {
-                add {
-                    this.CommandRowChangedEvent += value;
-                }
-                remove {
-                    this.CommandRowChangedEvent -= value;
-                }
-            }
-            public event CommandRowChangeEventHandler CommandRowDeleting {
-                add {
-                    this.CommandRowDeletingEvent += value;
-                }
-                remove {
-                    this.CommandRowDeletingEvent -= value;
-                }
-            }
-            public event CommandRowChangeEventHandler CommandRowDeleted {
-                add {
-                    this.CommandRowDeletedEvent += value;
-                }
-                remove {
-                    this.CommandRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -2544,62 +1812,6 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(CommandRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.CommandRowChangingEvent != null)) {
-                    this.CommandRowChangingEvent(this, new CommandRowChangeEvent(((CommandRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.CommandRowChangedEvent != null)) {
-                    this.CommandRowChangedEvent(this, new CommandRowChangeEvent(((CommandRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.CommandRowDeletingEvent != null)) {
-                    this.CommandRowDeletingEvent(this, new CommandRowChangeEvent(((CommandRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.CommandRowDeletedEvent != null)) {
-                    this.CommandRowDeletedEvent(this, new CommandRowChangeEvent(((CommandRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveCommandRow(CommandRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void CommandRowChangeEventHandler(object sender, CommandRowChangeEvent e);
-
-        public class CommandRowChangeEvent : global::System.EventArgs {
-            private CommandRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CommandRowChangeEvent(CommandRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CommandRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class ToolBarDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
@@ -2624,10 +1836,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnUseFixedButtonWidth;
             private global::System.Data.DataColumn columnBackgroundRepeat;
             private global::System.Data.DataColumn columnUseGradientBackground;
-            private ToolBarRowChangeEventHandler ToolBarRowChangingEvent;
-            private ToolBarRowChangeEventHandler ToolBarRowChangedEvent;
-            private ToolBarRowChangeEventHandler ToolBarRowDeletingEvent;
-            private ToolBarRowChangeEventHandler ToolBarRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ToolBarDataTable() {
                 this.TableName = "ToolBar";
@@ -2780,38 +1988,6 @@ namespace C1.D2H.Gui.Themes {
                     return ((ToolBarRow)(this.Rows[index]));
                 }
             }
-            public event ToolBarRowChangeEventHandler ToolBarRowChanging {
-                add {
-                    this.ToolBarRowChangingEvent += value;
-                }
-                remove {
-                    this.ToolBarRowChangingEvent -= value;
-                }
-            }
-            public event ToolBarRowChangeEventHandler ToolBarRowChanged {
-                add {
-                    this.ToolBarRowChangedEvent += value;
-                }
-                remove {
-                    this.ToolBarRowChangedEvent -= value;
-                }
-            }
-            public event ToolBarRowChangeEventHandler ToolBarRowDeleting {
-                add {
-                    this.ToolBarRowDeletingEvent += value;
-                }
-                remove {
-                    this.ToolBarRowDeletingEvent -= value;
-                }
-            }
-            public event ToolBarRowChangeEventHandler ToolBarRowDeleted {
-                add {
-                    this.ToolBarRowDeletedEvent += value;
-                }
-                remove {
-                    this.ToolBarRowDeletedEvent -= value;
-                }
-            }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddToolBarRow(ToolBarRow row) {
                 this.Rows.Add(row);
@@ -2960,48 +2136,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnUseGradientBackground.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ToolBarRow NewToolBarRow() {
-                return ((ToolBarRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new ToolBarRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(ToolBarRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.ToolBarRowChangingEvent != null)) {
-                    this.ToolBarRowChangingEvent(this, new ToolBarRowChangeEvent(((ToolBarRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.ToolBarRowChangedEvent != null)) {
-                    this.ToolBarRowChangedEvent(this, new ToolBarRowChangeEvent(((ToolBarRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.ToolBarRowDeletingEvent != null)) {
-                    this.ToolBarRowDeletingEvent(this, new ToolBarRowChangeEvent(((ToolBarRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.ToolBarRowDeletedEvent != null)) {
-                    this.ToolBarRowDeletedEvent(this, new ToolBarRowChangeEvent(((ToolBarRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveToolBarRow(ToolBarRow row) {
-                this.Rows.Remove(row);
             }
         }
 
@@ -3015,56 +2155,16 @@ namespace C1.D2H.Gui.Themes {
                 this[this.tableToolBar.Use3DButtonsColumn] = global::System.Convert.DBNull;
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsUseFixedButtonWidthNull() {
-                return this.IsNull(this.tableToolBar.UseFixedButtonWidthColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseFixedButtonWidthNull() {
-                this[this.tableToolBar.UseFixedButtonWidthColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsBackgroundRepeatNull() {
                 return this.IsNull(this.tableToolBar.BackgroundRepeatColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetBackgroundRepeatNull() {
-                this[this.tableToolBar.BackgroundRepeatColumn] = global::System.Convert.DBNull;
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsUseGradientBackgroundNull() {
                 return this.IsNull(this.tableToolBar.UseGradientBackgroundColumn);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseGradientBackgroundNull() {
-                this[this.tableToolBar.UseGradientBackgroundColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ButtonsGroupRow[] GetButtonsGroupRows() {
                 return ((ButtonsGroupRow[])(this.GetChildRows(this.Table.ChildRelations["ToolBarButtonsGroup"])));
-            }
-        }
-
-        public delegate void ToolBarRowChangeEventHandler(object sender, ToolBarRowChangeEvent e);
-
-        public class ToolBarRowChangeEvent : global::System.EventArgs {
-            private ToolBarRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ToolBarRowChangeEvent(ToolBarRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ToolBarRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -3075,10 +2175,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnAlignment;
             private global::System.Data.DataColumn columnSeparatorString;
             private global::System.Data.DataColumn columnBorder;
-            private ButtonsGroupRowChangeEventHandler ButtonsGroupRowChangingEvent;
-            private ButtonsGroupRowChangeEventHandler ButtonsGroupRowChangedEvent;
-            private ButtonsGroupRowChangeEventHandler ButtonsGroupRowDeletingEvent;
-            private ButtonsGroupRowChangeEventHandler ButtonsGroupRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ButtonsGroupDataTable() {
                 this.TableName = "ButtonsGroup";
@@ -3139,38 +2235,6 @@ namespace C1.D2H.Gui.Themes {
             public ButtonsGroupRow this[int index] {
                 get {
                     return ((ButtonsGroupRow)(this.Rows[index]));
-                }
-            }
-            public event ButtonsGroupRowChangeEventHandler ButtonsGroupRowChanging {
-                add {
-                    this.ButtonsGroupRowChangingEvent += value;
-                }
-                remove {
-                    this.ButtonsGroupRowChangingEvent -= value;
-                }
-            }
-            public event ButtonsGroupRowChangeEventHandler ButtonsGroupRowChanged {
-                add {
-                    this.ButtonsGroupRowChangedEvent += value;
-                }
-                remove {
-                    this.ButtonsGroupRowChangedEvent -= value;
-                }
-            }
-            public event ButtonsGroupRowChangeEventHandler ButtonsGroupRowDeleting {
-                add {
-                    this.ButtonsGroupRowDeletingEvent += value;
-                }
-                remove {
-                    this.ButtonsGroupRowDeletingEvent -= value;
-                }
-            }
-            public event ButtonsGroupRowChangeEventHandler ButtonsGroupRowDeleted {
-                add {
-                    this.ButtonsGroupRowDeletedEvent += value;
-                }
-                remove {
-                    this.ButtonsGroupRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3258,38 +2322,6 @@ namespace C1.D2H.Gui.Themes {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(ButtonsGroupRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.ButtonsGroupRowChangingEvent != null)) {
-                    this.ButtonsGroupRowChangingEvent(this, new ButtonsGroupRowChangeEvent(((ButtonsGroupRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.ButtonsGroupRowChangedEvent != null)) {
-                    this.ButtonsGroupRowChangedEvent(this, new ButtonsGroupRowChangeEvent(((ButtonsGroupRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.ButtonsGroupRowDeletingEvent != null)) {
-                    this.ButtonsGroupRowDeletingEvent(this, new ButtonsGroupRowChangeEvent(((ButtonsGroupRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.ButtonsGroupRowDeletedEvent != null)) {
-                    this.ButtonsGroupRowDeletedEvent(this, new ButtonsGroupRowChangeEvent(((ButtonsGroupRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveButtonsGroupRow(ButtonsGroupRow row) {
-                this.Rows.Remove(row);
             }
         }
 
@@ -3380,36 +2412,12 @@ namespace C1.D2H.Gui.Themes {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsToolbarNull() {
-                return this.IsNull(this.tableButtonsGroup.ToolbarColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetToolbarNull() {
-                this[this.tableButtonsGroup.ToolbarColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsOrderNull() {
-                return this.IsNull(this.tableButtonsGroup.OrderColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetOrderNull() {
-                this[this.tableButtonsGroup.OrderColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsAlignmentNull() {
                 return this.IsNull(this.tableButtonsGroup.AlignmentColumn);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void SetAlignmentNull() {
                 this[this.tableButtonsGroup.AlignmentColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsSeparatorStringNull() {
-                return this.IsNull(this.tableButtonsGroup.SeparatorStringColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetSeparatorStringNull() {
-                this[this.tableButtonsGroup.SeparatorStringColumn] = global::System.Convert.DBNull;
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsBorderNull() {
@@ -3434,38 +2442,10 @@ namespace C1.D2H.Gui.Themes {
             }
         }
 
-        public delegate void ButtonsGroupRowChangeEventHandler(object sender, ButtonsGroupRowChangeEvent e);
-
-        public class ButtonsGroupRowChangeEvent : global::System.EventArgs {
-            private ButtonsGroupRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ButtonsGroupRowChangeEvent(ButtonsGroupRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ButtonsGroupRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
-        }
-
         public partial class ButtonDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnGroup;
             private global::System.Data.DataColumn columnOrder;
-            private ButtonRowChangeEventHandler ButtonRowChangingEvent;
-            private ButtonRowChangeEventHandler ButtonRowChangedEvent;
-            private ButtonRowChangeEventHandler ButtonRowDeletingEvent;
-            private ButtonRowChangeEventHandler ButtonRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public ButtonDataTable() {
                 this.TableName = "Button";
@@ -3508,38 +2488,6 @@ namespace C1.D2H.Gui.Themes {
             public ButtonRow this[int index] {
                 get {
                     return ((ButtonRow)(this.Rows[index]));
-                }
-            }
-            public event ButtonRowChangeEventHandler ButtonRowChanging {
-                add {
-                    this.ButtonRowChangingEvent += value;
-                }
-                remove {
-                    this.ButtonRowChangingEvent -= value;
-                }
-            }
-            public event ButtonRowChangeEventHandler ButtonRowChanged {
-                add {
-                    this.ButtonRowChangedEvent += value;
-                }
-                remove {
-                    this.ButtonRowChangedEvent -= value;
-                }
-            }
-            public event ButtonRowChangeEventHandler ButtonRowDeleting {
-                add {
-                    this.ButtonRowDeletingEvent += value;
-                }
-                remove {
-                    this.ButtonRowDeletingEvent -= value;
-                }
-            }
-            public event ButtonRowChangeEventHandler ButtonRowDeleted {
-                add {
-                    this.ButtonRowDeletedEvent += value;
-                }
-                remove {
-                    this.ButtonRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3607,38 +2555,6 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(ButtonRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.ButtonRowChangingEvent != null)) {
-                    this.ButtonRowChangingEvent(this, new ButtonRowChangeEvent(((ButtonRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.ButtonRowChangedEvent != null)) {
-                    this.ButtonRowChangedEvent(this, new ButtonRowChangeEvent(((ButtonRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.ButtonRowDeletingEvent != null)) {
-                    this.ButtonRowDeletingEvent(this, new ButtonRowChangeEvent(((ButtonRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.ButtonRowDeletedEvent != null)) {
-                    this.ButtonRowDeletedEvent(this, new ButtonRowChangeEvent(((ButtonRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveButtonRow(ButtonRow row) {
-                this.Rows.Remove(row);
-            }
         }
 
         public partial class ButtonRow : global::System.Data.DataRow {
@@ -3699,22 +2615,6 @@ namespace C1.D2H.Gui.Themes {
                 this[this.tableButton.NameColumn] = global::System.Convert.DBNull;
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsGroupNull() {
-                return this.IsNull(this.tableButton.GroupColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetGroupNull() {
-                this[this.tableButton.GroupColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsOrderNull() {
-                return this.IsNull(this.tableButton.OrderColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetOrderNull() {
-                this[this.tableButton.OrderColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public CommandRow CommandRow {
                 get {
                     return ((CommandRow)(this.GetParentRow(this.Table.ParentRelations["CommandButtons"])));
@@ -3734,37 +2634,9 @@ namespace C1.D2H.Gui.Themes {
             }
         }
 
-        public delegate void ButtonRowChangeEventHandler(object sender, ButtonRowChangeEvent e);
-
-        public class ButtonRowChangeEvent : global::System.EventArgs {
-            private ButtonRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ButtonRowChangeEvent(ButtonRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ButtonRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
-        }
-
         public partial class StringsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnInheritName;
-            private StringsRowChangeEventHandler StringsRowChangingEvent;
-            private StringsRowChangeEventHandler StringsRowChangedEvent;
-            private StringsRowChangeEventHandler StringsRowDeletingEvent;
-            private StringsRowChangeEventHandler StringsRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public StringsDataTable() {
                 this.TableName = "Strings";
@@ -3801,38 +2673,6 @@ namespace C1.D2H.Gui.Themes {
             public StringsRow this[int index] {
                 get {
                     return ((StringsRow)(this.Rows[index]));
-                }
-            }
-            public event StringsRowChangeEventHandler StringsRowChanging {
-                add {
-                    this.StringsRowChangingEvent += value;
-                }
-                remove {
-                    this.StringsRowChangingEvent -= value;
-                }
-            }
-            public event StringsRowChangeEventHandler StringsRowChanged {
-                add {
-                    this.StringsRowChangedEvent += value;
-                }
-                remove {
-                    this.StringsRowChangedEvent -= value;
-                }
-            }
-            public event StringsRowChangeEventHandler StringsRowDeleting {
-                add {
-                    this.StringsRowDeletingEvent += value;
-                }
-                remove {
-                    this.StringsRowDeletingEvent -= value;
-                }
-            }
-            public event StringsRowChangeEventHandler StringsRowDeleted {
-                add {
-                    this.StringsRowDeletedEvent += value;
-                }
-                remove {
-                    this.StringsRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -3899,72 +2739,12 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(StringsRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.StringsRowChangingEvent != null)) {
-                    this.StringsRowChangingEvent(this, new StringsRowChangeEvent(((StringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.StringsRowChangedEvent != null)) {
-                    this.StringsRowChangedEvent(this, new StringsRowChangeEvent(((StringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.StringsRowDeletingEvent != null)) {
-                    this.StringsRowDeletingEvent(this, new StringsRowChangeEvent(((StringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.StringsRowDeletedEvent != null)) {
-                    this.StringsRowDeletedEvent(this, new StringsRowChangeEvent(((StringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveStringsRow(StringsRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void StringsRowChangeEventHandler(object sender, StringsRowChangeEvent e);
-
-        public class StringsRowChangeEvent : global::System.EventArgs {
-            private StringsRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public StringsRowChangeEvent(StringsRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public StringsRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class StringValueDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnNode;
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private StringValueRowChangeEventHandler StringValueRowChangingEvent;
-            private StringValueRowChangeEventHandler StringValueRowChangedEvent;
-            private StringValueRowChangeEventHandler StringValueRowDeletingEvent;
-            private StringValueRowChangeEventHandler StringValueRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public StringValueDataTable() {
                 this.TableName = "StringValue";
@@ -4007,38 +2787,6 @@ namespace C1.D2H.Gui.Themes {
             public StringValueRow this[int index] {
                 get {
                     return ((StringValueRow)(this.Rows[index]));
-                }
-            }
-            public event StringValueRowChangeEventHandler StringValueRowChanging {
-                add {
-                    this.StringValueRowChangingEvent += value;
-                }
-                remove {
-                    this.StringValueRowChangingEvent -= value;
-                }
-            }
-            public event StringValueRowChangeEventHandler StringValueRowChanged {
-                add {
-                    this.StringValueRowChangedEvent += value;
-                }
-                remove {
-                    this.StringValueRowChangedEvent -= value;
-                }
-            }
-            public event StringValueRowChangeEventHandler StringValueRowDeleting {
-                add {
-                    this.StringValueRowDeletingEvent += value;
-                }
-                remove {
-                    this.StringValueRowDeletingEvent -= value;
-                }
-            }
-            public event StringValueRowChangeEventHandler StringValueRowDeleted {
-                add {
-                    this.StringValueRowDeletedEvent += value;
-                }
-                remove {
-                    this.StringValueRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -4092,10 +2840,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public StringValueRow NewStringValueRow() {
-                return ((StringValueRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new StringValueRow(builder);
             }
@@ -4103,71 +2847,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(StringValueRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.StringValueRowChangingEvent != null)) {
-                    this.StringValueRowChangingEvent(this, new StringValueRowChangeEvent(((StringValueRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.StringValueRowChangedEvent != null)) {
-                    this.StringValueRowChangedEvent(this, new StringValueRowChangeEvent(((StringValueRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.StringValueRowDeletingEvent != null)) {
-                    this.StringValueRowDeletingEvent(this, new StringValueRowChangeEvent(((StringValueRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.StringValueRowDeletedEvent != null)) {
-                    this.StringValueRowDeletedEvent(this, new StringValueRowChangeEvent(((StringValueRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveStringValueRow(StringValueRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void StringValueRowChangeEventHandler(object sender, StringValueRowChangeEvent e);
-
-        public class StringValueRowChangeEvent : global::System.EventArgs {
-            private StringValueRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public StringValueRowChangeEvent(StringValueRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public StringValueRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class IncludeFilePositionsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnID;
             private global::System.Data.DataColumn columnName;
-            private IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowChangingEvent;
-            private IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowChangedEvent;
-            private IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowDeletingEvent;
-            private IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IncludeFilePositionsDataTable() {
                 this.TableName = "IncludeFilePositions";
@@ -4206,38 +2890,6 @@ namespace C1.D2H.Gui.Themes {
                     return ((IncludeFilePositionsRow)(this.Rows[index]));
                 }
             }
-            public event IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowChanging {
-                add {
-                    this.IncludeFilePositionsRowChangingEvent += value;
-                }
-                remove {
-                    this.IncludeFilePositionsRowChangingEvent -= value;
-                }
-            }
-            public event IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowChanged {
-                add {
-                    this.IncludeFilePositionsRowChangedEvent += value;
-                }
-                remove {
-                    this.IncludeFilePositionsRowChangedEvent -= value;
-                }
-            }
-            public event IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowDeleting {
-                add {
-                    this.IncludeFilePositionsRowDeletingEvent += value;
-                }
-                remove {
-                    this.IncludeFilePositionsRowDeletingEvent -= value;
-                }
-            }
-            public event IncludeFilePositionsRowChangeEventHandler IncludeFilePositionsRowDeleted {
-                add {
-                    this.IncludeFilePositionsRowDeletedEvent += value;
-                }
-                remove {
-                    this.IncludeFilePositionsRowDeletedEvent -= value;
-                }
-            }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void AddIncludeFilePositionsRow(IncludeFilePositionsRow row) {
                 this.Rows.Add(row);
@@ -4252,11 +2904,6 @@ namespace C1.D2H.Gui.Themes {
                 rowIncludeFilePositionsRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowIncludeFilePositionsRow);
                 return rowIncludeFilePositionsRow;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFilePositionsRow FindByID(int ID) {
-                return ((IncludeFilePositionsRow)(this.Rows.Find(new object[] {
-                            ID})));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -4291,10 +2938,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnName.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFilePositionsRow NewIncludeFilePositionsRow() {
-                return ((IncludeFilePositionsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new IncludeFilePositionsRow(builder);
             }
@@ -4302,72 +2945,12 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(IncludeFilePositionsRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.IncludeFilePositionsRowChangingEvent != null)) {
-                    this.IncludeFilePositionsRowChangingEvent(this, new IncludeFilePositionsRowChangeEvent(((IncludeFilePositionsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.IncludeFilePositionsRowChangedEvent != null)) {
-                    this.IncludeFilePositionsRowChangedEvent(this, new IncludeFilePositionsRowChangeEvent(((IncludeFilePositionsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.IncludeFilePositionsRowDeletingEvent != null)) {
-                    this.IncludeFilePositionsRowDeletingEvent(this, new IncludeFilePositionsRowChangeEvent(((IncludeFilePositionsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.IncludeFilePositionsRowDeletedEvent != null)) {
-                    this.IncludeFilePositionsRowDeletedEvent(this, new IncludeFilePositionsRowChangeEvent(((IncludeFilePositionsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveIncludeFilePositionsRow(IncludeFilePositionsRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void IncludeFilePositionsRowChangeEventHandler(object sender, IncludeFilePositionsRowChangeEvent e);
-
-        public class IncludeFilePositionsRowChangeEvent : global::System.EventArgs {
-            private IncludeFilePositionsRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFilePositionsRowChangeEvent(IncludeFilePositionsRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFilePositionsRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class IncludeFileDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnNode;
             private global::System.Data.DataColumn columnPosition;
             private global::System.Data.DataColumn columnFile;
-            private IncludeFileRowChangeEventHandler IncludeFileRowChangingEvent;
-            private IncludeFileRowChangeEventHandler IncludeFileRowChangedEvent;
-            private IncludeFileRowChangeEventHandler IncludeFileRowDeletingEvent;
-            private IncludeFileRowChangeEventHandler IncludeFileRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public IncludeFileDataTable() {
                 this.TableName = "IncludeFile";
@@ -4410,38 +2993,6 @@ namespace C1.D2H.Gui.Themes {
             public IncludeFileRow this[int index] {
                 get {
                     return ((IncludeFileRow)(this.Rows[index]));
-                }
-            }
-            public event IncludeFileRowChangeEventHandler IncludeFileRowChanging {
-                add {
-                    this.IncludeFileRowChangingEvent += value;
-                }
-                remove {
-                    this.IncludeFileRowChangingEvent -= value;
-                }
-            }
-            public event IncludeFileRowChangeEventHandler IncludeFileRowChanged {
-                add {
-                    this.IncludeFileRowChangedEvent += value;
-                }
-                remove {
-                    this.IncludeFileRowChangedEvent -= value;
-                }
-            }
-            public event IncludeFileRowChangeEventHandler IncludeFileRowDeleting {
-                add {
-                    this.IncludeFileRowDeletingEvent += value;
-                }
-                remove {
-                    this.IncludeFileRowDeletingEvent -= value;
-                }
-            }
-            public event IncludeFileRowChangeEventHandler IncludeFileRowDeleted {
-                add {
-                    this.IncludeFileRowDeletedEvent += value;
-                }
-                remove {
-                    this.IncludeFileRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -4495,72 +3046,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnFile.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFileRow NewIncludeFileRow() {
-                return ((IncludeFileRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new IncludeFileRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(IncludeFileRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.IncludeFileRowChangingEvent != null)) {
-                    this.IncludeFileRowChangingEvent(this, new IncludeFileRowChangeEvent(((IncludeFileRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.IncludeFileRowChangedEvent != null)) {
-                    this.IncludeFileRowChangedEvent(this, new IncludeFileRowChangeEvent(((IncludeFileRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.IncludeFileRowDeletingEvent != null)) {
-                    this.IncludeFileRowDeletingEvent(this, new IncludeFileRowChangeEvent(((IncludeFileRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.IncludeFileRowDeletedEvent != null)) {
-                    this.IncludeFileRowDeletedEvent(this, new IncludeFileRowChangeEvent(((IncludeFileRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveIncludeFileRow(IncludeFileRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void IncludeFileRowChangeEventHandler(object sender, IncludeFileRowChangeEvent e);
-
-        public class IncludeFileRowChangeEvent : global::System.EventArgs {
-            private IncludeFileRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFileRowChangeEvent(IncludeFileRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public IncludeFileRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -4569,10 +3060,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnNonscrolling;
             private global::System.Data.DataColumn columnIncludeTitle;
             private global::System.Data.DataColumn columnPosition;
-            private TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowChangingEvent;
-            private TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowChangedEvent;
-            private TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowDeletingEvent;
-            private TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public TopicTextLayoutDataTable() {
                 this.TableName = "TopicTextLayout";
@@ -4621,38 +3108,6 @@ namespace C1.D2H.Gui.Themes {
             public TopicTextLayoutRow this[int index] {
                 get {
                     return ((TopicTextLayoutRow)(this.Rows[index]));
-                }
-            }
-            public event TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowChanging {
-                add {
-                    this.TopicTextLayoutRowChangingEvent += value;
-                }
-                remove {
-                    this.TopicTextLayoutRowChangingEvent -= value;
-                }
-            }
-            public event TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowChanged {
-                add {
-                    this.TopicTextLayoutRowChangedEvent += value;
-                }
-                remove {
-                    this.TopicTextLayoutRowChangedEvent -= value;
-                }
-            }
-            public event TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowDeleting {
-                add {
-                    this.TopicTextLayoutRowDeletingEvent += value;
-                }
-                remove {
-                    this.TopicTextLayoutRowDeletingEvent -= value;
-                }
-            }
-            public event TopicTextLayoutRowChangeEventHandler TopicTextLayoutRowDeleted {
-                add {
-                    this.TopicTextLayoutRowDeletedEvent += value;
-                }
-                remove {
-                    this.TopicTextLayoutRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -4719,62 +3174,6 @@ namespace C1.D2H.Gui.Themes {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(TopicTextLayoutRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.TopicTextLayoutRowChangingEvent != null)) {
-                    this.TopicTextLayoutRowChangingEvent(this, new TopicTextLayoutRowChangeEvent(((TopicTextLayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.TopicTextLayoutRowChangedEvent != null)) {
-                    this.TopicTextLayoutRowChangedEvent(this, new TopicTextLayoutRowChangeEvent(((TopicTextLayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.TopicTextLayoutRowDeletingEvent != null)) {
-                    this.TopicTextLayoutRowDeletingEvent(this, new TopicTextLayoutRowChangeEvent(((TopicTextLayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.TopicTextLayoutRowDeletedEvent != null)) {
-                    this.TopicTextLayoutRowDeletedEvent(this, new TopicTextLayoutRowChangeEvent(((TopicTextLayoutRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveTopicTextLayoutRow(TopicTextLayoutRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void TopicTextLayoutRowChangeEventHandler(object sender, TopicTextLayoutRowChangeEvent e);
-
-        public class TopicTextLayoutRowChangeEvent : global::System.EventArgs {
-            private TopicTextLayoutRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TopicTextLayoutRowChangeEvent(TopicTextLayoutRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TopicTextLayoutRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
 
@@ -4849,14 +3248,6 @@ namespace C1.D2H.Gui.Themes {
             public MenuRow this[int index] {
                 get {
                     return ((MenuRow)(this.Rows[index]));
-                }
-            }
-            public event MenuRowChangeEventHandler MenuRowChanging {
-                add {
-                    this.ef += value;
-                }
-                remove {
-                    this.ef -= value;
                 }
             }
         }
@@ -5294,94 +3685,6 @@ namespace C1.D2H.Gui.Themes {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsUseBreadcrumbsNull() {
-                return this.IsNull(this.tableBreadcrumbs.UseBreadcrumbsColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseBreadcrumbsNull() {
-                this[this.tableBreadcrumbs.UseBreadcrumbsColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsUseSeparatorNull() {
-                return this.IsNull(this.tableBreadcrumbs.UseSeparatorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseSeparatorNull() {
-                this[this.tableBreadcrumbs.UseSeparatorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsInheritLabelNull() {
-                return this.IsNull(this.tableBreadcrumbs.InheritLabelColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetInheritLabelNull() {
-                this[this.tableBreadcrumbs.InheritLabelColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLabelNull() {
-                return this.IsNull(this.tableBreadcrumbs.LabelColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLabelNull() {
-                this[this.tableBreadcrumbs.LabelColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsContentsOnlyStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.ContentsOnlyStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetContentsOnlyStyleNull() {
-                this[this.tableBreadcrumbs.ContentsOnlyStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsSelectedStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.SelectedStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetSelectedStyleNull() {
-                this[this.tableBreadcrumbs.SelectedStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsNormalStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.NormalStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetNormalStyleNull() {
-                this[this.tableBreadcrumbs.NormalStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsHoverStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.HoverStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetHoverStyleNull() {
-                this[this.tableBreadcrumbs.HoverStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsUseDefaultStylesNull() {
-                return this.IsNull(this.tableBreadcrumbs.UseDefaultStylesColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetUseDefaultStylesNull() {
-                this[this.tableBreadcrumbs.UseDefaultStylesColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsContentsOnlyColorNull() {
-                return this.IsNull(this.tableBreadcrumbs.ContentsOnlyColorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetContentsOnlyColorNull() {
-                this[this.tableBreadcrumbs.ContentsOnlyColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsSelectedColorNull() {
-                return this.IsNull(this.tableBreadcrumbs.SelectedColorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetSelectedColorNull() {
-                this[this.tableBreadcrumbs.SelectedColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public bool IsNormalColorNull() {
                 return this.IsNull(this.tableBreadcrumbs.NormalColorColumn);
             }
@@ -5396,54 +3699,6 @@ namespace C1.D2H.Gui.Themes {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public void SetHoverColorNull() {
                 this[this.tableBreadcrumbs.HoverColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLinkSeparatorNull() {
-                return this.IsNull(this.tableBreadcrumbs.LinkSeparatorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLinkSeparatorNull() {
-                this[this.tableBreadcrumbs.LinkSeparatorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLabelStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.LabelStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLabelStyleNull() {
-                this[this.tableBreadcrumbs.LabelStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLinkSeparatorStyleNull() {
-                return this.IsNull(this.tableBreadcrumbs.LinkSeparatorStyleColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLinkSeparatorStyleNull() {
-                this[this.tableBreadcrumbs.LinkSeparatorStyleColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLabelColorNull() {
-                return this.IsNull(this.tableBreadcrumbs.LabelColorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLabelColorNull() {
-                this[this.tableBreadcrumbs.LabelColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsLinkSeparatorColorNull() {
-                return this.IsNull(this.tableBreadcrumbs.LinkSeparatorColorColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetLinkSeparatorColorNull() {
-                this[this.tableBreadcrumbs.LinkSeparatorColorColumn] = global::System.Convert.DBNull;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public bool IsIncludeCurrentTopicNull() {
-                return this.IsNull(this.tableBreadcrumbs.IncludeCurrentTopicColumn);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void SetIncludeCurrentTopicNull() {
-                this[this.tableBreadcrumbs.IncludeCurrentTopicColumn] = global::System.Convert.DBNull;
             }
         }
 
@@ -5479,10 +3734,6 @@ namespace C1.D2H.Gui.Themes {
                     this.AltPictureStringsRowDeletingEvent(this, new AltPictureStringsRowChangeEvent(((AltPictureStringsRow)(e.Row)), e.Action));
                 }
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveAltPictureStringsRow(AltPictureStringsRow row) {
-                this.Rows.Remove(row);
-            }
         }
 
         public delegate void AltPictureStringsRowChangeEventHandler(object sender, AltPictureStringsRowChangeEvent e);
@@ -5514,10 +3765,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnPopup;
             private global::System.Data.DataColumn columnExpandingText;
             private global::System.Data.DataColumn columnDropdownText;
-            private HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowChangingEvent;
-            private HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowChangedEvent;
-            private HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowDeletingEvent;
-            private HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public HotSpotTitlesDataTable() {
                 this.TableName = "HotSpotTitles";
@@ -5566,38 +3813,6 @@ namespace C1.D2H.Gui.Themes {
             public HotSpotTitlesRow this[int index] {
                 get {
                     return ((HotSpotTitlesRow)(this.Rows[index]));
-                }
-            }
-            public event HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowChanging {
-                add {
-                    this.HotSpotTitlesRowChangingEvent += value;
-                }
-                remove {
-                    this.HotSpotTitlesRowChangingEvent -= value;
-                }
-            }
-            public event HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowChanged {
-                add {
-                    this.HotSpotTitlesRowChangedEvent += value;
-                }
-                remove {
-                    this.HotSpotTitlesRowChangedEvent -= value;
-                }
-            }
-            public event HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowDeleting {
-                add {
-                    this.HotSpotTitlesRowDeletingEvent += value;
-                }
-                remove {
-                    this.HotSpotTitlesRowDeletingEvent -= value;
-                }
-            }
-            public event HotSpotTitlesRowChangeEventHandler HotSpotTitlesRowDeleted {
-                add {
-                    this.HotSpotTitlesRowDeletedEvent += value;
-                }
-                remove {
-                    this.HotSpotTitlesRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -5665,62 +3880,6 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(HotSpotTitlesRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.HotSpotTitlesRowChangingEvent != null)) {
-                    this.HotSpotTitlesRowChangingEvent(this, new HotSpotTitlesRowChangeEvent(((HotSpotTitlesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.HotSpotTitlesRowChangedEvent != null)) {
-                    this.HotSpotTitlesRowChangedEvent(this, new HotSpotTitlesRowChangeEvent(((HotSpotTitlesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.HotSpotTitlesRowDeletingEvent != null)) {
-                    this.HotSpotTitlesRowDeletingEvent(this, new HotSpotTitlesRowChangeEvent(((HotSpotTitlesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.HotSpotTitlesRowDeletedEvent != null)) {
-                    this.HotSpotTitlesRowDeletedEvent(this, new HotSpotTitlesRowChangeEvent(((HotSpotTitlesRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveHotSpotTitlesRow(HotSpotTitlesRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void HotSpotTitlesRowChangeEventHandler(object sender, HotSpotTitlesRowChangeEvent e);
-
-        public class HotSpotTitlesRowChangeEvent : global::System.EventArgs {
-            private HotSpotTitlesRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public HotSpotTitlesRowChangeEvent(HotSpotTitlesRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public HotSpotTitlesRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class OtherAccessibilityStringsDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
@@ -5734,10 +3893,6 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnFrameSearchResultList;
             private global::System.Data.DataColumn columnFrameIndexLookupPane;
             private global::System.Data.DataColumn columnFrameIndexResultList;
-            private OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowChangingEvent;
-            private OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowChangedEvent;
-            private OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowDeletingEvent;
-            private OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public OtherAccessibilityStringsDataTable() {
                 this.TableName = "OtherAccessibilityStrings";
@@ -5822,38 +3977,6 @@ namespace C1.D2H.Gui.Themes {
             public OtherAccessibilityStringsRow this[int index] {
                 get {
                     return ((OtherAccessibilityStringsRow)(this.Rows[index]));
-                }
-            }
-            public event OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowChanging {
-                add {
-                    this.OtherAccessibilityStringsRowChangingEvent += value;
-                }
-                remove {
-                    this.OtherAccessibilityStringsRowChangingEvent -= value;
-                }
-            }
-            public event OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowChanged {
-                add {
-                    this.OtherAccessibilityStringsRowChangedEvent += value;
-                }
-                remove {
-                    this.OtherAccessibilityStringsRowChangedEvent -= value;
-                }
-            }
-            public event OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowDeleting {
-                add {
-                    this.OtherAccessibilityStringsRowDeletingEvent += value;
-                }
-                remove {
-                    this.OtherAccessibilityStringsRowDeletingEvent -= value;
-                }
-            }
-            public event OtherAccessibilityStringsRowChangeEventHandler OtherAccessibilityStringsRowDeleted {
-                add {
-                    this.OtherAccessibilityStringsRowDeletedEvent += value;
-                }
-                remove {
-                    this.OtherAccessibilityStringsRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -5951,71 +4074,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(OtherAccessibilityStringsRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.OtherAccessibilityStringsRowChangingEvent != null)) {
-                    this.OtherAccessibilityStringsRowChangingEvent(this, new OtherAccessibilityStringsRowChangeEvent(((OtherAccessibilityStringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.OtherAccessibilityStringsRowChangedEvent != null)) {
-                    this.OtherAccessibilityStringsRowChangedEvent(this, new OtherAccessibilityStringsRowChangeEvent(((OtherAccessibilityStringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.OtherAccessibilityStringsRowDeletingEvent != null)) {
-                    this.OtherAccessibilityStringsRowDeletingEvent(this, new OtherAccessibilityStringsRowChangeEvent(((OtherAccessibilityStringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.OtherAccessibilityStringsRowDeletedEvent != null)) {
-                    this.OtherAccessibilityStringsRowDeletedEvent(this, new OtherAccessibilityStringsRowChangeEvent(((OtherAccessibilityStringsRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveOtherAccessibilityStringsRow(OtherAccessibilityStringsRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void OtherAccessibilityStringsRowChangeEventHandler(object sender, OtherAccessibilityStringsRowChangeEvent e);
-
-        public class OtherAccessibilityStringsRowChangeEvent : global::System.EventArgs {
-            private OtherAccessibilityStringsRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public OtherAccessibilityStringsRowChangeEvent(OtherAccessibilityStringsRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public OtherAccessibilityStringsRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class FramePositionDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private FramePositionRowChangeEventHandler FramePositionRowChangingEvent;
-            private FramePositionRowChangeEventHandler FramePositionRowChangedEvent;
-            private FramePositionRowChangeEventHandler FramePositionRowDeletingEvent;
-            private FramePositionRowChangeEventHandler FramePositionRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public FramePositionDataTable() {
                 this.TableName = "FramePosition";
@@ -6052,38 +4115,6 @@ namespace C1.D2H.Gui.Themes {
             public FramePositionRow this[int index] {
                 get {
                     return ((FramePositionRow)(this.Rows[index]));
-                }
-            }
-            public event FramePositionRowChangeEventHandler FramePositionRowChanging {
-                add {
-                    this.FramePositionRowChangingEvent += value;
-                }
-                remove {
-                    this.FramePositionRowChangingEvent -= value;
-                }
-            }
-            public event FramePositionRowChangeEventHandler FramePositionRowChanged {
-                add {
-                    this.FramePositionRowChangedEvent += value;
-                }
-                remove {
-                    this.FramePositionRowChangedEvent -= value;
-                }
-            }
-            public event FramePositionRowChangeEventHandler FramePositionRowDeleting {
-                add {
-                    this.FramePositionRowDeletingEvent += value;
-                }
-                remove {
-                    this.FramePositionRowDeletingEvent -= value;
-                }
-            }
-            public event FramePositionRowChangeEventHandler FramePositionRowDeleted {
-                add {
-                    this.FramePositionRowDeletedEvent += value;
-                }
-                remove {
-                    this.FramePositionRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6130,10 +4161,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FramePositionRow NewFramePositionRow() {
-                return ((FramePositionRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new FramePositionRow(builder);
             }
@@ -6141,71 +4168,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(FramePositionRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.FramePositionRowChangingEvent != null)) {
-                    this.FramePositionRowChangingEvent(this, new FramePositionRowChangeEvent(((FramePositionRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.FramePositionRowChangedEvent != null)) {
-                    this.FramePositionRowChangedEvent(this, new FramePositionRowChangeEvent(((FramePositionRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.FramePositionRowDeletingEvent != null)) {
-                    this.FramePositionRowDeletingEvent(this, new FramePositionRowChangeEvent(((FramePositionRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.FramePositionRowDeletedEvent != null)) {
-                    this.FramePositionRowDeletedEvent(this, new FramePositionRowChangeEvent(((FramePositionRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveFramePositionRow(FramePositionRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void FramePositionRowChangeEventHandler(object sender, FramePositionRowChangeEvent e);
-
-        public class FramePositionRowChangeEvent : global::System.EventArgs {
-            private FramePositionRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FramePositionRowChangeEvent(FramePositionRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public FramePositionRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class SizeTypeDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private SizeTypeRowChangeEventHandler SizeTypeRowChangingEvent;
-            private SizeTypeRowChangeEventHandler SizeTypeRowChangedEvent;
-            private SizeTypeRowChangeEventHandler SizeTypeRowDeletingEvent;
-            private SizeTypeRowChangeEventHandler SizeTypeRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public SizeTypeDataTable() {
                 this.TableName = "SizeType";
@@ -6242,38 +4209,6 @@ namespace C1.D2H.Gui.Themes {
             public SizeTypeRow this[int index] {
                 get {
                     return ((SizeTypeRow)(this.Rows[index]));
-                }
-            }
-            public event SizeTypeRowChangeEventHandler SizeTypeRowChanging {
-                add {
-                    this.SizeTypeRowChangingEvent += value;
-                }
-                remove {
-                    this.SizeTypeRowChangingEvent -= value;
-                }
-            }
-            public event SizeTypeRowChangeEventHandler SizeTypeRowChanged {
-                add {
-                    this.SizeTypeRowChangedEvent += value;
-                }
-                remove {
-                    this.SizeTypeRowChangedEvent -= value;
-                }
-            }
-            public event SizeTypeRowChangeEventHandler SizeTypeRowDeleting {
-                add {
-                    this.SizeTypeRowDeletingEvent += value;
-                }
-                remove {
-                    this.SizeTypeRowDeletingEvent -= value;
-                }
-            }
-            public event SizeTypeRowChangeEventHandler SizeTypeRowDeleted {
-                add {
-                    this.SizeTypeRowDeletedEvent += value;
-                }
-                remove {
-                    this.SizeTypeRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6320,10 +4255,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SizeTypeRow NewSizeTypeRow() {
-                return ((SizeTypeRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new SizeTypeRow(builder);
             }
@@ -6331,71 +4262,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(SizeTypeRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.SizeTypeRowChangingEvent != null)) {
-                    this.SizeTypeRowChangingEvent(this, new SizeTypeRowChangeEvent(((SizeTypeRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.SizeTypeRowChangedEvent != null)) {
-                    this.SizeTypeRowChangedEvent(this, new SizeTypeRowChangeEvent(((SizeTypeRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.SizeTypeRowDeletingEvent != null)) {
-                    this.SizeTypeRowDeletingEvent(this, new SizeTypeRowChangeEvent(((SizeTypeRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.SizeTypeRowDeletedEvent != null)) {
-                    this.SizeTypeRowDeletedEvent(this, new SizeTypeRowChangeEvent(((SizeTypeRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveSizeTypeRow(SizeTypeRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void SizeTypeRowChangeEventHandler(object sender, SizeTypeRowChangeEvent e);
-
-        public class SizeTypeRowChangeEvent : global::System.EventArgs {
-            private SizeTypeRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SizeTypeRowChangeEvent(SizeTypeRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SizeTypeRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class AlignmentDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private AlignmentRowChangeEventHandler AlignmentRowChangingEvent;
-            private AlignmentRowChangeEventHandler AlignmentRowChangedEvent;
-            private AlignmentRowChangeEventHandler AlignmentRowDeletingEvent;
-            private AlignmentRowChangeEventHandler AlignmentRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public AlignmentDataTable() {
                 this.TableName = "Alignment";
@@ -6432,38 +4303,6 @@ namespace C1.D2H.Gui.Themes {
             public AlignmentRow this[int index] {
                 get {
                     return ((AlignmentRow)(this.Rows[index]));
-                }
-            }
-            public event AlignmentRowChangeEventHandler AlignmentRowChanging {
-                add {
-                    this.AlignmentRowChangingEvent += value;
-                }
-                remove {
-                    this.AlignmentRowChangingEvent -= value;
-                }
-            }
-            public event AlignmentRowChangeEventHandler AlignmentRowChanged {
-                add {
-                    this.AlignmentRowChangedEvent += value;
-                }
-                remove {
-                    this.AlignmentRowChangedEvent -= value;
-                }
-            }
-            public event AlignmentRowChangeEventHandler AlignmentRowDeleting {
-                add {
-                    this.AlignmentRowDeletingEvent += value;
-                }
-                remove {
-                    this.AlignmentRowDeletingEvent -= value;
-                }
-            }
-            public event AlignmentRowChangeEventHandler AlignmentRowDeleted {
-                add {
-                    this.AlignmentRowDeletedEvent += value;
-                }
-                remove {
-                    this.AlignmentRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6510,10 +4349,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public AlignmentRow NewAlignmentRow() {
-                return ((AlignmentRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new AlignmentRow(builder);
             }
@@ -6521,71 +4356,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(AlignmentRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.AlignmentRowChangingEvent != null)) {
-                    this.AlignmentRowChangingEvent(this, new AlignmentRowChangeEvent(((AlignmentRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.AlignmentRowChangedEvent != null)) {
-                    this.AlignmentRowChangedEvent(this, new AlignmentRowChangeEvent(((AlignmentRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.AlignmentRowDeletingEvent != null)) {
-                    this.AlignmentRowDeletingEvent(this, new AlignmentRowChangeEvent(((AlignmentRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.AlignmentRowDeletedEvent != null)) {
-                    this.AlignmentRowDeletedEvent(this, new AlignmentRowChangeEvent(((AlignmentRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveAlignmentRow(AlignmentRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void AlignmentRowChangeEventHandler(object sender, AlignmentRowChangeEvent e);
-
-        public class AlignmentRowChangeEvent : global::System.EventArgs {
-            private AlignmentRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public AlignmentRowChangeEvent(AlignmentRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public AlignmentRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class BackgroundRepeatDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowChangingEvent;
-            private BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowChangedEvent;
-            private BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowDeletingEvent;
-            private BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public BackgroundRepeatDataTable() {
                 this.TableName = "BackgroundRepeat";
@@ -6622,38 +4397,6 @@ namespace C1.D2H.Gui.Themes {
             public BackgroundRepeatRow this[int index] {
                 get {
                     return ((BackgroundRepeatRow)(this.Rows[index]));
-                }
-            }
-            public event BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowChanging {
-                add {
-                    this.BackgroundRepeatRowChangingEvent += value;
-                }
-                remove {
-                    this.BackgroundRepeatRowChangingEvent -= value;
-                }
-            }
-            public event BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowChanged {
-                add {
-                    this.BackgroundRepeatRowChangedEvent += value;
-                }
-                remove {
-                    this.BackgroundRepeatRowChangedEvent -= value;
-                }
-            }
-            public event BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowDeleting {
-                add {
-                    this.BackgroundRepeatRowDeletingEvent += value;
-                }
-                remove {
-                    this.BackgroundRepeatRowDeletingEvent -= value;
-                }
-            }
-            public event BackgroundRepeatRowChangeEventHandler BackgroundRepeatRowDeleted {
-                add {
-                    this.BackgroundRepeatRowDeletedEvent += value;
-                }
-                remove {
-                    this.BackgroundRepeatRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6700,10 +4443,6 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRepeatRow NewBackgroundRepeatRow() {
-                return ((BackgroundRepeatRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new BackgroundRepeatRow(builder);
             }
@@ -6711,71 +4450,11 @@ namespace C1.D2H.Gui.Themes {
             protected override global::System.Type GetRowType() {
                 return typeof(BackgroundRepeatRow);
             }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.BackgroundRepeatRowChangingEvent != null)) {
-                    this.BackgroundRepeatRowChangingEvent(this, new BackgroundRepeatRowChangeEvent(((BackgroundRepeatRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.BackgroundRepeatRowChangedEvent != null)) {
-                    this.BackgroundRepeatRowChangedEvent(this, new BackgroundRepeatRowChangeEvent(((BackgroundRepeatRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.BackgroundRepeatRowDeletingEvent != null)) {
-                    this.BackgroundRepeatRowDeletingEvent(this, new BackgroundRepeatRowChangeEvent(((BackgroundRepeatRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.BackgroundRepeatRowDeletedEvent != null)) {
-                    this.BackgroundRepeatRowDeletedEvent(this, new BackgroundRepeatRowChangeEvent(((BackgroundRepeatRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveBackgroundRepeatRow(BackgroundRepeatRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void BackgroundRepeatRowChangeEventHandler(object sender, BackgroundRepeatRowChangeEvent e);
-
-        public class BackgroundRepeatRowChangeEvent : global::System.EventArgs {
-            private BackgroundRepeatRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRepeatRowChangeEvent(BackgroundRepeatRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public BackgroundRepeatRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
-            }
         }
 
         public partial class CommandStyleDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
             private global::System.Data.DataColumn columnName;
             private global::System.Data.DataColumn columnValue;
-            private CommandStyleRowChangeEventHandler CommandStyleRowChangingEvent;
-            private CommandStyleRowChangeEventHandler CommandStyleRowChangedEvent;
-            private CommandStyleRowChangeEventHandler CommandStyleRowDeletingEvent;
-            private CommandStyleRowChangeEventHandler CommandStyleRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public CommandStyleDataTable() {
                 this.TableName = "CommandStyle";
@@ -6812,38 +4491,6 @@ namespace C1.D2H.Gui.Themes {
             public CommandStyleRow this[int index] {
                 get {
                     return ((CommandStyleRow)(this.Rows[index]));
-                }
-            }
-            public event CommandStyleRowChangeEventHandler CommandStyleRowChanging {
-                add {
-                    this.CommandStyleRowChangingEvent += value;
-                }
-                remove {
-                    this.CommandStyleRowChangingEvent -= value;
-                }
-            }
-            public event CommandStyleRowChangeEventHandler CommandStyleRowChanged {
-                add {
-                    this.CommandStyleRowChangedEvent += value;
-                }
-                remove {
-                    this.CommandStyleRowChangedEvent -= value;
-                }
-            }
-            public event CommandStyleRowChangeEventHandler CommandStyleRowDeleting {
-                add {
-                    this.CommandStyleRowDeletingEvent += value;
-                }
-                remove {
-                    this.CommandStyleRowDeletingEvent -= value;
-                }
-            }
-            public event CommandStyleRowChangeEventHandler CommandStyleRowDeleted {
-                add {
-                    this.CommandStyleRowDeletedEvent += value;
-                }
-                remove {
-                    this.CommandStyleRowDeletedEvent -= value;
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -6890,72 +4537,12 @@ namespace C1.D2H.Gui.Themes {
                 this.columnValue.Namespace = "http://veltenor.com/Data.xsd";
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CommandStyleRow NewCommandStyleRow() {
-                return ((CommandStyleRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
                 return new CommandStyleRow(builder);
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override global::System.Type GetRowType() {
                 return typeof(CommandStyleRow);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanging(e);
-                if ((this.CommandStyleRowChangingEvent != null)) {
-                    this.CommandStyleRowChangingEvent(this, new CommandStyleRowChangeEvent(((CommandStyleRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowChanged(e);
-                if ((this.CommandStyleRowChangedEvent != null)) {
-                    this.CommandStyleRowChangedEvent(this, new CommandStyleRowChangeEvent(((CommandStyleRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleting(e);
-                if ((this.CommandStyleRowDeletingEvent != null)) {
-                    this.CommandStyleRowDeletingEvent(this, new CommandStyleRowChangeEvent(((CommandStyleRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
-                base.OnRowDeleted(e);
-                if ((this.CommandStyleRowDeletedEvent != null)) {
-                    this.CommandStyleRowDeletedEvent(this, new CommandStyleRowChangeEvent(((CommandStyleRow)(e.Row)), e.Action));
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void RemoveCommandStyleRow(CommandStyleRow row) {
-                this.Rows.Remove(row);
-            }
-        }
-
-        public delegate void CommandStyleRowChangeEventHandler(object sender, CommandStyleRowChangeEvent e);
-
-        public class CommandStyleRowChangeEvent : global::System.EventArgs {
-            private CommandStyleRow eventRow;
-            private global::System.Data.DataRowAction eventAction;
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CommandStyleRowChangeEvent(CommandStyleRow row, global::System.Data.DataRowAction action) {
-                this.eventRow = row;
-                this.eventAction = action;
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public CommandStyleRow Row {
-                get {
-                    return this.eventRow;
-                }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public global::System.Data.DataRowAction Action {
-                get {
-                    return this.eventAction;
-                }
             }
         }
     }

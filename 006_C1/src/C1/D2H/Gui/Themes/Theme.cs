@@ -151,7 +151,7 @@ namespace C1.D2H.Gui.Themes
 		internal const string MessageDir = "Messages";
 		private const string BrowserNotSupportFrames = "FramesNotSupported";
 		private const string BrowserNotSupportFramesValue = "msgFramesNotSupported.htm";
-		private const string KeyDocumentBackground = @"Document\Background";
+		private static readonly string KeyDocumentBackground = Path.Combine("Document", "Background");
 		internal const string KeyLookupBackground = "LookupBackground";
 		internal const string KeyPopupMenu = "PopupMenu";
 		internal const string KeyItemNormal = "ItemNormal";
@@ -403,8 +403,8 @@ namespace C1.D2H.Gui.Themes
 		
 		#region String constains for old properties
 
-		private const string KeyNavigatorLayout = @"Navigator\Layout";
-		private const string KeyNavigatorBackground = @"Navigator\Background";
+		private static readonly string KeyNavigatorLayout = Path.Combine("Navigator", "Layout");
+		private static readonly string KeyNavigatorBackground = Path.Combine("Navigator", "Background");
 		private const string d2hExternalThemeNav = @"_d2h_theme_nav.htm";
 
 		#endregion String constains for old properties
@@ -775,12 +775,12 @@ namespace C1.D2H.Gui.Themes
 			{
 				string[] keysForUpgrade = 
 				{
-					@"Secondary\Background",
-					@"Contents\Background",
-					@"Index\Background", 
-					@"Search\Background",
-					@"Index\LookupBackground", 
-					@"Search\LookupBackground"
+					Path.Combine("Secondary", "Background"),
+					Path.Combine("Contents", "Background"),
+					Path.Combine("Index", "Background"), 
+					Path.Combine("Search", "Background"),
+					Path.Combine("Index", "LookupBackground"), 
+					Path.Combine("Search", "LookupBackground")
 				};
 				UpgradeUseColorByDocumentBackgroundInheritProperty(db, keysForUpgrade);
 			}
@@ -1321,7 +1321,7 @@ namespace C1.D2H.Gui.Themes
 			if (themeVersion < 13) // set use color for FALSE when Document background is defined and because of this used inheritance
 			{
 				UpgradeUseColorByDocumentBackgroundInheritProperty(db,
-					@"Secondary\Background");
+					Path.Combine("Secondary", "Background"));
 			}
 
 			// Only a theme with exactly one include row loses it. Themes with none or several are
@@ -1370,7 +1370,7 @@ namespace C1.D2H.Gui.Themes
 			if (themeVersion < 12) // set use color for FALSE when Document background is defined and because of this used inheritance
 			{
 				UpgradeUseColorByDocumentBackgroundInheritProperty(db,
-					@"Secondary\Background");
+					Path.Combine("Secondary", "Background"));
 			}
 
 			#region update v.1.5
@@ -1411,7 +1411,7 @@ namespace C1.D2H.Gui.Themes
 			if (themeVersion < 13) // set use color for FALSE when Document background is defined and because of this used inheritance
 			{
 				UpgradeUseColorByDocumentBackgroundInheritProperty(db,
-					@"Secondary\Background");
+					Path.Combine("Secondary", "Background"));
 			}
 
 			#region update v.1.5
@@ -1997,7 +1997,7 @@ namespace C1.D2H.Gui.Themes
 			// 15.
 			_topicMargin += _borderMargin;
 
-			Data.BackgroundRow bkg = _data.Background.FindByNode(@"Contents\Background");
+			Data.BackgroundRow bkg = _data.Background.FindByNode(Path.Combine("Contents", "Background"));
 			_tocColor = bkg != null && bkg.UseColor && !bkg.IsColorNull() ? 
 				bkg.Color : null;
 			_tocPicture = bkg != null && bkg.UsePicture && !bkg.IsPictureNull() ? 

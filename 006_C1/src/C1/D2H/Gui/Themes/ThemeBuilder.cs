@@ -25,14 +25,14 @@ namespace C1.D2H.Gui.Themes
 		private const string IconStripName = "toc";
 		private const string IconStripKey = "IconStrip";
 		private const string IconStripExtension = "bmp";
-		private const string IconStripNode = "Contents\\Topic";
+		private static readonly string IconStripNode = Path.Combine("Contents", "Topic");
 		private const string KeyColumn = "Node";
 		private const string ImageOpenColumn = "OpenPicture";
 		private const string ImageClosedColumn = "ClosePicture";
 		private const string ImageNormalColumn = "NormalPicture";
 		private const string ImageListFormat = "{0}={1}\r\n";
 		private const string AttributeFormat = " {0}: {1};";
-		private const string CommandFilterFormat = "Node LIKE '{0}\\*'";
+		private static readonly string CommandFilterFormat = "Node LIKE '{0}" + Path.DirectorySeparatorChar + "*'";
 		private const string ImageTagFormat = "<img src=\"{0}\"{1} alt=\"{2}\" align=\"absMiddle\" border=\"0\">";
 		private const char PlatformSeparator = ';';
 		private const string DocumentWindow = "Document";

@@ -120,7 +120,7 @@ namespace C1.D2H.Gui.Themes
         return;
 
       string node = rowCommand.Node;
-      int commandPos = node.IndexOf("Navigator\\Commands\\");
+      int commandPos = node.IndexOf(System.IO.Path.Combine("Navigator", "Commands") + System.IO.Path.DirectorySeparatorChar);
       // IndexOf must return exactly 0. A prefix found later in the node, or not found (-1), leaves
       // the command invalid and unfilled.
       if (commandPos != 0)
@@ -132,7 +132,7 @@ namespace C1.D2H.Gui.Themes
       _css = null;
 
       _onClick = "";
-      _name = node.Remove(0, "Navigator\\Commands\\".Length);
+      _name = node.Remove(0, (System.IO.Path.Combine("Navigator", "Commands") + System.IO.Path.DirectorySeparatorChar).Length);
       _style = (CommandStyle)rowCommand.Style;
       _url = "";
       _target = "";

@@ -359,7 +359,7 @@ namespace C1.D2H.Gui.Themes
 		/// </summary>
 		private void initCommands()
 		{
-			string NAVIGATOR_COMMANDS = "Navigator\\Commands";
+			string NAVIGATOR_COMMANDS = Path.Combine("Navigator", "Commands");
 			commands.Add(Path.Combine(NAVIGATOR_COMMANDS,"Previous"),Command.Previous);
 			commands.Add(Path.Combine(NAVIGATOR_COMMANDS,"Next"),Command.Next);
 			commands.Add(Path.Combine(NAVIGATOR_COMMANDS,"Contents"),Command.Contents);
@@ -475,7 +475,7 @@ namespace C1.D2H.Gui.Themes
 				{
 					// Only commands under the navigator path that are not yet used by any button
 					// are offered as available.
-					if( properties.Command[i].Node.StartsWith( "Navigator\\Commands" ) )
+					if( properties.Command[i].Node.StartsWith( Path.Combine("Navigator", "Commands") ) )
 					{
 						string nodeName = getCommandName(properties.Command[i]);
 						ItemInfo info = new ItemInfo(

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 
-using C1.D2H.Plugins.Architecture.Interfaces;
 
 namespace C1.D2H.Sandcastle.GUI.Controls
 {

@@ -35,9 +35,9 @@ namespace C1.D2H.Sandcastle.Xml.Transforms
 				_includeProtected = (VisibilityFlags.Protected & value) != 0;
 				_includePrivate = (VisibilityFlags.Private & value) != 0;
 				_includeProtectedInternal = (VisibilityFlags.ProtectedInternal & value) != 0;
-				// This flag works the other way round: when SkipExplicitInterfaceImpl is set,
+				// This flag works the other way round: when NoExplicitInterfaceImplementation is set,
 				// explicit interface implementations are dropped.
-				_includeExplicitInterfaceImpl = (VisibilityFlags.SkipExplicitInterfaceImpl & value) == 0;
+				_includeExplicitInterfaceImpl = (VisibilityFlags.NoExplicitInterfaceImplementation & value) == 0;
 			}
 		}
 

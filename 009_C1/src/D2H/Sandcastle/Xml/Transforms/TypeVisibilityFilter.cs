@@ -34,9 +34,9 @@ namespace C1.D2H.Sandcastle.Xml.Transforms
 				_includeProtected = (VisibilityFlags.Protected & value) != 0;
 				_includePrivate = (VisibilityFlags.Private & value) != 0;
 				_includeProtectedInternal = (VisibilityFlags.ProtectedInternal & value) != 0;
-				// This flag works the other way round: when Attributes is set, Apply strips
+				// This flag works the other way round: when NoAttribute is set, Apply strips
 				// attribute data. When it is clear, attribute data is kept.
-				_includeAttributes = (VisibilityFlags.Attributes & value) == 0;
+				_includeAttributes = (VisibilityFlags.NoAttribute & value) == 0;
 			}
 		}
 

@@ -212,7 +212,7 @@ namespace C1.D2H.Gui.Dialogs
 	/// One editor entry. When it has a manager, a rename updates the manager's lowercase lookup
 	/// tables so they stay in step with the new name or command.
 	/// </summary>
-	public class HtmlEditor 
+	public class HtmlEditor : global::DocToHelp.HtmlEditor
 	{
 		private HtmlEditorsManager _manager;
 		private string _name;
@@ -301,8 +301,14 @@ namespace C1.D2H.Gui.Dialogs
 	/// Holds the editor list plus two lowercase-keyed lookup tables, by name and by command, and
 	/// the default editor. Names and commands are unique, ignoring case.
 	/// </summary>
-	public class HtmlEditorsManager 
+	public class HtmlEditorsManager : global::DocToHelp.HtmlEditorsManager
 	{
+		// The interop's view of the manager (the options dialog works through it).
+		global::DocToHelp.HtmlEditor global::DocToHelp.HtmlEditorsManager.Default { get { return Default; } set { Default = (HtmlEditor)value; } }
+		global::DocToHelp.HtmlEditor global::DocToHelp.HtmlEditorsManager.Item(int index) { return Item(index); }
+		global::DocToHelp.HtmlEditor global::DocToHelp.HtmlEditorsManager.Add(string name, string command, bool isDefault) { return Add(name, command, isDefault); }
+		bool global::DocToHelp.HtmlEditorsManager.IsDefault(global::DocToHelp.HtmlEditor editor) { return IsDefault(editor as HtmlEditor); }
+
 		// common stuff
 		public HtmlEditorsManager() 
 		{
