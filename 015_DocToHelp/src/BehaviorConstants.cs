@@ -27,6 +27,8 @@ namespace DocToHelp
         d2hBehaviorInlinePopup = 13,
         d2hBehaviorInlineText = 14,
         d2hBehaviorInlineDropdown = 15,
-        d2hBehaviorVariable = 16
+        d2hBehaviorVariable = 16,
+        // The behavior whose properties are target, platform and attribute: conditional text.
+        TargetPlatformAttribute = d2hBehaviorConditionalText
     }
 }

@@ -100,6 +100,22 @@ namespace DocToHelp
         // The engine's table of contents as a document: its topics' URLs are not relative to a
         // source folder. No caller gives its number; it is set apart from the source types.
         ST_TOC = 12,
+        // The name the variables tab compares a document's type with.
+        sourceHTML = d2hSourceHTML,
+    }
+
+    /// <summary>
+    /// The kinds of source documents as the project's files tab maps them to SourceTypes: Word,
+    /// HTML and XML keep their SourceTypes numbers; Document and IndexDocument take the two numbers
+    /// SourceTypes skips.
+    /// </summary>
+    public enum SourceMapType : int
+    {
+        MSWord = SourceTypes.d2hSourceDoc,
+        HTML = SourceTypes.d2hSourceHTML,
+        XML = SourceTypes.d2hSourceXML,
+        Document = 7,
+        IndexDocument = 8,
     }
 
     /// <summary>

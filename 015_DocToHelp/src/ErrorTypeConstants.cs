@@ -14,6 +14,9 @@ namespace DocToHelp
         // The same three levels under the names the XML source plug-in logs with.
         c1Info = d2hErrorNote,
         c1Warning = d2hErrorWarning,
-        c1Error = d2hErrorSevere
+        c1Error = d2hErrorSevere,
+        // The names the NetHelp runtime and its search index log with.
+        mtError = d2hErrorSevere,
+        errTypeWarning = d2hErrorWarning
     }
 }

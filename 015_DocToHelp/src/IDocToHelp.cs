@@ -29,6 +29,12 @@ namespace DocToHelp
         [MethodImpl(MethodImplOptions.InternalCall)]
         void Open([MarshalAs(UnmanagedType.BStr)] string FileName);
 
+        /// <summary>
+        /// The project open in the application (null when none is).
+        /// </summary>
+        [DispIdAttribute(3)]
+        Project ActiveProject { [return: MarshalAs(UnmanagedType.Interface)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispIdAttribute(3)] get; }
+
         [PreserveSig]
         [DispIdAttribute(9)]
         [MethodImpl(MethodImplOptions.InternalCall)]

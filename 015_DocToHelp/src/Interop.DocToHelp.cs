@@ -50,6 +50,9 @@ namespace DocToHelp {
         [DispIdAttribute(2)]
         public virtual extern void Open([MarshalAs(UnmanagedType.BStr)] string FileName);
 
+        [DispIdAttribute(3)]
+        public virtual extern Project ActiveProject { [return: MarshalAs(UnmanagedType.Interface)] [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispIdAttribute(3)] get; }
+
         [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispIdAttribute(9)]
         public virtual extern void Make();

@@ -31,6 +31,7 @@ namespace C1.Win.C1FlexGrid
 		PropertyDescriptorCollection _props;
 		Control _editor;
 		TextBox _textEditor;
+		ComboBox _mapEditor;
 		int _editRow = -1, _editCol = -1;
 		bool _finishing;
 		int _resizeCol = -1, _resizeStartX, _resizeStartWidth;
@@ -360,6 +361,11 @@ namespace C1.Win.C1FlexGrid
 			object v = this[row, col];
 			if (v == null)
 				return "";
+			IDictionary map = col < _cols.Count ? _cols[col].DataMap : null;
+			if (map != null)
+				foreach (DictionaryEntry d in map)
+					if (object.Equals(d.Key, v) || Convert.ToString(d.Key, CultureInfo.InvariantCulture) == Convert.ToString(v, CultureInfo.InvariantCulture))
+						return Convert.ToString(d.Value, CultureInfo.CurrentCulture);
 			IFormattable f = v as IFormattable;
 			return f != null ? f.ToString(null, CultureInfo.CurrentCulture) : v.ToString();
 		}
@@ -830,7 +836,26 @@ namespace C1.Win.C1FlexGrid
 			_editRow = row;
 			_editCol = col;
 			Control ed = _cols[col].Editor;
-			if (ed == null)
+			if (ed == null && _cols[col].DataMap != null)
+			{
+				// a mapped column is edited by picking one of the map's texts; the cell gets its key
+				if (_mapEditor == null)
+				{
+					_mapEditor = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+					_mapEditor.KeyDown += Editor_KeyDown;
+					_mapEditor.Leave += Editor_Leave;
+				}
+				ed = _mapEditor;
+				_mapEditor.Items.Clear();
+				foreach (DictionaryEntry d in _cols[col].DataMap)
+					_mapEditor.Items.Add(d);
+				_mapEditor.DisplayMember = "Value";
+				string shown = GetDataDisplay(row, col);
+				for (int i = 0; i < _mapEditor.Items.Count; i++)
+					if (Convert.ToString(((DictionaryEntry)_mapEditor.Items[i]).Value, CultureInfo.CurrentCulture) == shown)
+						_mapEditor.SelectedIndex = i;
+			}
+			else if (ed == null)
 			{
 				if (_textEditor == null)
 				{
@@ -928,7 +953,10 @@ namespace C1.Win.C1FlexGrid
 				}
 				object value;
 				MethodInfo get = ed.GetType().GetMethod("C1EditorGetValue", Type.EmptyTypes);
-				value = get != null ? get.Invoke(ed, null) : ed.Text;
+				if (ed == _mapEditor)
+					value = _mapEditor.SelectedItem != null ? ((DictionaryEntry)_mapEditor.SelectedItem).Key : this[row, col];
+				else
+					value = get != null ? get.Invoke(ed, null) : ed.Text;
 				_editor = null;
 				ed.Visible = false;
 				try

@@ -83,6 +83,8 @@ namespace C1.Win.C1FlexGrid
 		public ImageAlignEnum ImageAlign { get; set; }
 		/// <summary>Maps cell values to the images shown in place of (or beside) them.</summary>
 		public IDictionary ImageMap { get; set; }
+		/// <summary>Maps cell values to the text shown for them; the cell is edited with a list of those texts.</summary>
+		public IDictionary DataMap { get; set; }
 		/// <summary>A control that edits this column's cells instead of the grid's text box.</summary>
 		public Control Editor { get; set; }
 		/// <summary>The order this column was last sorted in (used with SortFlags.UseColSort).</summary>

@@ -11,6 +11,7 @@ using DocToHelpUI.Properties;
 using CSSEditor.CSSModel;
 
 using Path = System.IO.Path;
+using Const = DocToHelpUI.Const;
 
 namespace CSSEditor
 {

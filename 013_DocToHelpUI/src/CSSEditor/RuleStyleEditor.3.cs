@@ -21,7 +21,7 @@ namespace CSSEditor
                 _styleRule.SelectorText = StyleName;
                 // Name validation applies only when creating a style; in Edit mode the selector is
                 // updated without checks.
-                if (_editorMode != StyleEditorMode.Edit)                
+                if (_editorMode != StyleEditorMode.EditExisting)                
                 {
                     string error = null;
 
@@ -264,13 +264,13 @@ namespace CSSEditor
 
         private void OnFormClosed(object sender, FormClosedEventArgs e)
         {
-            // The _isFormClosing flag makes the er callback run at most once even if it closes the
+            // The _isFormClosing flag makes the FormClosed event run at most once even if it closes the
             // form again.
             _runningInstance = null;
-            if (er != null && !_isFormClosing)
+            if (FormClosed != null && !_isFormClosing)
             {
                 _isFormClosing = true;
-                er(this, e);
+                FormClosed(this, e);
             }
             _settings.Save();
             // Hands focus back to the main window once the editor has gone.

@@ -1598,7 +1598,7 @@ namespace CSSEditor
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Style Formatting";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnFormClosed);
+            base.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.OnFormClosed);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.OnFormClosing);
             ((System.ComponentModel.ISupportInitialize)(this._dragTabControl)).EndInit();
             this._dragTabControl.ResumeLayout(false);

@@ -20,6 +20,7 @@ namespace CSSEditor
 		private string _initialValue = string.Empty;
 		private bool _takesBaseValue;
 		private bool _isShowingValue;
+		private bool _isWritingValue;
 		private bool _allowNegativeNumbers;
 		private UnitType _defaultUnitType = UnitType.px;
 		private readonly ErrorProvider _errorProvider = new ErrorProvider();
@@ -83,7 +84,9 @@ namespace CSSEditor
 		}
 
 		/// <summary>
-		/// The value being edited; it goes to the rule's property on SaveCurrentValue.
+		/// The value being edited; it goes to the rule's property at once (the previews and the other
+		/// controls of the property read it there), SaveCurrentValue keeps it, RollbackInitialValue
+		/// undoes it.
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -100,6 +103,7 @@ namespace CSSEditor
 				_propertyValue = value;
 				_takesBaseValue = false;
 				ShowValue(value);
+				WriteValue(value);
 				RefreshControlState();
 				if (PropertyValueChanged != null)
 				{
@@ -115,7 +119,15 @@ namespace CSSEditor
 		/// </summary>
 		public void BindStyleProperty(IStyleProperty styleProperty, StyleType styleTypes)
 		{
+			if (_styleProperty != null)
+			{
+				_styleProperty.ValueChanged -= OnStylePropertyValueChanged;
+			}
 			_styleProperty = styleProperty;
+			if (_styleProperty != null)
+			{
+				_styleProperty.ValueChanged += OnStylePropertyValueChanged;
+			}
 			_allowedStyleTypes = styleTypes;
 			string value = styleProperty == null ? string.Empty : (styleProperty.IsSpecified ? styleProperty.Value : styleProperty.BaseValue);
 			_initialValue = value ?? string.Empty;
@@ -127,14 +139,9 @@ namespace CSSEditor
 
 		public void SaveCurrentValue()
 		{
-			if (_styleProperty != null && IsDirty)
-			{
-				// Taking the base value again removes the rule's own value.
-				_styleProperty.Value = _takesBaseValue ? string.Empty : _propertyValue;
-				_initialValue = _propertyValue;
-				_takesBaseValue = false;
-				RefreshControlState();
-			}
+			_initialValue = _propertyValue;
+			_takesBaseValue = false;
+			RefreshControlState();
 		}
 
 		public void RollbackInitialValue()
@@ -217,6 +224,8 @@ namespace CSSEditor
 				return;
 			}
 			PropertyValue = _styleProperty.BaseValue;
+			// Taking the base value again removes the rule's own value.
+			WriteValue(string.Empty);
 			_takesBaseValue = true;
 			RefreshControlState();
 		}
@@ -242,6 +251,40 @@ namespace CSSEditor
 		protected void OnKeyPress(object sender, KeyPressEventArgs e)
 		{
 			OnKeyPress(e);
+		}
+
+		private void WriteValue(string value)
+		{
+			if (_styleProperty == null)
+			{
+				return;
+			}
+			_isWritingValue = true;
+			try
+			{
+				_styleProperty.Value = value;
+			}
+			finally
+			{
+				_isWritingValue = false;
+			}
+		}
+
+		// Another control of the same property changed it: show the new value.
+		private void OnStylePropertyValueChanged(object sender, StylePropertyValueChangedEventArgs e)
+		{
+			string value = _styleProperty.Value ?? string.Empty;
+			if (_isWritingValue || value == _propertyValue)
+			{
+				return;
+			}
+			_propertyValue = value;
+			ShowValue(value);
+			RefreshControlState();
+			if (PropertyValueChanged != null)
+			{
+				PropertyValueChanged(this, EventArgs.Empty);
+			}
 		}
 
 		// Puts a value into the control's inputs without taking it for an edit.

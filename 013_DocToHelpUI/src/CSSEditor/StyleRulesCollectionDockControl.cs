@@ -29,14 +29,48 @@ namespace CSSEditor
 		private bool _showActiveStyle;
 		private bool _canApply = true;
 		private string[] _activeStyles = new string[0];
+		private bool _floating;
 
 		public event EventHandler<StyleSavedEventArgs> ApplyStyle;
 		public event EventHandler StyleEditorLaunched;
 		public event EventHandler EditorClosed;
 
 		public StyleRulesCollectionDockControl()
+			: this(false)
 		{
+		}
+
+		/// <param name="floating">Hosted by the floating window (whose column layout is kept apart).</param>
+		public StyleRulesCollectionDockControl(bool floating)
+		{
+			_floating = floating;
 			InitializeComponent();
+			string layout = floating ? DocToHelpUI.Properties.Settings.Default.StyleGridColumnLayout
+				: DocToHelpUI.Properties.Settings.Default.StyleGridColumnLayoutDocked;
+			if (!string.IsNullOrEmpty(layout))
+			{
+				string[] widths = layout.Split(',');
+				for (int i = 0; i < widths.Length && i < _list.Columns.Count; i++)
+				{
+					int width;
+					if (int.TryParse(widths[i], out width) && width > 0)
+						_list.Columns[i].Width = width;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Keeps the widths of the list's columns in the settings.
+		/// </summary>
+		public void SaveSettings()
+		{
+			List<string> widths = new List<string>();
+			foreach (ColumnHeader column in _list.Columns)
+				widths.Add(column.Width.ToString(System.Globalization.CultureInfo.InvariantCulture));
+			if (_floating)
+				DocToHelpUI.Properties.Settings.Default.StyleGridColumnLayout = string.Join(",", widths.ToArray());
+			else
+				DocToHelpUI.Properties.Settings.Default.StyleGridColumnLayoutDocked = string.Join(",", widths.ToArray());
 		}
 
 		private void InitializeComponent()

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using static DocToHelpUI.Const;
 using DocToHelpUI.Properties;
 using DocToHelpUI;
 using CSSEditor.CSSModel;

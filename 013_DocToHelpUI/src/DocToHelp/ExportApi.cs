@@ -131,6 +131,8 @@ namespace DocToHelpUI
 	{
 		None=0,
 		Internal,
+		InPlace,
+		PerOutput,
 	}
 	public enum LinkType : short
 	{
@@ -172,6 +174,7 @@ namespace DocToHelpUI
 		JavaHelp,
 		OracleHelp,
 		Help3,
+		Word2Doc,
 	}
 	/// <summary>
 	/// Unknown is -1, so a DocumentType value is never used as an array index without a check

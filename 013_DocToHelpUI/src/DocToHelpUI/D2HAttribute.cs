@@ -77,7 +77,15 @@ namespace DocToHelpUI
 
 		public override string ToString()
 		{
-			return string.Format("{0}:{1}", Name, Value);
+			return ToString(Name, Value);
+		}
+
+		/// <summary>
+		/// An attribute value as text: "name:value".
+		/// </summary>
+		public static string ToString(string name, string value)
+		{
+			return string.Format("{0}:{1}", name, value);
 		}
 	}
 

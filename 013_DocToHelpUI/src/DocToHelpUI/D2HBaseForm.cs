@@ -22,7 +22,7 @@ namespace DocToHelpUI
 		protected FormSettingsBase _settings;
 		private PictureBox _teamExclamation;
 		private ToolTip _toolTip;
-		private bool _updateProjectOnClosing = true;
+		protected bool _updateProjectOnClising = true;
 
 		public D2HBaseForm()
 		{
@@ -52,8 +52,8 @@ namespace DocToHelpUI
 		[Browsable(false), DefaultValue(true)]
 		public bool UpdateProjectOnClosing
 		{
-			get { return _updateProjectOnClosing; }
-			set { _updateProjectOnClosing = value; }
+			get { return _updateProjectOnClising; }
+			set { _updateProjectOnClising = value; }
 		}
 
 		[DefaultValue(true)]
@@ -106,8 +106,16 @@ namespace DocToHelpUI
 		/// </summary>
 		protected virtual void UpdateProject()
 		{
+			UpdateProject(true);
+		}
+
+		/// <summary>
+		/// Saves the project's changes (with onlyIfChanged, only when there are some).
+		/// </summary>
+		protected void UpdateProject(bool onlyIfChanged)
+		{
 			if (Project != null)
-				Project.SaveChanges();
+				Project.SaveChanges(onlyIfChanged);
 		}
 
 		#endregion
@@ -157,9 +165,10 @@ namespace DocToHelpUI
 			base.OnLoad(e);
 			if (DesignMode)
 				return;
+			LoadData();
+			// after the data, so that what LoadData creates (pages, groups) takes the settings too
 			if (_settings != null)
 				_settings.Load();
-			LoadData();
 		}
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
@@ -173,7 +182,7 @@ namespace DocToHelpUI
 		{
 			if (!SaveData())
 				return;
-			if (_updateProjectOnClosing)
+			if (_updateProjectOnClising)
 				UpdateProject();
 			DialogResult = DialogResult.OK;
 		}

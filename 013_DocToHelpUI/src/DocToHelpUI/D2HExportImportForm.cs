@@ -624,7 +624,7 @@ namespace DocToHelpUI
                 colls |= chk.Checked ? _checkBoxes[chk] : ExportImportCollections.None;
             }
             // The overwrite box adds IgnoreExisted to the chosen collection flags.
-            colls |= chkOverwrite.Checked ? ExportImportCollections.IgnoreExisted : ExportImportCollections.None;
+            colls |= chkOverwrite.Checked ? ExportImportCollections.Overwrite : ExportImportCollections.None;
             string[] errors = null;
 
             if (mode == ExportImportMode.D2H)

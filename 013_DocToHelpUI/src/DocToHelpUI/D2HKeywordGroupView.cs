@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using C1.Util;
+using Decoder = C1.Util.Decoder;
 using DD = System.Data;
 using System.ComponentModel;
 using DocToHelpUI.Properties;

@@ -190,7 +190,7 @@ namespace DocToHelpUI
         {
             // New XHTML documents can be added only when XHTML support is not per-output and the
             // edition is Enterprise.
-            bool xhtmlmenu = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise; 
+            bool xhtmlmenu = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise; 
             _btnAddNewXHtml.Visible = xhtmlmenu;
         }
 
@@ -410,7 +410,7 @@ namespace DocToHelpUI
 			{
                 // Batch conversion is offered only when XHTML is not per-output, the edition is
                 // Enterprise, and the tree holds at least one Word or HTML source.
-                _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise && DocForConvertExists(_treeView.Nodes);				
+                _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise && DocForConvertExists(_treeView.Nodes);				
                 _btnRemove.Enabled = SelectedDocument != null && !this.IsBuilding;
 
 				_btnAddExisting.Enabled =
@@ -1148,7 +1148,7 @@ namespace DocToHelpUI
 
             private void _btnAddNew_DropDownOpening(object sender, EventArgs e)
             {
-                bool xhtmlmenu = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise;
+                bool xhtmlmenu = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise;
                 _btnAddNewXHtml.Visible = xhtmlmenu;
             }
 
@@ -1357,8 +1357,8 @@ namespace DocToHelpUI
 
                 if (doc.IsHTMLSource())
                 {
-                    _btnConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise;
-                    _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise;
+                    _btnConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise;
+                    _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise;
 
                     // For HTML sources the Open item names the default editor and opens in it. The
                     // item is hidden when there is no default editor.
@@ -1408,8 +1408,8 @@ namespace DocToHelpUI
                 else
                 {
                     // word
-                    _btnConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise;
-                    _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput) && D2HMainForm.IsEnterprise;
+                    _btnConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise;
+                    _btnBatchConvertToXHTML.Visible = (XHTMLSupport.Mode != XHTMLMode.PerOutput) && D2HMainForm.IsEnterprise;
                     _btnOpenWith.Visible = false;
                     _btnGenerate.Visible = false;
                     if (MSWordUtils.Installed)

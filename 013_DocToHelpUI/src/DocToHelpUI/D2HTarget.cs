@@ -239,6 +239,36 @@ namespace DocToHelpUI
 			set { SetExtenderValue("ProductVersion", value, DefaultValues.ProductVersion); }
 		}
 
+		/// <summary>
+		/// The natural-language search of the help file (its caption on the search tab).
+		/// </summary>
+		public bool SearchEnabled
+		{
+			get { return GetExtenderValue("SearchEnabled", DefaultValues.TargetSearchEnabled); }
+			set { SetExtenderValue("SearchEnabled", value, DefaultValues.TargetSearchEnabled); }
+		}
+
+		/// <summary>
+		/// The search engine of a NetHelp target.
+		/// </summary>
+		public SearchType SearchType
+		{
+			get { return (SearchType)GetExtenderValue("SearchType", DefaultValues.SearchType); }
+			set { SetExtenderValue("SearchType", (int)value, DefaultValues.SearchType); }
+		}
+
+		public string SearchCaption
+		{
+			get { return GetExtenderValue("SearchCaption", DefaultValues.SearchCaption); }
+			set { SetExtenderValue("SearchCaption", value, DefaultValues.SearchCaption); }
+		}
+
+		public string ParentNamespace
+		{
+			get { return GetExtenderValue("ParentNamespace", string.Empty); }
+			set { SetExtenderValue("ParentNamespace", value, string.Empty); }
+		}
+
 		public string TocParent
 		{
 			get { return GetExtenderValue("TocParent", string.Empty); }

@@ -187,7 +187,7 @@ namespace DocToHelpUI
 			// 
 			// _splitContainer
 			// 
-			this._splitContainer.BorderPanels = C1.Util.BorderPanels.Panel1;
+			this._splitContainer.BorderPanels = BorderPanels.Panel1;
 			this._splitContainer.Cursor = System.Windows.Forms.Cursors.Default;
 			this._splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
 			this._splitContainer.FixedPanelCollapsed = false;

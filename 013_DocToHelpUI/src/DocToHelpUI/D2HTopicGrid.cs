@@ -652,7 +652,7 @@ namespace DocToHelpUI
 			if (this.SelectedIndex == 0)
 			{
 				this.SelectedIndex = _selectedIndex;
-				Application.DoEvents();
+				System.Windows.Forms.Application.DoEvents();
 
 				EditWindows();
 			}

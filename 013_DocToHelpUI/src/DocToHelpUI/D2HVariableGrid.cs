@@ -429,7 +429,7 @@ namespace DocToHelpUI
 			{					
 				// The Word instance is passed by reference so one instance, started on first need,
 				// serves every document.
-				string[] variables = D2HRichContentsVariables.GetVariableNames(doc, ref word);
+				System.Collections.ArrayList variables = D2HRichContentsVariables.GetVariableNames(doc, ref word);
 
 				foreach (string variable in variables)
 				{

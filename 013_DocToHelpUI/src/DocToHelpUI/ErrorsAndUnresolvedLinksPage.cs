@@ -43,7 +43,7 @@ namespace DocToHelpUI
 			_toolStrip = new ToolStrip();
 			_toolStrip.GripStyle = ToolStripGripStyle.Hidden;
 			_toolStrip.Dock = DockStyle.Top;
-			_btnErrors = new ToolStripButton(Resources.sErrors.Split('{')[0].Trim(), Resources.ErrorsFilterButton);
+			_btnErrors = new ToolStripButton(Resources.sErrors, Resources.ErrorsFilterButton);
 			_btnErrors.ToolTipText = Resources.sErrorsFilterButton;
 			_btnLinks = new ToolStripButton(Resources.sUnresolvedLinksFilterButton);
 			_btnLinks.ToolTipText = Resources.sErrorsFilterButton;

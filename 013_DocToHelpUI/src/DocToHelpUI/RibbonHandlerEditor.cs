@@ -14,6 +14,7 @@ namespace DocToHelpUI
 
 	using CSSEditor;
 	using CSSEditor.CSSModel;
+	using StyleType = CSSEditor.CSSModel.StyleType;
 
 	using DocToHelpUI.Properties;
 

@@ -133,7 +133,7 @@ namespace DocToHelpUI
 		// New XHTML documents are offered as the project panel offers them.
 		public void UpdateXHTMLSupport()
 		{
-			_btnNewXHtmlDoc.Visible = XHTMLSupport.Mode != XHTMLSupport.SupportModes.PerOutput && D2HMainForm.IsEnterprise;
+			_btnNewXHtmlDoc.Visible = XHTMLSupport.Mode != XHTMLMode.PerOutput && D2HMainForm.IsEnterprise;
 		}
 
 		#endregion

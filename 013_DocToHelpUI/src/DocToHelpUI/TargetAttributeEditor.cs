@@ -373,19 +373,19 @@ namespace DocToHelpUI
 			exception = null;
 
 			D2HAttributeCollection attributes = Project.Attributes;
-			AttributeInfo ai = new AttributeInfo();
+			C1.D2HML.Gui.AttributeInfo ai;
 			// Every tag must parse as an attribute and exist in the project. The first failure
 			// returns false and sets exception.
 			foreach (ArrayList list in condition.Groups)
 			{
 				foreach (ConditionTag tag in list)
 				{
-					if (!ai.TryParse(tag.Name, out exception))
-						return false;
+					try { ai = new C1.D2HML.Gui.AttributeInfo(tag.Name); }
+					catch (FormatException ex) { exception = ex; return false; }
 
 					if (!attributes.Contains(ai.Name, ai.Value))
 					{
-						exception = new Exception(string.Format(D2HConst.MissingAttribute, ai.Text));
+						exception = new Exception(string.Format(D2HConst.MissingAttribute, tag.Name));
 						return false;
 					}
 				}

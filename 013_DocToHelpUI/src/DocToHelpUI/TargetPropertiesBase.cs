@@ -8,8 +8,8 @@ namespace DocToHelpUI
 	/// <summary>
 	/// A page of target properties (one per kind of target) and each group of properties on it
 	/// (basic, localization, appearance, strings...), which are pages themselves. The targets
-	/// dialog gives the page the tree node of the target (SelectedNode, its Tag the target); the
-	/// page hands the node on to its groups and loads them, and saves them when asked.
+	/// dialog gives the page the tree node of the target (SelectedNode, its Tag the target), which
+	/// loads the page; each page hands the node on to its groups and saves them itself.
 	/// </summary>
 	public class TargetPropertiesBase : UserControl
 	{
@@ -32,8 +32,6 @@ namespace DocToHelpUI
 			set
 			{
 				_selectedNode = value;
-				foreach (TargetPropertiesBase group in GetPropertiesGroups())
-					group._selectedNode = value;
 				LoadTargetData();
 			}
 		}
@@ -91,12 +89,10 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// Fills the controls from the target: the groups of a page fill theirs.
+		/// Fills the controls from the target.
 		/// </summary>
 		public virtual void LoadTargetData()
 		{
-			foreach (TargetPropertiesBase group in GetPropertiesGroups())
-				group.LoadTargetData();
 		}
 
 		/// <summary>
@@ -105,9 +101,6 @@ namespace DocToHelpUI
 		/// </summary>
 		public virtual bool SaveTargetData()
 		{
-			foreach (TargetPropertiesBase group in GetPropertiesGroups())
-				if (!group.SaveTargetData())
-					return false;
 			return true;
 		}
 

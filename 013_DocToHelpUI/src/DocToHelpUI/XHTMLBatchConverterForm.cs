@@ -488,7 +488,7 @@ namespace DocToHelpUI
 
 			if (_rbtnTarget.Checked)
 			{
-				string[] docFolders = Project.Properties.GetSourceFolders(DocumentType.Word);
+				string[] docFolders = Project.Properties.GetSourceFolders(DocumentType.Doc);
 				string destFolder = null;
 
 				// An empty destFolder means the document is directly in a base folder, so no
@@ -1300,7 +1300,7 @@ namespace DocToHelpUI
 			// when any top-level document is not a Word source.
 			bool rbtnTargetChecked = true;
 			// is parent project has one word source folder
-			if (Project.Properties.GetSourceFolders(DocumentType.Word, true).Length == 1)
+			if (Project.Properties.GetSourceFolders(DocumentType.Doc, true).Length == 1)
 				rbtnTargetChecked = false;
 			else if (_singleDocument == null)
 			{

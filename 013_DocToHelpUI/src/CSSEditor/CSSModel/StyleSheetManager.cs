@@ -418,7 +418,7 @@ namespace CSSEditor.CSSModel
             {
                 return false;
             }
-            if (!project.Team.Execute(null, checkOutOp))
+            if (!project.Team.Execute(null, new C1.D2H.Multiuser.VersionControl.IVersionControlOperation[] { checkOutOp }))
             {
                 return false;
             }

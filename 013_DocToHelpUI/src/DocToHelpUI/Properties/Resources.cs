@@ -88,15 +88,15 @@ namespace DocToHelpUI.Properties {
         internal static System.Drawing.Bitmap MoveRight { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("MoveRight", resourceCulture); } }
         internal static System.Drawing.Bitmap MoveUp { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("MoveUp", resourceCulture); } }
         internal static System.Drawing.Bitmap MultiTopic { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("MultiTopic", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewDocumentMultiTopicHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewDocumentMultiTopicHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewDocumentMultiTopicXHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewDocumentMultiTopicXHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewDocumentSingleTopicHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewDocumentSingleTopicHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewDocumentSingleTopicXHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewDocumentSingleTopicXHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewGlossaryHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewGlossaryHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewGlossaryXHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewGlossaryXHtml", resourceCulture); } }
+        internal static string NewDocumentMultiTopicHtml { get { return ResourceManager.GetString("NewDocumentMultiTopicHtml", resourceCulture); } }
+        internal static string NewDocumentMultiTopicXHtml { get { return ResourceManager.GetString("NewDocumentMultiTopicXHtml", resourceCulture); } }
+        internal static string NewDocumentSingleTopicHtml { get { return ResourceManager.GetString("NewDocumentSingleTopicHtml", resourceCulture); } }
+        internal static string NewDocumentSingleTopicXHtml { get { return ResourceManager.GetString("NewDocumentSingleTopicXHtml", resourceCulture); } }
+        internal static string NewGlossaryHtml { get { return ResourceManager.GetString("NewGlossaryHtml", resourceCulture); } }
+        internal static string NewGlossaryXHtml { get { return ResourceManager.GetString("NewGlossaryXHtml", resourceCulture); } }
         internal static System.Drawing.Bitmap NewScript { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewScript", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewVariableHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewVariableHtml", resourceCulture); } }
-        internal static System.Drawing.Bitmap NewVariableXHtml { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewVariableXHtml", resourceCulture); } }
+        internal static string NewVariableHtml { get { return ResourceManager.GetString("NewVariableHtml", resourceCulture); } }
+        internal static string NewVariableXHtml { get { return ResourceManager.GetString("NewVariableXHtml", resourceCulture); } }
         internal static System.Drawing.Bitmap NewWindow { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("NewWindow", resourceCulture); } }
         internal static System.Drawing.Bitmap Note { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Note", resourceCulture); } }
         internal static System.Drawing.Bitmap Numbering { get { return (System.Drawing.Bitmap)ResourceManager.GetObject("Numbering", resourceCulture); } }

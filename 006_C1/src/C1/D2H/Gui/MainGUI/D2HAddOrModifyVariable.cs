@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C1.Util;
+using C1.D2HML.Gui;
 using DocToHelp;
 
 namespace C1.D2H.Gui.MainGUI
