@@ -592,7 +592,7 @@ namespace DocToHelpUI
 			// Styles are translated to the editor's spaced names going in and back to markup names
 			// coming out.
 			dlg.Style = ConvertFromEditorStyle(h.Style, _sourceEditor);
-			dlg.Properties = h.Properties;
+			dlg.HotspotProperties = h.Properties;
 			dlg.ShowAsButton = h.ShowAsButton;
 			dlg.DisplayProperties = h.DisplayProperties;
 			dlg.SourceEditor = _sourceEditor;
@@ -608,7 +608,7 @@ namespace DocToHelpUI
 				_retHotspot.Text = dlg.HotspotText;
 				_retHotspot.IsTextChanged = dlg.IsTextChanged;
 				_retHotspot.Code = dlg.HotspotCode;
-				_retHotspot.Properties = dlg.Properties;
+				_retHotspot.Properties = dlg.HotspotProperties;
 				_retHotspot.ShowAsButton = dlg.ShowAsButton;
 				_retHotspot.DisplayProperties = dlg.DisplayProperties;
 				_retHotspot.End = dlg.End;
