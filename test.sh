@@ -3,6 +3,10 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
+# A registry of the tests' own (Mono keeps it under MONO_REGISTRY_PATH), holding the program's key as its
+# installation leaves it, so that the machine's registry neither changes nor matters.
+export MONO_REGISTRY_PATH="$(mktemp -d)"
+mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/software/veltenor/doc-to-help"
 dotnet build D2H.sln -c Release -nologo -v:q
 cd bin/Release
 set +e

@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Resources;
 using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
 
 [assembly: AssemblyTitle("DocToHelp")]
 [assembly: AssemblyCompany("VelteNor, a division of GrapeCity")]
@@ -14,3 +15,5 @@ using System.Runtime.InteropServices;
 
 [assembly: AssemblyFileVersion( "2010.1.0.520" )]
 [assembly: NeutralResourcesLanguageAttribute( "en" )]
+// The project database tests (tests/D2H.Tests) use SmartDataSet, which is internal.
+[assembly: InternalsVisibleTo("D2H.Tests")]

@@ -558,7 +558,7 @@ namespace C1.Win.C1Editor
 
 		public void ProcessItem(XHTMLTagIndexes index) { ShowDialogFor(index); }
 		public void EditItem(XHTMLTagIndexes index) { ShowDialogFor(index); }
-		public void EditItem(XHTMLTagIndexes index, XmlNode node) { Selection.MoveTo(node); ShowDialogFor(index); }
+		public void EditItem(XHTMLTagIndexes index, XmlNode node) { Selection s = Selection; s.MoveTo(node); s.Select(); ShowDialogFor(index); }
 
 		/// <summary>Inserts a new item; a table is two rows of two cells after the selection's paragraph.</summary>
 		public void NewItem(XHTMLTagIndexes index)

@@ -629,6 +629,8 @@ namespace C1.Win.C1FlexGrid
 			Invalidate();
 		}
 
+		public CellRange GetMergedRange(int row, int col) { return GetMergedRange(row, col, true); }
+
 		/// <summary>The merged block a cell belongs to; rows or columns that allow merging join neighbours of equal text.</summary>
 		public virtual CellRange GetMergedRange(int row, int col, bool clip)
 		{

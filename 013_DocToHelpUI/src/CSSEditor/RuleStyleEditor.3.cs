@@ -273,8 +273,14 @@ namespace CSSEditor
                 FormClosed(this, e);
             }
             _settings.Save();
-            // Hands focus back to the main window once the editor has gone.
-            C1.Util.WinAPI.SetForegroundWindow(DocToHelpUI.D2HMainForm.FindMainForm().Handle);
+            // Hands focus back to the main window once the editor has gone (user32: not there under Mono).
+            try
+            {
+                C1.Util.WinAPI.SetForegroundWindow(DocToHelpUI.D2HMainForm.FindMainForm().Handle);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+            }
         }
 
         /// <summary>

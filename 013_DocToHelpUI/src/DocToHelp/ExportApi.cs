@@ -175,6 +175,7 @@ namespace DocToHelpUI
 		OracleHelp,
 		Help3,
 		Word2Doc,
+		None = -1,
 	}
 	/// <summary>
 	/// Unknown is -1, so a DocumentType value is never used as an array index without a check
@@ -704,6 +705,6 @@ namespace DocToHelpUI
 
 	#region D2HMLEditBox 
 	
-	public enum D2HMLEditModes {Editor,TagBar, Direct}
+	public enum D2HMLEditModes {Editor,TagBar, Direct, CommandBarAction}
 		#endregion
 }

@@ -86,9 +86,15 @@ namespace DocToHelpUI
 			// resources can be read, and none of its code runs. The handle is kept in
 			// CallbackUtils.ResourcePointer so that CallbackUtils.GetResourceString can use it
 			// during the DLL1 call below.
-			CallbackUtils.ResourcePointer = LoadLibraryEx(D2HProject.DocToHelpEngineEXE, IntPtr.Zero, 0x00000002);
-			Logger.WriteLog("DLL states 1");
-			int hLib1 = LoadLibrary(D2HProject.DBWorksDLLName);
+			int hLib1 = 0;
+			try
+			{
+				CallbackUtils.ResourcePointer = LoadLibraryEx(D2HProject.DocToHelpEngineEXE, IntPtr.Zero, 0x00000002);
+				Logger.WriteLog("DLL states 1");
+				hLib1 = LoadLibrary(D2HProject.DBWorksDLLName);
+			}
+			catch (EntryPointNotFoundException) { } // no Windows loader (Mono on Linux): the same as a failed load
+			catch (DllNotFoundException) { }
 			Logger.WriteLog("DLL states 2");
 			int DllResult = 0;
 			// The native entry points are called only when both libraries loaded. Otherwise

@@ -1468,7 +1468,7 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// For the WebHelp2 layout, a fake node is a first child that carries the same entry as its
+		/// For the WinHelp layout, a fake node is a first child that carries the same entry as its
 		/// parent. The fake node checks below work only by comparing Tag references, so the Tag
 		/// must be the very same entry object.
 		/// </summary>
@@ -1496,14 +1496,14 @@ namespace DocToHelpUI
 
 		/// <summary>
 		/// This decides whether a top-level non-book entry should be wrapped in a fake book. That
-		/// applies only to WebHelp2, and only once some earlier top-level entry is a book.
+		/// applies only to WinHelp, and only once some earlier top-level entry is a book.
 		/// bookFound is cached across calls and is cleared by Populate and UpdateTopicOrder. Once
 		/// it is set, every later top-level non-book needs a fake book without rescanning.
 		/// </summary>
 		private bool NeedFakeBook(TreeNode node)
 		{
 			if (node.Parent == null &&
-				_project.ActiveTarget.Type == D2HTargetType.WebHelp2)
+				_project.ActiveTarget.Type == TargetType.WinHelp)
 			{
 				D2HTocEntry nodeEntry = (D2HTocEntry)node.Tag;
 				if (!nodeEntry.IsBook)
@@ -1532,14 +1532,14 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// A WebHelp2 book whose topic is not ContentsOnly in either its own style or its document
+		/// A WinHelp book whose topic is not ContentsOnly in either its own style or its document
 		/// style needs a fake topic as its first child. A book that already has one still reports
 		/// true, so callers compare the result with HasFakeTopic.
 		/// </summary>
 		private bool NeedFakeTopic(TreeNode node)
 		{
 			bool topicIsBook = false;
-			if (_project.ActiveTarget.Type == D2HTargetType.WebHelp2)
+			if (_project.ActiveTarget.Type == TargetType.WinHelp)
 			{
 				D2HTocEntry nodeEntry = (D2HTocEntry)node.Tag;
 				if (nodeEntry.Topic != null && nodeEntry.IsBook)
@@ -1580,7 +1580,7 @@ namespace DocToHelpUI
 			{
 				return false;
 			}
-			if (_project.ActiveTarget.Type == D2HTargetType.WebHelp2 && node.Nodes.Count == 1)
+			if (_project.ActiveTarget.Type == TargetType.WinHelp && node.Nodes.Count == 1)
 			{
 				D2HTocEntry entry = (D2HTocEntry)node.Tag;
 				return !entry.IsBook && node.Tag == node.Nodes[0].Tag;
@@ -1598,7 +1598,7 @@ namespace DocToHelpUI
 			{
 				return false;
 			}
-			if (_project.ActiveTarget.Type == D2HTargetType.WebHelp2 && node.Parent != null)
+			if (_project.ActiveTarget.Type == TargetType.WinHelp && node.Parent != null)
 			{
 				D2HTocEntry entry = (D2HTocEntry)node.Tag;
 				return entry.IsBook && node.Tag == node.Parent.Tag;

@@ -121,7 +121,7 @@ namespace DocToHelpUI
 
             this.ShowNodeToolTips = true;
             TreeNodeCollection rootNode = this.Nodes;            
-            D2HSourceStructure.DocEntry entry = Project.Documents.Structure.GetDocumentEntry(_document.ID);
+            D2HDocumentStructureEntry entry = Project.Documents.Structure.GetDocumentEntry(_document.ID);
             LoadTopicsStructure(entry.Topics, rootNode);
         }
         #endregion

@@ -179,7 +179,12 @@ namespace DocToHelpUI
 				string tag = _attributes.Contains("tag") ? _attributes.Unescaped("tag") : _text.Trim();
 				string document = _attributes.Contains("document") ? _attributes.Unescaped("document") : string.Empty;
 				D2HLinkTag linkTag = Project == null ? null : Project.FindLinkTag(tag);
-				if (_attributes.Contains("bookmark"))
+				if (tag.StartsWith(Const.D2HValues.GlossaryTermTopicPrefix, StringComparison.OrdinalIgnoreCase))
+				{
+					ChangeTab(glossaryTermToolStripMenuItem, false);
+					_glossaryView.SelectTopic(tag.Substring(Const.D2HValues.GlossaryTermTopicPrefix.Length), string.Empty);
+				}
+				else if (_attributes.Contains("bookmark"))
 				{
 					ChangeTab(documentBookmarkToolStripMenuItem, false);
 					_txtBookmark.Text = _attributes.Unescaped("bookmark");
@@ -198,7 +203,7 @@ namespace DocToHelpUI
 				else
 				{
 					ChangeTab(topicTitleToolStripMenuItem, false);
-					_topicNamesView.SelectTopic(tag, null);
+					_topicNamesView.SelectTopic(tag, string.Empty);
 				}
 				_chkShowTargetInPopup.Checked = IsStyle(D2HMLStylesHTML.C1HPopup);
 				SetControlText(_cbTopicWindow, window);
@@ -215,7 +220,7 @@ namespace DocToHelpUI
 			{
 				bool keywords = page == _pgKeywords;
 				_style = keywords ? D2HMLStylesHTML.C1HKeywordLink : D2HMLStylesHTML.C1HGroupLink;
-				_attributes[keywords ? "keyword" : "group"] = Decoder.SetEscape(CurrentTagText, ';');
+				_attributes[keywords ? "keyword" : "group"] = CurrentTagText;
 				string displayIn = GetControlText(keywords ? _cbKeywordDisplayIn : _cbGroupDisplayIn);
 				if (displayIn != DisplayInValues[0])
 					_attributes["displayin"] = displayIn;
@@ -230,6 +235,8 @@ namespace DocToHelpUI
 				D2HLinkTag linkTag = _linkTagsView.SelectedLinkTag;
 				_attributes["tag"] = Decoder.SetEscape(linkTag != null ? linkTag.Name : CurrentTagText);
 			}
+			else if (topic != null && page == _pgGlossary)
+				_attributes["tag"] = Decoder.SetEscape(Const.D2HValues.GlossaryTermTopicPrefix + topic.Title);
 			else if (topic != null)
 			{
 				_attributes["tag"] = Decoder.SetEscape(topic.Title);
@@ -246,7 +253,7 @@ namespace DocToHelpUI
 			bool ok = CurrentTagText.Trim().Length > 0;
 			_btnOK.Enabled = ok;
 			if (_showErrorProvider)
-				_errorProvider.SetError(_tabControl, ok ? string.Empty : Properties.Resources.sNoLinkTarget);
+				_errorProvider.SetError(_tabControl, ok ? string.Empty : Properties.Resources.sCannotApplyHotspot);
 		}
 
 		#endregion

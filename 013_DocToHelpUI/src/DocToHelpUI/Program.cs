@@ -330,11 +330,8 @@ namespace DocToHelpUI
 
             if (_ipcServerObject == null)
             {
-                RemotingConfiguration.RegisterWellKnownServiceType(
-                    typeof(IpcObject),
-                    "C1D2HProxy",
-                    WellKnownObjectMode.Singleton
-                    );
+                // The instance published by Marshal below is the singleton served at C1D2HProxy; registering the
+                // type for the same URI as well makes Mono refuse the Marshal ("Uri already in use").
                 _ipcServerObject = new IpcObject(this, _id);
                 RemotingServices.Marshal(_ipcServerObject, "C1D2HProxy");
 
@@ -349,12 +346,12 @@ namespace DocToHelpUI
         {
             if (String.IsNullOrEmpty(name)) return null;
 
-            IpcObject ipc = Activator.GetObject(
-                            typeof(IpcObject),
-                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
-
             try
             {
+                // Inside the try: Mono can fail already here (no client channel for ipc://), not only at the call.
+                IpcObject ipc = Activator.GetObject(
+                            typeof(IpcObject),
+                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
                 return ipc.GetId() == _id ? null : ipc;
             }
             catch
@@ -367,12 +364,12 @@ namespace DocToHelpUI
         {
             if (String.IsNullOrEmpty(name)) return null;
 
-            IpcObject ipc = Activator.GetObject(
-                            typeof(IpcObject), 
-                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
-
             try
             {
+                // Inside the try: Mono can fail already here (no client channel for ipc://), not only at the call.
+                IpcObject ipc = Activator.GetObject(
+                            typeof(IpcObject), 
+                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
                 ipc.GetId();
                 return ipc;
             }

@@ -30,7 +30,8 @@ namespace DocToHelpUI
 	}
 
 	/// <summary>
-	/// The recent project files, newest first, at most MaxCount of them besides the pinned ones.
+	/// The recent project files, newest first, at most MaxCount of them; pinned ones are never dropped,
+	/// so there are more only when more are pinned.
 	/// The list is kept in the settings as one string: a line per file, "1|" or "0|" (pinned or
 	/// not) before its path.
 	/// </summary>

@@ -14,7 +14,6 @@ namespace DocToHelpUI
 
 	using CSSEditor;
 	using CSSEditor.CSSModel;
-	using StyleType = CSSEditor.CSSModel.StyleType;
 
 	using DocToHelpUI.Properties;
 
@@ -1463,7 +1462,7 @@ namespace DocToHelpUI
 				List<StyleRule> styleInList = new List<StyleRule>();
 				foreach (StyleRule styleRule in StyleSheetManager.GetFlatStyleList(array))
 				{
-					if (!styleRule.IsTag() && styleRule.StyleType == StyleType.List)
+					if (!styleRule.IsTag() && styleRule.StyleType == CSSEditor.CSSModel.StyleType.List)
 					{
 						// A rule with no list-style-type counts as both bullet and number, so it
 						// appears in both menus. A value of none does too.
@@ -1899,19 +1898,19 @@ namespace DocToHelpUI
 					textColor = Color.FromArgb(255, 70, 70, 70);
 					if (styleRule != null)
 					{
-						if (styleRule.StyleType == StyleType.Paragraph)
+						if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Paragraph)
 						{
 							sampleIcon = Resources.styleparagraphblack_6x8;
 						}
-						else if (styleRule.StyleType == StyleType.List)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.List)
 						{
 							sampleIcon = Resources.stylelistblack_6x8;
 						}
-						else if (styleRule.StyleType == StyleType.Table)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Table)
 						{
 							sampleIcon = Resources.styletableblack_7x7;
 						}
-						else if (styleRule.StyleType == StyleType.Character)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Character)
 						{
 							sampleIcon = Resources.stylecharacterblack_6x8;
 						}
@@ -1923,22 +1922,22 @@ namespace DocToHelpUI
 					textColor = Color.FromArgb(255, 0, 21, 110);
 					if (styleRule != null)
 					{
-						if (styleRule.StyleType == StyleType.Paragraph)
+						if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Paragraph)
 						{
 							sampleIcon = Resources.styleparagraphblue_6x8;
 
 						}
-						else if (styleRule.StyleType == StyleType.List)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.List)
 						{
 							sampleIcon = Resources.stylelistblue_6x8;
 
 						}
-						else if (styleRule.StyleType == StyleType.Table)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Table)
 						{
 							sampleIcon = Resources.styletableblue_7x7;
 
 						}
-						else if (styleRule.StyleType == StyleType.Character)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Character)
 						{
 							sampleIcon = Resources.stylecharacterblue_6x8;
 
@@ -1951,22 +1950,22 @@ namespace DocToHelpUI
 					textColor = Color.FromArgb(255, 76, 83, 92);
 					if (styleRule != null)
 					{
-						if (styleRule.StyleType == StyleType.Paragraph)
+						if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Paragraph)
 						{
 							sampleIcon = Resources.styleparagraphsilver_6x8;
 
 						}
-						else if (styleRule.StyleType == StyleType.List)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.List)
 						{
 							sampleIcon = Resources.stylelistsilver_6x8;
 
 						}
-						else if (styleRule.StyleType == StyleType.Table)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Table)
 						{
 							sampleIcon = Resources.styletablesilver_7x7;
 
 						}
-						else if (styleRule.StyleType == StyleType.Character)
+						else if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Character)
 						{
 							sampleIcon = Resources.stylecharactersilver_6x8;
 
@@ -2000,7 +1999,7 @@ namespace DocToHelpUI
 					// an 8-pixel icon, posY = (62 + 32 - 8) / 2 = 43. Table and character icons
 					// are moved down one more pixel.
 					int posY = ((img.Height - 10) + ImageUpperHeight - sampleIcon.Height) / 2;
-					if (styleRule.StyleType == StyleType.Table || styleRule.StyleType == StyleType.Character)
+					if (styleRule.StyleType == CSSEditor.CSSModel.StyleType.Table || styleRule.StyleType == CSSEditor.CSSModel.StyleType.Character)
 					{
 						posY++;
 					}

@@ -48,6 +48,15 @@ namespace DocToHelpUI
 			get { return Target == null ? null : Target.Project; }
 		}
 
+		/// <summary>
+		/// The default values of the target settings the page edits.
+		/// </summary>
+		[Browsable(false)]
+		protected TargetDefaultValues DefaultValues
+		{
+			get { return new TargetDefaultValues(); }
+		}
+
 		[Browsable(false)]
 		public D2HMainForm MainForm
 		{
@@ -121,5 +130,17 @@ namespace DocToHelpUI
 		public virtual bool TocParentGroupCollapsed { get { return false; } set { } }
 
 		#endregion
+	}
+
+	/// <summary>
+	/// The defaults a target property page resets its settings to.
+	/// </summary>
+	public class TargetDefaultValues
+	{
+		/// <summary>The background color of the help pages (an OLE color).</summary>
+		public int BackgroundColor
+		{
+			get { return DocToHelpUI.DefaultValues.BackgroundColor; }
+		}
 	}
 }

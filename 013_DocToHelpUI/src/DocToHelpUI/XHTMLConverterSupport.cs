@@ -1057,7 +1057,7 @@ namespace DocToHelpUI
         private bool HasContentBetweenListAndNode(XmlNode list, XmlNode boundNode)
         {
             XmlNode root = FindListRoot(list);
-            XmlNode nextNode = XmlUtils.GetNextXmlNode(root, null);
+            XmlNode nextNode = XmlUtils.GetNextXmlNode(root, null, false, true);
             // The list counts as adjacent only when the very next node after its outermost list is
             // the paragraph itself.
             return !(nextNode == boundNode);
@@ -1096,7 +1096,7 @@ namespace DocToHelpUI
             XmlNode node = list;
             while (true)
             {
-                node = XmlUtils.GetNextXmlNode(node, boundNode);
+                node = XmlUtils.GetNextXmlNode(node, boundNode, false, true);
                 
                 // AreNodesInRightOrder guards against walking past boundNode when it is not
                 // reachable in document order.
@@ -1303,7 +1303,7 @@ namespace DocToHelpUI
             if (string.IsNullOrEmpty(dhs.Properties))
                 return;
 
-            XHTMLSupport.RemoveD2HMLSecondaryPart(fromElement, "|" + dhs.Properties);
+            XHTMLSupport.RemoveD2HMLSecondaryPart(fromElement, "|" + dhs.Properties, 0);
 
             if (toAttributeOnly)
             {
@@ -1333,7 +1333,7 @@ namespace DocToHelpUI
                 sp = dhs.Properties;
                 if (!string.IsNullOrEmpty(sp))
                     // if hotspot contains secondary part (TOC or keyword settings)
-                    XHTMLSupport.RemoveD2HMLSecondaryPart(element, "|" + sp);
+                    XHTMLSupport.RemoveD2HMLSecondaryPart(element, "|" + sp, 0);
             }
 
             // The placeholders are replaced with the hotspot's visible text. For example,

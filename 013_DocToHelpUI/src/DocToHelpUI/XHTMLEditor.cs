@@ -2979,7 +2979,7 @@ namespace DocToHelpUI
                         // t3 is the element name that ParseHTMLName takes out of the style's HTML
                         // name.
                         string item = string.Format("<element name='{0}' />", t3);
-                        if (style.DisplayLevel == DisplayLevel.Basic)
+                        if (style.DisplayLevel == DisplayLevelType.Inline)
                         {
                             inline.Append(item);
                         }

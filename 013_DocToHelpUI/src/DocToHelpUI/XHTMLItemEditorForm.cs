@@ -180,9 +180,12 @@ namespace DocToHelpUI
 		}
 		#endregion
 
-		protected override void OnLoad(EventArgs e)
+		/// <summary>The dialog is made once and shown again for each item: it reads the item each time it shows.</summary>
+		protected override void OnVisibleChanged(EventArgs e)
 		{
-			base.OnLoad(e);
+			base.OnVisibleChanged(e);
+			if (!Visible)
+				return;
 			_editor = FindEditor();
 			_item = _editor != null ? FindItem(_editor) : null;
 			foreach (KeyValuePair<string, Control> field in _fields)

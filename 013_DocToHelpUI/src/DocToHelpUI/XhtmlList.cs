@@ -408,7 +408,7 @@ namespace DocToHelpUI
 		/// <param name="styleRule">List style.</param>
 		public void ApplyListStyle(StyleRule styleRule)
 		{
-			if (ListEnabled && styleRule.StyleType == StyleType.List)
+			if (ListEnabled && styleRule.StyleType == CSSEditor.CSSModel.StyleType.List)
 			{
 				if (_listInfo == null)
 					_editor.ApplyStyleImp(styleRule);

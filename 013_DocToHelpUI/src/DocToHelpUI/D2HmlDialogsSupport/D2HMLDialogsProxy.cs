@@ -4,7 +4,7 @@ namespace DocToHelpUI.D2HmlDialogsSupport
 {
 	/// <summary>
 	/// What the main program hands the help project converters (Tools.ConvertToD2H) as their
-	/// "d2h" object: the converters call CreateProject, ConvertDocuments and Open on it by name,
+	/// "d2h" object: the converters call CreateProject and ConvertDocuments on it by name,
 	/// and it runs them in the main window (Server).
 	/// </summary>
 	public class D2HMLDialogsProxy
@@ -33,11 +33,6 @@ namespace DocToHelpUI.D2HmlDialogsSupport
 		public bool ConvertDocuments(string[] sourceDocuments, string[] targetDocuments, int type, bool keepLocalFormatting)
 		{
 			return _server.ConvertDocuments(sourceDocuments, targetDocuments, type, keepLocalFormatting);
-		}
-
-		public void Open(string fileName)
-		{
-			_server.OpenProject(fileName);
 		}
 	}
 }

@@ -1687,7 +1687,7 @@ namespace DocToHelpUI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Unhandled exception {0}. Try to upgrade to newer version..
+        ///   Looks up a localized string similar to An unhandled exception occurred. Try to upgrade to newer version..
         /// </summary>
         internal static string sUnhandledException {
             get {
