@@ -4,7 +4,12 @@
 # The folder holds the served files (<folder>/dav) and the server's own files (<folder>/run).
 set -euo pipefail
 if [ "${1:-}" = "--stop" ]; then
-  [ -f "$2/run/httpd.pid" ] && kill "$(cat "$2/run/httpd.pid")" || true
+  if [ -f "$2/run/httpd.pid" ]; then
+    pid=$(cat "$2/run/httpd.pid")
+    kill "$pid" 2>/dev/null || true
+    for i in $(seq 100); do kill -0 "$pid" 2>/dev/null || break; sleep 0.1; done
+    rm -f "$2/run/httpd.pid"
+  fi
   exit 0
 fi
 root=$(realpath -m "${1:?folder}"); port=${2:-8088}
