@@ -162,7 +162,7 @@ namespace C1.Win.C1Editor.Internal
 			return node == end ? null : Next(node, null, enterChildren);
 		}
 
-		public static XmlNode EncloseNodeInElement(XmlNode node, string name)
+		public static XmlElement EncloseNodeInElement(XmlNode node, string name)
 		{
 			XmlElement e = CreateElement(node, name);
 			node.ParentNode.ReplaceChild(e, node);

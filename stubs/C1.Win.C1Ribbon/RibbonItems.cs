@@ -554,5 +554,7 @@ namespace C1.Win.C1Ribbon
 	public class RibbonGalleryItemCollection : RibbonCollectionBase<RibbonGalleryItem>
 	{
 		internal RibbonGalleryItemCollection(object owner) : base(owner, true) { }
+		/// <summary>Position of an item, -1 when it is not one of this gallery's items.</summary>
+		public int IndexOf(RibbonItem item) { return base.IndexOf(item as RibbonGalleryItem); }
 	}
 }

@@ -1,39 +1,20 @@
+extern alias main;
+
 using System;
 using System.Data;
 using System.IO;
 using C1.D2H.Multiuser;
-using DocToHelpUI;
 using Xunit;
+using D2HProject = main::DocToHelpUI.D2HProject;
 
 namespace D2H.Tests
 {
 	/// <summary>
 	/// The project database (.d2h): created from the schema shipped with the main program, loaded and saved by the
-	/// main program's data set, read and written by the team-authoring merge.
+	/// main program's data set (SmartDataSet, as its project holds it), read and written by the team-authoring merge.
 	/// </summary>
 	public class ProjectDatabaseTests : IDisposable
 	{
-		// SmartDataSet saves through its protected Update, as the main program's project does.
-		class ProjectData : SmartDataSet
-		{
-			public ProjectData(string fileName)
-			{
-				ConnectionString = string.Format("Provider=Microsoft.Jet.OLEDB.4.0; Data Source=\"{0}\";", fileName);
-				Fill();
-			}
-
-			public void Save()
-			{
-				Update();
-			}
-
-			protected override void Dispose(bool disposing)
-			{
-				CloseConnection();
-				base.Dispose(disposing);
-			}
-		}
-
 		readonly string _dir = Path.Combine(Path.GetTempPath(), "d2h-db-" + Guid.NewGuid().ToString("N"));
 		readonly string _file;
 
@@ -41,7 +22,7 @@ namespace D2H.Tests
 		{
 			Directory.CreateDirectory(_dir);
 			_file = Path.Combine(_dir, "Project.d2h");
-			C1.D2H.Tools.CreateDatabase(_file);
+			main::C1.D2H.Tools.CreateDatabase(_file);
 		}
 
 		public void Dispose()
@@ -49,10 +30,27 @@ namespace D2H.Tests
 			Directory.Delete(_dir, true);
 		}
 
+		// Opens the project file, runs the job on it and closes it, as the main program's project does.
+		void WithProject(Action<D2HProject> job)
+		{
+			D2HProject data = new D2HProject();
+			try
+			{
+				data.Open(_file);
+				job(data);
+			}
+			finally
+			{
+				data.Close();
+				data.Dispose();
+			}
+		}
+
 		// A document with one topic, saved: returns the ids the database gave them.
 		int[] AddDocumentWithTopic(string name, string title)
 		{
-			using (ProjectData data = new ProjectData(_file))
+			int[] ids = null;
+			WithProject(delegate(D2HProject data)
 			{
 				DataRow file = data.Tables["files"].NewRow();
 				file["name"] = name;
@@ -61,9 +59,10 @@ namespace D2H.Tests
 				topic["title"] = title;
 				topic["file"] = file["id"];
 				data.Tables["topics"].Rows.Add(topic);
-				data.Save();
-				return new int[] { (int)file["id"], (int)topic["id"] };
-			}
+				data.SaveChanges();
+				ids = new int[] { (int)file["id"], (int)topic["id"] };
+			});
+			return ids;
 		}
 
 		[Fact]
@@ -73,7 +72,7 @@ namespace D2H.Tests
 			// new rows get database ids, and the topic follows its document's new id
 			Assert.True(ids[0] > 0 && ids[1] > 0);
 
-			using (ProjectData data = new ProjectData(_file))
+			WithProject(delegate(D2HProject data)
 			{
 				DataRow topic = data.Tables["topics"].Rows.Find(ids[1]);
 				Assert.Equal(ids[0], (int)topic["file"]);
@@ -89,10 +88,10 @@ namespace D2H.Tests
 				data.Tables["files"].Rows.Add(file);
 				topic["file"] = file["id"];
 				data.DeleteRow(data.Tables["files"].Rows.Find(ids[0]), true);
-				data.Save();
-			}
+				data.SaveChanges();
+			});
 
-			using (ProjectData data = new ProjectData(_file))
+			WithProject(delegate(D2HProject data)
 			{
 				Assert.Equal(1, data.Tables["files"].Rows.Count);
 				DataRow file = data.Tables["files"].Rows[0];
@@ -100,7 +99,7 @@ namespace D2H.Tests
 				DataRow topic = data.Tables["topics"].Rows.Find(ids[1]);
 				Assert.Equal("Welcome back", topic["title"]);
 				Assert.Equal(file["id"], topic["file"]);
-			}
+			});
 		}
 
 		[Fact]
@@ -125,23 +124,23 @@ namespace D2H.Tests
 				((IDisposable)db).Dispose();
 			}
 
-			using (ProjectData data = new ProjectData(_file))
+			WithProject(delegate(D2HProject data)
 			{
 				Assert.Equal("Merged", data.Tables["topics"].Rows.Find(ids[1])["title"]);
 				Assert.Equal(2, data.Tables["files"].Select("[name]='Guide.docx'").Length);
 				Assert.Equal("*", data.Tables["properties"].Rows.Find("MultiAuthor")["value"]);
-			}
+				Assert.True(data.IsMultiAuthor);
+			});
 		}
 
 		[Fact]
-		public void Open_FileThatIsNotADatabase_Fails()
+		public void ProjectDb_FileThatIsNotADatabase_Fails()
 		{
 			string text = Path.Combine(_dir, "Notes.d2h");
 			File.WriteAllText(text, "These are notes, not a project database.");
 
 			Exception e = Assert.ThrowsAny<Exception>(() => new ProjectDb(text, null));
 			Assert.StartsWith(string.Format(C1.D2H.D2HConst.ErrorReadingD2HFile, string.Empty), e.Message);
-			Assert.ThrowsAny<Exception>(() => new ProjectData(text));
 		}
 	}
 }

@@ -4,7 +4,7 @@ namespace DocToHelpUI {
 	/// <summary>
 	/// Names the host editor that the add-in runs in.
 	/// </summary>
-	public enum EditorType { Word, FrontPage, DreamWeaver, Internal }
+	public enum EditorType { Word, FrontPage, DreamWeaver, Internal, VelteNorEditor, VelteNorEditor2, VelteNorSchema, WinWord, Word11x, XHTMLSource }
 	#endregion
 
 	#region IApplicationWrapper - the interface to mimic code-behind interaction with the main form and call by reflection

@@ -18,7 +18,17 @@ namespace DocToHelpUI {
 		/// <summary>Display link as comment</summary>
 		OnlyAsComment = 32,
 		/// <summary>Display hotspot as style</summary>
-		AsStyle = 64
+		AsStyle = 64,
+		/// <summary>No display mode chosen: Default becomes None or Comment</summary>
+		None = 128,
+		/// <summary>Display condition as comment</summary>
+		Comment = 256,
+		/// <summary>Hidden in HTML output</summary>
+		HtmlHide = 512,
+		/// <summary>Secondary part shown as tooltip (stored in an attribute)</summary>
+		ToolTip = 1024,
+		/// <summary>Secondary part shown as title (stored in an attribute)</summary>
+		Title = 2048
 	}
 	
 	/// <summary>

@@ -42,7 +42,7 @@ namespace DocToHelpUI
 			{
 				// A column is not a control; the grid is reached as the parent of the control the
 				// helper resolves for it.
-				Control c = C1FlexGridHelper.ResolveControl(UIElement).Parent;
+				Control c = (Control)C1FlexGridHelper.ResolveControl(UIElement).Parent;
 				if (c is C1FlexGrid)
 				{
 					C1FlexGrid flex = (C1FlexGrid)c;

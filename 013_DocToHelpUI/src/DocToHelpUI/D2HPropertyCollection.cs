@@ -535,6 +535,11 @@ namespace DocToHelpUI
             return D2HExporter.GetCollectionFlag(GetType());
         }
 
+        public D2HProperty Find(string name)
+        {
+            return FindByName(name);
+        }
+
         public override D2HProperty FindByName(string name)
         {
             return Find("[name]='{0}'", name);

@@ -23,6 +23,11 @@ namespace DocToHelpUI
 			_browser = browser;
 		}
 
+		/// <summary>A site with no browser behind it (a document read for its content): the browser defaults hold.</summary>
+		public HTMLDocumentSite()
+		{
+		}
+
 		#region IOleClientSite
 		public int SaveObject() { return S_OK; }
 		public int GetMoniker(int dwAssign, int dwWhichMoniker, out object ppmk) { ppmk = null; return E_NOTIMPL; }
@@ -36,7 +41,7 @@ namespace DocToHelpUI
 		public int ShowContextMenu(int dwID, POINT pt, object pcmdtReserved, object pdispReserved)
 		{
 			// S_OK means shown by the host: nothing is shown when the browser's menu is off
-			return _browser.IsWebBrowserContextMenuEnabled ? S_FALSE : S_OK;
+			return _browser == null || _browser.IsWebBrowserContextMenuEnabled ? S_FALSE : S_OK;
 		}
 		public int GetHostInfo(DOCHOSTUIINFO info) { return S_OK; }
 		public int ShowUI(int dwID, IOleInPlaceActiveObject activeObject, IOleCommandTarget commandTarget, IOleInPlaceFrame frame, IOleInPlaceUIWindow doc) { return S_OK; }
@@ -49,13 +54,13 @@ namespace DocToHelpUI
 		public int TranslateAccelerator(COMMSG msg, ref Guid group, int nCmdID)
 		{
 			// S_OK swallows the key: browser shortcuts work only when the browser allows them
-			return _browser.WebBrowserShortcutsEnabled ? S_FALSE : S_OK;
+			return _browser == null || _browser.WebBrowserShortcutsEnabled ? S_FALSE : S_OK;
 		}
 		public int GetOptionKeyPath(out string pbstrKey, int dw) { pbstrKey = null; return S_OK; }
 		public int GetDropTarget(IOleDropTarget pDropTarget, out IOleDropTarget ppDropTarget) { ppDropTarget = null; return E_NOTIMPL; }
 		public int GetExternal(out object ppDispatch)
 		{
-			ppDispatch = _browser.ObjectForScripting;
+			ppDispatch = _browser != null ? _browser.ObjectForScripting : null;
 			return ppDispatch != null ? S_OK : E_NOTIMPL;
 		}
 		public int TranslateUrl(int dwTranslate, string strURLIn, out string pstrURLOut) { pstrURLOut = null; return S_FALSE; }

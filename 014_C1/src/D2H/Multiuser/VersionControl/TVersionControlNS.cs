@@ -9,7 +9,7 @@ namespace C1.D2H.Multiuser.VersionControl
     public enum TeamCommand
     {
         /// <summary>
-        /// The numbers match the member order, from 0 up to 9.
+        /// The numbers match the member order, from 0 up to 10.
         /// </summary>
         None		  = 0,
         Get           = 1,	
@@ -20,7 +20,9 @@ namespace C1.D2H.Multiuser.VersionControl
         Lock          = 6,	
         Unlock        = 7,
         Compare		  = 8,
-        DeleteTeamAuthoring = 9
+        DeleteTeamAuthoring = 9,
+        /// <summary>Deleting files: those only added, not yet under version control, are deleted by the program.</summary>
+        Delete        = 10
     }
 
     /// <summary>

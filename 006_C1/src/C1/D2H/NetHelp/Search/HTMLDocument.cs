@@ -3,7 +3,8 @@ namespace C1.D2H.NetHelp.Search
     using System.Windows.Forms;
     using System;
     using System.IO;
-    using C1.D2H.NetHelp.Native.Html;
+    using Native.Html;
+    using DocToHelpUI;
     using System.ComponentModel.Design;
     using C1.Util;
     using System.Text;
