@@ -177,7 +177,7 @@ namespace DocToHelpUI
 		public void UpdateTargetList()
 		{
 			List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();
-			if (_project != null)
+			if (_project != null && _project.IsLoaded)
 				foreach (D2HTarget target in _project.Targets)
 					items.Add(new KeyValuePair<string, string>(target.Name, target.Name));
 			SetItems(_targets, items);
@@ -190,7 +190,7 @@ namespace DocToHelpUI
 		public void UpdateAttribiteList()
 		{
 			List<KeyValuePair<string, string>> items = new List<KeyValuePair<string, string>>();
-			if (_project != null)
+			if (_project != null && _project.IsLoaded)
 			{
 				SortedDictionary<string, List<string>> names = new SortedDictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 				foreach (D2HAttribute attribute in _project.Attributes)

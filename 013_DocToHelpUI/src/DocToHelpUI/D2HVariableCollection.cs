@@ -78,7 +78,7 @@ namespace DocToHelpUI
         public D2HVariable Find(string name, string condition)
         {
             if (condition == null)
-                return Find("[name]='{0}'", name);
+                return Find("[name]='{0}'", new object[] { name });
             return Find("[name]='{0}' and [condition]='{1}'", name, condition);
         }
 
