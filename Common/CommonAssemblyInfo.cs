@@ -16,3 +16,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("C1D2HMultiuser")]
 [assembly: InternalsVisibleTo("Interop.DocToHelp")]
 [assembly: InternalsVisibleTo("D2H.Tests")]
+[assembly: InternalsVisibleTo("C1D2HE")]
