@@ -17,3 +17,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Interop.DocToHelp")]
 [assembly: InternalsVisibleTo("D2H.Tests")]
 [assembly: InternalsVisibleTo("C1D2HE")]
+[assembly: InternalsVisibleTo("EngineDialogsExample")]

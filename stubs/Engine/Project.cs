@@ -73,12 +73,12 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// A project setting of the [properties] table (its text; null when not set).
+		/// A project setting of the [properties] table (its text), else the source folders of that name; null when not set.
 		/// </summary>
 		public object Properties(string name, short varType)
 		{
 			object value = Scalar("SELECT [value] FROM [properties] WHERE [name]=?", name);
-			return value is DBNull ? null : value;
+			return value == null || value is DBNull ? SourceFolders(name) : value;
 		}
 
 		/// <summary>
