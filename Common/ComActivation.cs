@@ -8,7 +8,7 @@ namespace C1.Util
 	/// <summary>
 	/// COM activation by ProgID or CLSID, standing for the system's registration: a class of the program's own
 	/// (or a stand-in) that carries the ProgID/CLSID is found among the loaded managed types, else in the
-	/// installed engine file (C1D2HE.exe in the installation folder, else beside the program); otherwise the
+	/// installed engine file (C1D2HE.exe in the installation folder, else beside the programs); otherwise the
 	/// system's registration is used. A class found so is handed out as a Dispatch.DispatchType, which calls
 	/// members by name on whichever of its objects it is given, as IDispatch does.
 	/// </summary>
@@ -44,7 +44,7 @@ namespace C1.Util
 			}
 			string file = C1.D2HGlobals.Installation.DocToHelpEngineEXE;
 			if (!File.Exists(file))
-				file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(file));
+				file = Path.Combine(Path.GetDirectoryName(typeof(ComActivation).Assembly.Location), Path.GetFileName(file));
 			return File.Exists(file) ? Find(Assembly.LoadFrom(file), match) : null;
 		}
 

@@ -84,12 +84,15 @@ CREATE TABLE [windows] (
 	[timestamp] INT
 );
 
+-- The WinHelp converter reads topic types by column position (SELECT *): autobrowse 6, window 12, untitled 16, midtopic 18,
+-- suppressemptytopics 28.
 CREATE TABLE [styles] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
 	[name] TEXT(255),
 	[level] SMALLINT DEFAULT 0,
 	[autokeyword] BIT DEFAULT FALSE,
 	[autojump] BIT DEFAULT TRUE,
+	[multilink] BIT DEFAULT TRUE,
 	[autobrowse] BIT DEFAULT FALSE,
 	[autobuttons] BIT DEFAULT FALSE,
 	[autonext] BIT DEFAULT FALSE,
@@ -99,6 +102,7 @@ CREATE TABLE [styles] (
 	[window] INT DEFAULT 0,
 	[pageref] BIT DEFAULT FALSE,
 	[replacement] TEXT(255),
+	[affectsappearance] BIT DEFAULT FALSE,
 	[untitled] BIT DEFAULT FALSE,
 	[private] BIT DEFAULT FALSE,
 	[midtopic] BIT DEFAULT FALSE,
@@ -106,15 +110,13 @@ CREATE TABLE [styles] (
 	[explicit] BIT DEFAULT FALSE,
 	[popup] BIT DEFAULT FALSE,
 	[automap] BIT DEFAULT FALSE,
-	[multilink] BIT DEFAULT TRUE,
-	[affectsappearance] BIT DEFAULT FALSE,
 	[hidden] BIT DEFAULT FALSE,
 	[behavior] SMALLINT DEFAULT 0,
 	[htmlname] TEXT(255),
 	[condition] MEMO,
 	[builtin] INT,
-	[wordbuiltin] INT,
 	[suppressemptytopics] BIT DEFAULT FALSE,
+	[wordbuiltin] INT,
 	[displaylevel] INT DEFAULT 0,
 	[preformatted] BIT DEFAULT FALSE,
 	[timestamp] INT

@@ -1,7 +1,10 @@
+extern alias main;
+
 using System;
 using System.IO;
 using C1.DocToHelp.CHMConverter;
 using Xunit;
+using D2HProject = main::DocToHelpUI.D2HProject;
 
 namespace D2H.Tests
 {
@@ -51,17 +54,38 @@ namespace D2H.Tests
 			return converter;
 		}
 
+		/// <summary>
+		/// What the main program hands the converter as its "d2h" object: it creates the new project's database.
+		/// </summary>
+		public class ProjectCreator
+		{
+			public bool CreateProject(string fileName)
+			{
+				return new D2HProject().CreateProjectDatabase(fileName, main::DocToHelpUI.CSSType.Max) == 1;
+			}
+		}
+
 		[Fact]
-		public void ConvertsProjectUpToTheBuildEngine()
+		public void ConvertsProjectIntoNewProject()
 		{
 			CHMConverter converter = Converter(Path.Combine(_dir, "src", "help.hhp"), false);
 			Assert.Equal(string.Empty, converter.Validate());
 
-			// The project file and its contents are read; creating the new project needs the
-			// program's automation server (DocToHelp.Application), which is not there yet.
-			Exception e = Assert.Throws<Exception>(() => converter.Convert(null, null));
-			Assert.Equal(C1.D2H.D2HConst.ErrorCannotStartD2H, e.Message);
-			Assert.True(Directory.Exists(converter.ProjectDir));
+			// the new project is created, opened by the engine's automation server and filled with the topics
+			// (the contents as their parents) and the keywords
+			string d2h = converter.Convert(new ProjectCreator(), null);
+			using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + d2h))
+			{
+				connection.Open();
+				Assert.Equal(new[] { "Introduction|0", "Setup|1", "Usage|0" }, XmlSourceTests.Query(connection, "SELECT [title], [parent] FROM [topics] ORDER BY [id]"));
+				Assert.Equal(new[] { "installing|2", "starting|3" }, XmlSourceTests.Query(connection,
+					"SELECT k.[name], i.[topic] FROM [keywords] k INNER JOIN [index] i ON i.[keyword]=k.[id] ORDER BY k.[name]"));
+			}
+			// the main program opens it
+			D2HProject opened = new D2HProject();
+			opened.Open(d2h);
+			Assert.Equal(3, opened.Topics.Count);
+			opened.Close();
 
 			CHMProject project = new CHMProject(Path.Combine(_dir, "src", "help.hhp"), string.Empty, true, false, string.Empty, delegate { });
 			Assert.Throws<Exception>(() => project.Convert(Path.Combine(_dir, "out2"), "p", null, false, false));

@@ -1,8 +1,13 @@
+extern alias main;
+
 using System;
 using System.Collections;
 using System.IO;
+using D2HServer = C1.DocToHelp.CHMConverter.D2HServer;
+using Mono.Data.Sqlite;
 using C1.DocToHelp.RTFConverter;
 using Xunit;
+using D2HProject = main::DocToHelpUI.D2HProject;
 
 namespace D2H.Tests
 {
@@ -59,14 +64,31 @@ namespace D2H.Tests
 		}
 
 		[Fact]
-		public void ConvertsProjectUpToTheBuildEngine()
+		public void ConvertsProjectIntoNewProject()
 		{
 			string d2h = Path.Combine(_dir, "out", "Converted.d2h");
 
-			// The project file is read; opening the new project needs the program's automation
-			// server (DocToHelp.Application), which is not there yet.
-			Exception e = Assert.Throws<Exception>(() => new WinHelpConverterStarter().Run(Data(Hpj, d2h)));
-			Assert.Equal(C1.D2H.D2HConst.ErrorCannotStartD2H, e.Message);
+			// The wizard has created the project (as the main program does) before the converter opens it through the
+			// engine's automation server. Topics in RTF files need the word processor, which is not here: a project
+			// of windows and settings only is converted, its contents made by the engine.
+			string windowsOnly = Path.Combine(_dir, "src", "windows.hpj");
+			File.WriteAllText(windowsOnly, "[OPTIONS]\r\nTITLE=Sample Help\r\n\r\n[WINDOWS]\r\nmain=\"Sample Help\",(10,10,500,600),,,(255,255,255)\r\n");
+			Directory.CreateDirectory(Path.Combine(_dir, "out"));
+			Assert.Equal(1, new D2HProject().CreateProjectDatabase(d2h, main::DocToHelpUI.CSSType.Max));
+			// one warning: the project has no contents file
+			Assert.Equal(1, new WinHelpConverterStarter().Run(Data(windowsOnly, d2h)));
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + d2h))
+			{
+				connection.Open();
+				Assert.Equal(new[] { "main" }, XmlSourceTests.Query(connection, "SELECT [name] FROM [windows]"));
+				Assert.Equal(new[] { "Sample Help" }, XmlSourceTests.Query(connection,
+					"SELECT e.[value] FROM [extender] e INNER JOIN [targets] t ON e.[id]=t.[id] WHERE e.[table]='targets' AND e.[name]='Title' AND t.[type]=0"));
+			}
+			// the main program opens it
+			D2HProject opened = new D2HProject();
+			opened.Open(d2h);
+			Assert.Equal(7, opened.Targets.Count);
+			opened.Close();
 
 			HPJProject project = new HPJProject(Hpj, d2h, false, delegate { });
 			Assert.Empty(project.Warnings);
@@ -88,6 +110,32 @@ namespace D2H.Tests
 			Assert.Equal(2, book.Children.Count);
 			Assert.Equal("IDH_INTRO", ((TOCItem)book.Children[0]).Tag);
 			Assert.Equal("IDH_SETUP", ((TOCItem)book.Children[1]).Tag);
+		}
+
+		[Fact]
+		public void EngineAddsStylesAndMakesContentsFromTopicLevels()
+		{
+			// the converter's styles and its automatic contents, through the engine's automation server
+			string d2h = Path.Combine(_dir, "Styles.d2h");
+			Assert.Equal(1, new D2HProject().CreateProjectDatabase(d2h, main::DocToHelpUI.CSSType.Max));
+			D2HServer server = new D2HServer();
+			server.OpenProject(d2h);
+			int chapter = server.AddStyle("Chapter", 1), section = server.AddStyle("Section", 2);
+			Assert.True(chapter > 0 && section > chapter);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + d2h))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand("INSERT INTO [files] ([name], [type], [order]) VALUES ('Documents/a.htm', 3, 1);" +
+					"INSERT INTO [topics] ([title], [file], [style], [order]) VALUES ('A', last_insert_rowid(), " + chapter + ", 0);" +
+					"INSERT INTO [topics] ([title], [file], [style], [order]) SELECT 'A1', [file], " + section + ", 1 FROM [topics] WHERE [title]='A';" +
+					"INSERT INTO [topics] ([title], [file], [style], [order]) SELECT 'B', [file], " + chapter + ", 2 FROM [topics] WHERE [title]='A';", connection))
+					command.ExecuteNonQuery();
+				Assert.True(server.RebuildTOC());
+				Assert.Equal(new[] { "A||", "A1|A|", "B||A" }, XmlSourceTests.Query(connection, "SELECT t.[title], p.[title], v.[title] FROM [toc] c " +
+					"INNER JOIN [topics] t ON c.[topic]=t.[id] LEFT JOIN [toc] pc ON c.[parent]=pc.[id] LEFT JOIN [topics] p ON pc.[topic]=p.[id] " +
+					"LEFT JOIN [toc] vc ON c.[previous]=vc.[id] LEFT JOIN [topics] v ON vc.[topic]=v.[id] ORDER BY c.[id]"));
+			}
+			((IDisposable)server).Dispose();
 		}
 
 		[Fact]

@@ -107,7 +107,7 @@ namespace D2H.Tests
 				command.ExecuteNonQuery();
 		}
 
-		private static List<string> Query(SqliteConnection connection, string sql)
+		internal static List<string> Query(SqliteConnection connection, string sql)
 		{
 			List<string> rows = new List<string>();
 			using (SqliteCommand command = new SqliteCommand(sql, connection))
