@@ -56,7 +56,7 @@ namespace D2H.Tests
 			// The first open form of each answer's turn gets it (message boxes included).
 			_timer.Tick += delegate
 			{
-				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType() != typeof(Form));
 				if (form == null || _answers.Count == 0)
 					return;
 				_shown.Add(form.GetType().Name + ": " + form.Text);
@@ -149,7 +149,7 @@ namespace D2H.Tests
 			// With no context yet, the tree editor opens: its OK makes the tree's root.
 			_answers.Enqueue(form => Field<Button>(form, "cmdOk").PerformClick());
 			new ContextEditor().Show(project, IntPtr.Zero, topic, string.Empty);
-			Assert.Equal("Root", _d2h.ActiveProject.GetSiblings(""));
+			Assert.Equal("(Root)", _d2h.ActiveProject.GetSiblings(""));
 
 			// The context editor adds a context under the root (confirmed) and attaches it to the topic.
 			ContextEditor editor = new ContextEditor();
@@ -162,9 +162,9 @@ namespace D2H.Tests
 			});
 			string context = editor.Show(project, IntPtr.Zero, topic, string.Empty);
 			Assert.False(editor.cancelled());
-			Assert.Equal("Root.Overview", context);
-			Assert.Equal("Root.Overview", Sql("SELECT [value] FROM [extender] WHERE [table]='topics' AND [name]='ContextString' AND [id]=" + topic));
-			Assert.Equal("Overview!" + topic, _d2h.ActiveProject.GetSiblingsEx("Root"));
+			Assert.Equal("(Root).Overview", context);
+			Assert.Equal("(Root).Overview", Sql("SELECT [value] FROM [extender] WHERE [table]='topics' AND [name]='ContextString' AND [id]=" + topic));
+			Assert.Equal("Overview!" + topic, _d2h.ActiveProject.GetSiblingsEx("(Root)"));
 		}
 
 		[Fact]
@@ -172,9 +172,11 @@ namespace D2H.Tests
 		{
 			// Shared to a folder as the team library does it, then opened as the engine's host opens it.
 			TeamTracer tracer = new TeamTracer();
-			ProjectSynchronizer share = new ProjectSynchronizer("Guide.d2h", MultiuserTests.Settings(ServerLocation.SharedFolder, _dir + "-server", _dir), tracer);
+			TransportSettings settings = MultiuserTests.Settings(ServerLocation.SharedFolder, _dir + "-server", _dir);
+			ProjectSynchronizer share = new ProjectSynchronizer("Guide.d2h", settings, tracer);
 			Assert.True(share.Transport.CreateFolder(string.Empty), string.Join("\n", tracer.Messages));
 			Assert.True(share.Upload(DocumentsMode.Exclusive, new RepositorySettings()), string.Join("\n", tracer.Messages));
+			settings.Save(Path.Combine(_dir, "D2HTeamInfo\\TeamSettings"));
 			Sql("INSERT INTO [properties] ([name], [value]) VALUES ('MultiAuthor', '1')");
 			using (Form host = new Form())
 			{
