@@ -24,6 +24,7 @@ namespace Native.Html
 			IHTMLElement CreateElement(string tag);
 			void Write(params object[] psarray);
 			void Close();
+			string GetTitle();
 		}
 		internal interface IHTMLDOMNode
 		{
@@ -32,7 +33,14 @@ namespace Native.Html
 			IHTMLDOMNode GetLastChild();
 			IHTMLDOMNode GetNextSibling();
 			IHTMLDOMNode RemoveNode(bool deep);
+			IHTMLDOMChildrenCollection GetChildNodes();
+			int GetNodeType();
 		}
+		internal interface IHTMLDOMChildrenCollection { int GetLength(); IHTMLDOMNode Item(int index); }
+		internal interface IHTMLDOMTextNode { string GetData(); }
+		internal interface IHTMLCurrentStyle { object GetAttribute(string name, int flags); }
+		internal interface IHTMLBlockElement { }
+		internal interface IHTMLTxtRange { void MoveToElementText(IHTMLElement element); string GetText(); }
 		internal interface IHTMLElement
 		{
 			object GetAll();
@@ -55,6 +63,7 @@ namespace Native.Html
 		{
 			IHTMLElement InsertAdjacentElement(string where, IHTMLElement element);
 			IHTMLElement ApplyElement(IHTMLElement element, string where);
+			IHTMLCurrentStyle GetCurrentStyle();
 		}
 		internal interface IHTMLElementCollection
 		{
@@ -81,7 +90,7 @@ namespace Native.Html
 			IHTMLStyleSheetsCollection GetImports(); IHTMLStyleSheetRulesCollection GetRules();
 		}
 		internal interface IHTMLStyleSheetsCollection { int GetLength(); object Item(ref object index); }
-		internal interface IHtmlBodyElement { }
+		internal interface IHtmlBodyElement { IHTMLTxtRange createTextRange(); }
 		internal interface IOleClientSite
 		{
 			int SaveObject();
@@ -177,6 +186,12 @@ namespace Native.Html
 
 			public void Close() { }
 
+			public string GetTitle()
+			{
+				HtmlNode title = _html.DocumentNode.SelectSingleNode("//title");
+				return title == null ? string.Empty : HtmlEntity.DeEntitize(title.InnerText).Trim();
+			}
+
 			public IHTMLStyleSheetsCollection GetStyleSheets() { return new StyleSheets(_html); }
 
 			public IHTMLStyleSheet CreateStyleSheet(string href, int index)
@@ -200,12 +215,18 @@ namespace Native.Html
 
 			internal HtmlNode HtmlNode { get { return _node; } }
 
+			// Elements that start a new block of text answer to IHTMLBlockElement.
+			static readonly string[] BlockTags = { "p", "div", "h1", "h2", "h3", "h4", "h5", "h6", "li", "ul", "ol", "dl",
+				"dt", "dd", "table", "tr", "td", "th", "br", "hr", "pre", "blockquote", "address", "center", "body" };
+
 			internal static object Wrap(HtmlNode node)
 			{
 				if (node == null)
 					return null;
 				if (node.NodeType == HtmlNodeType.Element)
-					return new Element(node);
+					return Array.IndexOf(BlockTags, node.Name.ToLowerInvariant()) >= 0 ? new BlockElement(node) : new Element(node);
+				if (node.NodeType == HtmlNodeType.Text)
+					return new TextNode(node);
 				return new Node(node);
 			}
 
@@ -231,6 +252,20 @@ namespace Native.Html
 				while (node != null && Skipped(node))
 					node = node.PreviousSibling;
 				return (IHTMLDOMNode)Wrap(node);
+			}
+
+			public IHTMLDOMChildrenCollection GetChildNodes() { return new ChildNodes(_node); }
+
+			// 1 element, 3 text, 8 comment.
+			public int GetNodeType()
+			{
+				switch (_node.NodeType)
+				{
+					case HtmlNodeType.Element: return 1;
+					case HtmlNodeType.Text: return 3;
+					case HtmlNodeType.Comment: return 8;
+					default: return 9;
+				}
 			}
 
 			public IHTMLDOMNode RemoveNode(bool deep)
@@ -350,6 +385,68 @@ namespace Native.Html
 			public string GetSrc() { return Attr("src"); }
 			public string GetClassid() { return Attr("classid"); }
 			public string GetText() { return _node.InnerHtml; }
+			public IHTMLCurrentStyle GetCurrentStyle() { return new CurrentStyle(_node); }
+			public IHTMLTxtRange createTextRange() { return new TxtRange(this); }
+		}
+
+		internal class BlockElement : Element, IHTMLBlockElement
+		{
+			internal BlockElement(HtmlNode node) : base(node) { }
+		}
+
+		internal class TextNode : Node, IHTMLDOMTextNode
+		{
+			internal TextNode(HtmlNode node) : base(node) { }
+
+			public string GetData() { return HtmlEntity.DeEntitize(_node.InnerText); }
+		}
+
+		/// <summary>The child nodes; whitespace between inline elements is kept, as it parts their words.</summary>
+		internal class ChildNodes : IHTMLDOMChildrenCollection
+		{
+			ArrayList _list;
+
+			internal ChildNodes(HtmlNode parent) { _list = new ArrayList(new System.Collections.Generic.List<HtmlNode>(parent.ChildNodes)); }
+
+			public int GetLength() { return _list.Count; }
+			public IHTMLDOMNode Item(int index) { return (IHTMLDOMNode)Node.Wrap((HtmlNode)_list[index]); }
+		}
+
+		/// <summary>
+		/// The style an element is shown with: its own style attribute, visibility inherited from its parents, and
+		/// display none for the elements a browser never shows (scripts, style sheets, the head). Style sheets
+		/// aren't applied.
+		/// </summary>
+		internal class CurrentStyle : IHTMLCurrentStyle
+		{
+			static readonly string[] Hidden = { "script", "style", "head", "title", "noscript", "template" };
+			HtmlNode _node;
+
+			internal CurrentStyle(HtmlNode node) { _node = node; }
+
+			public object GetAttribute(string name, int flags)
+			{
+				if (name == "display" && Array.IndexOf(Hidden, _node.Name.ToLowerInvariant()) >= 0)
+					return "none";
+				for (HtmlNode n = _node; n != null && n.NodeType == HtmlNodeType.Element; n = n.ParentNode)
+				{
+					string value = (string)new Style(n).GetAttribute(name, 0);
+					if (value.Length > 0 || name != "visibility")
+						return value;
+				}
+				return string.Empty;
+			}
+		}
+
+		/// <summary>A text range over one element's text.</summary>
+		internal class TxtRange : IHTMLTxtRange
+		{
+			IHTMLElement _element;
+
+			internal TxtRange(IHTMLElement element) { _element = element; }
+
+			public void MoveToElementText(IHTMLElement element) { _element = element; }
+			public string GetText() { return _element.GetInnerText(); }
 		}
 
 		internal class Elements : IHTMLElementCollection

@@ -9,6 +9,8 @@ using C1.D2H.NetHelp.Search;
 
 namespace C1.D2H.RunTime
 {
+	using DocToHelp = global::DocToHelp;
+
 	#region ** NetHelp
 	[ComVisible(true)]
 	public class NetHelp

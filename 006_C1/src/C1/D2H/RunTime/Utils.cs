@@ -26,7 +26,8 @@ namespace C1.D2H.RunTime
         public static int ReleaseCom(object obj, bool fully)
         {
             int iRC = 0;
-            if (obj != null)
+            // Only a COM object holds a reference count; the engine's objects may be managed ones.
+            if (obj != null && Marshal.IsComObject(obj))
             {
                 do
                 {

@@ -14,12 +14,12 @@ namespace C1.D2H.NetHelp.Search
 
     public class HTMLDocument : IDisposable
     {
-        private WebBrowser _browser;
+        private NativeMethods.Browser _browser;
         private bool _docLoaded;
 
         public HTMLDocument()
         {
-            _browser = new WebBrowser();
+            _browser = new NativeMethods.Browser();
 
             _browser.AllowWebBrowserDrop = false;
             _browser.ScriptErrorsSuppressed = true;

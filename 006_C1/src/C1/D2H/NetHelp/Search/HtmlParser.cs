@@ -4,6 +4,8 @@ using C1.Util.Localization;
 
 namespace C1.D2H.NetHelp.Search
 {
+	using DocToHelp = global::DocToHelp;
+
 	/// <summary>
 	/// Summary description for HtmlParser.
 	/// </summary>
