@@ -69,7 +69,13 @@ namespace C1.Util
 			}
 			if (method == null)
 				throw new MissingMemberException(type.FullName, name);
-			return method.Invoke(target, Arguments(method.GetParameters(), args, args.Length));
+			object[] actual = Arguments(method.GetParameters(), args, args.Length);
+			object result = method.Invoke(target, actual);
+			// ref arguments go back to the caller
+			for (int i = 0; i < args.Length; i++)
+				if (method.GetParameters()[i].ParameterType.IsByRef)
+					args[i] = actual[i];
+			return result;
 		}
 
 		static MethodInfo Find(Type type, string name, int count)

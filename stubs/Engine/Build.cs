@@ -69,8 +69,10 @@ namespace DocToHelp.Engine
 							break;
 					}
 				}
+				if (target.Platform == HelpTarget.NetHelp) MarkNetHelpLinks(pages);
 				WritePages(pages);
 				WriteOutputFile(target, pages);
+				if (target.Platform == HelpTarget.NetHelp) BuildNetHelp(pages);
 				LogEndProgress();
 			}
 			catch (Exception e)

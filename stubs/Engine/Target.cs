@@ -142,10 +142,10 @@ namespace DocToHelp.Engine
 		{
 			DataTable rows = _project.Query("SELECT [value], [number] FROM [extender] WHERE [table]='targets' AND [id]=? AND [name]=? AND [target]=0", ID, name);
 			if (rows.Rows.Count == 0)
-				return null;
+				return AsVariant(DefaultValue(name), varType);
 			DataRow row = rows.Rows[0];
 			// VT_BSTR is 8
-			return varType == 8 ? (object)Project.Text(row["value"]) : row["number"] is DBNull ? row["value"] : row["number"];
+			return AsVariant(varType == 8 ? (object)Project.Text(row["value"]) : row["number"] is DBNull ? row["value"] : row["number"], varType);
 		}
 
 		string Text(string name)

@@ -63,7 +63,7 @@ namespace C1.D2H.RunTime
 			// The stop words (root/stopwords/word), blank-separated.
 			internal const string StopWordsConfig = Head +
 				"<xsl:output method=\"text\"/><xsl:template match=\"/\">" +
-				"<xsl:for-each select=\"root/stopwords/word\"><xsl:value-of select=\".\"/><xsl:text> </xsl:text></xsl:for-each>" +
+				"<xsl:for-each select=\"root/stopwords/word\"><xsl:value-of select=\"concat(., ' ')\"/></xsl:for-each>" +
 				"</xsl:template></xsl:stylesheet>";
 
 			// windows.js: the help windows (windows/window[@name,@main]) by name.

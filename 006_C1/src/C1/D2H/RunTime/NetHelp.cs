@@ -73,8 +73,8 @@ namespace C1.D2H.RunTime
 			{
 				ShowUnknownError(e);
 			}
-			// Runs on both success and failure, after the project files have been saved.
-			System.Runtime.InteropServices.Marshal.ReleaseThreadCache();
+			// Runs on both success and failure, after the project files have been saved (Mono keeps no such cache).
+			try { System.Runtime.InteropServices.Marshal.ReleaseThreadCache(); } catch (NotImplementedException) { }
 			return result;
 		}
 

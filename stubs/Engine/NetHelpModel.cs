@@ -1,0 +1,436 @@
+// Stand-in for the build engine's objects the NetHelp builder (006 C1.D2H.RunTime.NetHelp) reads (015 DocToHelp.Keywords,
+// Keyword, Groups, Group, Link, TocNode, Theme, and members of Project, HelpTarget and Topic), over the project
+// database: keywords and their topics ([keywords], [index]), groups ([groups], [assoc]), the contents ([toc]), the
+// keyword and group links of the topics ([links]) and the target's theme (<installation>/Themes/NetHelp/<theme>).
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+
+namespace DocToHelp.Engine
+{
+	public partial class Project
+	{
+		// BehaviorConstants of the keyword and group link styles
+		internal const int GroupLinkBehavior = 4, KeywordLinkBehavior = 5;
+
+		public Keywords Keywords
+		{
+			get { return new Keywords(this, 0, false); }
+		}
+
+		public Groups Groups
+		{
+			get { return new Groups(this); }
+		}
+
+		/// <summary>
+		/// The target's default topic (its DefaultTopic setting), 0 when none.
+		/// </summary>
+		public int DefaultTopic
+		{
+			get { return Target == null ? 0 : Int(Target.Properties("DefaultTopic", 3)); }
+		}
+
+		/// <summary>
+		/// The topic the glossary terms go into: none here.
+		/// </summary>
+		public int GlossaryTermsTopic
+		{
+			get { return -1; }
+		}
+
+		/// <summary>
+		/// The ids of the keyword and group links in the topics.
+		/// </summary>
+		public AKLinks AKLinks
+		{
+			get { return new AKLinks(this); }
+		}
+
+		public Link GetLink(int linkID)
+		{
+			DataRow row = Row("links", linkID);
+			return row == null ? null : new Link(this, row);
+		}
+
+		/// <summary>
+		/// The contents entry under parent (0: the top) that follows previous (0: the first), null after the last;
+		/// the target's own contents when it has them, else the project's.
+		/// </summary>
+		public TocNode GetTocNode(int parent, int previous)
+		{
+			int target = Target != null && Int(Scalar("SELECT count(*) FROM [toc] WHERE [target]=?", Target.ID)) > 0 ? Target.ID : 0;
+			DataTable rows = Query("SELECT * FROM [toc] WHERE [parent]=? AND [previous]=? AND [target]=?", parent, previous, target);
+			return rows.Rows.Count == 0 ? null : new TocNode(this, rows.Rows[0]);
+		}
+	}
+
+	public partial class HelpTarget
+	{
+		/// <summary>
+		/// The value of a setting the target doesn't hold: the main program's default for the settings the
+		/// NetHelp builder reads, else none.
+		/// </summary>
+		static object DefaultValue(string name)
+		{
+			switch (name)
+			{
+				case "Frameset":
+				case "IndexTab": return -1;
+				case "GenerateXHTML": return 0;
+				case "DefaultFile": return "default.htm";
+				default: return null;
+			}
+		}
+
+		/// <summary>
+		/// A setting's value as the variant type asked for: VT_I2 (2) and VT_BOOL (11, -1 true) a short, VT_I4 (3) an int.
+		/// </summary>
+		static object AsVariant(object value, short varType)
+		{
+			if (value == null || value is DBNull || value is string && varType != 8 && ((string)value).Length == 0)
+				return null;
+			switch (varType)
+			{
+				case 2: return Convert.ToInt16(value);
+				case 3: return Convert.ToInt32(value);
+				case 11: return (short)(Convert.ToInt32(value) != 0 ? -1 : 0);
+				default: return value;
+			}
+		}
+
+		/// <summary>
+		/// The folder of the target's intermediate files.
+		/// </summary>
+		public string TempPath
+		{
+			get { return Path.Combine(Path.Combine(Path.GetTempPath(), "C1D2HE"), _project.Name + "-" + ID); }
+		}
+
+		public int CodePage
+		{
+			get
+			{
+				int codePage = Project.Int(Properties("CodePage", 3));
+				return codePage > 0 ? codePage : 1252;
+			}
+		}
+
+		public Theme Theme
+		{
+			get
+			{
+				string name = Project.Text(Properties("Theme", 8));
+				if (name.Length == 0 || name.StartsWith("("))
+					name = "Default";
+				return new Theme(this, Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Themes"), "NetHelp"), name));
+			}
+		}
+	}
+
+	public partial class Topic
+	{
+		/// <summary>
+		/// The window the topic opens in: its style's, empty for the main window.
+		/// </summary>
+		public string TargetWindow
+		{
+			get { return Project.Text(_project.Scalar("SELECT w.[name] FROM [styles] s INNER JOIN [windows] w ON s.[window]=w.[id] WHERE s.[id]=?", Project.Int(_row["style"]))); }
+		}
+
+		public bool SearchEnabled
+		{
+			get { return true; }
+		}
+	}
+
+	/// <summary>
+	/// The keywords under a parent keyword (0: the top), or all of them.
+	/// </summary>
+	public partial class Keywords : MarshalByRefObject, IEnumerable
+	{
+		readonly Project _project;
+		readonly int _parent;
+		readonly bool _children;
+
+		internal Keywords(Project project, int parent, bool children)
+		{
+			_project = project;
+			_parent = parent;
+			_children = children;
+		}
+
+		DataTable Rows()
+		{
+			return _children ? _project.Query("SELECT * FROM [keywords] WHERE [parent]=? ORDER BY [name]", _parent)
+				: _project.Query("SELECT * FROM [keywords] ORDER BY [name]");
+		}
+
+		/// <summary>
+		/// The keyword of that name (any case), under the parent keyword of that name or any.
+		/// </summary>
+		public Keyword Item(string name, object parent)
+		{
+			foreach (Keyword keyword in this)
+				if (string.Compare(keyword.Name, name, true) == 0 && (parent == null || keyword.Parent != null &&
+					string.Compare(keyword.Parent.Name, Convert.ToString(parent), true) == 0))
+					return keyword;
+			return null;
+		}
+
+		public bool Contains(string name, object parent)
+		{
+			return Item(name, parent) != null;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			ArrayList list = new ArrayList();
+			foreach (DataRow row in Rows().Rows)
+				list.Add(new Keyword(_project, row));
+			return list.GetEnumerator();
+		}
+	}
+
+	public partial class Keyword : MarshalByRefObject
+	{
+		readonly Project _project;
+		readonly DataRow _row;
+
+		internal Keyword(Project project, DataRow row)
+		{
+			_project = project;
+			_row = row;
+		}
+
+		public int ID
+		{
+			get { return Project.Int(_row["id"]); }
+		}
+
+		public string Name
+		{
+			get { return Project.Text(_row["name"]); }
+		}
+
+		public Keyword Parent
+		{
+			get
+			{
+				DataRow row = _project.Row("keywords", Project.Int(_row["parent"]));
+				return row == null ? null : new Keyword(_project, row);
+			}
+		}
+
+		public Keywords Children
+		{
+			get { return new Keywords(_project, ID, true); }
+		}
+
+		public Topics Topics
+		{
+			get { return new Topics(_project, "SELECT t.* FROM [topics] t INNER JOIN [index] i ON i.[topic]=t.[id] WHERE i.[keyword]=? ORDER BY t.[title]", ID); }
+		}
+	}
+
+	public partial class Groups : MarshalByRefObject, IEnumerable
+	{
+		readonly Project _project;
+
+		internal Groups(Project project)
+		{
+			_project = project;
+		}
+
+		public Group Item(string name)
+		{
+			foreach (Group group in this)
+				if (string.Compare(group.Name, name, true) == 0)
+					return group;
+			return null;
+		}
+
+		public bool Contains(string name)
+		{
+			return Item(name) != null;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			ArrayList list = new ArrayList();
+			foreach (DataRow row in _project.Query("SELECT * FROM [groups] ORDER BY [name]").Rows)
+				list.Add(new Group(_project, row));
+			return list.GetEnumerator();
+		}
+	}
+
+	public partial class Group : MarshalByRefObject
+	{
+		readonly Project _project;
+		readonly DataRow _row;
+
+		internal Group(Project project, DataRow row)
+		{
+			_project = project;
+			_row = row;
+		}
+
+		public string Name
+		{
+			get { return Project.Text(_row["name"]); }
+		}
+
+		public Topics Topics
+		{
+			get { return new Topics(_project, "SELECT t.* FROM [topics] t INNER JOIN [assoc] a ON a.[topic]=t.[id] WHERE a.[group]=? ORDER BY t.[title]", Project.Int(_row["id"])); }
+		}
+	}
+
+	public partial class AKLinks : MarshalByRefObject, IEnumerable
+	{
+		readonly Project _project;
+
+		internal AKLinks(Project project)
+		{
+			_project = project;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			ArrayList ids = new ArrayList();
+			foreach (DataRow row in _project.Query("SELECT l.[id] FROM [links] l INNER JOIN [styles] s ON l.[style]=s.[id] WHERE s.[behavior]=? OR s.[behavior]=? ORDER BY l.[id]",
+				Project.GroupLinkBehavior, Project.KeywordLinkBehavior).Rows)
+				ids.Add(Project.Int(row[0]));
+			return ids.GetEnumerator();
+		}
+	}
+
+	/// <summary>
+	/// A link in a topic: its text, its tag (a keyword link's keywords, a group link's groups, ';'-separated) and style.
+	/// </summary>
+	public partial class Link : MarshalByRefObject
+	{
+		readonly Project _project;
+		readonly DataRow _row;
+
+		internal Link(Project project, DataRow row)
+		{
+			_project = project;
+			_row = row;
+		}
+
+		public string Text
+		{
+			get { return Project.Text(_row["text"]); }
+		}
+
+		public string Tag
+		{
+			get { return Project.Text(_row["tag"]); }
+		}
+
+		public Style Style
+		{
+			get { return _project.Styles.Index(Project.Int(_row["style"])); }
+		}
+	}
+
+	/// <summary>
+	/// An entry of the contents: a book or a page, with the topic it opens (if any).
+	/// </summary>
+	public partial class TocNode : MarshalByRefObject
+	{
+		readonly Project _project;
+		readonly DataRow _row;
+		readonly DataRow _topic;
+
+		internal TocNode(Project project, DataRow row)
+		{
+			_project = project;
+			_row = row;
+			_topic = project.Row("topics", Project.Int(row["topic"]));
+		}
+
+		public int ID
+		{
+			get { return Project.Int(_row["id"]); }
+		}
+
+		public string Title
+		{
+			get
+			{
+				string alias = Project.Text(_row["alias"]);
+				return alias.Length > 0 || _topic == null ? alias : Project.Text(_topic["title"]);
+			}
+		}
+
+		public string URL
+		{
+			get { return _topic == null ? string.Empty : Project.Text(_topic["url"]); }
+		}
+
+		public bool IsBook
+		{
+			get { return Project.Bool(_row["book"]); }
+		}
+
+		public int Topic
+		{
+			get { return _topic == null ? 0 : Project.Int(_topic["id"]); }
+		}
+
+		public string TargetWindow
+		{
+			get { return _topic == null ? string.Empty : new Topic(_project, _topic).TargetWindow; }
+		}
+	}
+
+	/// <summary>
+	/// The target's theme: the files of its folder, with the target's values put in.
+	/// </summary>
+	public partial class Theme : MarshalByRefObject
+	{
+		readonly HelpTarget _target;
+		readonly string _path;
+
+		internal Theme(HelpTarget target, string path)
+		{
+			_target = target;
+			_path = path;
+		}
+
+		public string Path
+		{
+			get { return _path; }
+		}
+
+		public string GetFile(string fileName)
+		{
+			return File.ReadAllText(System.IO.Path.Combine(_path, fileName));
+		}
+
+		/// <summary>
+		/// Puts the target's values into a page of the theme: %Title%, %BaseName%, %CharSet%.
+		/// </summary>
+		public void EvalBodyString(ref string content)
+		{
+			content = content.Replace("%Title%", _target.Project.Name).Replace("%BaseName%", _target.BaseName)
+				.Replace("%CharSet%", System.Text.Encoding.GetEncoding(_target.CodePage).WebName);
+		}
+
+		/// <summary>
+		/// The start of the contents page, up to its entries.
+		/// </summary>
+		public string TocHeader
+		{
+			get
+			{
+				string header = GetFile("toc-header.inc");
+				EvalBodyString(ref header);
+				return header;
+			}
+		}
+	}
+}
