@@ -109,5 +109,28 @@ namespace D2H.Tests
 			Assert.Equal(new[] { installUrl, startUrl }.OrderBy(u => u), Search(search, "widget"));
 			Assert.Empty(Search(search, "the"));
 		}
+
+		[Fact]
+		public void SearchIndexSkipsMissingTopicWithWarning()
+		{
+			Directory.CreateDirectory(_dir);
+			File.WriteAllText(Path.Combine(_dir, "a.htm"), "<html><head><title>Alpha</title></head><body><p>Gadget text.</p></body></html>");
+			File.WriteAllText(Path.Combine(_dir, "search.cnfg"), "topic=missing.htm\r\ntopic=a.htm\r\n");
+			List<object[]> logged = new List<object[]>();
+			XmlSourceTests.HostObject target = new XmlSourceTests.HostObject(typeof(DocToHelp.HelpTarget));
+			target.Members["Properties"] = (Func<object[], object>)(args => (short)0);
+			target.Members["CodePage"] = 65001;
+			XmlSourceTests.HostObject project = new XmlSourceTests.HostObject(typeof(DocToHelp.Project));
+			project.Members["Target"] = target.GetTransparentProxy();
+			project.Members["LogError"] = (Func<object[], object>)(args => { logged.Add(args); return null; });
+			C1.D2H.RunTime.NetHelp netHelp = new C1.D2H.RunTime.NetHelp();
+			netHelp.Init(project.GetTransparentProxy());
+
+			Assert.True(netHelp.BuildSearchIndex("search.cnfg", "index.js", _dir));
+			Assert.Equal(new[] { "a.htm" }, Search(File.ReadAllText(Path.Combine(_dir, "index.js")), "gadget"));
+			object[] warning = Assert.Single(logged);
+			Assert.Contains("missing.htm", (string)warning[0]);
+			Assert.Equal(DocToHelp.ErrorTypeConstants.errTypeWarning, warning[1]);
+		}
 	}
 }

@@ -60,7 +60,7 @@ namespace D2H.Tests
 		/// <summary>
 		/// The host's COM objects (the engine hands them in): properties and methods answered from a table.
 		/// </summary>
-		private class HostObject : RealProxy
+		internal class HostObject : RealProxy
 		{
 			public readonly Dictionary<string, object> Members = new Dictionary<string, object>();
 
