@@ -16,6 +16,16 @@ namespace Native.Html
 		internal class Browser : System.Windows.Forms.WebBrowser
 		{
 			HTMLDocument _dom;
+			bool _made;
+
+			internal Browser() { _made = true; }
+
+			// Where Mono's control can't be made (no display) it has nothing to free.
+			protected override void Dispose(bool disposing)
+			{
+				if (_made)
+					base.Dispose(disposing);
+			}
 
 			/// <summary>The loaded document; its DomDocument is the HTML document stand-in.</summary>
 			internal new Document Document { get { return _dom == null ? null : new Document(_dom); } }
