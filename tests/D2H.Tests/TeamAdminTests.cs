@@ -117,5 +117,32 @@ namespace D2H.Tests
 				Assert.False(Directory.Exists(Path.Combine(folder, "D2HTeamInfo")));
 			}
 		}
+
+		[Fact]
+		public void UpgradeReadsTheEngineVersionAndLeavesNewerServerProject()
+		{
+			string remote = Path.Combine(_team.Dir, "repository"), a = Path.Combine(_team.Dir, "a");
+			Directory.CreateDirectory(remote);
+			MultiuserTests.CreateProject(a, Path.Combine("Documents", "Topic.htm"), "x");
+			Assert.True(new ProjectSynchronizer("Guide.d2h", MultiuserTests.Settings(ServerLocation.SharedFolder, remote, a), new TeamTracer()).Upload(DocumentsMode.Exclusive, new RepositorySettings()));
+			// the repository's project is marked for a newer program than the installed engine
+			string versions = Path.Combine(remote, "D2HTeamInfo", "Guide.dhv");
+			XmlDocument doc = new XmlDocument();
+			doc.Load(versions);
+			doc.DocumentElement.SetAttribute("d2hversion", "100000");
+			doc.Save(versions);
+
+			using (frmMultiuserAdmin admin = new frmMultiuserAdmin())
+			{
+				admin.Show();
+				Assert.True(Open(admin, remote));
+				typeof(frmMultiuserAdmin).GetMethod("mnuiD2HVersion_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(admin, new object[] { null, EventArgs.Empty });
+			}
+			Assert.Contains(string.Format(AdminConst.CurrentD2HAppVersion, typeof(DocToHelp.Engine.Application).Assembly.GetName().Version.Revision), _log);
+			Assert.Single(_messageBoxes);
+			doc.Load(versions);
+			Assert.Equal("100000", doc.DocumentElement.GetAttribute("d2hversion"));
+		}
 	}
 }

@@ -2404,7 +2404,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 						return;
 					}
 					project.WriteMessage(AdminConst.PrepareD2HApplication);
-					app = new ApplicationClass();
+					app = (global::DocToHelp.Application)ComActivation.CreateInstance(typeof(ApplicationClass));
 					overallProgress.PerformStep();
 					project.WriteMessage(String.Format(AdminConst.SupportedVersionD2HOnServer, versions.ApplicationVersion));
 					project.WriteMessage(String.Format(AdminConst.CurrentD2HAppVersion, app.Version));
