@@ -1,7 +1,7 @@
 // Stand-in for the build engine's objects the NetHelp builder (006 C1.D2H.RunTime.NetHelp) reads (015 DocToHelp.Keywords,
-// Keyword, Groups, Group, Link, TocNode, Theme, and members of Project, HelpTarget and Topic), over the project
+// Keyword, Groups, Group, AKLinks, Link, MapNumbers, TocNode, Theme, and members of Project, HelpTarget and Topic), over the project
 // database: keywords and their topics ([keywords], [index]), groups ([groups], [assoc]), the contents ([toc]), the
-// keyword and group links of the topics ([links]) and the target's theme (<installation>/Themes/NetHelp/<theme>).
+// keyword and group links of the topics ([links]), the topics' context ids ([map]) and the target's theme (<installation>/Themes/NetHelp/<theme>).
 using System;
 using System.Collections;
 using System.Data;
@@ -142,6 +142,34 @@ namespace DocToHelp.Engine
 		public bool SearchEnabled
 		{
 			get { return true; }
+		}
+
+		public MapNumbers MapNumbers
+		{
+			get { return new MapNumbers(_project, ID); }
+		}
+	}
+
+	/// <summary>
+	/// A topic's context ids ([map] values).
+	/// </summary>
+	public partial class MapNumbers : MarshalByRefObject, IEnumerable
+	{
+		readonly Project _project;
+		readonly int _topic;
+
+		internal MapNumbers(Project project, int topic)
+		{
+			_project = project;
+			_topic = topic;
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			ArrayList ids = new ArrayList();
+			foreach (DataRow row in _project.Query("SELECT [value] FROM [map] WHERE [topic]=? ORDER BY [value]", _topic).Rows)
+				ids.Add(Project.Int(row[0]));
+			return ids.GetEnumerator();
 		}
 	}
 

@@ -71,8 +71,17 @@ namespace D2H.Tests
 			gadgets.Index.Add(configure);
 			project.SaveChanges(false);
 			string startUrl = start.Url, installUrl = install.Url, configureUrl = configure.Url;
+			int configureId = configure.ID;
 			project.Close();
 			project.Dispose();
+			// a context id (the main program's save gives [map] rows numbers of their own)
+			using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + fileName))
+			{
+				connection.Open();
+				Mono.Data.Sqlite.SqliteCommand command = new Mono.Data.Sqlite.SqliteCommand("INSERT INTO [map] ([value], [topic]) VALUES (101, @topic)", connection);
+				command.Parameters.AddWithValue("@topic", configureId);
+				command.ExecuteNonQuery();
+			}
 
 			int exitCode;
 			string log = EngineTests.RunEngine(out exitCode, "-build", fileName, name, "-p");
@@ -101,7 +110,9 @@ namespace D2H.Tests
 
 			Assert.Contains("stopwords=", File.ReadAllText(Path.Combine(folder, "search.cnfg")));
 			Assert.Contains("_d2hMainWindow = \"Document\"", File.ReadAllText(Path.Combine(folder, "windows.js")));
-			Assert.Contains("_d2hMainPage = \"default.htm\"", File.ReadAllText(Path.Combine(folder, "_contextIds.js")));
+			string contextIds = File.ReadAllText(Path.Combine(folder, "_contextIds.js"));
+			Assert.Contains("_d2hMainPage = \"default.htm\"", contextIds);
+			Assert.Contains("_d2hContextIds[101] = \"" + configureUrl + "\";", contextIds);
 
 			// search: a word in exactly the topics that hold it, no stop word
 			string search = File.ReadAllText(Path.Combine(folder, "Guide-search.js"));

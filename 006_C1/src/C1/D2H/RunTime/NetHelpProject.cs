@@ -272,7 +272,7 @@ namespace C1.D2H.RunTime
 				return doc;
 			}
 
-			// topics/topic[@tId,@url]
+			// topics/topic[@tId,@url] with contextids/item, the topic's context ids
 			XmlDocument CreateProject()
 			{
 				XmlDocument doc = new XmlDocument();
@@ -282,6 +282,9 @@ namespace C1.D2H.RunTime
 					XmlElement topic = Add(root, "topic");
 					topic.SetAttribute("tId", t.ID.ToString());
 					topic.SetAttribute("url", t.URL);
+					XmlElement ids = Add(topic, "contextids");
+					foreach (object id in t.MapNumbers)
+						Add(ids, "item").InnerText = id.ToString();
 				}
 				return doc;
 			}
