@@ -11,7 +11,7 @@ namespace D2H.Tests
 	/// </summary>
 	public class BatchRunnerTests
 	{
-		private static string Run(string installPath, out int exitCode, params string[] args)
+		internal static string Run(string installPath, out int exitCode, params string[] args)
 		{
 			// The runner gets a registry of its own (Mono keeps it in MONO_REGISTRY_PATH), holding the installation
 			// key only when installPath is given.

@@ -8,7 +8,10 @@ using Mono.Data.Sqlite;
 using Xunit;
 using CSSType = main::DocToHelpUI.CSSType;
 using D2HProject = main::DocToHelpUI.D2HProject;
+using D2HError = main::DocToHelpUI.D2HError;
+using D2HErrorCollection = main::DocToHelpUI.D2HErrorCollection;
 using D2HTarget = main::DocToHelpUI.D2HTarget;
+using ErrorType = main::DocToHelpUI.ErrorType;
 using TargetType = main::DocToHelpUI.TargetType;
 
 namespace D2H.Tests
@@ -97,7 +100,16 @@ namespace D2H.Tests
 			List<string> urls = Query("SELECT [url] FROM [topics] ORDER BY [title]");
 			string intro = File.ReadAllText(Path.Combine(Path.GetDirectoryName(output), urls[0]));
 			Assert.Contains("href=\"" + urls[1] + "\"", intro);
-			Assert.Equal(new[] { "4|Missing" }, Query("SELECT [type], [message] FROM [errors]").ToArray());
+
+			// as the main program reloads the project after a build: the target is built, its errors pane holds the
+			// broken link
+			_project.LoadChanges();
+			D2HTarget built = _project.Targets.FindByName(name);
+			Assert.False(built.Dirty);
+			D2HError error = Assert.Single(new D2HErrorCollection(built));
+			Assert.Equal(ErrorType.BrokenLink, error.Type);
+			Assert.Equal("Missing", error.Message);
+			Assert.Equal("intro", error.Topic.Title);
 		}
 
 		[Fact]
@@ -120,6 +132,43 @@ namespace D2H.Tests
 			Assert.Equal(1, exitCode);
 			Assert.StartsWith("D2H:fatal error:", log);
 			Assert.EndsWith("D2H:failed\n", log);
+		}
+
+		[Fact]
+		public void BatchRunnerReturnsTheInstalledEngineExitCode()
+		{
+			string name = _project.Targets.FindTargetByType(TargetType.NetHelp).Name;
+			_project.CloseConnection();
+			string installation = Path.GetDirectoryName(typeof(EngineTests).Assembly.Location);
+			int exitCode;
+			Assert.Contains("D2H:succeeded", BatchRunnerTests.Run(installation, out exitCode, _fileName, name));
+			Assert.Equal(0, exitCode);
+			Assert.Contains("D2H:failed", BatchRunnerTests.Run(installation, out exitCode, "-make", _fileName, "No such target"));
+			Assert.Equal(1, exitCode);
+		}
+
+		[Fact]
+		public void WordDocumentIsReportedAndFailsTheBuild()
+		{
+			string doc = Path.Combine(_dir, "Documents", "Manual.doc");
+			File.WriteAllText(doc, "not here without the word processor");
+			_project.Documents.Add(doc);
+			_project.SaveChanges(false);
+			D2HTarget target = _project.Targets.FindTargetByType(TargetType.NetHelp);
+			string name = target.Name;
+			_project.CloseConnection();
+			int exitCode;
+			string log = RunEngine(out exitCode, "-build", _fileName, name, "-p");
+			Assert.Equal(1, exitCode);
+			Assert.Contains("D2H:log error document:Documents/Manual.doc\nD2H:log error message:error:", log);
+			Assert.EndsWith("D2H:failed\n", log);
+			_project.LoadChanges();
+			D2HTarget built = _project.Targets.FindByName(name);
+			D2HError error = Assert.Single(new D2HErrorCollection(built), e => e.Type != ErrorType.BrokenLink);
+			Assert.Equal(ErrorType.Error, error.Type);
+			Assert.Equal("Manual.doc", Path.GetFileName(error.Document.FileName));
+			// the target stays to be built
+			Assert.True(built.Dirty);
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace C1.D2H
 
 		internal static string ConvertWexTechToD2H(object d2h)
 		{
-			Type t = Type.GetTypeFromProgID(C1.D2HGlobals.ProgIDs.D2HConverter);
+			Type t = C1.Util.ComActivation.GetTypeFromProgID(C1.D2HGlobals.ProgIDs.D2HConverter);
 			object conv = Activator.CreateInstance(t);
 			// The project property is set to false before Run is invoked.
 			t.InvokeMember("ShowProject", BindingFlags.SetProperty, null, conv, new object[] {false});
