@@ -81,6 +81,8 @@ namespace DocToHelp.Engine
 			string secondaryWindows = string.Empty;
 			netHelp.BuildSearchConfig("Document", ref secondaryWindows);
 			netHelp.Build();
+			// the topics that open in a window of their own, beside the windows
+			File.AppendAllText(System.IO.Path.Combine(folder, "windows.js"), "var _d2hSecondaryWindowsByTopics = new Array();\r\n" + secondaryWindows);
 			string defaultTopic = netHelp.GetDefaultTopicURL();
 			if (defaultTopic.Length == 0 && pages.Count > 0)
 				defaultTopic = pages[0].Url;
