@@ -34,7 +34,9 @@ namespace Microsoft.Ddue.Tools
 				BuildAssembler assembler = new BuildAssembler();
 				XPathDocument config = new XPathDocument(configFile);
 				foreach (XPathNavigator component in config.CreateNavigator().Select("//components/component[@assembly]"))
-					assembler.LoadComponent(component);
+					// The tools' own components (BuildComponents.dll, SyntaxComponents.dll) aren't here.
+					if (File.Exists(Environment.ExpandEnvironmentVariables(component.GetAttribute("assembly", string.Empty))))
+						assembler.LoadComponent(component);
 
 				XmlDocument reflection = new XmlDocument();
 				if (File.Exists("reflection.xml"))

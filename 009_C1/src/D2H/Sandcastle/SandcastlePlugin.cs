@@ -419,6 +419,13 @@ namespace C1.D2H.Sandcastle
 			psi.RedirectStandardError = true;
 			psi.RedirectStandardOutput = true;
 			psi.UseShellExecute = false;
+			// Windows starts a batch file through its command interpreter by itself; elsewhere the interpreter beside
+			// this assembly is named.
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				psi.Arguments = "/c \"" + filename + "\"";
+				psi.FileName = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "cmd.exe");
+			}
 
 			Process p = new Process();
 			p.StartInfo = psi;
