@@ -61,6 +61,9 @@ namespace DocToHelp.Engine
 						case Document.XHtml:
 							ReadPages(document, pages);
 							break;
+						case Document.Pluggable:
+							ReadPluggablePages(document, pages);
+							break;
 						case Document.Doc:
 						case Document.Rtf:
 						case Document.DocX:
@@ -258,6 +261,7 @@ namespace DocToHelp.Engine
 			}
 			foreach (Page page in pages)
 			{
+				HostPage(page);
 				StringBuilder content = new StringBuilder();
 				foreach (HtmlNode node in page.Nodes)
 				{

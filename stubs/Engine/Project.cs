@@ -35,9 +35,17 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// The project's folder.
+		/// The project file's full path (its callers take the folder from it).
 		/// </summary>
 		public string Path
+		{
+			get { return _fileName; }
+		}
+
+		/// <summary>
+		/// The project's folder.
+		/// </summary>
+		internal string Folder
 		{
 			get { return System.IO.Path.GetDirectoryName(_fileName); }
 		}

@@ -94,7 +94,7 @@ namespace DocToHelp.Engine
 		/// </summary>
 		public string OutputDir
 		{
-			get { return Path.Combine(_project.Path, Project.Text(_row["dir"])); }
+			get { return Path.Combine(_project.Folder, Project.Text(_row["dir"])); }
 		}
 
 		/// <summary>
@@ -136,11 +136,12 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// A setting of the target (an extender value): its number for numeric types, else its text; null when not set.
+		/// A setting of the target (an extender value, its name in any case as Jet compares): its number for numeric types,
+		/// else its text; null when not set.
 		/// </summary>
 		public object Properties(string name, short varType)
 		{
-			DataTable rows = _project.Query("SELECT [value], [number] FROM [extender] WHERE [table]='targets' AND [id]=? AND [name]=? AND [target]=0", ID, name);
+			DataTable rows = _project.Query("SELECT [value], [number] FROM [extender] WHERE [table]='targets' AND [id]=? AND lower([name])=lower(?) AND [target]=0", ID, name);
 			if (rows.Rows.Count == 0)
 				return null;
 			DataRow row = rows.Rows[0];

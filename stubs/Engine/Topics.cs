@@ -27,7 +27,7 @@ namespace DocToHelp.Engine
 		public Document Item(string name)
 		{
 			foreach (Document document in this)
-				if (string.Compare(document.Name, name, true) == 0 || string.Compare(document.Path, Path.GetFullPath(Path.Combine(_project.Path, name)), true) == 0)
+				if (string.Compare(document.Name, name, true) == 0 || string.Compare(document.Path, Path.GetFullPath(Path.Combine(_project.Folder, name)), true) == 0)
 					return document;
 			return null;
 		}
@@ -79,7 +79,7 @@ namespace DocToHelp.Engine
 		/// </summary>
 		public string Path
 		{
-			get { return System.IO.Path.GetFullPath(System.IO.Path.Combine(_project.Path, Name.Replace('\\', System.IO.Path.DirectorySeparatorChar))); }
+			get { return System.IO.Path.GetFullPath(System.IO.Path.Combine(_project.Folder, Name.Replace('\\', System.IO.Path.DirectorySeparatorChar))); }
 		}
 
 		public int Type

@@ -1,25 +1,33 @@
+extern alias main;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Xml;
 using C1.D2H.Scripts;
 using C1.D2H.XmlSource;
 using C1.D2H.XmlSource.Import.Xml;
 using Mono.Data.Sqlite;
 using Xunit;
+using CSSType = main::DocToHelpUI.CSSType;
+using D2HProject = main::DocToHelpUI.D2HProject;
+using D2HTarget = main::DocToHelpUI.D2HTarget;
+using ScriptType = main::DocToHelpUI.ScriptType;
+using StyleType = main::DocToHelpUI.StyleType;
+using TargetType = main::DocToHelpUI.TargetType;
 
 namespace D2H.Tests
 {
 	/// <summary>
-	/// The XML source plug-in (007): a plug-in document compiled and imported into the project database, the import
-	/// file's validation, and a script entry run on the active link, each as the host drives them.
+	/// The XML source plug-in (007): a plug-in document compiled and imported into the project database and the import
+	/// file's validation; in the build engine's build, a plug-in document built into its topics' pages, a script run on
+	/// the links of its style and the target's theme (006's runtime target) on the pages.
 	/// </summary>
 	public class XmlSourceTests
 	{
 		/// <summary>
-		/// A plug-in document whose compiled import document is its .xml file.
+		/// A plug-in document whose compiled import document is its .xml file; building it copies the topics' content
+		/// files beside it into its folder of the output.
 		/// </summary>
 		public class TestDocument : PluggableDocument
 		{
@@ -28,7 +36,12 @@ namespace D2H.Tests
 			public override bool IsModifiedByTarget { get { return false; } }
 			public override void Properties() { }
 			public override void Generate() { }
-			public override bool Build(bool rebuild, TopicModifyArg[] modifyArgs) { return true; }
+			public override bool Build(bool rebuild, TopicModifyArg[] modifyArgs)
+			{
+				foreach (string file in Directory.GetFiles(Path.GetDirectoryName(XmlFilePath), "*.htm"))
+					File.Copy(file, Path.Combine(WorkerDirectory, Path.GetFileName(file)), true);
+				return true;
+			}
 			public override string[] GetStyleNames() { return new string[0]; }
 			public override ScriptInfo[] GetScripts() { return new ScriptInfo[0]; }
 
@@ -42,7 +55,7 @@ namespace D2H.Tests
 		}
 
 		/// <summary>
-		/// A script that marks the active link with its own name.
+		/// A script that marks the active link with its own name and sends it to the topic tagged "usage".
 		/// </summary>
 		public class LinkScript : BaseScript
 		{
@@ -54,32 +67,7 @@ namespace D2H.Tests
 			{
 				DocToHelp.Link link = Project.ActiveLink;
 				link.Text = "[" + Name + "] " + link.Text;
-			}
-		}
-
-		/// <summary>
-		/// The host's COM objects (the engine hands them in): properties and methods answered from a table.
-		/// </summary>
-		private class HostObject : RealProxy
-		{
-			public readonly Dictionary<string, object> Members = new Dictionary<string, object>();
-
-			public HostObject(Type type) : base(type) { }
-
-			public override IMessage Invoke(IMessage msg)
-			{
-				IMethodCallMessage call = (IMethodCallMessage)msg;
-				object result = null;
-				if (call.MethodName.StartsWith("set_"))
-					Members[call.MethodName.Substring(4)] = call.InArgs[0];
-				else
-				{
-					object value;
-					Members.TryGetValue(call.MethodName.StartsWith("get_") ? call.MethodName.Substring(4) : call.MethodName, out value);
-					Func<object[], object> method = value as Func<object[], object>;
-					result = method != null ? method(call.InArgs) : value;
-				}
-				return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+				link.Tag = "usage";
 			}
 		}
 
@@ -231,41 +219,92 @@ namespace D2H.Tests
 			Assert.NotEqual("a", ((XmlElement)doc.SelectNodes("//topic")[1]).GetAttribute("xmlid"));
 		}
 
-		[Fact]
-		public void ScriptEntryRunsOnActiveLinkOfItsStyle()
+		/// <summary>
+		/// A project the main program's classes make, holding the plug-in document guide of the test plug-in (installed
+		/// beside the engine): two topics and their content files, the first one's body given; built by the engine
+		/// into its NetHelp target. The target's output folder.
+		/// </summary>
+		private static string BuildGuide(string dir, string introBody, Action<D2HProject, D2HTarget> setup)
 		{
-			string scriptFolder = Path.Combine(C1.D2HGlobals.Installation.Path, "Scripts", "TestLinks");
-			WriteManifest(scriptFolder, "script", typeof(LinkScript).FullName);
+			string bin = Path.GetDirectoryName(typeof(XmlSourceTests).Assembly.Location);
+			WriteManifest(Path.Combine(bin, "Plugins", "XmlTest"), "plugin", typeof(TestDocument).FullName);
+			WriteManifest(Path.Combine(bin, "Scripts", "TestLinks"), "script", typeof(LinkScript).FullName);
+			string docs = Path.Combine(dir, "XMLDocuments");
+			Directory.CreateDirectory(docs);
+			File.WriteAllText(Path.Combine(docs, "guide.xmlprop"), "<properties/>");
+			File.WriteAllText(Path.Combine(docs, "guide.xml"), "<doc><topics><topic xmlid='intro' title='Introduction' contentfile='intro.htm'>" +
+				"<topic xmlid='usage' title='Usage' contentfile='usage.htm'/></topic></topics></doc>");
+			File.WriteAllText(Path.Combine(docs, "intro.htm"), "<html><body>" + introBody + "</body></html>");
+			File.WriteAllText(Path.Combine(docs, "usage.htm"), "<html><body><p>Run it.</p></body></html>");
 
-			HostObject style = new HostObject(typeof(DocToHelp.Style));
-			style.Members["ID"] = 7;
-			style.Members["Name"] = "ApiLink";
-			HostObject styles = new HostObject(typeof(DocToHelp.Styles));
-			styles.Members["Item"] = (Func<object[], object>)(args => (string)args[0] == "ApiLink" ? style.GetTransparentProxy() : null);
-			HostObject link = new HostObject(typeof(DocToHelp.Link));
-			link.Members["Text"] = "String.Format";
-			link.Members["Style"] = style.GetTransparentProxy();
-			HostObject project = new HostObject(typeof(DocToHelp.Project));
-			project.Members["Styles"] = (Func<object[], object>)(args => styles.GetTransparentProxy());
-			project.Members["ActiveLink"] = (Func<object[], object>)(args => link.GetTransparentProxy());
+			string fileName = Path.Combine(dir, "Guide.d2h");
+			D2HProject project = new D2HProject();
+			Assert.Equal(1, project.CreateProjectDatabase(fileName, CSSType.Max));
+			project.Open(fileName);
+			project.Documents.Add(Path.Combine(docs, "guide.xmlprop"), false, 1, null, null).Plugin = "xmltest";
+			D2HTarget target = project.Targets.FindTargetByType(TargetType.NetHelp);
+			setup(project, target);
+			project.SaveChanges(false);
+			string name = target.Name, output = Path.GetDirectoryName(target.FileName);
+			project.Close();
+			project.Dispose();
+			int exitCode;
+			string log = EngineTests.RunEngine(out exitCode, "-build", fileName, name, "-p");
+			Directory.Delete(Path.Combine(bin, "Plugins", "XmlTest"), true);
+			Directory.Delete(Path.Combine(bin, "Scripts", "TestLinks"), true);
+			Assert.True(exitCode == 0, log);
+			return output;
+		}
 
-			C1.D2H.Scripts.TrueHelpInterfaces interfaces = new C1.D2H.Scripts.TrueHelpInterfaces();
-			interfaces.AddScriptMethod = delegate { return 5; };
-			interfaces.CreateStylesMethod = delegate { };
-			interfaces.GetStyleNamesMethod = delegate(IntPtr doc, int id) { return id == 5 ? new string[] { "ApiLink" } : null; };
-			ScriptsManager manager = new ScriptsManager(interfaces);
-			manager.LoadSriptTypes();
-			Directory.Delete(scriptFolder, true);
-			manager.SetProject(project.GetTransparentProxy());
-			manager.AddScriptEntry(5, "Links", "testlinks");
+		private static string Intro(string output)
+		{
+			return File.ReadAllText(Path.Combine(output, "Introduction.htm"));
+		}
 
-			manager.ProcessActiveLink();
-			Assert.Equal("[Links] String.Format", link.Members["Text"]);
+		[Fact]
+		public void PluginDocumentBuildsIntoItsTopics()
+		{
+			string dir = NewFolder();
+			string output = BuildGuide(dir, "<p>Welcome. See <a href=\"usage.htm\">usage</a>.</p>", delegate { });
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(dir, "Guide.d2h")))
+			{
+				connection.Open();
+				Assert.Equal(new[] { "Introduction|intro|Introduction.htm", "Usage|usage|Usage.htm" },
+					Query(connection, "SELECT [title], [xmlid], [url] FROM [topics] ORDER BY [order]"));
+			}
+			// the page holds its topic's content, its link to the other topic going to that topic's page
+			Assert.Contains("<a href=\"Usage.htm\">usage</a>", File.ReadAllText(Path.Combine(output, "Introduction.htm")));
+			Assert.Contains("Run it.", File.ReadAllText(Path.Combine(output, "Usage.htm")));
+			Directory.Delete(dir, true);
+		}
 
-			// A link of a style no script owns is left alone.
-			style.Members["ID"] = 8;
-			manager.ProcessActiveLink();
-			Assert.Equal("[Links] String.Format", link.Members["Text"]);
+		[Fact]
+		public void ScriptChangesLinksOfItsStyleInBuiltTopic()
+		{
+			string dir = NewFolder();
+			string page = Intro(BuildGuide(dir, "<p><span class=\"ApiLink\">String.Format</span> <span class=\"Other\">Keep</span></p>",
+				delegate(D2HProject project, D2HTarget target)
+				{
+					main::DocToHelpUI.D2HScript script = project.Scripts.Add("Links");
+					script.Type = ScriptType.Assembly;
+					script.Folder = "testlinks";
+					project.Styles.Add("ApiLink", StyleType.Character).Script = script;
+				}));
+			Assert.Contains("<a href=\"Usage.htm\">[Links] String.Format</a>", page);
+			// a link of a style no script owns is left alone
+			Assert.Contains("<span class=\"Other\">Keep</span>", page);
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void BuiltPagesCarryTargetThemeProperties()
+		{
+			string dir = NewFolder();
+			string page = Intro(BuildGuide(dir, "<p>See <a href=\"usage.htm\">usage</a>.</p>",
+				delegate(D2HProject project, D2HTarget target) { target.Theme.Value = "Default"; }));
+			// the shipped NetHelp theme's title of jump links
+			Assert.Contains("<a href=\"Usage.htm\" title=\"Jump\">usage</a>", page);
+			Directory.Delete(dir, true);
 		}
 	}
 }

@@ -891,7 +891,7 @@ namespace C1.D2H.XmlSource
 		/// </summary>
 		public string GetDocumentNameByPath(string fullFilePath)
 		{
-			return Utils.IO.GetRelativePath(Path.ChangeExtension(fullFilePath, ""), Context.ProjectFolder);
+			return Utils.IO.GetRelativePath(Path.ChangeExtension(fullFilePath, null), Context.ProjectFolder);
         }
     }
 }

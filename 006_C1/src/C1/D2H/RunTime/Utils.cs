@@ -26,7 +26,8 @@ namespace C1.D2H.RunTime
         public static int ReleaseCom(object obj, bool fully)
         {
             int iRC = 0;
-            if (obj != null)
+            // An object that is not a COM object (a managed host's) holds no reference count to release.
+            if (obj != null && Marshal.IsComObject(obj))
             {
                 do
                 {
