@@ -2,7 +2,7 @@
 // with the plug-in types installed under <installation>/Plugins, such as 009's API reference): in a build each plug-in
 // document of the project is generated when its XML file is not there yet, compiled (its topics, keywords and groups
 // imported into the project database) and built (its topic files written under the target's output folder); each of
-// its topics becomes a page of the build, made from its content file. Also the object-model members the plug-ins read.
+// its topics becomes a page of the build named as its content file and made from it. Also the object-model members the plug-ins read.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -46,7 +46,14 @@ namespace DocToHelp.Engine
 				PluggableDocument plugin = _plugins.GetDocumentById(document.ID);
 				if (!File.Exists(plugin.XmlFilePath))
 					_plugins.Generate(plugin);
-				if (!_plugins.Compile(plugin) || !_plugins.Build(plugin, true))
+				bool built = _plugins.Compile(plugin);
+				// a topic's page is named as its content file (the plug-in's build finds its topics' files by their URLs)
+				foreach (DataRow row in Query("SELECT [id], [title], [contentfile] FROM [topics] WHERE [file]=? AND ([url] IS NULL OR [url]='')", document.ID).Rows)
+				{
+					string content = Text(row["contentfile"]).Replace('\\', '/');
+					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", UniqueUrl(content.Length > 0 ? System.IO.Path.GetFileNameWithoutExtension(content) : Text(row["title"]), pages), Int(row["id"]));
+				}
+				if (!built || !_plugins.Build(plugin, true))
 				{
 					Report(Error, "The plug-in document is not built.", document, null);
 					return;
@@ -62,9 +69,7 @@ namespace DocToHelp.Engine
 				Page page = new Page();
 				page.Topic = topic;
 				page.Document = document;
-				page.Url = topic.URL.Length > 0 ? topic.URL : UniqueUrl(topic.Title, pages);
-				if (topic.URL.Length == 0)
-					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", page.Url, topic.ID);
+				page.Url = topic.URL;
 				string content = System.IO.Path.Combine(Target.OutputDir, Text(Row("topics", topic.ID)["contentfile"]).Replace('\\', '/'));
 				if (File.Exists(content))
 				{

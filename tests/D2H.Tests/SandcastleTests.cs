@@ -1,24 +1,28 @@
+extern alias main;
+
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Xml;
 using C1.D2H.Sandcastle;
 using C1.D2H.Sandcastle.Generation;
 using C1.D2H.Sandcastle.Xml.Transforms;
-using C1.D2H.XmlSource;
 using Microsoft.CSharp;
 using Mono.Data.Sqlite;
 using Xunit;
+using CSSType = main::DocToHelpUI.CSSType;
+using D2HProject = main::DocToHelpUI.D2HProject;
+using D2HTarget = main::DocToHelpUI.D2HTarget;
+using TargetType = main::DocToHelpUI.TargetType;
 
 namespace D2H.Tests
 {
 	/// <summary>
-	/// The API-reference plug-in (009) on an assembly the test builds: loaded as the program loads plug-in documents,
-	/// its reflection data filtered by visibility and its table of contents imported as topics into the project
-	/// database. The documentation tools are the stand-ins of stubs/Sandcastle, found under DXROOT; the steps of the
-	/// plug-in's command scripts (.bat, which this host can't start) are run here with the same tools and arguments.
+	/// The API-reference plug-in (009) on an assembly the test builds, in the build engine's build of a project the
+	/// main program's classes make: the plug-in installed with the program generates the reflection data, filters it by
+	/// visibility, imports its table of contents as topics into the project database and writes their pages. The
+	/// documentation tools are the stand-ins of stubs/Sandcastle, found under DXROOT; the plug-in's command scripts run
+	/// through the command interpreter stand-in (stubs/Cmd).
 	/// </summary>
 	public class SandcastleTests : IDisposable
 	{
@@ -39,7 +43,6 @@ namespace D2H.Tests
 		private readonly string _dir = Path.Combine(Path.GetTempPath(), "d2h-sandcastle-" + Guid.NewGuid().ToString("N"));
 		private readonly string _tools;
 		private readonly string _transforms;
-		private readonly string _pluginFolder = Path.Combine(C1.D2HGlobals.Installation.Path, "Plugins", "SandcastleTest");
 
 		public SandcastleTests()
 		{
@@ -54,24 +57,16 @@ namespace D2H.Tests
 			Directory.CreateDirectory(_transforms);
 			foreach (string file in Directory.GetFiles(Path.Combine(bin, "Sandcastle", "ProductionTransforms")))
 				File.Copy(file, Path.Combine(_transforms, Path.GetFileName(file)));
+			string presentation = Path.Combine(dxroot, "Presentation", "vs2005");
+			Directory.CreateDirectory(presentation);
+			File.Copy(Path.Combine(bin, "Sandcastle", "Presentation", "vs2005", "copyOutput.bat"), Path.Combine(presentation, "copyOutput.bat"));
 			Environment.SetEnvironmentVariable("DXROOT", dxroot);
 
-			Directory.CreateDirectory(_pluginFolder);
-			File.WriteAllText(Path.Combine(_pluginFolder, "manifest.info"),
-				"<plugin><description>API reference</description><descriptor><assembly>" + typeof(SandcastlePlugin).Assembly.Location +
-				"</assembly><type>" + typeof(SandcastlePlugin).FullName + "</type></descriptor></plugin>");
 		}
 
 		public void Dispose()
 		{
-			Directory.Delete(_pluginFolder, true);
 			Directory.Delete(_dir, true);
-		}
-
-		private static void Execute(SqliteConnection connection, string sql)
-		{
-			using (SqliteCommand command = new SqliteCommand(sql, connection))
-				command.ExecuteNonQuery();
 		}
 
 		private static List<string> Query(string project, string sql)
@@ -89,71 +84,38 @@ namespace D2H.Tests
 		}
 
 		/// <summary>
-		/// A new project database (the schema script shipped with the program) with one plug-in document, "api".
+		/// The project Project.d2h, made by the main program's classes, with the API-reference document api on the
+		/// given assembly (types of the given visibility), built by the engine into its NetHelp target: the engine's
+		/// output. The target's output folder and the engine's exit code.
 		/// </summary>
-		private string CreateProject(out int fileId)
+		private string Build(string assembly, VisibilityFlags types, out string output, out int exitCode)
 		{
-			string file = Path.Combine(_dir, "Project.d2h");
-			string schema = Path.Combine(Path.GetDirectoryName(typeof(SandcastleTests).Assembly.Location), "Schema", "D2HProject.sql");
-			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
-			{
-				connection.Open();
-				foreach (string statement in File.ReadAllText(schema).Split(';'))
-				{
-					string sql = string.Join("\n", Array.FindAll(statement.Split('\n'), l => !l.TrimStart().StartsWith("--")));
-					if (sql.Trim().Length > 0)
-						Execute(connection, sql);
-				}
-				Execute(connection, "INSERT INTO [styles] ([name], [level]) VALUES ('Heading 1', 1)");
-				Execute(connection, "INSERT INTO [files] ([name], [type], [plugin]) VALUES ('api', 9, 'sandcastletest')");
-			}
-			fileId = Convert.ToInt32(Query(file, "SELECT [id] FROM [files]")[0]);
-			return file;
-		}
-
-		/// <summary>
-		/// The plug-in document "api" of a new project, made by the program's plug-in manager from the manifest, with
-		/// the given assembly and type visibility in its properties.
-		/// </summary>
-		private SandcastlePlugin OpenDocument(PluggableDocuments documents, string assembly, VisibilityFlags types, out string project, out int fileId)
-		{
-			project = CreateProject(out fileId);
 			SandcastleProperties properties = new SandcastleProperties();
 			AssemblyEntry entry = AssemblyEntry.GetFromFile(assembly);
 			entry.CommentFile = Path.ChangeExtension(assembly, ".xml");
 			properties.Assemblies = new[] { entry };
 			properties.VisibilityTypes = types;
+			// the outside components it can add to the tools' build (code blocks, post-transform) are not here
+			ExternalComponentsConfig components = properties.ExternalComponentsConfig;
+			components.Enabled = false;
+			properties.ExternalComponentsConfig = components;
 			properties.Save(Path.Combine(_dir, "api.xmlprop"), _dir);
 
-			documents.LoadPlugins();
-			documents.OnProjectChanged(project, string.Empty, Path.Combine(_dir, "Output"), Path.Combine(_dir, "Temp"));
-			documents.AddDocument("api", fileId, "sandcastletest");
-			return (SandcastlePlugin)documents.GetDocumentById(fileId);
-		}
-
-		private static PluggableDocuments CreatePluggableDocuments()
-		{
-			C1.D2H.XmlSource.TrueHelpInterfaces interfaces = new C1.D2H.XmlSource.TrueHelpInterfaces();
-			interfaces.AddScriptMethod = delegate { };
-			interfaces.GetScriptsMethod = delegate { return new ScriptInfo[0]; };
-			interfaces.CreateStylesMethod = delegate { };
-			return new PluggableDocuments(interfaces);
-		}
-
-		/// <summary>
-		/// Runs a documentation tool the way the plug-in's scripts do, in the given folder.
-		/// </summary>
-		private void RunTool(string folder, string tool, string arguments)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(_tools, tool) + "\" " + arguments);
-			start.WorkingDirectory = folder;
-			start.UseShellExecute = false;
-			start.RedirectStandardOutput = true;
-			using (Process process = Process.Start(start))
-			{
-				process.StandardOutput.ReadToEnd();
-				process.WaitForExit();
-			}
+			string fileName = Path.Combine(_dir, "Project.d2h");
+			D2HProject project = new D2HProject();
+			Assert.Equal(1, project.CreateProjectDatabase(fileName, CSSType.Max));
+			project.Open(fileName);
+			project.Documents.Add(Path.Combine(_dir, "api.xmlprop"), false, 1, null, null).Plugin = "sandcastle";
+			// topic styles for the namespace, type and member levels, in the browse sequence
+			for (int level = 1; level <= 3; level++)
+				project.Styles.Add("Heading " + level, level).AutoNavigate = true;
+			D2HTarget target = project.Targets.FindTargetByType(TargetType.NetHelp);
+			project.SaveChanges(false);
+			string name = target.Name;
+			output = Path.GetDirectoryName(target.FileName);
+			project.Close();
+			project.Dispose();
+			return EngineTests.RunEngine(out exitCode, "-build", fileName, name, "-p");
 		}
 
 		private string BuildAssembly()
@@ -168,60 +130,33 @@ namespace D2H.Tests
 		}
 
 		[Fact]
-		public void PublicApiOfAssemblyBecomesTopics()
+		public void ApiReferenceDocumentBuildsTopicsOfTypesAndMembers()
 		{
-			string assembly = BuildAssembly();
-			PluggableDocuments documents = CreatePluggableDocuments();
-			string project;
-			int fileId;
+			string output;
+			int exitCode;
 			// Protected internal types asked for: the reflection holds internal types too, and the filter takes out
 			// those the settings don't show.
-			SandcastlePlugin plugin = OpenDocument(documents, assembly,
-				VisibilityFlags.Public | VisibilityFlags.Protected | VisibilityFlags.ProtectedInternal, out project, out fileId);
-			SandcastleProperties properties = plugin.PropertiesInstance;
-			Assert.Equal(assembly, properties.Assemblies[0].AssemblyFile);
-
-			// The generate script's step: the reflection data of the assemblies, internal ones included when the
-			// visibility settings ask for them, becomes the document's XML file.
-			Assert.True(VisibilityFilterManager.IncludeInternalUsing(properties.VisibilityTypes, properties.VisibilityMembers));
-			RunTool(_dir, "MRefBuilder.exe", "\"" + assembly + "\" /out:\"" + plugin.XmlFilePath + "\" /internal+");
-
-			// Compile's filter step, then the pre-build script's transforms, in the plug-in's work folder.
-			string work = plugin.TempWorkDirectory;
-			Directory.CreateDirectory(work);
-			XmlDocument reflection = new XmlDocument();
-			reflection.Load(plugin.XmlFilePath);
-			Assert.NotNull(reflection.SelectSingleNode("//api[@id='T:Shapes.Helper']"));
-			VisibilityFilterManager.CreateFilter(properties.VisibilityTypes, properties.VisibilityMembers).Apply(reflection);
-			reflection.Save(Path.Combine(work, "reflection.org"));
-			RunTool(work, "XslTransform.exe", "/xsl:\"" + Path.Combine(_transforms, "ApplyVSDocModel.xsl") + "\" reflection.org /xsl:\"" +
-				Path.Combine(_transforms, "AddFriendlyFilenames.xsl") + "\" /out:reflection.xml");
-			RunTool(work, "XslTransform.exe", "/xsl:\"" + Path.Combine(_transforms, "ReflectionToManifest.xsl") + "\" reflection.xml /out:manifest.xml");
-			RunTool(work, "XslTransform.exe", "/xsl:\"" + Path.Combine(_transforms, "createvstoc.xsl") + "\" reflection.xml /out:toc.xml");
-			// Its import file marks the tools' output as done, so Compile imports it without running the scripts.
-			File.WriteAllText(Path.Combine(work, "D2hImportFile.xml"), string.Empty);
-
-			Assert.True(documents.Compile(plugin));
+			string log = Build(BuildAssembly(), VisibilityFlags.Public | VisibilityFlags.Protected | VisibilityFlags.ProtectedInternal,
+				out output, out exitCode);
+			Assert.True(exitCode == 0, log);
+			string project = Path.Combine(_dir, "Project.d2h");
 			Assert.Equal(new[] { "M:Shapes.Widget.Resize(System.Int32)", "N:Shapes", "P:Shapes.Widget.Size", "T:Shapes.Widget" },
 				Query(project, "SELECT [xmlid] FROM [topics] WHERE [xmlid] NOT LIKE 'M:%#ctor' ORDER BY [xmlid]"));
-			// A topic's content is the page the build makes under the document's output folder.
-			Assert.EndsWith(Path.Combine("html", "T_Shapes_Widget.htm"),
-				Query(project, "SELECT [contentfile] FROM [topics] WHERE [xmlid] = 'T:Shapes.Widget'")[0]);
+			// a topic's page holds the reference page the plug-in made: the api's summary from the comments
+			string url = Query(project, "SELECT [url] FROM [topics] WHERE [xmlid] = 'M:Shapes.Widget.Resize(System.Int32)'")[0];
+			Assert.Contains("Resizes the widget.", File.ReadAllText(Path.Combine(output, url)));
 		}
 
 		[Fact]
 		public void MissingAssemblyGivesNoTopics()
 		{
-			PluggableDocuments documents = CreatePluggableDocuments();
-			string project;
-			int fileId;
-			string assembly = Path.Combine(_dir, "Missing.dll");
-			SandcastlePlugin plugin = OpenDocument(documents, assembly, VisibilityFlags.Public | VisibilityFlags.Protected, out project, out fileId);
-
-			// The generate script's step finds no assembly and makes no XML file, so Compile stops.
-			RunTool(_dir, "MRefBuilder.exe", "\"" + assembly + "\" /out:\"" + plugin.XmlFilePath + "\"");
-			Assert.False(documents.Compile(plugin));
-			Assert.Empty(Query(project, "SELECT [id] FROM [topics]"));
+			string output;
+			int exitCode;
+			string log = Build(Path.Combine(_dir, "Missing.dll"), VisibilityFlags.Public, out output, out exitCode);
+			// the generate step finds no assembly and makes no XML file: the document is not built
+			Assert.Equal(1, exitCode);
+			Assert.Contains("D2H:log error document:api.xmlprop", log);
+			Assert.Empty(Query(Path.Combine(_dir, "Project.d2h"), "SELECT [id] FROM [topics]"));
 		}
 	}
 }

@@ -258,7 +258,7 @@ namespace D2H.Tests
 
 		private static string Intro(string output)
 		{
-			return File.ReadAllText(Path.Combine(output, "Introduction.htm"));
+			return File.ReadAllText(Path.Combine(output, "intro.htm"));
 		}
 
 		[Fact]
@@ -269,12 +269,12 @@ namespace D2H.Tests
 			using (SqliteConnection connection = new SqliteConnection("Data Source=" + Path.Combine(dir, "Guide.d2h")))
 			{
 				connection.Open();
-				Assert.Equal(new[] { "Introduction|intro|Introduction.htm", "Usage|usage|Usage.htm" },
+				Assert.Equal(new[] { "Introduction|intro|intro.htm", "Usage|usage|usage.htm" },
 					Query(connection, "SELECT [title], [xmlid], [url] FROM [topics] ORDER BY [order]"));
 			}
-			// the page holds its topic's content, its link to the other topic going to that topic's page
-			Assert.Contains("<a href=\"Usage.htm\">usage</a>", File.ReadAllText(Path.Combine(output, "Introduction.htm")));
-			Assert.Contains("Run it.", File.ReadAllText(Path.Combine(output, "Usage.htm")));
+			// each page, named as its topic's content file, holds that file's content
+			Assert.Contains("Welcome. See <a href=\"usage.htm\">usage</a>.", Intro(output));
+			Assert.Contains("Run it.", File.ReadAllText(Path.Combine(output, "usage.htm")));
 			Directory.Delete(dir, true);
 		}
 
@@ -290,7 +290,7 @@ namespace D2H.Tests
 					script.Folder = "testlinks";
 					project.Styles.Add("ApiLink", StyleType.Character).Script = script;
 				}));
-			Assert.Contains("<a href=\"Usage.htm\">[Links] String.Format</a>", page);
+			Assert.Contains("<a href=\"usage.htm\">[Links] String.Format</a>", page);
 			// a link of a style no script owns is left alone
 			Assert.Contains("<span class=\"Other\">Keep</span>", page);
 			Directory.Delete(dir, true);
@@ -303,7 +303,7 @@ namespace D2H.Tests
 			string page = Intro(BuildGuide(dir, "<p>See <a href=\"usage.htm\">usage</a>.</p>",
 				delegate(D2HProject project, D2HTarget target) { target.Theme.Value = "Default"; }));
 			// the shipped NetHelp theme's title of jump links
-			Assert.Contains("<a href=\"Usage.htm\" title=\"Jump\">usage</a>", page);
+			Assert.Contains("<a href=\"usage.htm\" title=\"Jump\">usage</a>", page);
 			Directory.Delete(dir, true);
 		}
 	}
