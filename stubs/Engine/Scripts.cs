@@ -39,7 +39,7 @@ namespace DocToHelp.Engine
 				interfaces.CreateStylesMethod = delegate(IntPtr doc, int id, string[] names)
 				{
 					foreach (string name in names)
-						Execute("INSERT INTO [styles] ([name], [level], [behavior], [script]) VALUES (?, -1, 1, ?)", name, id);
+						Execute("INSERT INTO [styles] ([name], [level], [behavior], [script]) VALUES (?, -1, 3, ?)", name, id);
 				};
 				interfaces.GetStyleNamesMethod = delegate(IntPtr doc, int id)
 				{

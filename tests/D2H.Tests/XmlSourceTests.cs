@@ -219,6 +219,30 @@ namespace D2H.Tests
 			Assert.NotEqual("a", ((XmlElement)doc.SelectNodes("//topic")[1]).GetAttribute("xmlid"));
 		}
 
+		[Fact]
+		public void MainProgramOpensProjectsPluginDocument()
+		{
+			string dir = NewFolder();
+			string pluginFolder = Path.Combine(C1.D2HGlobals.Installation.Path, "Plugins", "XmlTest");
+			WriteManifest(pluginFolder, "plugin", typeof(TestDocument).FullName);
+			Directory.CreateDirectory(Path.Combine(dir, "XMLDocuments"));
+			File.WriteAllText(Path.Combine(dir, "XMLDocuments", "guide.xmlprop"), "<properties/>");
+			D2HProject project = new D2HProject();
+			project.CreateProjectDatabase(Path.Combine(dir, "Guide.d2h"), CSSType.Max);
+			project.Open(Path.Combine(dir, "Guide.d2h"));
+			main::DocToHelpUI.D2HDocument document = project.Documents.Add(Path.Combine(dir, "XMLDocuments", "guide.xmlprop"), false, 1, null, null);
+			document.Plugin = "xmltest";
+			project.SaveChanges(false);
+
+			// the project's plug-in documents are handed to the plug-in by their names without extension
+			main::DocToHelpUI.D2HPlugins plugins = new main::DocToHelpUI.D2HPlugins(IntPtr.Zero);
+			plugins.Project = project;
+			Assert.True(plugins.IsValidDocument(document));
+			project.Close();
+			Directory.Delete(pluginFolder, true);
+			Directory.Delete(dir, true);
+		}
+
 		/// <summary>
 		/// A project the main program's classes make, holding the plug-in document guide of the test plug-in (installed
 		/// beside the engine): two topics and their content files, the first one's body given; built by the engine

@@ -380,7 +380,8 @@ namespace DocToHelpUI
             {
                 try
                 {
-                    manager.AddDocument(doc.Name, doc.ID, doc.Plugin);
+                    // the plug-in names a document by its path without the extension
+                    manager.AddDocument(manager.GetDocumentNameByPath(doc.FileName), doc.ID, doc.Plugin);
                 }
                 catch (Exception e)
                 {
@@ -561,7 +562,7 @@ namespace DocToHelpUI
             {
                 // All plugin registrations must succeed before any document is handed to the team
                 // manager.
-                if (!PluginsGuiManager.AddDocument(doc.Name, doc.ID, plugin))
+                if (!PluginsGuiManager.AddDocument(PluginsGuiManager.PluggableDocuments.GetDocumentNameByPath(doc.FileName), doc.ID, plugin))
                     return false;
             }
             foreach (D2HDocument doc in docs)
