@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
 using Xunit;
 using CSSType = main::DocToHelpUI.CSSType;
@@ -28,6 +30,25 @@ namespace D2H.Tests
 		public void Dispose()
 		{
 			Directory.Delete(_dir, true);
+		}
+
+		/// <summary>
+		/// The engine's objects as the search indexer sees them: properties and methods answered from a table.
+		/// </summary>
+		class HostObject : RealProxy
+		{
+			public readonly Dictionary<string, object> Members = new Dictionary<string, object>();
+
+			public HostObject(Type type) : base(type) { }
+
+			public override IMessage Invoke(IMessage msg)
+			{
+				IMethodCallMessage call = (IMethodCallMessage)msg;
+				object value;
+				Members.TryGetValue(call.MethodName.StartsWith("get_") ? call.MethodName.Substring(4) : call.MethodName, out value);
+				Func<object[], object> method = value as Func<object[], object>;
+				return new ReturnMessage(method != null ? method(call.InArgs) : value, null, 0, call.LogicalCallContext, call);
+			}
 		}
 
 		D2HTopic AddTopic(D2HProject project, string name, string title, string body)
@@ -128,10 +149,10 @@ namespace D2H.Tests
 			File.WriteAllText(Path.Combine(_dir, "a.htm"), "<html><head><title>Alpha</title></head><body><p>Gadget text.</p></body></html>");
 			File.WriteAllText(Path.Combine(_dir, "search.cnfg"), "topic=missing.htm\r\ntopic=a.htm\r\n");
 			List<object[]> logged = new List<object[]>();
-			XmlSourceTests.HostObject target = new XmlSourceTests.HostObject(typeof(DocToHelp.HelpTarget));
+			HostObject target = new HostObject(typeof(DocToHelp.HelpTarget));
 			target.Members["Properties"] = (Func<object[], object>)(args => (short)0);
 			target.Members["CodePage"] = 65001;
-			XmlSourceTests.HostObject project = new XmlSourceTests.HostObject(typeof(DocToHelp.Project));
+			HostObject project = new HostObject(typeof(DocToHelp.Project));
 			project.Members["Target"] = target.GetTransparentProxy();
 			project.Members["LogError"] = (Func<object[], object>)(args => { logged.Add(args); return null; });
 			C1.D2H.RunTime.NetHelp netHelp = new C1.D2H.RunTime.NetHelp();
