@@ -100,31 +100,12 @@ namespace DocToHelp.Engine
 			}
 		}
 
-		/// <summary>
-		/// The folder of the target's intermediate files.
-		/// </summary>
-		public string TempPath
-		{
-			get { return Path.Combine(Path.Combine(Path.GetTempPath(), "C1D2HE"), _project.Name + "-" + ID); }
-		}
-
 		public int CodePage
 		{
 			get
 			{
 				int codePage = Project.Int(Properties("CodePage", 3));
 				return codePage > 0 ? codePage : 1252;
-			}
-		}
-
-		public Theme Theme
-		{
-			get
-			{
-				string name = Project.Text(Properties("Theme", 8));
-				if (name.Length == 0 || name.StartsWith("("))
-					name = "Default";
-				return new Theme(this, Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Themes"), "NetHelp"), name));
 			}
 		}
 	}
@@ -337,30 +318,11 @@ namespace DocToHelp.Engine
 	/// <summary>
 	/// A link in a topic: its text, its tag (a keyword link's keywords, a group link's groups, ';'-separated) and style.
 	/// </summary>
-	public partial class Link : MarshalByRefObject
+	public partial class Link
 	{
-		readonly Project _project;
-		readonly DataRow _row;
-
 		internal Link(Project project, DataRow row)
+			: this(Project.Text(row["text"]), Project.Text(row["tag"]), project.Styles.Index(Project.Int(row["style"])))
 		{
-			_project = project;
-			_row = row;
-		}
-
-		public string Text
-		{
-			get { return Project.Text(_row["text"]); }
-		}
-
-		public string Tag
-		{
-			get { return Project.Text(_row["tag"]); }
-		}
-
-		public Style Style
-		{
-			get { return _project.Styles.Index(Project.Int(_row["style"])); }
 		}
 	}
 
@@ -412,53 +374,6 @@ namespace DocToHelp.Engine
 		public string TargetWindow
 		{
 			get { return _topic == null ? string.Empty : new Topic(_project, _topic).TargetWindow; }
-		}
-	}
-
-	/// <summary>
-	/// The target's theme: the files of its folder, with the target's values put in.
-	/// </summary>
-	public partial class Theme : MarshalByRefObject
-	{
-		readonly HelpTarget _target;
-		readonly string _path;
-
-		internal Theme(HelpTarget target, string path)
-		{
-			_target = target;
-			_path = path;
-		}
-
-		public string Path
-		{
-			get { return _path; }
-		}
-
-		public string GetFile(string fileName)
-		{
-			return File.ReadAllText(System.IO.Path.Combine(_path, fileName));
-		}
-
-		/// <summary>
-		/// Puts the target's values into a page of the theme: %Title%, %BaseName%, %CharSet%.
-		/// </summary>
-		public void EvalBodyString(ref string content)
-		{
-			content = content.Replace("%Title%", _target.Project.Name).Replace("%BaseName%", _target.BaseName)
-				.Replace("%CharSet%", System.Text.Encoding.GetEncoding(_target.CodePage).WebName);
-		}
-
-		/// <summary>
-		/// The start of the contents page, up to its entries.
-		/// </summary>
-		public string TocHeader
-		{
-			get
-			{
-				string header = GetFile("toc-header.inc");
-				EvalBodyString(ref header);
-				return header;
-			}
 		}
 	}
 }

@@ -86,7 +86,7 @@ namespace DocToHelp.Engine
 	/// <summary>
 	/// A link of a topic while the scripts run on it (015 DocToHelp.Link).
 	/// </summary>
-	public class Link : MarshalByRefObject
+	public partial class Link : MarshalByRefObject
 	{
 		internal Link(string text, string tag, Style style)
 		{

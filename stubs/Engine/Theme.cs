@@ -40,14 +40,17 @@ namespace DocToHelp.Engine
 	public partial class HelpTarget
 	{
 		/// <summary>
-		/// The target's theme (its "theme" setting), null when it has none.
+		/// The target's theme (its "theme" setting; a NetHelp target without one has the default theme), null when it
+		/// has none. Themes are installed beside the engine.
 		/// </summary>
 		public Theme Theme
 		{
 			get
 			{
 				string name = Text("theme");
-				return name.Length == 0 ? null : new Theme(name, Path.Combine(Path.Combine(C1.D2HGlobals.Installation.ThemePath, ThemeFolder), name));
+				if ((name.Length == 0 || name.StartsWith("(")) && Platform == NetHelp)
+					name = "Default";
+				return name.Length == 0 ? null : new Theme(this, name, Path.Combine(Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Themes"), ThemeFolder), name));
 			}
 		}
 
@@ -72,12 +75,19 @@ namespace DocToHelp.Engine
 		}
 	}
 
-	public class Theme : MarshalByRefObject
+	/// <summary>
+	/// The target's theme: the files of its folder, with the target's values put in.
+	/// </summary>
+	public partial class Theme : MarshalByRefObject
 	{
-		internal Theme(string name, string path)
+		readonly HelpTarget _target;
+		readonly string _path;
+
+		internal Theme(HelpTarget target, string name, string path)
 		{
+			_target = target;
 			Name = name;
-			Path = path;
+			_path = path;
 		}
 
 		public string Name { get; private set; }
@@ -85,6 +95,36 @@ namespace DocToHelp.Engine
 		/// <summary>
 		/// The theme's folder.
 		/// </summary>
-		public string Path { get; private set; }
+		public string Path
+		{
+			get { return _path; }
+		}
+
+		public string GetFile(string fileName)
+		{
+			return File.ReadAllText(System.IO.Path.Combine(_path, fileName));
+		}
+
+		/// <summary>
+		/// Puts the target's values into a page of the theme: %Title%, %BaseName%, %CharSet%.
+		/// </summary>
+		public void EvalBodyString(ref string content)
+		{
+			content = content.Replace("%Title%", _target.Project.Name).Replace("%BaseName%", _target.BaseName)
+				.Replace("%CharSet%", System.Text.Encoding.GetEncoding(_target.CodePage).WebName);
+		}
+
+		/// <summary>
+		/// The start of the contents page, up to its entries.
+		/// </summary>
+		public string TocHeader
+		{
+			get
+			{
+				string header = GetFile("toc-header.inc");
+				EvalBodyString(ref header);
+				return header;
+			}
+		}
 	}
 }
