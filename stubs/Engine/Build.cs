@@ -61,6 +61,9 @@ namespace DocToHelp.Engine
 						case Document.XHtml:
 							ReadPages(document, pages);
 							break;
+						case Document.Pluggable:
+							ReadPluggablePages(document, pages);
+							break;
 						case Document.Doc:
 						case Document.Rtf:
 						case Document.DocX:
@@ -69,8 +72,10 @@ namespace DocToHelp.Engine
 							break;
 					}
 				}
+				if (target.Platform == HelpTarget.NetHelp) MarkNetHelpLinks(pages);
 				WritePages(pages);
 				WriteOutputFile(target, pages);
+				if (target.Platform == HelpTarget.NetHelp) BuildNetHelp(pages);
 				LogEndProgress();
 			}
 			catch (Exception e)
@@ -258,6 +263,7 @@ namespace DocToHelp.Engine
 			}
 			foreach (Page page in pages)
 			{
+				HostPage(page);
 				StringBuilder content = new StringBuilder();
 				foreach (HtmlNode node in page.Nodes)
 				{

@@ -8,9 +8,9 @@ namespace DocToHelp.Engine
 {
 	public partial class Project : ID2HProject
 	{
-		public string Folder
+		string ID2HProject.Folder
 		{
-			get { return Path; }
+			get { return Folder; }
 		}
 
 		/// <summary>
@@ -22,7 +22,7 @@ namespace DocToHelp.Engine
 			foreach (string name in new string[] { "HTMLSourceFolder", "XmlSourceFolder" })
 				foreach (string folder in SourceFolders(name).Split(';'))
 				{
-					string full = System.IO.Path.GetFullPath(System.IO.Path.Combine(Path, folder.Trim()));
+					string full = System.IO.Path.GetFullPath(System.IO.Path.Combine(Folder, folder.Trim()));
 					if (folder.Trim().Length > 0 && System.IO.Directory.Exists(full) && !folders.Contains(full))
 						folders.Add(full);
 				}

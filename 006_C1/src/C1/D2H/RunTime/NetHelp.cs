@@ -9,6 +9,8 @@ using C1.D2H.NetHelp.Search;
 
 namespace C1.D2H.RunTime
 {
+	using DocToHelp = global::DocToHelp;
+
 	#region ** NetHelp
 	[ComVisible(true)]
 	public class NetHelp
@@ -71,8 +73,8 @@ namespace C1.D2H.RunTime
 			{
 				ShowUnknownError(e);
 			}
-			// Runs on both success and failure, after the project files have been saved.
-			System.Runtime.InteropServices.Marshal.ReleaseThreadCache();
+			// Runs on both success and failure, after the project files have been saved (Mono keeps no such cache).
+			try { System.Runtime.InteropServices.Marshal.ReleaseThreadCache(); } catch (NotImplementedException) { }
 			return result;
 		}
 
