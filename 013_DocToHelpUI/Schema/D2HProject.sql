@@ -1,5 +1,6 @@
 -- The project database (.d2h): a new project file is created by running these statements on an empty database.
 -- Every table but properties and map has an autonumber key [id] (extender: [pkid]). Yes/No columns are BIT.
+-- Long text columns are LONGTEXT (Jet's MEMO), which keeps text as written under SQLite too (MEMO would have it read numbers).
 
 CREATE TABLE [files] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -51,7 +52,7 @@ CREATE TABLE [topics] (
 CREATE TABLE [scripts] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
 	[name] TEXT(255),
-	[script] MEMO,
+	[script] LONGTEXT,
 	[type] SMALLINT DEFAULT 0,
 	[folder] TEXT(255),
 	[private] BIT DEFAULT FALSE,
@@ -113,7 +114,7 @@ CREATE TABLE [styles] (
 	[hidden] BIT DEFAULT FALSE,
 	[behavior] SMALLINT DEFAULT 0,
 	[htmlname] TEXT(255),
-	[condition] MEMO,
+	[condition] LONGTEXT,
 	[builtin] INT,
 	[suppressemptytopics] BIT DEFAULT FALSE,
 	[wordbuiltin] INT,
@@ -230,7 +231,7 @@ CREATE TABLE [extender] (
 	[id] INT DEFAULT 0,
 	[table] TEXT(64),
 	[name] TEXT(255),
-	[value] MEMO,
+	[value] LONGTEXT,
 	[number] INT,
 	[target] INT DEFAULT 0,
 	[auto] BIT DEFAULT FALSE,
@@ -239,21 +240,21 @@ CREATE TABLE [extender] (
 
 CREATE TABLE [properties] (
 	[name] TEXT(255) NOT NULL PRIMARY KEY,
-	[value] MEMO,
+	[value] LONGTEXT,
 	[id] INT DEFAULT 0
 );
 
 CREATE TABLE [variables] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
 	[name] TEXT(255),
-	[text] MEMO,
-	[condition] MEMO,
+	[text] LONGTEXT,
+	[condition] LONGTEXT,
 	[timestamp] INT
 );
 
 CREATE TABLE [links] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
-	[text] MEMO,
+	[text] LONGTEXT,
 	[goto] INT DEFAULT 0,
 	[status] SMALLINT DEFAULT 0,
 	[autolink] TEXT(255),
@@ -278,7 +279,7 @@ CREATE TABLE [linkrefs] (
 CREATE TABLE [errors] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
 	[type] SMALLINT DEFAULT 0,
-	[message] MEMO,
+	[message] LONGTEXT,
 	[code] INT DEFAULT 0,
 	[file] INT DEFAULT 0,
 	[topic] INT DEFAULT 0,

@@ -151,7 +151,7 @@ namespace DocToHelp.Engine
 			if (type >= Error)
 				_errors++;
 			if (document != null)
-				Output("D2H:log error document:" + document.Name);
+				Output("D2H:log error document:" + document.ProjectName);
 			if (topic != null)
 				Output("D2H:log error topic:" + topic.Title);
 			Output("D2H:log error message:" + (type >= Error ? "error" : type == Warning ? "warning" : "other") + ":" + message);
@@ -282,7 +282,7 @@ namespace DocToHelp.Engine
 							string text = HtmlEntity.DeEntitize(link.InnerText).Trim();
 							Output("D2H:unresolved link text:" + text);
 							Output("D2H:unresolved link topic:" + page.Topic.Title);
-							Output("D2H:unresolved link document:" + page.Document.Name);
+							Output("D2H:unresolved link document:" + page.Document.ProjectName);
 							AddError(BrokenLink, text, page.Document, page.Topic);
 						}
 					}

@@ -27,7 +27,7 @@ namespace DocToHelp.Engine
 		public Document Item(string name)
 		{
 			foreach (Document document in this)
-				if (string.Compare(document.Name, name, true) == 0 || string.Compare(document.Path, Path.GetFullPath(Path.Combine(_project.Folder, name)), true) == 0)
+				if (string.Compare(document.ProjectName, name, true) == 0 || string.Compare(document.Path, Path.GetFullPath(Path.Combine(_project.Folder, name)), true) == 0)
 					return document;
 			return null;
 		}
@@ -67,19 +67,26 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// The name the project keeps (relative to the project's folder, or a full path).
+		/// The name the project keeps (relative to the project's folder, or a full path): the main program finds the
+		/// document by it.
 		/// </summary>
-		public string Name
+		internal string ProjectName
 		{
 			get { return Project.Text(_row["name"]); }
 		}
 
 		/// <summary>
-		/// The document's full path.
+		/// The document's full path, which is also its name for the engine's callers (006's files and variables tabs
+		/// match it against files).
 		/// </summary>
 		public string Path
 		{
-			get { return System.IO.Path.GetFullPath(System.IO.Path.Combine(_project.Folder, Name.Replace('\\', System.IO.Path.DirectorySeparatorChar))); }
+			get { return System.IO.Path.GetFullPath(System.IO.Path.Combine(_project.Folder, ProjectName.Replace('\\', System.IO.Path.DirectorySeparatorChar))); }
+		}
+
+		public string Name
+		{
+			get { return Path; }
 		}
 
 		public int Type

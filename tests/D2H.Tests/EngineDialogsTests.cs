@@ -31,6 +31,7 @@ namespace D2H.Tests
 		readonly Timer _timer = new Timer { Interval = 100 };
 		readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
 		readonly List<string> _shown = new List<string>();
+		Exception _error;
 
 		public EngineDialogsTests()
 		{
@@ -53,14 +54,20 @@ namespace D2H.Tests
 			Sql("INSERT INTO [topics] ([title], [file]) SELECT 'Introduction', [id] FROM [files] WHERE [name] LIKE '%intro.xml'");
 			_d2h = (DocToHelp.Application)ComActivation.CreateInstance(typeof(DocToHelp.ApplicationClass));
 			_d2h.Open(_fileName);
-			// The first open form of each answer's turn gets it (message boxes included).
+			// The newest open form gets the next answer (message boxes included).
 			_timer.Tick += delegate
 			{
 				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType() != typeof(Form));
 				if (form == null || _answers.Count == 0)
 					return;
 				_shown.Add(form.GetType().Name + ": " + form.Text);
-				_answers.Dequeue()(form);
+				// Answered after the tick, so that a message box the answer raises gets its own.
+				Action<Form> answer = _answers.Dequeue();
+				form.BeginInvoke((MethodInvoker)delegate
+				{
+					try { answer(form); }
+					catch (Exception e) { _error = e; Answer(form, DialogResult.Abort); }
+				});
 			};
 			_timer.Start();
 		}
@@ -120,7 +127,7 @@ namespace D2H.Tests
 				host.Show();
 				tab.Init(_d2h, null);
 				ListView richList = Field<ListView>(tab, "lvRichVars");
-				Assert.Equal("Documents/Footer.xml", richList.Items.Cast<ListViewItem>().Single().Text.Replace('\\', '/'));
+				Assert.Equal(Path.Combine(_dir, "Documents", "Footer.xml"), richList.Items.Cast<ListViewItem>().Single().Text);
 
 				// An empty name is refused (the dialog stays open after its message), then the variable is added.
 				_answers.Enqueue(Variable(" ", "1.0"));
@@ -155,12 +162,15 @@ namespace D2H.Tests
 			ContextEditor editor = new ContextEditor();
 			_answers.Enqueue(form =>
 			{
+				ListBox levels = Field<ListBox>(form, "lstContext");
+				levels.SelectedIndex = levels.Items.Count - 1;
 				Field<ComboBox>(form, "cbContextName").Text = "Overview";
 				_answers.Enqueue(box => Answer(box, DialogResult.Yes));
 				Field<Button>(form, "cmdAdd").PerformClick();
 				Field<Button>(form, "cmdOk").PerformClick();
 			});
 			string context = editor.Show(project, IntPtr.Zero, topic, string.Empty);
+			if (_error != null) throw _error;
 			Assert.False(editor.cancelled());
 			Assert.Equal("(Root).Overview", context);
 			Assert.Equal("(Root).Overview", Sql("SELECT [value] FROM [extender] WHERE [table]='topics' AND [name]='ContextString' AND [id]=" + topic));

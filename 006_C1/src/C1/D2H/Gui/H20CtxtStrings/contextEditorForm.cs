@@ -566,6 +566,9 @@ namespace C1.D2H.Gui.H20CtxtStrings
 
 		private void cbStrings_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			// Mono also raises this when the selected string is removed to be reinserted (updateStrings).
+			if (cbStrings.SelectedItem == null)
+				return;
 			ignoreIndexChange = true;
 			contextComboItem item = (contextComboItem)cbStrings.SelectedItem;
 			lstContext.Items.Clear();
