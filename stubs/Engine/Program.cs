@@ -49,6 +49,12 @@ namespace DocToHelp.Engine
 			{
 				return application.ActiveProject.Build(names[1], rebuildAll);
 			}
+			catch (Exception e)
+			{
+				Console.WriteLine("D2H:fatal error:" + e.Message.Replace("\r", " ").Replace("\n", " "));
+				Console.WriteLine("D2H:failed");
+				return 1;
+			}
 			finally
 			{
 				application.Quit();
