@@ -249,7 +249,7 @@ namespace C1.Win.C1Ribbon
 				if (_appMenu != null)
 				{
 					ToolStripItem app = _appMenu.CreateView(false);
-					if (app.Text.Length == 0 && app.Image == null)
+					if (app.Text.Length == 0)
 						app.Text = "File";
 					_top.Items.Add(app);
 				}

@@ -477,6 +477,14 @@ namespace C1.Win.C1Ribbon
 				foreach (T t in this)
 					if (t.ID == id || (t.ID.Length == 0 && t.Name == id))
 						return t;
+				// the elements of a toolbar or toggle group in the collection are found through it
+				foreach (T t in this)
+				{
+					RibbonItemContainer c = t as RibbonItemContainer;
+					T found = c != null ? c.Items[id] as T : null;
+					if (found != null)
+						return found;
+				}
 				return null;
 			}
 		}

@@ -21,7 +21,7 @@ namespace DocToHelpUI
 			this.qatPrintPreview = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonTabHome = new C1.Win.C1Ribbon.RibbonTab();
 			this.ribbonGroupTargets = new C1.Win.C1Ribbon.RibbonGroup();
-			this.ribbonSplitButtonTarget = new C1.Win.C1Ribbon.RibbonMenu();
+			this.ribbonSplitButtonTarget = new C1.Win.C1Ribbon.RibbonSplitButton();
 			this.ribbonSeparatorTarget = new C1.Win.C1Ribbon.RibbonSeparator();
 			this.ribbonButtonBuild = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonButtonRebuild = new C1.Win.C1Ribbon.RibbonButton();
@@ -42,7 +42,7 @@ namespace DocToHelpUI
 			this.ribbonButtonNewTheme = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonButtonEditTheme = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonGroupDocuments = new C1.Win.C1Ribbon.RibbonGroup();
-			this.btnAddNewDoc = new C1.Win.C1Ribbon.RibbonMenu();
+			this.btnAddNewDoc = new C1.Win.C1Ribbon.RibbonSplitButton();
 			this.ribbonButtonNewXHtmlDoc = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonButtonNewHtmlDoc = new C1.Win.C1Ribbon.RibbonButton();
 			this.ribbonButtonNewWordDoc = new C1.Win.C1Ribbon.RibbonButton();

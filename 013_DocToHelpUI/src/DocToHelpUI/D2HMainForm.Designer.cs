@@ -136,7 +136,7 @@ namespace DocToHelpUI
 		private C1.Win.C1Ribbon.RibbonMenu ribbonMenuTargetTemplate;
 		private C1.Win.C1Ribbon.RibbonMenu ribbonMenuTargetCSS;
 		private C1.Win.C1Ribbon.RibbonButton btnAddExistingDoc;
-		private C1.Win.C1Ribbon.RibbonMenu btnAddNewDoc;
+		private C1.Win.C1Ribbon.RibbonSplitButton btnAddNewDoc;
 		private C1.Win.C1Ribbon.RibbonMenu ribbonMenuSourceTemplate;
 		private C1.Win.C1Ribbon.RibbonMenu ribbonMenuSourceCSS;
 		private C1.Win.C1Ribbon.RibbonSeparator ribbonSeparatorDocumentCondition;
@@ -198,7 +198,7 @@ namespace DocToHelpUI
 		private C1.Win.C1Ribbon.RibbonButton ribbonButton6;
 		private C1.Win.C1Ribbon.RibbonTab ribbonTabHome;
 		private C1.Win.C1Ribbon.RibbonGroup ribbonGroupTargets;
-		private C1.Win.C1Ribbon.RibbonMenu ribbonSplitButtonTarget;
+		private C1.Win.C1Ribbon.RibbonSplitButton ribbonSplitButtonTarget;
 		private C1.Win.C1Ribbon.RibbonButton ribbonButtonBuild;
 		private C1.Win.C1Ribbon.RibbonButton ribbonButtonRebuild;
 		private C1.Win.C1Ribbon.RibbonButton ribbonButtonCancelBuild;

@@ -622,7 +622,11 @@ namespace DocToHelpUI
 			base.OnShown(e);
 
 			// change clipboard
-			_clipboardViewerNext = WinAPI.SetClipboardViewer(this.Handle);
+			try
+			{
+				_clipboardViewerNext = WinAPI.SetClipboardViewer(this.Handle);
+			}
+			catch (EntryPointNotFoundException) { } // no such call here (Mono on Linux): the same as a failed one
 
 			// Lets the form paint before the template, sample and project loading work below.
 			Application.DoEvents();
@@ -754,7 +758,11 @@ namespace DocToHelpUI
 			}
 						
 			// change clipboard
-			WinAPI.ChangeClipboardChain(this.Handle, _clipboardViewerNext);
+			try
+			{
+				WinAPI.ChangeClipboardChain(this.Handle, _clipboardViewerNext);
+			}
+			catch (EntryPointNotFoundException) { }
 
 			base.OnClosed(e);
 		}

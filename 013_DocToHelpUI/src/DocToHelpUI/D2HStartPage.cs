@@ -53,12 +53,20 @@ namespace DocToHelpUI
 			Logger.WriteLog("Create StartPageManager");
 			_browser.ObjectForScripting = new StartPageManager(this);
 			_browser.ScriptErrorsSuppressed = true;
-			_oleObject = _browser.ActiveXInstance as IOleObject;
+			try
+			{
+				_oleObject = _browser.ActiveXInstance as IOleObject;
+			}
+			catch (NotSupportedException)
+			{
+				// a browser that is no ActiveX control has no client site to set
+			}
 			
 			Logger.WriteLog("SetClientSite");
 			// The custom client site is attached right after the browser is created, before
 			// anything is loaded.
-			_oleObject.SetClientSite(new HTMLDocumentSite(_browser));			
+			if (_oleObject != null)
+				_oleObject.SetClientSite(new HTMLDocumentSite(_browser));			
 
 			Text = Resources.sStartPage;
 			Image = Resources.StartPageIcon;
@@ -128,8 +136,9 @@ namespace DocToHelpUI
 			}
 			base.Dispose(disposing);
 			// Called after base disposal; the COM reference obtained in the constructor is
-			// released on every Dispose call, whatever the disposing flag.
-			Marshal.ReleaseComObject(_oleObject); 
+			// released, whatever the disposing flag, when the browser gave one.
+			if (_oleObject != null)
+				Marshal.ReleaseComObject(_oleObject); 
 		}
 
 		private void Project_FileNameChanged(object sender, EventArgs e)

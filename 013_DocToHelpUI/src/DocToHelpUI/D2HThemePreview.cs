@@ -61,8 +61,16 @@ namespace DocToHelpUI
 
 			// Sets a custom client site on the browser's ActiveX object. The reference is released
 			// in Dispose.
-			_oleObject = webBrowserThemePreview.ActiveXInstance as NativeMethods.IOleObject;
-			_oleObject.SetClientSite(new HTMLDocumentSite(webBrowserThemePreview));
+			try
+			{
+				_oleObject = webBrowserThemePreview.ActiveXInstance as NativeMethods.IOleObject;
+			}
+			catch (NotSupportedException)
+			{
+				// a browser that is no ActiveX control has no client site to set
+			}
+			if (_oleObject != null)
+				_oleObject.SetClientSite(new HTMLDocumentSite(webBrowserThemePreview));
 		}
 
 		/// <summary>
@@ -167,7 +175,8 @@ namespace DocToHelpUI
 			base.Dispose(disposing);
 
 			// release COM-object
-			Marshal.ReleaseComObject(_oleObject);
+			if (_oleObject != null)
+				Marshal.ReleaseComObject(_oleObject);
 		}
 
 		#endregion

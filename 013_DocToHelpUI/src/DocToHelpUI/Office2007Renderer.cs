@@ -233,11 +233,13 @@ namespace DocToHelpUI
     }
 
     /// <summary>
-    /// Grips are always drawn as a plain background, without the grip image.
+    /// Visible grips are always drawn as a plain background, without the grip image (Mono asks for
+    /// hidden ones too, with empty bounds).
     /// </summary>
     protected override void OnRenderGrip(ToolStripGripRenderEventArgs e)
     {
-      RenderNavigationGrip(e.Graphics, e.GripBounds, true, false);
+      if (e.GripStyle == ToolStripGripStyle.Visible)
+        RenderNavigationGrip(e.Graphics, e.GripBounds, true, false);
     }
 
     /// <summary>
