@@ -27,6 +27,8 @@ namespace D2H.Tests
 	///     w.Close("GettingStartedWizForm");                   // the startup wizard the window opens with
 	///     w.Click("NewProject");                              // a ribbon item by ID (app menu items by Name)
 	///     Form f = w.WaitForm("D2HNewProjectForm");           // an open form by type name
+///     w.Accept("DialogForm");                             // presses its accept button (a file dialog's Save)
+///     string text = w.Message();                          // the text of a message box, which it closes
 	///     w.Run(m => m.OpenProject(path));                    // any code on the UI thread
 	/// }                                                       // closes the window, waits for its thread
 	/// </code>
@@ -43,6 +45,7 @@ namespace D2H.Tests
 		readonly Thread _thread;
 		readonly ManualResetEvent _shown = new ManualResetEvent(false);
 		Exception _error;
+		ApplicationWrapper _app;
 
 		public D2HMainForm Form { get; private set; }
 
@@ -57,7 +60,7 @@ namespace D2H.Tests
 			// The program reads its command line itself (Environment.GetCommandLineArgs): give it its own.
 			string[] args = project == null ? new[] { Path.Combine(bin, "DocToHelp.exe") } : new[] { Path.Combine(bin, "DocToHelp.exe"), project };
 			mono_runtime_set_main_args(args.Length, args);
-			_thread = new Thread(Main);
+			_thread = new Thread(Main) { IsBackground = true };
 			_thread.SetApartmentState(ApartmentState.STA);
 			_thread.Start();
 			if (!_shown.WaitOne(120000) || _error != null)
@@ -89,7 +92,7 @@ namespace D2H.Tests
 				if (!C1.D2H.RegistryPermissions.CheckForMinimumRegistryAccess())
 					throw new InvalidOperationException("No access to the registry");
 				BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-				ApplicationWrapper app = (ApplicationWrapper)typeof(ApplicationWrapper).GetConstructor(flags, null, Type.EmptyTypes, null).Invoke(null);
+				ApplicationWrapper app = _app = (ApplicationWrapper)typeof(ApplicationWrapper).GetConstructor(flags, null, Type.EmptyTypes, null).Invoke(null);
 				if (!(bool)typeof(ApplicationWrapper).GetMethod("Startup", flags).Invoke(app, null))
 					throw new InvalidOperationException("Startup refused");
 				Form = app.MainForm;
@@ -129,8 +132,14 @@ namespace D2H.Tests
 					item = item ?? Find(tab, id);
 				if (item == null)
 					throw new ArgumentException("No ribbon item " + id);
-				typeof(C1.Win.C1Ribbon.RibbonItem).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { EventArgs.Empty });
+				PerformClick(item);
 			});
+		}
+
+		/// <summary>Clicks a ribbon item as a user does (its Click handlers), on the UI thread.</summary>
+		public static void PerformClick(C1.Win.C1Ribbon.RibbonItem item)
+		{
+			typeof(C1.Win.C1Ribbon.RibbonItem).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { EventArgs.Empty });
 		}
 
 		public static C1.Win.C1Ribbon.C1Ribbon Ribbon(D2HMainForm m)
@@ -170,6 +179,33 @@ namespace D2H.Tests
 			throw new TimeoutException("No form " + typeName);
 		}
 
+		/// <summary>Presses the accept button (OK, Save, Open...) of an open form of that type name (Mono's file dialogs: "DialogForm").</summary>
+		public void Accept(string typeName)
+		{
+			Form f = WaitForm(typeName);
+			Post(m => ((Button)f.AcceptButton).PerformClick());
+		}
+
+		/// <summary>The controls inside a control, at every depth.</summary>
+		public static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+		{
+			foreach (Control c in control.Controls)
+			{
+				yield return c;
+				foreach (Control d in Descendants(c))
+					yield return d;
+			}
+		}
+
+		/// <summary>Waits for a message box, closes it and returns its text.</summary>
+		public string Message()
+		{
+			Form f = WaitForm("MessageBoxForm");
+			string text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+			Run(m => f.Close());
+			return text;
+		}
+
 		/// <summary>Closes an open form of that type name.</summary>
 		public void Close(string typeName)
 		{
@@ -177,18 +213,37 @@ namespace D2H.Tests
 			Run(m => f.Close());
 		}
 
-		/// <summary>Closes the main window (and what it has open) and waits for its thread to end.</summary>
+		/// <summary>Whether the main window has closed and its thread ended.</summary>
+		public bool Closed { get { return !_thread.IsAlive; } }
+
+		/// <summary>Closes the main window, the open dialogs first, and waits for its thread to end.</summary>
 		public void Dispose()
 		{
-			if (_thread.IsAlive)
-				Post(m =>
+			for (int i = 0; i < 20 && _thread.IsAlive; i++)
+			{
+				try
 				{
-					foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
-						if (((Form)f).Modal)
-							((Form)f).Close();
-					m.Close();
-				});
-			_thread.Join(60000);
+					Post(m =>
+					{
+						Form top = m;
+						foreach (Form f in Application.OpenForms)
+							if (f.Modal && f.Visible)
+								top = f;
+						top.Close();
+					});
+				}
+				catch (InvalidOperationException)
+				{
+					break; // it has just ended
+				}
+				_thread.Join(3000);
+			}
+			// The process ends here with the program: a next window of this test process needs its IPC names and object.
+			if (_app != null)
+			{
+				_app.Dispose();
+				System.Runtime.Remoting.RemotingServices.Disconnect((MarshalByRefObject)typeof(ApplicationWrapper).GetField("_ipcServerObject", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_app));
+			}
 		}
 	}
 }

@@ -1,15 +1,20 @@
 extern alias main;
 
+using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using D2HStartPage = main::DocToHelpUI.D2HStartPage;
 using DragTabControl = main::DocToHelpUI.DragTabControl;
+using PinnableFile = main::DocToHelpUI.PinnableFile;
+using Resources = main::DocToHelpUI.Properties.Resources;
 
 namespace D2H.Tests
 {
 	/// <summary>
 	/// The main window behind the licence check (see MainWindow): it opens, and new, open, save, close and reopen
-	/// through its own handlers.
+	/// through its own handlers (ribbon, application menu, wizards).
 	/// </summary>
 	public class MainWindowTests
 	{
@@ -23,6 +28,103 @@ namespace D2H.Tests
 				string[] tabs = w.Run(m => MainWindow.Ribbon(m).Tabs.Where(t => t.Visible).Select(t => t.ID).ToArray());
 				Assert.Equal(new[] { "Home" }, tabs);
 				Assert.True(w.Run(m => MainWindow.Ribbon(m).ApplicationMenu.LeftPaneItems.Count > 0));
+			}
+		}
+
+		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs.</summary>
+		static string NewProject(MainWindow w, string name)
+		{
+			string folder = Path.Combine(MainWindow.Home, "Projects", name);
+			w.Close("GettingStartedWizForm");
+			w.Click(Resources.sNewProject);
+			Form wizard = w.WaitForm("D2HNewProjectForm");
+			w.Run(m =>
+			{
+				wizard.Controls.Find("textBoxStep1ProjectName", true)[0].Text = name;
+				wizard.Controls.Find("textBoxStep1Browse", true)[0].Text = folder;
+			});
+			while (w.Run(m => wizard.Visible))
+			{
+				w.Post(m => ((Button)wizard.Controls.Find("buttonNext", true)[0]).PerformClick());
+				Thread.Sleep(500);
+			}
+			w.Accept("DialogForm");
+			w.Accept("D2HCreateDocumentForm");
+			for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded && m.Project.Documents.Count == 2); i++)
+				Thread.Sleep(200);
+			return Path.Combine(folder, name + ".d2h");
+		}
+
+		[Fact]
+		public void NewProjectWizardCreatesTheProject()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = NewProject(w, "Guide");
+				string folder = Path.GetDirectoryName(file);
+				Assert.True(File.Exists(file));
+				Assert.True(Directory.Exists(Path.Combine(folder, "Media")));
+				Assert.True(File.Exists(Path.Combine(folder, "DefaultCSSFiles", "C1H_Source_full.css")));
+				Assert.True(File.Exists(Path.Combine(folder, "Documents", "Guide.xml")));
+				Assert.Equal(file, w.Run(m => m.Project.FileName));
+				Assert.Equal(new[] { "Glossary.xml", "Guide.xml" }, w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().Select(d => Path.GetFileName(d.FileName)).OrderBy(n => n).ToArray()));
+				Assert.True(w.Run(m => MainWindow.Ribbon(m).Tabs["Topics"].Visible));
+			}
+		}
+
+		[Fact]
+		public void SaveCloseAndReopenFromTheRecentList()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = NewProject(w, "Manual");
+				w.Click(Resources.sSaveAll);
+				w.Click(Resources.sCloseProject);
+				for (int i = 0; i < 50 && w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				Assert.False(w.Run(m => m.Project.IsLoaded));
+
+				w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).ApplicationMenu.RightPaneItems.First(i => i.Tag is PinnableFile && ((PinnableFile)i.Tag).FileName == file)));
+				for (int i = 0; i < 50 && !w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				Assert.Equal(file, w.Run(m => m.Project.FileName));
+				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
+				w.Run(m => m.Close());
+				for (int i = 0; i < 50 && !w.Closed; i++)
+					Thread.Sleep(200);
+				Assert.True(w.Closed);
+			}
+		}
+
+		[Fact]
+		public void OpeningAFileThatIsNoProjectShowsTheError()
+		{
+			string file = Path.Combine(MainWindow.Home, "notes.d2h");
+			File.WriteAllText(file, "not a project");
+			using (MainWindow w = MainWindow.Start())
+			{
+				w.Close("GettingStartedWizForm");
+				w.Click(Resources.sOpenProjectMenu);
+				Form dialog = w.WaitForm("DialogForm");
+				w.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.Text == "*.d2h").Text = file);
+				w.Accept("DialogForm");
+				Assert.StartsWith(Resources.sInvalidProjectFile, w.Message());
+				Assert.False(w.Run(m => m.Project.IsLoaded));
+			}
+		}
+
+		[Fact]
+		public void WizardRefusesAnEmptyProjectName()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				w.Close("GettingStartedWizForm");
+				w.Click(Resources.sNewProject);
+				Form wizard = w.WaitForm("D2HNewProjectForm");
+				w.Run(m => wizard.Controls.Find("textBoxStep1ProjectName", true)[0].Text = "");
+				w.Post(m => ((Button)wizard.Controls.Find("buttonNext", true)[0]).PerformClick());
+				Assert.NotEmpty(w.Message());
+				Assert.Equal(0, w.Run(m => ((TabControl)wizard.Controls.Find("tabWizard", true)[0]).SelectedIndex));
 			}
 		}
 	}

@@ -449,7 +449,18 @@ namespace DocToHelpUI
         private void InitLanguageTab()
         {
             // This is the system default locale, which can differ from the current user's culture.
-            int systemLCID = GetSystemDefaultLCID();
+            int systemLCID;
+            try
+            {
+                systemLCID = GetSystemDefaultLCID();
+            }
+            catch (EntryPointNotFoundException)
+            {
+                // No kernel32 (Mono on Linux): the system's culture; the invariant one (LANG=C) stands for
+                // en-US, as on a Windows system nobody set.
+                System.Globalization.CultureInfo system = System.Globalization.CultureInfo.InstalledUICulture;
+                systemLCID = system.LCID == System.Globalization.CultureInfo.InvariantCulture.LCID ? 1033 : system.LCID;
+            }
             System.Globalization.CultureInfo[] allCultures = System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures);
             cmbLanguage.Items.Clear();
             foreach (System.Globalization.CultureInfo one in allCultures)

@@ -311,7 +311,7 @@ namespace DocToHelpUI
                 fileName = Path.GetFullPath(fileName);
 
             System.Collections.IDictionary props = new System.Collections.Hashtable();
-            string portName = string.Format("C1D2H_{0}", fileName);
+            string portName = GetIpcServerName(fileName);
             props["name"] = portName;
             props["portName"] = portName;
 
@@ -324,7 +324,9 @@ namespace DocToHelpUI
             System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider srvSinkProvider =
                 new BinaryServerFormatterSinkProvider();
             srvSinkProvider.TypeFilterLevel = TypeFilterLevel.Low;
-            _ipcServerChannel[(int)type] = new IpcServerChannel(props, srvSinkProvider);
+            // An IpcChannel (server and client): Mono names every IpcServerChannel "unix", so a second one can't be
+            // registered, nor the ipc client channel this process connects through.
+            _ipcServerChannel[(int)type] = new IpcChannel(props, null, srvSinkProvider);
 
             ChannelServices.RegisterChannel(_ipcServerChannel[(int)type], false);
 
@@ -351,7 +353,7 @@ namespace DocToHelpUI
                 // Inside the try: Mono can fail already here (no client channel for ipc://), not only at the call.
                 IpcObject ipc = Activator.GetObject(
                             typeof(IpcObject),
-                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
+                            String.Format(IpcConst.IpcUriMask, PortName(name))) as IpcObject;
                 return ipc.GetId() == _id ? null : ipc;
             }
             catch
@@ -369,7 +371,7 @@ namespace DocToHelpUI
                 // Inside the try: Mono can fail already here (no client channel for ipc://), not only at the call.
                 IpcObject ipc = Activator.GetObject(
                             typeof(IpcObject), 
-                            String.Format(IpcConst.IpcUriMask, name)) as IpcObject;
+                            String.Format(IpcConst.IpcUriMask, PortName(name))) as IpcObject;
                 ipc.GetId();
                 return ipc;
             }
@@ -550,7 +552,15 @@ namespace DocToHelpUI
 
         internal String GetIpcServerName(String name)
         {
-            return String.Format("C1D2H_{0}", name);
+            return String.Format("C1D2H_{0}", PortName(name));
+        }
+
+        /// <summary>
+        /// A file path as part of an IPC port name: Mono makes the port a socket file, whose name can't hold separators.
+        /// </summary>
+        static String PortName(String name)
+        {
+            return name.Replace('/', '_').Replace('\\', '_');
         }
         #endregion
 

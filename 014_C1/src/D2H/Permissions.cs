@@ -175,7 +175,18 @@ namespace C1.D2H
 
 				// Both explicit and inherited rules are read, and the identities are translated to
 				// SIDs so they can be compared with WindowsIdentity.User and Groups.
-				AuthorizationRuleCollection fileRules = fileInfo.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+				AuthorizationRuleCollection fileRules;
+				try
+				{
+					fileRules = fileInfo.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+				}
+				catch (PlatformNotSupportedException)
+				{
+					// The file system keeps no access lists on this platform (Mono): the rights are the
+					// ones the read-only attribute leaves.
+					this._fileAllow = fileInfo.Exists && fileInfo.IsReadOnly ? FileSystemRights.ReadAndExecute : FileSystemRights.FullControl;
+					return;
+				}
 
 				// get access rights to file for User Name
 				foreach (FileSystemAccessRule rule in fileRules)
