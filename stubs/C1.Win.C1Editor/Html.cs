@@ -299,8 +299,9 @@ namespace C1.Win.C1Editor.Internal.HTML
 		public int MovePointersToRange(IHTMLTxtRange range, IMarkupPointer start, IMarkupPointer end)
 		{
 			TextRange r = (TextRange)range;
-			((MarkupPointer)start).Set(r.Start);
-			((MarkupPointer)end).Set(r.End);
+			// either pointer may be left out (null)
+			if (start != null) ((MarkupPointer)start).Set(r.Start);
+			if (end != null) ((MarkupPointer)end).Set(r.End);
 			return 0;
 		}
 		public int CreateDisplayPointer(out IDisplayPointer pointer) { pointer = new DisplayPointer(); return 0; }

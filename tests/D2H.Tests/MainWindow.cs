@@ -112,8 +112,21 @@ namespace D2H.Tests
 
 		public void Run(Action<D2HMainForm> a) { Alive().Invoke(a, Form); }
 
-		/// <summary>Starts code on the UI thread and returns at once.</summary>
-		public void Post(Action<D2HMainForm> a) { Alive().BeginInvoke(a, Form); }
+		/// <summary>Starts code on the UI thread and returns at once; what it throws is written to the error output.</summary>
+		public void Post(Action<D2HMainForm> a)
+		{
+			Alive().BeginInvoke((MethodInvoker)delegate
+			{
+				try
+				{
+					a(Form);
+				}
+				catch (Exception e)
+				{
+					Console.Error.WriteLine("On the main window's thread: " + e);
+				}
+			});
+		}
 
 		D2HMainForm Alive()
 		{

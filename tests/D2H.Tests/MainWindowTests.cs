@@ -69,6 +69,8 @@ namespace D2H.Tests
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(new[] { "Glossary.xml", "Guide.xml" }, w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().Select(d => Path.GetFileName(d.FileName)).OrderBy(n => n).ToArray()));
 				Assert.True(w.Run(m => MainWindow.Ribbon(m).Tabs["Topics"].Visible));
+				// another start of the program finds this window by its project (IPC)
+				Assert.NotNull(w.Run(m => m.AppWrapper.IpcConnectToIpcObject(file)));
 			}
 		}
 

@@ -509,14 +509,16 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// Unloads the project; the panels hear of it through FileNameChanged, as the project now has no file.
+		/// Unloads the project; the panels hear of it first through FileNameChanged, as the project now has no
+		/// file, and let go of its rows while these still hold their data.
 		/// </summary>
 		public void Close()
 		{
 			bool wasLoaded = IsLoaded;
-			Unload();
+			_fileName = string.Empty;
 			if (wasLoaded)
 				RaiseFileNameChanged();
+			Unload();
 		}
 
 		private void Unload()

@@ -104,7 +104,12 @@ namespace DocToHelpUI
             
             // The native focus handle is read because the control taking focus may not be known
             // through the editor's event.
-            IntPtr focusHWND = GetFocus();
+            IntPtr focusHWND = IntPtr.Zero;
+            try
+            {
+                focusHWND = GetFocus();
+            }
+            catch (EntryPointNotFoundException) { } // no such call here (Mono on Linux): the same as no focus
             if (focusHWND != IntPtr.Zero)
             {
                 focusedControl = Control.FromHandle(focusHWND);

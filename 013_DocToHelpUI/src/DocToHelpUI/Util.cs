@@ -66,6 +66,8 @@ namespace DocToHelpUI
 		/// </summary>
 		public static Image JoinImages(Image left, Image right)
 		{
+			if (right == null)
+				return left;
 			int width = right.Width;
 			Bitmap result = new Bitmap(width * 2, right.Height);
 			using (Graphics g = Graphics.FromImage(result))
