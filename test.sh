@@ -17,7 +17,8 @@ log=$(mktemp)
 passed=0; failed=0; skipped=0; rc=0
 for class in "${classes[@]}"; do
   for try in 1 2; do
-    timeout 600 xvfb-run -a mono xunit/xunit.console.exe D2H.Tests.dll -parallel none -noappdomain -class "D2H.Tests.$class" > "$log" 2>&1
+    # A temp folder of the class's own: the main program's IPC sockets live there, apart from other runs' windows.
+    TMPDIR="$(mktemp -d)" timeout 600 xvfb-run -a mono xunit/xunit.console.exe D2H.Tests.dll -parallel none -noappdomain -class "D2H.Tests.$class" > "$log" 2>&1
     code=$?
     summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tail -1)
     [ -n "$summary" ] && break

@@ -248,10 +248,7 @@ namespace C1.Win.C1Ribbon
 				RibbonViews.Clear(_top.Items);
 				if (_appMenu != null)
 				{
-					ToolStripItem app = _appMenu.CreateView(false);
-					if (app.Text.Length == 0)
-						app.Text = "File";
-					_top.Items.Add(app);
+					_top.Items.Add(_appMenu.CreateView(false));
 				}
 				RibbonViews.Clear(_qatBelow.Items);
 				_qatBelow.Visible = _qat != null && _qat.BelowRibbon;

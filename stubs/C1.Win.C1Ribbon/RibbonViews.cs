@@ -274,6 +274,8 @@ namespace C1.Win.C1Ribbon
 			if (v is ToolStripSeparator)
 				return;
 			string text = item.Text;
+			if (item is RibbonApplicationMenu && text.Length == 0)
+				text = "File"; // the application button without a caption
 			RibbonItemContainer c = item as RibbonItemContainer;
 			if (c != null && v is ToolStripMenuItem)
 			{
