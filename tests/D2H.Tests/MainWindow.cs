@@ -55,6 +55,7 @@ namespace D2H.Tests
 			Directory.CreateDirectory(Home);
 			Environment.SetEnvironmentVariable("HOME", Home);
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, ".config"));
+			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, ".local/share")); // the user's settings
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VelteNor\Doc-To-Help\Installation"))
 				key.SetValue("", bin);
 			// The program reads its command line itself (Environment.GetCommandLineArgs): give it its own.
