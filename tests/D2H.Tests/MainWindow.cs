@@ -25,10 +25,10 @@ namespace D2H.Tests
 	/// using (MainWindow w = MainWindow.Start())            // Start(path): as "DocToHelp.exe path"
 	/// {
 	///     w.Close("GettingStartedWizForm");                   // the startup wizard the window opens with
-	///     w.Click("NewProject");                              // a ribbon item by ID (app menu items by Name)
+	///     w.Click(Resources.sNewProject);                     // a ribbon item by ID ("AddExistingDoc"), app menu items by Name
 	///     Form f = w.WaitForm("D2HNewProjectForm");           // an open form by type name
-///     w.Accept("DialogForm");                             // presses its accept button (a file dialog's Save)
-///     string text = w.Message();                          // the text of a message box, which it closes
+	///     w.Accept("DialogForm");                             // presses its accept button (a file dialog's Save)
+	///     string text = w.Message();                          // the text of a message box, which it closes
 	///     w.Run(m => m.OpenProject(path));                    // any code on the UI thread
 	/// }                                                       // closes the window, waits for its thread
 	/// </code>

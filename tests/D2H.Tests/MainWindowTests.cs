@@ -96,6 +96,14 @@ namespace D2H.Tests
 					Thread.Sleep(200);
 				Assert.True(w.Closed);
 			}
+			// and "DocToHelp.exe <project>" opens it again
+			string again = Path.Combine(MainWindow.Home, "Projects", "Manual", "Manual.d2h");
+			using (MainWindow w = MainWindow.Start(again))
+			{
+				for (int i = 0; i < 50 && !w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
+			}
 		}
 
 		[Fact]
