@@ -69,6 +69,9 @@ namespace D2H.Tests
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(new[] { "Glossary.xml", "Guide.xml" }, w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().Select(d => Path.GetFileName(d.FileName)).OrderBy(n => n).ToArray()));
 				Assert.True(w.Run(m => MainWindow.Ribbon(m).Tabs["Topics"].Visible));
+				// the first document is one topic under the schema's first heading, open in the editor
+				Assert.Equal(1, w.Run(m => m.Project.Topics.Count));
+				Assert.True(w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().All(d => d.StyleIsValid())));
 				// another start of the program finds this window by its project (IPC)
 				Assert.NotNull(w.Run(m => m.AppWrapper.IpcConnectToIpcObject(file)));
 			}
