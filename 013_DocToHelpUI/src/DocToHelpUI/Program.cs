@@ -556,11 +556,15 @@ namespace DocToHelpUI
         }
 
         /// <summary>
-        /// A file path as part of an IPC port name: Mono makes the port a socket file, whose name can't hold separators.
+        /// A file path as part of an IPC port name: Mono makes the port a socket file in the temp folder, whose name
+        /// can't hold separators and whose path can't pass 108 characters (a long name is replaced by its hash).
         /// </summary>
         static String PortName(String name)
         {
-            return name.Replace('/', '_').Replace('\\', '_');
+            name = name.Replace('/', '_').Replace('\\', '_');
+            if (name.Length > 48)
+                name = BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(name))).Replace("-", "");
+            return name;
         }
         #endregion
 
