@@ -123,11 +123,11 @@ CREATE TABLE [styles] (
 	[timestamp] INT
 );
 
--- The paragraph styles a new project starts with: the headings that begin topics, one per level.
-INSERT INTO [styles] ([name], [level], [htmlname]) VALUES ('Heading 1', 1, 'h1');
-INSERT INTO [styles] ([name], [level], [htmlname]) VALUES ('Heading 2', 2, 'h2');
-INSERT INTO [styles] ([name], [level], [htmlname]) VALUES ('Heading 3', 3, 'h3');
-INSERT INTO [styles] ([name], [level], [htmlname]) VALUES ('Heading 4', 4, 'h4');
+-- The paragraph styles a new project starts with: the headings that begin topics, one per level (builtin: the level).
+INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 1', 1, 1, 'h1');
+INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 2', 2, 2, 'h2');
+INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 3', 3, 3, 'h3');
+INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 4', 4, 4, 'h4');
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
