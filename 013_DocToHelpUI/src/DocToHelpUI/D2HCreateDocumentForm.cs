@@ -635,9 +635,10 @@ namespace DocToHelpUI
 		//------------------------------------------------------------------------
 		private void D2HCreateDocumentForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Validation runs only after OK. A close reason of None means the dialog closed
-			// through DialogResult rather than by a system or user close.
-			if ( !_accept || e.CloseReason != CloseReason.None )
+			// Validation runs only after OK. A dialog result of OK means the dialog closed
+			// through OK rather than by a system or user close (whose close reason Mono also
+			// gives for a close through DialogResult).
+			if ( !_accept || DialogResult != DialogResult.OK )
 				return;
 
 			// Make sure the user enters a title for single topic docs

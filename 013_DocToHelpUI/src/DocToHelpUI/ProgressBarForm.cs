@@ -120,7 +120,17 @@ namespace DocToHelpUI
 		/// </summary>
 		public IntPtr OwnerHandle
 		{
-			set { SetWindowLong(Handle, GWL_HWNDPARENT, value); }
+			set
+			{
+				try
+				{
+					SetWindowLong(Handle, GWL_HWNDPARENT, value);
+				}
+				catch (EntryPointNotFoundException)
+				{
+					// no user32 (Mono on Linux): the dialog stays unowned, as where the call fails
+				}
+			}
 		}
 
 		#endregion

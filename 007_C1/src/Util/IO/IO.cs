@@ -285,6 +285,11 @@ namespace C1.Util.IO
 
 				return retVal;
 			}
+			catch ( DllNotFoundException ) when ( File.Exists ( path ) )
+			{
+				// no shell32 (Mono on Linux): the icon the system associates with the file, small
+				return new Bitmap ( Icon.ExtractAssociatedIcon ( path ).ToBitmap (), 16, 16 );
+			}
 			catch
 			{
 				return null;

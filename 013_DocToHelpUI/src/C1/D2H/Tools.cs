@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Data.OleDb;
 
 namespace C1.D2H
@@ -127,11 +128,11 @@ namespace C1.D2H
 
 		public static bool AttachCSS(string filePath, string cssPath, string title)
 		{
-			// Stays -1 unless the native call runs and returns, so a missing library, a missing
-			// export or any exception all make the method return false; only a native result of 0
-			// counts as success.
+			// Stays -1 unless the native call (or, where the library can't load, its work done
+			// here) runs and returns, so a missing export or any exception make the method return
+			// false; only a result of 0 counts as success.
 			int result = -1;
-			int HMod = LoadLibrary(HTMLDocumentDLL);
+			int HMod = LoadHTMLDocumentDLL();
 			
 			if (HMod > 0)
 			{
@@ -151,8 +152,56 @@ namespace C1.D2H
 				// threw, so each LoadLibrary here is paired with one FreeLibrary.
 				FreeLibrary(HMod);
 			}
+			else
+				result = AddCSSToDocument(filePath, cssPath, title);
 			
 			return result == 0;
+		}
+
+		/// <summary>
+		/// The library, or 0 where it can't be loaded (also where there is no kernel32, as under Mono on Linux).
+		/// </summary>
+		static int LoadHTMLDocumentDLL()
+		{
+			try
+			{
+				return LoadLibrary(HTMLDocumentDLL);
+			}
+			catch (EntryPointNotFoundException)
+			{
+				return 0;
+			}
+			catch (DllNotFoundException)
+			{
+				return 0;
+			}
+		}
+
+		/// <summary>
+		/// The work of the library's AddCSS: links the style sheet, relative to the document, in the document's
+		/// head under the title, in place of a link of that title or to that sheet; 0 when done.
+		/// </summary>
+		static int AddCSSToDocument(string docName, string cssName, string title)
+		{
+			string text;
+			Encoding encoding;
+			using (System.IO.StreamReader reader = new System.IO.StreamReader(docName, Encoding.Default, true))
+			{
+				text = reader.ReadToEnd();
+				encoding = reader.CurrentEncoding;
+			}
+			string href = new Uri(docName).MakeRelativeUri(new Uri(cssName)).ToString();
+			string link = string.Format("<link rel=\"stylesheet\" type=\"text/css\" href=\"{0}\" title=\"{1}\" />", href, title);
+			Match old = Regex.Match(text, string.Format("<link[^>]*(title=\"{0}\"|href=\"{1}\")[^>]*>", Regex.Escape(title), Regex.Escape(href)), RegexOptions.IgnoreCase);
+			Match head = Regex.Match(text, "</head\\s*>", RegexOptions.IgnoreCase);
+			if (old.Success)
+				text = text.Remove(old.Index, old.Length).Insert(old.Index, link);
+			else if (head.Success)
+				text = text.Insert(head.Index, link + Environment.NewLine);
+			else
+				return -1;
+			System.IO.File.WriteAllText(docName, text, encoding);
+			return 0;
 		}
 
 		public static bool ConvertToXHTML(string fileName, string styles)
