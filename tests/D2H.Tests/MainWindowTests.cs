@@ -32,7 +32,7 @@ namespace D2H.Tests
 		}
 
 		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs.</summary>
-		static string NewProject(MainWindow w, string name)
+		internal static string NewProject(MainWindow w, string name)
 		{
 			string folder = Path.Combine(MainWindow.Home, "Projects", name);
 			w.Close("GettingStartedWizForm");

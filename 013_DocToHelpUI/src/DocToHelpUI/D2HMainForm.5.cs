@@ -403,10 +403,10 @@ namespace DocToHelpUI
 				using (new WaitCursor(this, Properties.Resources.sLoadingChanges))
 				{
 					_project.LoadChanges();
-					// After a get, the project becomes multi-author and is given a version-control
-					// binding. A fake project stands in when no provider returns one, so later
-					// Team calls never see null. Errors while binding are ignored.
-					if (e.Command == TeamCommand.Get)
+					// After a get or a share, the project becomes multi-author and is given a
+					// version-control binding. A fake project stands in when no provider returns one,
+					// so later Team calls never see null. Errors while binding are ignored.
+					if (e.Command == TeamCommand.Get || e.Command == TeamCommand.ShareProject)
 					{
 						_project.IsMultiAuthor = true;
 						_project.SaveChanges(false);
@@ -421,6 +421,8 @@ namespace DocToHelpUI
 						catch
 						{
 						}
+						// the panels and the Team tab follow the new binding
+						_project.RaiseFileNameChanged();
 					}
 					VersionControlProvider pr = _project.Team.GetVersionControlProvider();
 					// The "@TFS" provider only gets its tree nodes updated; every other provider

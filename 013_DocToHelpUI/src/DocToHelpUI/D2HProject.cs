@@ -465,13 +465,16 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// Reloads the project from its file, after another process (the help builder) or a copy changed it.
+		/// Reloads the project from its file, after another process (the help builder) or a copy changed it; the
+		/// panels let go of the old rows first, as when the project closes.
 		/// </summary>
 		public void LoadChanges()
 		{
 			if (!IsLoaded)
 				return;
-			Open(_fileName);
+			string fileName = _fileName;
+			Close();
+			Open(fileName);
 			RaiseFileNameChanged();
 		}
 

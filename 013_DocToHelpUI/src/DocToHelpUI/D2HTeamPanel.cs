@@ -918,13 +918,12 @@ namespace DocToHelpUI
 
 		private void VersionControlProvider_Log(object sender, TeamLogEventArgs e)
 		{
-			// Every message is logged, Silent ones included. Only non-Silent, non-empty messages
+			// Every message is logged. Only errors and warnings (Exclamation), when not empty,
 			// also get a pop-up.
 			_logPanel.AddLine(e.Message);
-			if (e.Level != LogLevel.Silent && !string.IsNullOrEmpty(e.Message))
+			if (e.Level != LogLevel.Silent && e.Level != LogLevel.Info && !string.IsNullOrEmpty(e.Message))
 			{
-				// Only the Error level gets the error icon; every other non-Silent level shows as
-				// a warning.
+				// Only the Error level gets the error icon; Exclamation shows as a warning.
 				MessageBoxIcon icon = e.Level == LogLevel.Error ? MessageBoxIcon.Error : MessageBoxIcon.Warning;
 				D2HMainForm form = D2HMainForm.FindMainForm();
 				// The message box is shown on the main form's thread, so off-thread provider

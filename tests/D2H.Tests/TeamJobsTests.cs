@@ -1,0 +1,189 @@
+extern alias main;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using C1.D2H.Multiuser;
+using C1.D2H.Multiuser.AdminUtil;
+using C1.D2H.Multiuser.GUI;
+using Xunit;
+using Resources = main::DocToHelpUI.Properties.Resources;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// Team authoring from the main window: the application menu's Share wizard, then the Team tab's
+	/// operations (RibbonHandlerTeam) on a document; the team admin utility lists the shared files.
+	/// </summary>
+	public class TeamJobsTests
+	{
+		internal static object Field(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				if (f != null)
+					return f.GetValue(o);
+			}
+			throw new ArgumentException(name);
+		}
+
+		/// <summary>
+		/// Lets what a click started run to its end: finished progress dialogs are closed, message boxes
+		/// answered OK, other dialogs accepted (or closed); returns the type names of the dialogs met.
+		/// </summary>
+		internal static string Settle(MainWindow w)
+		{
+			string met = "";
+			for (int quiet = 0; quiet < 4; Thread.Sleep(500))
+			{
+				string seen = w.Run(m =>
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+					{
+						if (f == m || !f.Visible || !f.Modal || f is frmUploadPrj)
+							continue;
+						frmProgressSimple progress = f as frmProgressSimple;
+						if (progress != null && progress.btnCancel.Text != Const.Close)
+							continue;
+						if (f.AcceptButton is Button && progress == null)
+							((Button)f.AcceptButton).PerformClick();
+						else
+							f.Close();
+						return f.GetType().Name + " ";
+					}
+					return null;
+				});
+				met += seen;
+				quiet = seen == null ? quiet + 1 : 0;
+			}
+			return met;
+		}
+
+		static void Next(MainWindow w, Form wizard)
+		{
+			w.Post(m => ((Button)Field(wizard, "btnNext")).PerformClick());
+			Thread.Sleep(300);
+			Settle(w);
+		}
+
+		/// <summary>Selects the file's row on the team page (null: the project's row).</summary>
+		static void Select(MainWindow w, string file)
+		{
+			w.Run(m =>
+			{
+				m.SelectedPage = m.TeamPage;
+				main::DocToHelpUI.D2HTeamGrid grid = (main::DocToHelpUI.D2HTeamGrid)Field(m.TeamPage.Panel, "_teamGrid");
+				for (int r = grid.Rows.Fixed; r < grid.Rows.Count; r++)
+					if (file == null ? grid.Rows[r].IsNode && grid.Rows[r].Node.Level == 0 : file.Equals(grid.Rows[r].UserData))
+						grid.Row = r;
+			});
+		}
+
+		static void Share(MainWindow w, ServerLocation location, string remote)
+		{
+			w.Click(Resources.sShare);
+			Form wizard = w.WaitForm("frmUploadPrj");
+			Next(w, wizard);
+			w.Run(m =>
+			{
+				object select = Field(wizard, "ucSelectVersionControlProvider1");
+				object[] providers = (object[])Field(select, "_providers");
+				string kind = location == ServerLocation.SharedFolder ? "FileSystem" : "WebDAV";
+				((RadioButton[])Field(select, "_buttons"))[Array.FindIndex(providers, p => p.GetType().Name.StartsWith(kind))].Checked = true;
+			});
+			Next(w, wizard);
+			w.Run(m => ((Control)Field(wizard, location == ServerLocation.SharedFolder ? "cbSharedFolder" : "cbWebDavFolder")).Text = remote);
+			for (int i = 0; i < 3; i++)
+				Next(w, wizard);
+			Assert.Equal("tpSuccessful", w.Run(m => ((TabControl)Field(wizard, "tabWizard")).SelectedTab.Name));
+			w.Post(m => ((Button)Field(wizard, "btnCancel")).PerformClick());
+			Settle(w);
+		}
+
+		[Fact]
+		public void FolderShareCheckOutCheckInGetLatestOfflineHistory()
+		{
+			ShareCheckOutCheckInGetLatestOfflineHistory(ServerLocation.SharedFolder);
+		}
+
+		/// <summary>The same on the WebDAV server (a class of its own: one main window a process).</summary>
+		internal static void ShareCheckOutCheckInGetLatestOfflineHistory(ServerLocation location)
+		{
+			string name = "Team" + location;
+			string remote = location == ServerLocation.SharedFolder ? Path.Combine(MainWindow.Home, "Repository" + name)
+				: MultiuserTests.WebDavServer() + "team-" + Guid.NewGuid().ToString("N") + "/";
+			if (location == ServerLocation.SharedFolder)
+				Directory.CreateDirectory(remote);
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = MainWindowTests.NewProject(w, name);
+				string doc = Path.Combine(Path.GetDirectoryName(file), "Documents", name + ".xml");
+				Share(w, location, remote);
+				Assert.True(w.Run(m => m.Project.Team.Enabled && MainWindow.Ribbon(m).Tabs["Team"].Visible));
+				Assert.False(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+
+				Select(w, doc);
+				w.Click("TeamCheckOut");
+				Settle(w);
+				Assert.True(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+				Assert.Equal(0, (int)(File.GetAttributes(doc) & FileAttributes.ReadOnly));
+				w.Click("TeamUndoCheckOut");
+				Settle(w);
+				Assert.False(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+
+				w.Click("TeamCheckOut");
+				Settle(w);
+				File.AppendAllText(doc, "<!-- changed -->");
+				w.Click("TeamPendingChanges");
+				Assert.True(w.Run(m => m.TeamPage.Panel.ShowPendingChangesOnly && m.Project.Team.HasPendingChanges(doc)));
+				w.Click("TeamCheckIn");
+				Settle(w);
+				Assert.False(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+				Assert.True((File.GetAttributes(doc) & FileAttributes.ReadOnly) != 0);
+				w.Click("TeamGetLatest");
+				Settle(w);
+				Assert.True(w.Run(m => m.Project.Team.IsLatestVersion(doc) != false));
+
+				Select(w, null);
+				w.Click("TeamGoOffline");
+				Settle(w);
+				Assert.True(w.Run(m => m.Project.Team.IsOffline));
+				w.Click("TeamGoOnline");
+				Settle(w);
+				Assert.False(w.Run(m => m.Project.Team.IsOffline));
+				Select(w, doc);
+				w.Click("TeamHistory");
+				Settle(w);
+
+				if (location == ServerLocation.SharedFolder)
+					w.Run(m =>
+					{
+						// the team admin utility lists the shared files
+						using (frmMultiuserAdmin admin = new frmMultiuserAdmin())
+						{
+							admin.Show();
+							TransportSettingsWithProjectName settings = new TransportSettingsWithProjectName();
+							settings.MainSettings.ServerLocation = location;
+							settings.MainSettings.RemoteFolder = remote + "\\";
+							settings.ProjectName = Path.GetFileName(file);
+							Assert.True(admin.Init(new ProjectSynchronizer(settings.ProjectName, settings.MainSettings, new frmProgress(admin)), true));
+							Assert.Contains(((ListView)admin.Controls.Find("lvDocFiles", true)[0]).Items.Cast<ListViewItem>(), i => i.Text == Path.GetFileName(file) && !i.Checked);
+						}
+					});
+			}
+		}
+	}
+
+	public class WebDavTeamJobsTests
+	{
+		[Fact]
+		public void WebDavShareCheckOutCheckInGetLatestOfflineHistory()
+		{
+			TeamJobsTests.ShareCheckOutCheckInGetLatestOfflineHistory(ServerLocation.WebDavFolder);
+		}
+	}
+}
