@@ -129,7 +129,7 @@ namespace DocToHelpUI
                 return;
             }
 
-            writer.WriteStartElement(CreateElementName(project.GetType()), "http://www.helpsuite.example/c1d2h.xsd");
+            writer.WriteStartElement(CreateElementName(project.GetType()), Const.D2HExportImportStrings.D2HNamespace);
 
             if ((collectionFlags & ExportImportCollections.Attributes) == ExportImportCollections.Attributes)
             {
