@@ -635,10 +635,10 @@ namespace DocToHelpUI
 		//------------------------------------------------------------------------
 		private void D2HCreateDocumentForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Validation runs only after OK. A dialog result of OK means the dialog closed
-			// through OK rather than by a system or user close (whose close reason Mono also
-			// gives for a close through DialogResult).
-			if ( !_accept || DialogResult != DialogResult.OK )
+			// Validation runs only after OK: a dialog result of OK means the dialog closed
+			// through OK rather than by a system or user close. (Mono closes the dialog while OK
+			// sets the result, before _accept is set, and gives the user's close reason.)
+			if ( DialogResult != DialogResult.OK )
 				return;
 
 			// Make sure the user enters a title for single topic docs

@@ -1,0 +1,160 @@
+extern alias main;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using CSSType = main::DocToHelpUI.CSSType;
+using D2HEngine = main::DocToHelpUI.D2HEngine;
+using D2HProject = main::DocToHelpUI.D2HProject;
+using DocumentType = main::DocToHelpUI.DocumentType;
+using Resources = main::DocToHelpUI.Properties.Resources;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The main window's source document, topic, contents, index, group and glossary jobs (see MainWindow), each
+	/// through the window's own handlers on a project the program's classes make, checked in the project database.
+	/// </summary>
+	public class DocumentJobsTests : IDisposable
+	{
+		readonly string _dir = Path.Combine(MainWindow.Home, "Jobs-" + Guid.NewGuid().ToString("N"));
+		readonly string _project;
+		readonly MainWindow _w;
+
+		public DocumentJobsTests()
+		{
+			_project = Path.Combine(_dir, "Guide.d2h");
+			Directory.CreateDirectory(_dir);
+			using (D2HProject p = new D2HProject())
+			{
+				p.CreateProjectDatabase(_project, CSSType.Max);
+				p.Open(_project);
+				new D2HEngine(null).CreateSourceFolder(p, DocumentType.Doc);
+				p.Close();
+			}
+			_w = MainWindow.Start();
+			_w.Close("GettingStartedWizForm");
+			Assert.True(_w.Run(m => m.OpenProject(_project)));
+		}
+
+		public void Dispose()
+		{
+			_w.Dispose();
+		}
+
+		object Scalar(string sql)
+		{
+			using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + _project))
+			{
+				connection.Open();
+				using (var command = connection.CreateCommand())
+				{
+					command.CommandText = sql;
+					return command.ExecuteScalar();
+				}
+			}
+		}
+
+		static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		// Mono's file dialog: the path as the file name, then its accept button.
+		void FileDialog(string path)
+		{
+			Form dialog = _w.WaitForm("DialogForm");
+			_w.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
+			_w.Accept("DialogForm");
+		}
+
+		// The message box shown is answered with that button.
+		void Answer(string button)
+		{
+			Form box = _w.WaitForm("MessageBoxForm");
+			_w.Post(m => MainWindow.Descendants(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
+		}
+
+		// Home > Add, the import wizard: HTML kept as HTML, the file added, Import, Close.
+		void AddExisting(string file)
+		{
+			_w.Click("AddExistingDoc");
+			Form wizard = _w.WaitForm("D2HImportForm");
+			_w.Run(m => { Field<RadioButton>(wizard, "rbHTML").Checked = true; Field<Button>(wizard, "buttonNext").PerformClick(); });
+			_w.Run(m => { Field<RadioButton>(wizard, "rbKeepHTML").Checked = true; Field<Button>(wizard, "buttonNext").PerformClick(); });
+			_w.Post(m => Field<Button>(wizard, "btnAddFiles").PerformClick());
+			FileDialog(file);
+			for (int i = 0; i < 3 && _w.Run(m => wizard.Visible); i++)
+			{
+				while (!_w.Run(m => Field<Button>(wizard, "buttonNext").Enabled))
+					Thread.Sleep(200);
+				_w.Run(m => Field<Button>(wizard, "buttonNext").PerformClick());
+			}
+		}
+
+		string Html(string name, string body)
+		{
+			string file = Path.Combine(MainWindow.Home, name);
+			File.WriteAllText(file, "<html><head><title>" + Path.GetFileNameWithoutExtension(name) + "</title></head><body>" + body + "</body></html>");
+			return file;
+		}
+
+		[Fact]
+		public void AddedHtmlDocumentIsInTheProjectWithTheStyleSheet()
+		{
+			AddExisting(Html("Intro.html", "<h1>Intro</h1><p>Text</p>"));
+			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM [files] WHERE [name]='Documents/Intro.html' AND [singletopic]"));
+			Assert.Equal("Intro", Scalar("SELECT [title] FROM [topics]"));
+			Assert.Contains("href=\"../DefaultCSSFiles/C1H_Source_full.css\"", File.ReadAllText(Path.Combine(_dir, "Documents", "Intro.html")));
+		}
+
+		[Fact]
+		public void NewXHtmlDocumentNeedsATitle()
+		{
+			_w.Click("NewXHtmlDoc");
+			FileDialog(Path.Combine(_dir, "Documents", "Chapter"));
+			Form dialog = _w.WaitForm("D2HCreateDocumentForm");
+			_w.Run(m => Field<TextBox>(dialog, "_txtTitle").Text = " ");
+			_w.Post(m => Field<Button>(dialog, "_btnOK").PerformClick());
+			Assert.Equal(Resources.sEmptyDocumentTitle, _w.Message());
+			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM [files]"));
+
+			_w.Run(m => Field<TextBox>(dialog, "_txtTitle").Text = "Chapter One");
+			_w.Post(m => Field<Button>(dialog, "_btnOK").PerformClick());
+			Answer("No"); // no style chosen: not going back for one
+			for (int i = 0; i < 50 && _w.Run(m => dialog.Visible); i++)
+				Thread.Sleep(200);
+			Assert.Equal("Chapter One", Scalar("SELECT [topics].[title] FROM [topics] INNER JOIN [files] ON [topics].[file]=[files].[id] WHERE [files].[name]='Documents/Chapter.xml'"));
+		}
+
+		[Fact]
+		public void RemovedDocumentLeavesTheProject()
+		{
+			AddExisting(Html("Gone.html", "<h1>Gone</h1>"));
+			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM [topics]"));
+			_w.Run(m => m.ProjectPanel.TreeView.SelectedDocument = m.Project.Documents.Find(Path.Combine(_dir, "Documents", "Gone.html")));
+			_w.Click("RemoveDoc");
+			Answer("Yes");
+			Thread.Sleep(1000);
+			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM [files] WHERE [name] LIKE '%Gone%'"));
+			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM [topics]"));
+		}
+
+		[Fact]
+		public void BuiltDocumentGivesATopicPerHeadingInTheTopicsList()
+		{
+			AddExisting(Html("Manual.html", "<h1>Manual</h1><p>a</p><h1>Install</h1><p>b</p><h1>Use</h1><p>c</p>"));
+			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM [topics]"));
+			// the build engine processes the documents into topics
+			_w.Click("Build");
+			_w.WaitForm("InfoBox", 60);
+			Assert.Equal("Manual;Install;Use", Scalar("SELECT group_concat([title], ';') FROM (SELECT [title] FROM [topics] ORDER BY [order])"));
+			_w.Run(m => MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Topics"]);
+			Assert.Equal(3, _w.Run(m => m.TopicsPage.Grid.Rows.Count - m.TopicsPage.Grid.Rows.Fixed));
+		}
+	}
+}
