@@ -61,7 +61,18 @@ namespace D2H.Tests
 
 		static T Field<T>(object o, string name)
 		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+			Type type = o.GetType();
+			while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+				type = type.BaseType;
+			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+		}
+
+		void Dump(string what) { Console.WriteLine("D22 " + what); }
+
+		// The rows the query selects as x, joined with ";".
+		string Rows(string sql)
+		{
+			return Convert.ToString(Scalar("SELECT group_concat(x, ';') FROM (" + sql + ")"));
 		}
 
 		// Mono's file dialog: the path as the file name, then its accept button.
@@ -70,6 +81,26 @@ namespace D2H.Tests
 			Form dialog = _w.WaitForm("DialogForm");
 			_w.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
 			_w.Accept("DialogForm");
+		}
+
+		// A panel's tool strip button: its tool strip raises the click (Mono's PerformClick only clicks the item).
+		void ToolClick(Func<main::DocToHelpUI.D2HMainForm, object> panel, string button)
+		{
+			_w.Run(m =>
+			{
+				ToolStripItem item = Field<ToolStripItem>(panel(m), button);
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+			});
+		}
+
+		// The label typed into the tree's label editor, which then ends.
+		void Label(Func<main::DocToHelpUI.D2HMainForm, TreeView> view, string text)
+		{
+			_w.Run(m =>
+			{
+				view(m).Controls.OfType<TextBox>().First().Text = text;
+				view(m).SelectedNode.EndEdit(false);
+			});
 		}
 
 		// The message box shown is answered with that button.
@@ -155,6 +186,45 @@ namespace D2H.Tests
 			Assert.Equal("Manual;Install;Use", Scalar("SELECT group_concat([title], ';') FROM (SELECT [title] FROM [topics] ORDER BY [order])"));
 			_w.Run(m => MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Topics"]);
 			Assert.Equal(3, _w.Run(m => m.TopicsPage.Grid.Rows.Count - m.TopicsPage.Grid.Rows.Fixed));
+		}
+
+
+		[Fact]
+		public void ContentsBooksAddedRenamedAndMoved()
+		{
+			_w.Click("SyncTOC");
+			Assert.True(_w.Run(m => m.SelectedPanel == m.TocPanel));
+			ToolClick(m => m.TocPanel, "_btnAddBook");
+			ToolClick(m => m.TocPanel, "_btnRename");
+			Label(m => m.TocPanel.TocView, "Basics");
+			ToolClick(m => m.TocPanel, "_btnAddBook");
+			ToolClick(m => m.TocPanel, "_btnRename");
+			Label(m => m.TocPanel.TocView, "Advanced");
+			// a new book goes first: Advanced, Basics; moved down, Advanced goes last
+			Assert.Equal("Advanced,0;Basics,1", Rows("SELECT [alias] || ',' || ([previous] > 0) AS x FROM [toc] WHERE [book] ORDER BY [alias]"));
+			_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0]);
+			ToolClick(m => m.TocPanel, "_btnDown");
+			Assert.Equal("Advanced,1;Basics,0", Rows("SELECT [alias] || ',' || ([previous] > 0) AS x FROM [toc] WHERE [book] ORDER BY [alias]"));
+		}
+
+		[Fact]
+		public void KeywordAndGroupIndexATopicInTheIndexPanel()
+		{
+			AddExisting(Html("Setup.html", "<h1>Setup</h1>"));
+			_w.Click("FilterIndex");
+			Assert.True(_w.Run(m => m.SelectedPanel == m.IndexPanel));
+			ToolClick(m => m.IndexPanel, "_btnAddNew");
+			Label(m => Field<TreeView>(m.IndexPanel, "_treeView"), "installing");
+			// a topic dropped or pasted on the keyword
+			_w.Run(m => Field<main::DocToHelpUI.D2HIndexView>(m.IndexPanel, "_indexView").Index(m.Project.Topics.FindAll(m.Project.Documents.Find(Path.Combine(_dir, "Documents", "Setup.html")))));
+			Assert.Equal("installing:Setup", Rows("SELECT [keywords].[name] || ':' || [topics].[title] AS x FROM [index] INNER JOIN [keywords] ON [index].[keyword]=[keywords].[id] INNER JOIN [topics] ON [index].[topic]=[topics].[id]"));
+			Assert.Equal(1, _w.Run(m => Field<TreeView>(m.IndexPanel, "_indexView").Nodes.Count));
+
+			ToolClick(m => m.IndexPanel, "_btnGroups");
+			ToolClick(m => m.IndexPanel, "_btnAddNew");
+			Label(m => Field<TreeView>(m.IndexPanel, "_groupView"), "Tasks");
+			_w.Run(m => Field<main::DocToHelpUI.D2HIndexView>(m.IndexPanel, "_indexView").Index(m.Project.Topics.FindAll(m.Project.Documents.Find(Path.Combine(_dir, "Documents", "Setup.html")))));
+			Assert.Equal("Tasks:Setup", Rows("SELECT [groups].[name] || ':' || [topics].[title] AS x FROM [assoc] INNER JOIN [groups] ON [assoc].[group]=[groups].[id] INNER JOIN [topics] ON [assoc].[topic]=[topics].[id]"));
 		}
 	}
 }
