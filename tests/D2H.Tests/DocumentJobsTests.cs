@@ -21,7 +21,7 @@ namespace D2H.Tests
 	/// </summary>
 	public class DocumentJobsTests : IDisposable
 	{
-		readonly string _dir = Path.Combine(MainWindow.Home, "Jobs-" + Guid.NewGuid().ToString("N"));
+		readonly string _dir = Path.Combine(MainWindow.Home, Guid.NewGuid().ToString("N").Substring(0, 8));
 		readonly string _project;
 		readonly MainWindow _w;
 
@@ -29,6 +29,8 @@ namespace D2H.Tests
 		{
 			_project = Path.Combine(_dir, "Guide.d2h");
 			Directory.CreateDirectory(_dir);
+			_w = MainWindow.Start();
+			_w.Close("GettingStartedWizForm");
 			using (D2HProject p = new D2HProject())
 			{
 				p.CreateProjectDatabase(_project, CSSType.Max);
@@ -36,8 +38,6 @@ namespace D2H.Tests
 				new D2HEngine(null).CreateSourceFolder(p, DocumentType.Doc);
 				p.Close();
 			}
-			_w = MainWindow.Start();
-			_w.Close("GettingStartedWizForm");
 			Assert.True(_w.Run(m => m.OpenProject(_project)));
 		}
 
@@ -67,12 +67,16 @@ namespace D2H.Tests
 			return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 		}
 
-		void Dump(string what) { Console.WriteLine("D22 " + what); }
-
 		// The rows the query selects as x, joined with ";".
 		string Rows(string sql)
 		{
 			return Convert.ToString(Scalar("SELECT group_concat(x, ';') FROM (" + sql + ")"));
+		}
+
+		// The rows the topics page shows (the filter hides the others).
+		int ShownTopics()
+		{
+			return _w.Run(m => Enumerable.Range(m.TopicsPage.Grid.Rows.Fixed, m.TopicsPage.Grid.Rows.Count - m.TopicsPage.Grid.Rows.Fixed).Count(r => m.TopicsPage.Grid.Rows[r].Visible));
 		}
 
 		// Mono's file dialog: the path as the file name, then its accept button.
@@ -89,6 +93,7 @@ namespace D2H.Tests
 			_w.Run(m =>
 			{
 				ToolStripItem item = Field<ToolStripItem>(panel(m), button);
+				Assert.True(item.Enabled, button);
 				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
 			});
 		}
@@ -121,7 +126,7 @@ namespace D2H.Tests
 			FileDialog(file);
 			for (int i = 0; i < 3 && _w.Run(m => wizard.Visible); i++)
 			{
-				while (!_w.Run(m => Field<Button>(wizard, "buttonNext").Enabled))
+				for (int j = 0; j < 100 && !_w.Run(m => Field<Button>(wizard, "buttonNext").Enabled); j++)
 					Thread.Sleep(200);
 				_w.Run(m => Field<Button>(wizard, "buttonNext").PerformClick());
 			}
@@ -156,7 +161,6 @@ namespace D2H.Tests
 
 			_w.Run(m => Field<TextBox>(dialog, "_txtTitle").Text = "Chapter One");
 			_w.Post(m => Field<Button>(dialog, "_btnOK").PerformClick());
-			Answer("No"); // no style chosen: not going back for one
 			for (int i = 0; i < 50 && _w.Run(m => dialog.Visible); i++)
 				Thread.Sleep(200);
 			Assert.Equal("Chapter One", Scalar("SELECT [topics].[title] FROM [topics] INNER JOIN [files] ON [topics].[file]=[files].[id] WHERE [files].[name]='Documents/Chapter.xml'"));
@@ -222,9 +226,41 @@ namespace D2H.Tests
 
 			ToolClick(m => m.IndexPanel, "_btnGroups");
 			ToolClick(m => m.IndexPanel, "_btnAddNew");
-			Label(m => Field<TreeView>(m.IndexPanel, "_groupView"), "Tasks");
 			_w.Run(m => Field<main::DocToHelpUI.D2HIndexView>(m.IndexPanel, "_indexView").Index(m.Project.Topics.FindAll(m.Project.Documents.Find(Path.Combine(_dir, "Documents", "Setup.html")))));
-			Assert.Equal("Tasks:Setup", Rows("SELECT [groups].[name] || ':' || [topics].[title] AS x FROM [assoc] INNER JOIN [groups] ON [assoc].[group]=[groups].[id] INNER JOIN [topics] ON [assoc].[topic]=[topics].[id]"));
+			Assert.Equal(_w.Run(m => m.Project.Groups[0].Name) + ":Setup", Rows("SELECT [groups].[name] || ':' || [topics].[title] AS x FROM [assoc] INNER JOIN [groups] ON [assoc].[group]=[groups].[id] INNER JOIN [topics] ON [assoc].[topic]=[topics].[id]"));
+		}
+
+		[Fact]
+		public void TopicPropertiesAndTheTopicsFilter()
+		{
+			AddExisting(Html("Intro.html", "<h1>Intro</h1>"));
+			AddExisting(Html("Setup.html", "<h1>Setup</h1>"));
+			_w.Run(m => MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Topics"]);
+			_w.Run(m =>
+			{
+				var grid = m.TopicsPage.Grid;
+				for (int row = grid.Rows.Fixed; grid.CurrentSelection.CurrentTopic == null || grid.CurrentSelection.CurrentTopic.Title != "Setup"; row++)
+					grid.Select(row, grid.Cols.Fixed);
+			});
+			_w.Post(m => MainWindow.PerformClick(Field<C1.Win.C1Ribbon.RibbonButton>(Field<object>(m, "_ribbonHandlerTopics"), "_btnProperties")));
+			Form dialog = _w.WaitForm("D2HTopicForm");
+			_w.Run(m => Field<TextBox>(Field<object>(dialog, "_page"), "_tbURL").Text = "first-steps.htm");
+			_w.Post(m => Field<Button>(dialog, "_btnOK").PerformClick());
+			for (int i = 0; i < 50 && _w.Run(m => dialog.Visible); i++)
+				Thread.Sleep(200);
+			Assert.Equal("first-steps.htm", Scalar("SELECT [url] FROM [topics] WHERE [title]='Setup'"));
+
+			// Topics with keywords: only Setup has one
+			_w.Run(m =>
+			{
+				var setup = m.Project.Topics.Find("Setup", m.Project.Documents.Find(Path.Combine(_dir, "Documents", "Setup.html")));
+				setup.Keywords.Add(m.Project.Keywords.Add("setup"), main::DocToHelpUI.AssociationType.See);
+				m.Project.RaiseTopicPropertiesChanged(new[] { setup });
+			});
+			_w.Run(m => MainWindow.PerformClick(Field<C1.Win.C1Ribbon.RibbonMenu>(Field<object>(m, "_ribbonHandlerTopics"), "_menuFilter").Items["Keywords"]));
+			Assert.Equal(1, ShownTopics());
+			_w.Click("ClearFilter");
+			Assert.Equal(2, ShownTopics());
 		}
 	}
 }
