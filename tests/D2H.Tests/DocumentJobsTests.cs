@@ -16,16 +16,17 @@ using Resources = main::DocToHelpUI.Properties.Resources;
 namespace D2H.Tests
 {
 	/// <summary>
-	/// The main window's source document, topic, contents, index, group and glossary jobs (see MainWindow), each
-	/// through the window's own handlers on a project the program's classes make, checked in the project database.
+	/// The main window's source document, topic, contents, index and group jobs (see MainWindow), each through the
+	/// window's own handlers on a project the program's classes make, checked in the project database. Each job is a
+	/// test class of its own below, so that each window has a test process of its own (test.sh).
 	/// </summary>
-	public class DocumentJobsTests : IDisposable
+	public abstract class DocumentJobs : IDisposable
 	{
 		readonly string _dir = Path.Combine(MainWindow.Home, Guid.NewGuid().ToString("N").Substring(0, 8));
 		readonly string _project;
 		readonly MainWindow _w;
 
-		public DocumentJobsTests()
+		protected DocumentJobs()
 		{
 			_project = Path.Combine(_dir, "Guide.d2h");
 			Directory.CreateDirectory(_dir);
@@ -139,8 +140,7 @@ namespace D2H.Tests
 			return file;
 		}
 
-		[Fact]
-		public void AddedHtmlDocumentIsInTheProjectWithTheStyleSheet()
+		protected void AddedHtmlDocumentIsInTheProjectWithTheStyleSheet()
 		{
 			AddExisting(Html("Intro.html", "<h1>Intro</h1><p>Text</p>"));
 			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM [files] WHERE [name]='Documents/Intro.html' AND [singletopic]"));
@@ -148,8 +148,7 @@ namespace D2H.Tests
 			Assert.Contains("href=\"../DefaultCSSFiles/C1H_Source_full.css\"", File.ReadAllText(Path.Combine(_dir, "Documents", "Intro.html")));
 		}
 
-		[Fact]
-		public void NewXHtmlDocumentNeedsATitle()
+		protected void NewXHtmlDocumentNeedsATitle()
 		{
 			_w.Click("NewXHtmlDoc");
 			FileDialog(Path.Combine(_dir, "Documents", "Chapter"));
@@ -166,8 +165,7 @@ namespace D2H.Tests
 			Assert.Equal("Chapter One", Scalar("SELECT [topics].[title] FROM [topics] INNER JOIN [files] ON [topics].[file]=[files].[id] WHERE [files].[name]='Documents/Chapter.xml'"));
 		}
 
-		[Fact]
-		public void RemovedDocumentLeavesTheProject()
+		protected void RemovedDocumentLeavesTheProject()
 		{
 			AddExisting(Html("Gone.html", "<h1>Gone</h1>"));
 			Assert.Equal(1L, Scalar("SELECT COUNT(*) FROM [topics]"));
@@ -179,8 +177,7 @@ namespace D2H.Tests
 			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM [topics]"));
 		}
 
-		[Fact]
-		public void BuiltDocumentGivesATopicPerHeadingInTheTopicsList()
+		protected void BuiltDocumentGivesATopicPerHeadingInTheTopicsList()
 		{
 			AddExisting(Html("Manual.html", "<h1>Manual</h1><p>a</p><h1>Install</h1><p>b</p><h1>Use</h1><p>c</p>"));
 			Assert.Equal(0L, Scalar("SELECT COUNT(*) FROM [topics]"));
@@ -193,8 +190,7 @@ namespace D2H.Tests
 		}
 
 
-		[Fact]
-		public void ContentsBooksAddedRenamedAndMoved()
+		protected void ContentsBooksAddedRenamedAndMoved()
 		{
 			_w.Click("SyncTOC");
 			Assert.True(_w.Run(m => m.SelectedPanel == m.TocPanel));
@@ -211,8 +207,7 @@ namespace D2H.Tests
 			Assert.Equal("Advanced,1;Basics,0", Rows("SELECT [alias] || ',' || ([previous] > 0) AS x FROM [toc] WHERE [book] ORDER BY [alias]"));
 		}
 
-		[Fact]
-		public void KeywordAndGroupIndexATopicInTheIndexPanel()
+		protected void KeywordAndGroupIndexATopicInTheIndexPanel()
 		{
 			AddExisting(Html("Setup.html", "<h1>Setup</h1>"));
 			_w.Click("FilterIndex");
@@ -230,8 +225,7 @@ namespace D2H.Tests
 			Assert.Equal(_w.Run(m => m.Project.Groups[0].Name) + ":Setup", Rows("SELECT [groups].[name] || ':' || [topics].[title] AS x FROM [assoc] INNER JOIN [groups] ON [assoc].[group]=[groups].[id] INNER JOIN [topics] ON [assoc].[topic]=[topics].[id]"));
 		}
 
-		[Fact]
-		public void TopicPropertiesAndTheTopicsFilter()
+		protected void TopicPropertiesAndTheTopicsFilter()
 		{
 			AddExisting(Html("Intro.html", "<h1>Intro</h1>"));
 			AddExisting(Html("Setup.html", "<h1>Setup</h1>"));
@@ -262,5 +256,46 @@ namespace D2H.Tests
 			_w.Click("ClearFilter");
 			Assert.Equal(2, ShownTopics());
 		}
+	}
+	public class AddDocumentJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { AddedHtmlDocumentIsInTheProjectWithTheStyleSheet(); }
+	}
+
+	public class NewDocumentJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { NewXHtmlDocumentNeedsATitle(); }
+	}
+
+	public class RemoveDocumentJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { RemovedDocumentLeavesTheProject(); }
+	}
+
+	public class TopicsListJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { BuiltDocumentGivesATopicPerHeadingInTheTopicsList(); }
+	}
+
+	public class ContentsJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { ContentsBooksAddedRenamedAndMoved(); }
+	}
+
+	public class IndexJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { KeywordAndGroupIndexATopicInTheIndexPanel(); }
+	}
+
+	public class TopicPropertiesJobTests : DocumentJobs
+	{
+		[Fact]
+		public void Job() { TopicPropertiesAndTheTopicsFilter(); }
 	}
 }
