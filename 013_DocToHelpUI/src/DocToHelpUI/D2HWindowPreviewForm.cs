@@ -216,12 +216,15 @@ namespace DocToHelpUI
 		/// </summary>
 		private void UpdatePlacement()
 		{
-			if (_placing)
+			// the window's values are read for the target previewed: none before the first Preview
+			if (_placing || _target == null)
 				return;
 			_placing = true;
 			try
 			{
-				Text = string.IsNullOrEmpty(_window.Caption) ? _window.Name : _window.Caption;
+				// only WinHelp and HTML Help windows have a caption of their own
+				bool caption = _target.Type == TargetType.WinHelp || _target.Type == TargetType.HtmlHelp;
+				Text = !caption || string.IsNullOrEmpty(_window.Caption) ? _window.Name : _window.Caption;
 				Rectangle b = _window.AbsoluteBounds;
 				Bounds = new Rectangle((int)(b.X * _factor.Width), (int)(b.Y * _factor.Height),
 					Math.Max(1, (int)(b.Width * _factor.Width)), Math.Max(1, (int)(b.Height * _factor.Height)));

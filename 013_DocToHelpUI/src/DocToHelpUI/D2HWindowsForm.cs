@@ -351,9 +351,8 @@ namespace DocToHelpUI
             if(window == null) return null;
 
             D2HWindowPreviewForm form = new D2HWindowPreviewForm(window);
-            // The previews are MDI children of this dialog, which the designer sets up as an MDI
-            // container.
-            form.MdiParent = this;
+            // The previews are child forms of the preview pane (a form with an MDI parent can't be
+            // added to another control's collection).
             form.PreviewActivated += new EventHandler(PreviewFormActivated);
             form.PreviewClosing += new FormClosingEventHandler(PreviewFormClosing);
             _previewPane.AddPreview(form);

@@ -260,7 +260,7 @@ namespace DocToHelpUI
             ImageLayout layout = ImageLayout.Stretch;
 
             int wallpaperStyle, tileWallpaper;
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(DesktopKey, true))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(DesktopKey))
             {
                 // Missing values fall back to tile 0 and style 2, which yields Stretch.
                 tileWallpaper = Convert.ToInt32(key.GetValue(TileWallpaperValueKey, 0));
@@ -281,7 +281,7 @@ namespace DocToHelpUI
             Image wallpaperImage = null;
             string wallpaper;
 
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(DesktopKey, true))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(DesktopKey))
                 wallpaper = (string)key.GetValue(WallpaperValueKey, String.Empty);
 
             // A stale registry path to a deleted file leaves the background empty rather than
