@@ -237,9 +237,6 @@ namespace DocToHelpUI
     /// </summary>
     protected override void OnRenderGrip(ToolStripGripRenderEventArgs e)
     {
-      // A hidden grip has empty bounds (Mono asks to draw it all the same): nothing to draw.
-      if (e.GripStyle == ToolStripGripStyle.Hidden)
-        return;
       RenderNavigationGrip(e.Graphics, e.GripBounds, true, false);
     }
 
