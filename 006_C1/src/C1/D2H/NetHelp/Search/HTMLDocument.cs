@@ -42,8 +42,9 @@ namespace C1.D2H.NetHelp.Search
             try
             {
                 // DoEvents lets the browser process its load messages on this thread; without it
-                // ReadyState would never reach Complete.
-                while (browser.ReadyState != WebBrowserReadyState.Complete)
+                // ReadyState would never reach Complete. A browser that can't load at all (no
+                // engine, as under Mono) stays Uninitialized: there is nothing to wait for.
+                while (browser.ReadyState != WebBrowserReadyState.Complete && browser.ReadyState != WebBrowserReadyState.Uninitialized)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(1);
