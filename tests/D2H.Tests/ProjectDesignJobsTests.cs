@@ -1,0 +1,223 @@
+extern alias main;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using CSSType = main::DocToHelpUI.CSSType;
+using D2HEngine = main::DocToHelpUI.D2HEngine;
+using D2HProject = main::DocToHelpUI.D2HProject;
+using D2HVariableGrid = main::DocToHelpUI.D2HVariableGrid;
+using DocumentType = main::DocToHelpUI.DocumentType;
+using Resources = main::DocToHelpUI.Properties.Resources;
+using TargetPropertiesBase = main::DocToHelpUI.TargetPropertiesBase;
+using TargetPropertiesBasic = main::DocToHelpUI.TargetPropertiesBasic;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The main window's jobs on a project's design (see MainWindow): targets and windows, variables, attributes
+	/// and conditions, styles and style sheets, each through the window's own handlers on a new project, checked in
+	/// the project database.
+	/// </summary>
+	public class ProjectDesignJobsTests : IDisposable
+	{
+		readonly string _dir = Path.Combine(Path.GetTempPath(), "d2h-design-" + Guid.NewGuid().ToString("N"));
+		readonly string _file;
+		readonly MainWindow _w;
+
+		public ProjectDesignJobsTests()
+		{
+			Directory.CreateDirectory(_dir);
+			_file = Path.Combine(_dir, "Guide.d2h");
+			_w = MainWindow.Start();
+			_w.Close("GettingStartedWizForm");
+			Assert.True(_w.Run(m =>
+			{
+				D2HProject project = new D2HProject();
+				project.CreateProjectDatabase(_file, CSSType.Max);
+				project.Open(_file);
+				new D2HEngine(null).CreateSourceFolder(project, DocumentType.Doc);
+				project.Close();
+				return m.OpenProject(_file);
+			}));
+		}
+
+		public void Dispose()
+		{
+			_w.Dispose();
+			Directory.Delete(_dir, true);
+		}
+
+		[Fact]
+		public void TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme()
+		{
+			_w.Click("ViewTarget");
+			Form dlg = _w.WaitForm("D2HTargetsForm");
+			_w.Run(m =>
+			{
+				foreach (ToolStripItem item in ((ToolStripDropDownButton)Get(dlg, "_btnAdd")).DropDownItems)
+					item.PerformClick();
+				// the new HTML Help target's properties, saved by OK
+				TreeView tree = (TreeView)Get(dlg, "_tree");
+				tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == Resources.sNewTargetName);
+				TargetPropertiesBasic basic = (TargetPropertiesBasic)((TargetPropertiesBase)Get(dlg, "CurrentPage"))
+					.GetPropertiesGroups().First(g => g is TargetPropertiesBasic);
+				((TextBox)Get(basic, "_txtFolder")).Text = "Chm";
+				((TextBox)Get(basic, "tbBaseName")).Text = "Guide";
+				((ComboBox)Get(basic, "_cmbTheme")).SelectedItem = "Default";
+				((Button)Get(dlg, "_btnOK")).PerformClick();
+			});
+			_w.Run(m => 0);
+
+			// NetHelp, HTML Help, Manual, JavaHelp, Help 2.0, WinHelp: one more of each
+			Assert.Equal(new[] { "0", "1", "2", "3", "4", "5" }, Query("SELECT type FROM targets WHERE id > 7 ORDER BY type"));
+			Assert.Equal("Chm", Query("SELECT dir FROM targets WHERE id > 7 AND type = 2").Single());
+			Assert.Equal(new[] { "Guide", "Default" }, Query("SELECT e.value FROM extender e JOIN targets t ON e.id = t.id "
+				+ "WHERE e.[table] = 'targets' AND t.id > 7 AND t.type = 2 AND e.name IN ('BaseName', 'theme') ORDER BY e.name"));
+		}
+
+		[Fact]
+		public void ActiveTargetSwitchesFromTheRibbon()
+		{
+			string[] names = _w.Run(m =>
+			{
+				C1.Win.C1Ribbon.RibbonSplitButton button = (C1.Win.C1Ribbon.RibbonSplitButton)MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
+				Call(button, "OnDropDown", EventArgs.Empty);
+				Call(button.Items.First(i => i.Text == "Printed Manual"), "OnClick", EventArgs.Empty);
+				return new[] { button.Text, m.Project.ActiveTarget.Name };
+			});
+			Assert.Equal(new[] { "Printed Manual", "Printed Manual" }, names);
+			Assert.Equal("3", Query("SELECT t.type FROM properties p JOIN targets t ON t.id = p.id WHERE p.name = 'lasttarget'").Single());
+		}
+
+		[Fact]
+		public void WindowIsAddedAndRenamed()
+		{
+			_w.Click("Windows");
+			Form dlg = _w.WaitForm("D2HWindowsForm");
+			_w.Run(m =>
+			{
+				Call(dlg, "_btnAdd_Click", dlg, EventArgs.Empty);
+				((TextBox)Get(Get(dlg, "_page"), "_txtName")).Text = "Popup Help";
+				((Button)Get(dlg, "_btnOK")).PerformClick();
+			});
+			_w.Run(m => 0);
+			Assert.Equal(new[] { "Popup Help" }, Query("SELECT name FROM windows"));
+		}
+
+		[Fact]
+		public void VariableIsAddedChangedAndRemoved()
+		{
+			_w.Click("Variables");
+			D2HVariableGrid grid = _w.Run(m =>
+			{
+				D2HVariableGrid g = m.VariablesPage.D2hVariableView.Grid;
+				g.Add();
+				g.Editor.Text = "Product";
+				g.FinishEditing(false);
+				g.StartEditing(g.Row, 2);
+				g.Editor.Text = "Widget Pro";
+				g.FinishEditing(false);
+				return g;
+			});
+			Assert.Equal(new[] { "Product|Widget Pro" }, Query("SELECT name || '|' || text FROM variables"));
+
+			_w.Run(m => { grid.StartEditing(grid.Row, 2); grid.Editor.Text = "Widget Max"; grid.FinishEditing(false); });
+			Assert.Equal(new[] { "Product|Widget Max" }, Query("SELECT name || '|' || text FROM variables"));
+
+			_w.Post(m => { grid.Select(grid.Row, 1); grid.Delete(); });
+			Answer(Resources.sPromptRemoveVariable, "Yes");
+			_w.Run(m => 0);
+			Assert.Empty(Query("SELECT name FROM variables"));
+		}
+
+		[Fact]
+		public void EmptyVariableNameIsRefused()
+		{
+			_w.Click("Variables");
+			D2HVariableGrid grid = _w.Run(m =>
+			{
+				D2HVariableGrid g = m.VariablesPage.D2hVariableView.Grid;
+				g.Add();
+				g.FinishEditing(false);
+				return g;
+			});
+			_w.Post(m => { grid.StartEditing(grid.Row, 1); grid.Editor.Text = " "; grid.FinishEditing(false); });
+			Answer(Resources.sVariableNameEmpty, "OK");
+			_w.Run(m => 0);
+			Assert.Equal(new[] { string.Format(Resources.sDefaultVariableName, "") }, Query("SELECT name FROM variables"));
+		}
+
+		[Fact]
+		public void AttributeIsDefinedWithItsValues()
+		{
+			_w.Click("Attributes");
+			Form dlg = _w.WaitForm("Form");
+			_w.Run(m =>
+			{
+				Control view = dlg.Controls.Cast<Control>().First(c => c.GetType().Name == "D2HAttributeView");
+				Call(view, "CreateAttribute", "Audience", "Beginner");
+				Call(view, "CreateAttribute", "Audience", "Expert");
+				dlg.Close();
+			});
+			_w.Run(m => 0);
+			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
+		}
+
+		// Answers the message box the window shows (its text checked) with a button.
+		void Answer(string text, string button)
+		{
+			Form box = _w.WaitForm("MessageBoxForm");
+			_w.Run(m =>
+			{
+				Assert.Equal(text, Get(box, "msgbox_text"));
+				box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+			});
+		}
+
+		string[] Query(string sql)
+		{
+			List<string> values = new List<string>();
+			using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + _file))
+			{
+				connection.Open();
+				using (var command = connection.CreateCommand())
+				{
+					command.CommandText = sql;
+					using (var reader = command.ExecuteReader())
+						while (reader.Read())
+							values.Add(Convert.ToString(reader[0]));
+				}
+			}
+			return values.ToArray();
+		}
+
+		static object Get(object o, string name)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+			{
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				FieldInfo f = t.GetField(name, flags);
+				if (f != null)
+					return f.GetValue(o);
+				PropertyInfo p = t.GetProperty(name, flags);
+				if (p != null)
+					return p.GetValue(o, null);
+			}
+			throw new MissingMemberException(o.GetType().Name, name);
+		}
+
+		static object Call(object o, string name, params object[] args)
+		{
+			for (Type t = o.GetType(); t != null; t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == name && m.GetParameters().Length == args.Length)
+						return m.Invoke(o, args);
+			throw new MissingMethodException(o.GetType().Name, name);
+		}
+	}
+}
