@@ -7,11 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
-using CSSType = main::DocToHelpUI.CSSType;
-using D2HEngine = main::DocToHelpUI.D2HEngine;
-using D2HProject = main::DocToHelpUI.D2HProject;
 using D2HVariableGrid = main::DocToHelpUI.D2HVariableGrid;
-using DocumentType = main::DocToHelpUI.DocumentType;
 using Resources = main::DocToHelpUI.Properties.Resources;
 using TargetPropertiesBase = main::DocToHelpUI.TargetPropertiesBase;
 using TargetPropertiesBasic = main::DocToHelpUI.TargetPropertiesBasic;
@@ -25,31 +21,20 @@ namespace D2H.Tests
 	/// </summary>
 	public class ProjectDesignJobsTests : IDisposable
 	{
-		readonly string _dir = Path.Combine(Path.GetTempPath(), "d2h-design-" + Guid.NewGuid().ToString("N"));
 		readonly string _file;
 		readonly MainWindow _w;
 
 		public ProjectDesignJobsTests()
 		{
-			Directory.CreateDirectory(_dir);
-			_file = Path.Combine(_dir, "Guide.d2h");
 			_w = MainWindow.Start();
-			_w.Close("GettingStartedWizForm");
-			Assert.True(_w.Run(m =>
-			{
-				D2HProject project = new D2HProject();
-				project.CreateProjectDatabase(_file, CSSType.Max);
-				project.Open(_file);
-				new D2HEngine(null).CreateSourceFolder(project, DocumentType.Doc);
-				project.Close();
-				return m.OpenProject(_file);
-			}));
+			// a new project through the wizard, as MainWindowTests makes it
+			_file = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { _w, "Guide" + new string(Guid.NewGuid().ToString("N").Take(6).Select(c => (char)('a' + c % 16)).ToArray()) });
 		}
 
 		public void Dispose()
 		{
 			_w.Dispose();
-			Directory.Delete(_dir, true);
 		}
 
 		[Fact]
@@ -166,6 +151,30 @@ namespace D2H.Tests
 			});
 			_w.Run(m => 0);
 			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
+		}
+
+		[Fact]
+		public void StyleSheetRuleIsChangedInTheCssEditorAndSaved()
+		{
+			_w.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindow.Ribbon(m).Tabs["Home"].Groups["Documents"].Items["SourceCSS"])
+				.Items["EditCSSorTemplate"]));
+			Form dlg = _w.WaitForm("StyleRulesCollectionEditorForm");
+			_w.Post(m =>
+			{
+				Control list = dlg.Controls[0];
+				((ListView)Get(list, "_list")).Items.Cast<ListViewItem>().First(i => Get(i.Tag, "SelectorText").Equals("h1")).Selected = true;
+				Call(list, "_toolStrip_ItemClicked", list, new ToolStripItemClickedEventArgs((ToolStripItem)Get(list, "_btnEdit")));
+			});
+			Form editor = _w.WaitForm("RuleStyleEditor");
+			_w.Run(m =>
+			{
+				Get(editor, "_colorPickerStylePropertyControlTextColor").GetType().GetProperty("PropertyValue")
+					.SetValue(Get(editor, "_colorPickerStylePropertyControlTextColor"), "red", null);
+				((Button)Get(editor, "buttonOK")).PerformClick();
+			});
+			_w.Run(m => dlg.Close());
+			string css = File.ReadAllText(Path.Combine(Path.GetDirectoryName(_file), "DefaultCSSFiles", "C1H_Source_full.css"));
+			Assert.Matches(@"\nh1 \{[^}]*color: red;", css);
 		}
 
 		// Answers the message box the window shows (its text checked) with a button.
