@@ -121,7 +121,8 @@ namespace C1.Win.C1Ribbon
 		{
 			ToolStripTextBox tb = new ToolStripTextBox();
 			bool changed = false;
-			tb.TextChanged += (s, e) => { if (tb.Text != item.Text) { changed = true; item.Text = tb.Text; } };
+			// only what the author types goes back to the item (Apply's own setting of the text box doesn't)
+			tb.TextChanged += (s, e) => { if (tb.Focused && tb.Text != item.Text) { changed = true; item.Text = tb.Text; } };
 			tb.KeyDown += (s, e) =>
 			{
 				if (e.KeyCode == Keys.Enter)

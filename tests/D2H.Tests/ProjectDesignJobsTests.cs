@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Xunit;
 using D2HVariableGrid = main::DocToHelpUI.D2HVariableGrid;
 using Resources = main::DocToHelpUI.Properties.Resources;
+using RibbonConditionComboBox = main::DocToHelpUI.RibbonConditionComboBox;
 using TargetPropertiesBase = main::DocToHelpUI.TargetPropertiesBase;
 using TargetPropertiesBasic = main::DocToHelpUI.TargetPropertiesBasic;
 
@@ -151,6 +152,31 @@ namespace D2H.Tests
 			});
 			_w.Run(m => 0);
 			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
+		}
+
+		[Fact]
+		public void ConditionIsSetOnATopicAndShownInItsProperties()
+		{
+			string topic = _w.Run(m =>
+			{
+				m.Project.Attributes.Add("Audience", "Expert");
+				m.SelectedPage = m.TopicsPage;
+				var grid = m.TopicsPage.Grid;
+				grid.Select(grid.Rows.Fixed, 1);
+				Application.DoEvents();
+				RibbonConditionComboBox combo = (RibbonConditionComboBox)MainWindow.Ribbon(m).Tabs["Topics"].Groups["TopicCondition"].Items["TopicAttributes"];
+				Call(combo, "OnDropDown", EventArgs.Empty);
+				combo.Text = combo.Items.Cast<C1.Win.C1Ribbon.RibbonItem>().Select(i => i.Text).First(t => t.EndsWith("Expert"));
+				Call(combo, "OnChangeCommitted", EventArgs.Empty);
+				return grid.CurrentSelection.CurrentTopic.Title;
+			});
+			Assert.Equal(new[] { topic + ": attribute=Audience:Expert" }, Query("SELECT t.title || ': ' || e.value FROM extender e JOIN topics t ON t.id = e.id "
+				+ "WHERE e.[table] = 'topics' AND e.name = 'Condition'"));
+
+			_w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).Tabs["Topics"].Groups["TopicProperties"].Items["TopicProperties"]));
+			Form dlg = _w.WaitForm("D2HTopicForm");
+			Assert.Equal("Audience:Expert", _w.Run(m => ((Control)Get(Get(dlg, "PropertiesPage"), "_cmbAttributes")).Text));
+			_w.Run(m => dlg.Close());
 		}
 
 		[Fact]
