@@ -180,6 +180,22 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void ProjectStylesAreListed()
+		{
+			_w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).Tabs["Project"].Groups["Project"].Items["Styles"]));
+			Form dlg = _w.WaitForm("D2HStylesForm");
+			string[] listed = _w.Run(m =>
+			{
+				string[] names = MainWindow.Descendants(dlg).OfType<TreeView>().First().Nodes.Cast<TreeNode>()
+					.SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text).OrderBy(n => n).ToArray();
+				dlg.Close();
+				return names;
+			});
+			Assert.NotEmpty(listed);
+			Assert.Equal(Query("SELECT name FROM styles ORDER BY name"), listed);
+		}
+
+		[Fact]
 		public void StyleSheetRuleIsChangedInTheCssEditorAndSaved()
 		{
 			_w.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindow.Ribbon(m).Tabs["Home"].Groups["Documents"].Items["SourceCSS"])
