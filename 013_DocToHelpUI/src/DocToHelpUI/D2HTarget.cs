@@ -917,6 +917,15 @@ namespace DocToHelpUI
 			options["HasSearchTab"] = GetExtenderValue("SearchTab", DefaultValues.SearchTab);
 			options["HasFavoritesTab"] = GetExtenderValue("FavoritesTab", Type == TargetType.JavaHelp ? DefaultValues.FavoritesTabJavaHelp : DefaultValues.FavoritesTabNetHelp);
 			options["Charset"] = CharSet;
+			// The platform of the theme folder the target's themes come from (D2HTargetTheme).
+			switch (Type)
+			{
+				case TargetType.HtmlHelp: options["Platform"] = (int)C1.D2H.Gui.Themes.PlatformConstants.d2hPlatformHTMLHelp; break;
+				case TargetType.Help20: options["Platform"] = (int)C1.D2H.Gui.Themes.PlatformConstants.d2hPlatformMSHelp2; break;
+				case TargetType.JavaHelp: case TargetType.OracleHelp: options["Platform"] = (int)C1.D2H.Gui.Themes.PlatformConstants.d2hPlatformJavaHelp; break;
+				case TargetType.Help3: options["Platform"] = (int)C1.D2H.Gui.Themes.PlatformConstants.d2hPlatformHelp3; break;
+				default: options["Platform"] = (int)C1.D2H.Gui.Themes.PlatformConstants.d2hPlatformHTML; break;
+			}
 		}
 
 		#endregion

@@ -283,9 +283,9 @@ namespace C1.Util
 			
 			paths.Add(Environment.CurrentDirectory);
 			paths.Add(Environment.SystemDirectory);
-			string pathStr = Environment.GetEnvironmentVariable("path");
+			string pathStr = Environment.GetEnvironmentVariable("PATH");
 			// An unset path variable makes Split throw here, outside the per-folder try.
-			foreach (string dir in pathStr.Split((char)';')) 
+			foreach (string dir in pathStr.Split(Path.PathSeparator)) 
 			{
 				paths.Add(dir);
 			}
