@@ -217,6 +217,36 @@ namespace C1.Win.C1Editor.Internal.HTML
 		/// <summary>Replaces the text between two positions with new text, editing the text nodes.</summary>
 		internal void Replace(int start, int end, string value)
 		{
+			// A line break typed in the text ends its paragraph: each further line is a new block after it.
+			string[] lines = (value ?? string.Empty).Replace("\r\n", "\n").Split('\n');
+			if (lines.Length > 1)
+			{
+				Replace(start, end, lines[0]);
+				int offset;
+				XmlNode text = NodeAt(start + lines[0].Length, out offset);
+				if (text == null) return;
+				XmlNode block = text.ParentNode;
+				while (block != Body && !Common.IsBlock(block.LocalName)) block = block.ParentNode;
+				if (block == Body) block = XmlNodeHelper.EncloseNodeInElement(text, "p");
+				XmlNode tail = text.OwnerDocument.CreateTextNode(text.Value.Substring(offset));
+				text.Value = text.Value.Substring(0, offset);
+				XmlNode last = block;
+				for (int i = 1; i < lines.Length; i++)
+				{
+					XmlElement next = XmlNodeHelper.CreateElement(block, block.LocalName == "li" ? "li" : "p");
+					next.AppendChild(text.OwnerDocument.CreateTextNode(lines[i]));
+					last.ParentNode.InsertAfter(next, last);
+					last = next;
+				}
+				// what followed the break in its paragraph goes with the last line
+				last.AppendChild(tail);
+				for (XmlNode n = text.ParentNode == block ? text.NextSibling : null; n != null && n != tail; n = text.NextSibling)
+					last.AppendChild(n);
+				int at = start + value.Replace("\r\n", "\n").Length + lines.Length - 1;
+				SelStart = SelEnd = at;
+				if (Changed != null) Changed(start, at);
+				return;
+			}
 			Build();
 			if (start > end) { int t = start; start = end; end = t; }
 			start = Math.Max(0, Math.Min(start, _text.Length));

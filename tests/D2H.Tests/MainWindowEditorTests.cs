@@ -1,0 +1,85 @@
+extern alias main;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using Xunit;
+using C1.Win.C1Ribbon;
+using Common = C1.Win.C1Editor.Internal.Common;
+using XHTMLEditor = main::DocToHelpUI.XHTMLEditor;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// Main window job: a topic edited in the XHTML editor through the ribbon's Editor, Table and Quick Access
+	/// buttons, on a project made through the new-project wizard (MainWindowTests.NewProject); the saved XHTML
+	/// has each edit.
+	/// </summary>
+	public class MainWindowEditorTests
+	{
+		static RibbonItem Item(main::DocToHelpUI.D2HMainForm m, string tab, string group, string id)
+		{
+			return MainWindow.Ribbon(m).Tabs[tab].Groups[group].Items[id];
+		}
+
+		// selects the text of the design view between two offsets, as the mouse does
+		static void Select(XHTMLEditor editor, string text, int length = -1)
+		{
+			string all = editor.Editor.Design.Text;
+			int at = all.IndexOf(text, StringComparison.Ordinal);
+			Common.SetSelection(editor.Editor.Design.Document, at, at + (length < 0 ? text.Length : length));
+		}
+
+		[Fact]
+		public void TopicEditedThroughTheRibbonIsSavedAsXhtml()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Editing" });
+				string file = w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					// type three paragraphs at the end of the topic
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nBold words and italic words.\r\nFirst bullet\r\nFirst step\r\nTable here";
+					Select(editor, "Bold words");
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Bold")).Pressed = true;
+					Select(editor, "italic words");
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Italic")).Pressed = true;
+					Select(editor, "First bullet", 0);
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Bullets")).Pressed = true;
+					Select(editor, "First step", 0);
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Numbering")).Pressed = true;
+					Select(editor, "Table here", 0);
+					MainWindow.PerformClick(Item(m, "Table", "Table", "InsertTable"));
+					string cells = editor.Editor.Design.Text;
+					Common.SetSelection(editor.Editor.Design.Document, cells.IndexOf('\u00a0') + 1, cells.IndexOf('\u00a0') + 1);
+					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertRowAfter"));
+					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertColumnAfter"));
+					// a word typed, undone and redone
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = " Redone";
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Undo"]);
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Redo"]);
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return editor.DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Func<string, string> text = path => string.Join("|", saved.SelectNodes(path, ns).Cast<XmlNode>().Select(n => n.InnerText.Trim()));
+				Assert.Contains("Bold words", text("//x:strong|//x:b"));
+				Assert.Contains("italic words", text("//x:em|//x:i"));
+				Assert.Contains("First bullet", text("//x:ul/x:li"));
+				Assert.Contains("First step", text("//x:ol/x:li"));
+				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr", ns).Count);
+				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr[1]/x:td", ns).Count);
+				Assert.Contains("Redone", saved.DocumentElement.InnerText);
+			}
+		}
+	}
+}
