@@ -81,5 +81,60 @@ namespace D2H.Tests
 				Assert.Contains("Redone", saved.DocumentElement.InnerText);
 			}
 		}
+			// fills a dialog's text fields (in the order it shows them, by index) and presses its OK button
+		static void Fill(MainWindow w, string typeName, params string[] fields)
+		{
+			System.Windows.Forms.Form f = w.WaitForm(typeName);
+			w.Run(m =>
+			{
+				var boxes = MainWindow.Descendants(f).OfType<System.Windows.Forms.TextBox>().Where(b => b.Visible).ToList();
+				for (int i = 0; i < fields.Length; i++)
+					if (fields[i] != null)
+						boxes[i].Text = fields[i];
+			});
+			w.Accept(typeName);
+			for (int i = 0; i < 50 && w.Run(m => f.Visible); i++)
+				System.Threading.Thread.Sleep(100);
+		}
+
+		[Fact]
+		public void ExternalLinkBookmarkAndImageInsertedThroughTheRibbonAreSaved()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Inserting" });
+				string picture = Path.Combine(Path.GetDirectoryName(project), "Media", "blank.png");
+				using (System.Drawing.Bitmap blank = new System.Drawing.Bitmap(8, 8))
+					blank.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+				w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture:";
+					Select(editor, "download page");
+				});
+				w.Click("LinkExternal");
+				Fill(w, "HyperlinkEditorForm", null, "http://example.com/download.htm");
+				w.Run(m => Select(m.GetActiveEditor(), "Mark", 0));
+				w.Click("Bookmark");
+				Fill(w, "BookmarkEditorForm", "mark");
+				w.Run(m => Select(m.GetActiveEditor(), "Picture:", 0));
+				w.Click("InsertImage");
+				Fill(w, "ImageEditorForm", picture);
+				string file = w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return m.GetActiveEditor().DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Assert.Equal("download page", saved.SelectSingleNode("//x:a[@href='http://example.com/download.htm']", ns).InnerText);
+				Assert.NotNull(saved.SelectSingleNode("//x:a[@name='mark' or @id='mark']", ns));
+				Assert.EndsWith("blank.png", ((XmlElement)saved.SelectSingleNode("//x:img", ns)).GetAttribute("src"));
+			}
+		}
 	}
 }
