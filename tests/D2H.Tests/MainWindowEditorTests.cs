@@ -136,5 +136,74 @@ namespace D2H.Tests
 				Assert.EndsWith("blank.png", ((XmlElement)saved.SelectSingleNode("//x:img", ns)).GetAttribute("src"));
 			}
 		}
+			// the topic's text after typing a line into it and running a ribbon command's dialogs
+		static string Edited(MainWindow w, string name, string line, string command, Action<MainWindow> dialogs)
+		{
+			(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, name });
+			w.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				XHTMLEditor editor = m.GetActiveEditor();
+				editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+				editor.Editor.Design.SelectedText = "\r\n" + line;
+				editor.Editor.Design.SelectionStart = 0;
+			});
+			w.Click(command);
+			dialogs(w);
+			string file = w.Run(m =>
+			{
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+				return m.GetActiveEditor().DocumentFileName;
+			});
+			XmlDocument saved = new XmlDocument();
+			saved.Load(file);
+			return saved.DocumentElement.InnerText;
+		}
+
+		// Spell (Editor tab): the misspelt word is flagged and the chosen suggestion replaces it.
+		[Fact]
+		public void SpellCheckReplacesTheMisspeltWordWithTheChosenSuggestion()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = Edited(w, "Spelling", "This sentense is wrong.", "Spell", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("C1SpellDialog");
+					x.Run(m =>
+					{
+						Assert.Equal("sentense", MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().First().Text);
+						System.Windows.Forms.ListBox list = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.ListBox>().First();
+						list.SelectedItem = "sentence";
+					});
+					x.Post(m => ((System.Windows.Forms.Button)dialog.Controls["_btnChange"]).PerformClick());
+					x.Accept("MessageBoxForm");
+				});
+				Assert.Contains("This sentence is wrong.", text);
+			}
+		}
+
+		// Replace (Editor tab): Replace All changes each match in the document.
+		[Fact]
+		public void ReplaceAllChangesEveryMatch()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = Edited(w, "Replacing", "Old name here, old name there.", "Replace", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("FindReplaceForm");
+					x.Run(m =>
+					{
+						var boxes = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().ToList();
+						boxes[0].Text = "old name";
+						boxes[1].Text = "new name";
+					});
+					x.Post(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Replace All").PerformClick());
+					x.Accept("MessageBoxForm");
+					x.Run(m => dialog.Hide());
+				});
+				Assert.Contains("new name here, new name there.", text);
+				Assert.DoesNotContain("old name", text.ToLowerInvariant());
+			}
+		}
 	}
 }
