@@ -205,5 +205,40 @@ namespace D2H.Tests
 				Assert.DoesNotContain("old name", text.ToLowerInvariant());
 			}
 		}
+			// Insert tab: a link in the project (the link dialog's target named by the topic's title).
+		[Fact]
+		public void LinkInTheProjectInsertedThroughTheRibbonIsSaved()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, "Linking" });
+				w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nSee the first topic.";
+					Select(editor, "first topic");
+				});
+				w.Click("LinkInProject");
+				System.Windows.Forms.Form link = w.WaitForm("D2HmlLinkForm");
+				w.Run(m => ((System.Windows.Forms.TextBox)link.GetType().GetField("_txtTargetTopicTitle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link)).Text = "Linking");
+				w.Accept("D2HmlLinkForm");
+				for (int i = 0; i < 50 && w.Run(m => link.Visible); i++)
+					System.Threading.Thread.Sleep(100);
+				string file = w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return m.GetActiveEditor().DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				XmlNode jump = saved.SelectSingleNode("//x:c1hjump", ns);
+				Assert.StartsWith("first topic|", jump.InnerText);
+				Assert.Contains("Linking", jump.InnerText);
+			}
+		}
 	}
 }
