@@ -19,13 +19,13 @@ namespace D2H.Tests
 	/// </summary>
 	public class MainWindowEditorTests
 	{
-		static RibbonItem Item(main::DocToHelpUI.D2HMainForm m, string tab, string group, string id)
+		internal static RibbonItem Item(main::DocToHelpUI.D2HMainForm m, string tab, string group, string id)
 		{
 			return MainWindow.Ribbon(m).Tabs[tab].Groups[group].Items[id];
 		}
 
 		// selects the text of the design view between two offsets, as the mouse does
-		static void Select(XHTMLEditor editor, string text, int length = -1)
+		internal static void Select(XHTMLEditor editor, string text, int length = -1)
 		{
 			string all = editor.Editor.Design.Text;
 			int at = all.IndexOf(text, StringComparison.Ordinal);
@@ -82,7 +82,7 @@ namespace D2H.Tests
 			}
 		}
 			// fills a dialog's text fields (in the order it shows them, by index) and presses its OK button
-		static void Fill(MainWindow w, string typeName, params string[] fields)
+		internal static void Fill(MainWindow w, string typeName, params string[] fields)
 		{
 			System.Windows.Forms.Form f = w.WaitForm(typeName);
 			w.Run(m =>
@@ -97,6 +97,12 @@ namespace D2H.Tests
 				System.Threading.Thread.Sleep(100);
 		}
 
+	}
+
+
+	/// <summary>External link, bookmark and picture from the Insert tab, in a process of their own.</summary>
+	public class MainWindowInsertTests
+	{
 		[Fact]
 		public void ExternalLinkBookmarkAndImageInsertedThroughTheRibbonAreSaved()
 		{
@@ -112,16 +118,16 @@ namespace D2H.Tests
 					XHTMLEditor editor = m.GetActiveEditor();
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
 					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture:";
-					Select(editor, "download page");
+					MainWindowEditorTests.Select(editor, "download page");
 				});
 				w.Click("LinkExternal");
-				Fill(w, "HyperlinkEditorForm", null, "http://example.com/download.htm");
-				w.Run(m => Select(m.GetActiveEditor(), "Mark", 0));
+				MainWindowEditorTests.Fill(w, "HyperlinkEditorForm", null, "http://example.com/download.htm");
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Mark", 0));
 				w.Click("Bookmark");
-				Fill(w, "BookmarkEditorForm", "mark");
-				w.Run(m => Select(m.GetActiveEditor(), "Picture:", 0));
+				MainWindowEditorTests.Fill(w, "BookmarkEditorForm", "mark");
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Picture:", 0));
 				w.Click("InsertImage");
-				Fill(w, "ImageEditorForm", picture);
+				MainWindowEditorTests.Fill(w, "ImageEditorForm", picture);
 				string file = w.Run(m =>
 				{
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
@@ -137,7 +143,7 @@ namespace D2H.Tests
 			}
 		}
 			// the topic's text after typing a line into it and running a ribbon command's dialogs
-		static string Edited(MainWindow w, string name, string line, string command, Action<MainWindow> dialogs)
+		internal static string Edited(MainWindow w, string name, string line, string command, Action<MainWindow> dialogs)
 		{
 			(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, name });
 			w.Run(m =>
@@ -159,53 +165,12 @@ namespace D2H.Tests
 			saved.Load(file);
 			return saved.DocumentElement.InnerText;
 		}
+	}
 
-		// Spell (Editor tab): the misspelt word is flagged and the chosen suggestion replaces it.
-		[Fact]
-		public void SpellCheckReplacesTheMisspeltWordWithTheChosenSuggestion()
-		{
-			using (MainWindow w = MainWindow.Start())
-			{
-				string text = Edited(w, "Spelling", "This sentense is wrong.", "Spell", x =>
-				{
-					System.Windows.Forms.Form dialog = x.WaitForm("C1SpellDialog");
-					x.Run(m =>
-					{
-						Assert.Equal("sentense", MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().First().Text);
-						System.Windows.Forms.ListBox list = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.ListBox>().First();
-						list.SelectedItem = "sentence";
-					});
-					x.Post(m => ((System.Windows.Forms.Button)dialog.Controls["_btnChange"]).PerformClick());
-					x.Accept("MessageBoxForm");
-				});
-				Assert.Contains("This sentence is wrong.", text);
-			}
-		}
-
-		// Replace (Editor tab): Replace All changes each match in the document.
-		[Fact]
-		public void ReplaceAllChangesEveryMatch()
-		{
-			using (MainWindow w = MainWindow.Start())
-			{
-				string text = Edited(w, "Replacing", "Old name here, old name there.", "Replace", x =>
-				{
-					System.Windows.Forms.Form dialog = x.WaitForm("FindReplaceForm");
-					x.Run(m =>
-					{
-						var boxes = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().ToList();
-						boxes[0].Text = "old name";
-						boxes[1].Text = "new name";
-					});
-					x.Post(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Replace All").PerformClick());
-					x.Accept("MessageBoxForm");
-					x.Run(m => dialog.Hide());
-				});
-				Assert.Contains("new name here, new name there.", text);
-				Assert.DoesNotContain("old name", text.ToLowerInvariant());
-			}
-		}
-			// Insert tab: a link in the project (the link dialog's target named by the topic's title).
+	/// <summary>A link in the project from the Insert tab, in a process of its own.</summary>
+	public class MainWindowTopicLinkTests
+	{
+		// Insert tab: a link in the project (the link dialog's target named by the topic's title).
 		[Fact]
 		public void LinkInTheProjectInsertedThroughTheRibbonIsSaved()
 		{
@@ -218,7 +183,7 @@ namespace D2H.Tests
 					XHTMLEditor editor = m.GetActiveEditor();
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
 					editor.Editor.Design.SelectedText = "\r\nSee the first topic.";
-					Select(editor, "first topic");
+					MainWindowEditorTests.Select(editor, "first topic");
 				});
 				w.Click("LinkInProject");
 				System.Windows.Forms.Form link = w.WaitForm("D2HmlLinkForm");
@@ -238,6 +203,62 @@ namespace D2H.Tests
 				XmlNode jump = saved.SelectSingleNode("//x:c1hjump", ns);
 				Assert.StartsWith("first topic|", jump.InnerText);
 				Assert.Contains("Linking", jump.InnerText);
+			}
+		}
+	}
+
+	/// <summary>Find and replace, in a process of its own.</summary>
+	public class MainWindowReplaceTests
+	{
+		// Replace (Editor tab): Replace All changes each match in the document.
+		[Fact]
+		public void ReplaceAllChangesEveryMatch()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = MainWindowInsertTests.Edited(w, "Replacing", "Old name here, old name there.", "Replace", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("FindReplaceForm");
+					x.Run(m =>
+					{
+						var boxes = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().ToList();
+						boxes[0].Text = "old name";
+						boxes[1].Text = "new name";
+					});
+					x.Post(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Replace All").PerformClick());
+					x.Accept("MessageBoxForm");
+					x.Run(m => dialog.Hide());
+				});
+				Assert.Contains("new name here, new name there.", text);
+				Assert.DoesNotContain("old name", text.ToLowerInvariant());
+			}
+		}
+	
+	}
+
+	/// <summary>Spell check, in a process of its own: the editor handler loses its editor while the spelling dialog is up
+	/// (RibbonHandlerEditor._btnSpell_Click then throws at _editor.Focus()), which leaves the next window unusable.</summary>
+	public class MainWindowSpellTests
+	{
+		// Spell (Editor tab): the misspelt word is flagged and the chosen suggestion replaces it.
+		[Fact]
+		public void SpellCheckReplacesTheMisspeltWordWithTheChosenSuggestion()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = MainWindowInsertTests.Edited(w, "Spelling", "This sentense is wrong.", "Spell", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("C1SpellDialog");
+					x.Run(m =>
+					{
+						Assert.Equal("sentense", MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().First().Text);
+						System.Windows.Forms.ListBox list = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.ListBox>().First();
+						list.SelectedItem = "sentence";
+					});
+					x.Post(m => ((System.Windows.Forms.Button)dialog.Controls["_btnChange"]).PerformClick());
+					x.Accept("MessageBoxForm");
+				});
+				Assert.Contains("This sentence is wrong.", text);
 			}
 		}
 	}
