@@ -1,0 +1,265 @@
+extern alias main;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using Xunit;
+using C1.Win.C1Ribbon;
+using Common = C1.Win.C1Editor.Internal.Common;
+using XHTMLEditor = main::DocToHelpUI.XHTMLEditor;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// Main window job: a topic edited in the XHTML editor through the ribbon's Editor, Table and Quick Access
+	/// buttons, on a project made through the new-project wizard (MainWindowTests.NewProject); the saved XHTML
+	/// has each edit.
+	/// </summary>
+	public class MainWindowEditorTests
+	{
+		internal static RibbonItem Item(main::DocToHelpUI.D2HMainForm m, string tab, string group, string id)
+		{
+			return MainWindow.Ribbon(m).Tabs[tab].Groups[group].Items[id];
+		}
+
+		// selects the text of the design view between two offsets, as the mouse does
+		internal static void Select(XHTMLEditor editor, string text, int length = -1)
+		{
+			string all = editor.Editor.Design.Text;
+			int at = all.IndexOf(text, StringComparison.Ordinal);
+			Common.SetSelection(editor.Editor.Design.Document, at, at + (length < 0 ? text.Length : length));
+		}
+
+		[Fact]
+		public void TopicEditedThroughTheRibbonIsSavedAsXhtml()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Editing" });
+				string file = w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					// type three paragraphs at the end of the topic
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nBold words and italic words.\r\nFirst bullet\r\nFirst step\r\nTable here";
+					Select(editor, "Bold words");
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Bold")).Pressed = true;
+					Select(editor, "italic words");
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Italic")).Pressed = true;
+					Select(editor, "First bullet", 0);
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Bullets")).Pressed = true;
+					Select(editor, "First step", 0);
+					((RibbonToggleButton)Item(m, "Editor", "Formatting", "Numbering")).Pressed = true;
+					Select(editor, "Table here", 0);
+					MainWindow.PerformClick(Item(m, "Table", "Table", "InsertTable"));
+					string cells = editor.Editor.Design.Text;
+					Common.SetSelection(editor.Editor.Design.Document, cells.IndexOf('\u00a0') + 1, cells.IndexOf('\u00a0') + 1);
+					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertRowAfter"));
+					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertColumnAfter"));
+					// a word typed, undone and redone
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = " Redone";
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Undo"]);
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Redo"]);
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return editor.DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Func<string, string> text = path => string.Join("|", saved.SelectNodes(path, ns).Cast<XmlNode>().Select(n => n.InnerText.Trim()));
+				Assert.Contains("Bold words", text("//x:strong|//x:b"));
+				Assert.Contains("italic words", text("//x:em|//x:i"));
+				Assert.Contains("First bullet", text("//x:ul/x:li"));
+				Assert.Contains("First step", text("//x:ol/x:li"));
+				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr", ns).Count);
+				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr[1]/x:td", ns).Count);
+				Assert.Contains("Redone", saved.DocumentElement.InnerText);
+			}
+		}
+			// fills a dialog's text fields (in the order it shows them, by index) and presses its OK button
+		internal static void Fill(MainWindow w, string typeName, params string[] fields)
+		{
+			System.Windows.Forms.Form f = w.WaitForm(typeName);
+			w.Run(m =>
+			{
+				var boxes = MainWindow.Descendants(f).OfType<System.Windows.Forms.TextBox>().Where(b => b.Visible).ToList();
+				for (int i = 0; i < fields.Length; i++)
+					if (fields[i] != null)
+						boxes[i].Text = fields[i];
+			});
+			w.Accept(typeName);
+			for (int i = 0; i < 50 && w.Run(m => f.Visible); i++)
+				System.Threading.Thread.Sleep(100);
+		}
+
+	}
+
+
+	/// <summary>External link, bookmark and picture from the Insert tab, in a process of their own.</summary>
+	public class MainWindowInsertTests
+	{
+		[Fact]
+		public void ExternalLinkBookmarkAndImageInsertedThroughTheRibbonAreSaved()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Inserting" });
+				string picture = Path.Combine(Path.GetDirectoryName(project), "Media", "blank.png");
+				using (System.Drawing.Bitmap blank = new System.Drawing.Bitmap(8, 8))
+					blank.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+				w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture:";
+					MainWindowEditorTests.Select(editor, "download page");
+				});
+				w.Click("LinkExternal");
+				MainWindowEditorTests.Fill(w, "HyperlinkEditorForm", null, "http://example.com/download.htm");
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Mark", 0));
+				w.Click("Bookmark");
+				MainWindowEditorTests.Fill(w, "BookmarkEditorForm", "mark");
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Picture:", 0));
+				w.Click("InsertImage");
+				MainWindowEditorTests.Fill(w, "ImageEditorForm", picture);
+				string file = w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return m.GetActiveEditor().DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Assert.Equal("download page", saved.SelectSingleNode("//x:a[@href='http://example.com/download.htm']", ns).InnerText);
+				Assert.NotNull(saved.SelectSingleNode("//x:a[@name='mark' or @id='mark']", ns));
+				Assert.EndsWith("blank.png", ((XmlElement)saved.SelectSingleNode("//x:img", ns)).GetAttribute("src"));
+			}
+		}
+			// the topic's text after typing a line into it and running a ribbon command's dialogs
+		internal static string Edited(MainWindow w, string name, string line, string command, Action<MainWindow> dialogs)
+		{
+			(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, name });
+			w.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				XHTMLEditor editor = m.GetActiveEditor();
+				editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+				editor.Editor.Design.SelectedText = "\r\n" + line;
+				editor.Editor.Design.SelectionStart = 0;
+			});
+			w.Click(command);
+			dialogs(w);
+			string file = w.Run(m =>
+			{
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+				return m.GetActiveEditor().DocumentFileName;
+			});
+			XmlDocument saved = new XmlDocument();
+			saved.Load(file);
+			return saved.DocumentElement.InnerText;
+		}
+	}
+
+	/// <summary>A link in the project from the Insert tab, in a process of its own.</summary>
+	public class MainWindowTopicLinkTests
+	{
+		// Insert tab: a link in the project (the link dialog's target named by the topic's title).
+		[Fact]
+		public void LinkInTheProjectInsertedThroughTheRibbonIsSaved()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, "Linking" });
+				w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nSee the first topic.";
+					MainWindowEditorTests.Select(editor, "first topic");
+				});
+				w.Click("LinkInProject");
+				System.Windows.Forms.Form link = w.WaitForm("D2HmlLinkForm");
+				w.Run(m => ((System.Windows.Forms.TextBox)link.GetType().GetField("_txtTargetTopicTitle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link)).Text = "Linking");
+				w.Accept("D2HmlLinkForm");
+				for (int i = 0; i < 50 && w.Run(m => link.Visible); i++)
+					System.Threading.Thread.Sleep(100);
+				string file = w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return m.GetActiveEditor().DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				XmlNode jump = saved.SelectSingleNode("//x:c1hjump", ns);
+				Assert.StartsWith("first topic|", jump.InnerText);
+				Assert.Contains("Linking", jump.InnerText);
+			}
+		}
+	}
+
+	/// <summary>Find and replace, in a process of its own.</summary>
+	public class MainWindowReplaceTests
+	{
+		// Replace (Editor tab): Replace All changes each match in the document.
+		[Fact]
+		public void ReplaceAllChangesEveryMatch()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = MainWindowInsertTests.Edited(w, "Replacing", "Old name here, old name there.", "Replace", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("FindReplaceForm");
+					x.Run(m =>
+					{
+						var boxes = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().ToList();
+						boxes[0].Text = "old name";
+						boxes[1].Text = "new name";
+					});
+					x.Post(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Replace All").PerformClick());
+					x.Accept("MessageBoxForm");
+					x.Run(m => dialog.Hide());
+				});
+				Assert.Contains("new name here, new name there.", text);
+				Assert.DoesNotContain("old name", text.ToLowerInvariant());
+			}
+		}
+	
+	}
+
+	/// <summary>Spell check, in a process of its own: the editor handler loses its editor while the spelling dialog is up
+	/// (RibbonHandlerEditor._btnSpell_Click then throws at _editor.Focus()), which leaves the next window unusable.</summary>
+	public class MainWindowSpellTests
+	{
+		// Spell (Editor tab): the misspelt word is flagged and the chosen suggestion replaces it.
+		[Fact]
+		public void SpellCheckReplacesTheMisspeltWordWithTheChosenSuggestion()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string text = MainWindowInsertTests.Edited(w, "Spelling", "This sentense is wrong.", "Spell", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("C1SpellDialog");
+					x.Run(m =>
+					{
+						Assert.Equal("sentense", MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().First().Text);
+						System.Windows.Forms.ListBox list = MainWindow.Descendants(dialog).OfType<System.Windows.Forms.ListBox>().First();
+						list.SelectedItem = "sentence";
+					});
+					x.Post(m => ((System.Windows.Forms.Button)dialog.Controls["_btnChange"]).PerformClick());
+					x.Accept("MessageBoxForm");
+				});
+				Assert.Contains("This sentence is wrong.", text);
+			}
+		}
+	}
+}
