@@ -91,6 +91,9 @@ namespace D2H.Tests
 		// A panel's tool strip button: its tool strip raises the click (Mono's PerformClick only clicks the item).
 		void ToolClick(Func<main::DocToHelpUI.D2HMainForm, object> panel, string button)
 		{
+			// the panel enables its buttons when it hears of the last change
+			for (int i = 0; i < 50 && !_w.Run(m => Field<ToolStripItem>(panel(m), button).Enabled); i++)
+				Thread.Sleep(100);
 			_w.Run(m =>
 			{
 				ToolStripItem item = Field<ToolStripItem>(panel(m), button);
