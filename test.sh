@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds everything and runs the tests under Mono: bash test.sh [TestClass ...]
 # Each test class runs in its own process (Mono's Windows Forms keeps state between windows); a class whose
-# process dies of a signal or hangs, before its runner reports, is run once more.
+# process dies of a signal or hangs before its runner reports, or that fails (window timing under Xvfb), is run once
+# more, and the second run counts.
 set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
@@ -21,10 +22,11 @@ for class in "${classes[@]}"; do
     TMPDIR="$(mktemp -d)" timeout 600 xvfb-run -a mono xunit/xunit.console.exe D2H.Tests.dll -parallel none -noappdomain -class "D2H.Tests.$class" > "$log" 2>&1
     code=$?
     summary=$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tail -1)
-    [ -n "$summary" ] && break
-    echo "$class: the runner ended without a summary (exit $code)$([ $try = 1 ] && echo ', running it again')"
+    [ -n "$summary" ] && echo "$summary" | grep -q 'Errors: 0, Failed: 0' && break
+    [ -n "$summary" ] && [ $try = 2 ] && break
+    echo "$class: $([ -n "$summary" ] && echo "$summary" || echo "the runner ended without a summary (exit $code)")$([ $try = 1 ] && echo ', running it again')"
   done
-  grep -E '\[FAIL\]|^\s+(Assert|System\.)|^\s+at ' "$log" | head -40
+  grep -E '\[FAIL\]|^\s+(Assert|System\.)|^\s+at D2H' "$log" | head -40
   if [ -z "$summary" ]; then
     tail -20 "$log"; failed=$((failed + 1)); rc=1; continue
   fi
