@@ -195,14 +195,17 @@ namespace DocToHelp.Engine
 			HtmlNode body = html.DocumentNode.SelectSingleNode("//body") ?? html.DocumentNode;
 			HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
-			List<string> titles = new List<string>();
+			List<string> titles = new List<string>(), styles = new List<string>();
 			List<List<HtmlNode>> parts = new List<List<HtmlNode>>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{
+				if (parts.Count == 0 && node.NodeType == HtmlNodeType.Text && node.InnerText.Trim().Length == 0)
+					continue;
 				Match heading = Regex.Match(node.Name, "^h([1-9])$");
 				if (parts.Count == 0 || heading.Success && int.Parse(heading.Groups[1].Value) <= split)
 				{
 					titles.Add(heading.Success ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
+					styles.Add(heading.Success ? node.Name : "h1");
 					parts.Add(new List<HtmlNode>());
 				}
 				parts[parts.Count - 1].Add(node);
@@ -221,11 +224,16 @@ namespace DocToHelp.Engine
 				Topic topic = existing.Find(delegate(Topic t) { return t.Title == titles[i]; }) ?? (document.SingleTopic && existing.Count > 0 ? existing[0] : null);
 				if (topic == null)
 				{
-					Execute("INSERT INTO [topics] ([title], [file], [order]) VALUES (?, ?, ?)", titles[i], document.ID, i);
+					// the topic's style: its heading's paragraph style
+					int style = Int(Scalar("SELECT [id] FROM [styles] WHERE [htmlname]=?", styles[i]));
+					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i, style, style);
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
 				}
 				else
+				{
 					existing.Remove(topic);
+					Execute("UPDATE [topics] SET [order]=? WHERE [id]=?", i, topic.ID);
+				}
 				Page page = new Page();
 				page.Topic = topic;
 				page.Document = document;
@@ -235,6 +243,9 @@ namespace DocToHelp.Engine
 					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", page.Url, topic.ID);
 				pages.Add(page);
 			}
+			// a topic whose heading is gone is marked deleted (order -1) until the project purges it
+			foreach (Topic topic in existing)
+				Execute("UPDATE [topics] SET [order]=-1 WHERE [id]=?", topic.ID);
 		}
 
 		static string UniqueUrl(string title, List<Page> pages)

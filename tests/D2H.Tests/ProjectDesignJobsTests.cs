@@ -247,7 +247,7 @@ namespace D2H.Tests
 			return values.ToArray();
 		}
 
-		static object Get(object o, string name)
+		internal static object Get(object o, string name)
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
 			{
@@ -262,7 +262,7 @@ namespace D2H.Tests
 			throw new MissingMemberException(o.GetType().Name, name);
 		}
 
-		static object Call(object o, string name, params object[] args)
+		internal static object Call(object o, string name, params object[] args)
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
