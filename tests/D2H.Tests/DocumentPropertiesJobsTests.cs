@@ -189,4 +189,66 @@ namespace D2H.Tests
 			}
 		}
 	}
+
+	public class ContentsTreeJobTests : DocumentPropertiesJobs
+	{
+		// A button of the contents panel's tool strip, which raises its click.
+		void Tool(string button)
+		{
+			Until(m => ((ToolStripItem)Get(m.TocPanel, button)).Enabled);
+			_w.Post(m => Call(((ToolStripItem)Get(m.TocPanel, button)).Owner, "OnItemClicked", new ToolStripItemClickedEventArgs((ToolStripItem)Get(m.TocPanel, button))));
+		}
+
+		static string Tree(D2HMainForm m)
+		{
+			return string.Join(";", Nodes(m.TocPanel.TocView.Nodes));
+		}
+
+		static System.Collections.Generic.IEnumerable<string> Nodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+				yield return node.Text + (node.Nodes.Count > 0 ? "(" + string.Join(",", Nodes(node.Nodes)) + ")" : "");
+		}
+
+		[Fact]
+		public void ContentsAreBuiltFromTheTopicsAndTheirBooksMovedRenamedAndRebuilt()
+		{
+			DocumentProperties(dlg => ((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false);
+			Build("<h1>" + _name + "</h1><p>a</p><h2>Install</h2><p>b</p><h1>Use</h1><p>c</p>");
+			_w.Run(m =>
+			{
+				m.SelectedPage = m.TopicsPage;
+				for (int row = m.TopicsPage.Grid.Rows.Fixed; m.TopicsPage.Grid.CurrentSelection.CurrentTopic?.Title != "Install"; row++)
+					m.TopicsPage.Grid.Select(row, 1);
+			});
+			_w.Click("SyncTOC");
+			Assert.True(Until(m => m.TocPanel.TocView.SelectedNode?.Text == "Install"));
+			Assert.Equal(_name + "(Install);Use;Glossary", _w.Run(Tree));
+
+			for (int round = 0; round < 2; round++)
+			{
+				// a book before Install, renamed
+				_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0].Nodes[0]);
+				Tool("_btnAddBook");
+				Tool("_btnRename");
+				Until(m => m.TocPanel.TocView.Controls.OfType<TextBox>().Any());
+				_w.Run(m => { m.TocPanel.TocView.Controls.OfType<TextBox>().First().Text = "Basics"; m.TocPanel.TocView.SelectedNode.EndEdit(false); });
+				// the renamed book, selected again, goes down
+				_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0].Nodes[0]);
+				Tool("_btnDown");
+				Until(m => Tree(m) == _name + "(Install,Basics);Use;Glossary");
+				Assert.Equal(_name + "(Install,Basics);Use;Glossary", _w.Run(Tree));
+				Assert.Equal("Basics:Install", Query("SELECT b.[alias] || ':' || t.[title] AS x FROM [toc] b JOIN [toc] p ON p.[id]=b.[previous] JOIN [topics] t ON t.[id]=p.[topic] WHERE b.[book]"));
+
+				// rebuilt from the topics, once the author agrees
+				Tool("_btnRebuildToc");
+				Form box = _w.WaitForm("MessageBoxForm");
+				Assert.Equal(Resources.sRebuildTocPrompt, Get(box, "msgbox_text"));
+				_w.Post(m => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+				Until(m => Tree(m) == _name + "(Install);Use;Glossary");
+				Assert.Equal(_name + "(Install);Use;Glossary", _w.Run(Tree));
+				Assert.Empty(Query("SELECT [id] AS x FROM [toc]"));
+			}
+		}
+	}
 }
