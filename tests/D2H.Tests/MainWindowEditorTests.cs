@@ -9,6 +9,7 @@ using Xunit;
 using C1.Win.C1Ribbon;
 using Common = C1.Win.C1Editor.Internal.Common;
 using XHTMLEditor = main::DocToHelpUI.XHTMLEditor;
+using Resources = main::DocToHelpUI.Properties.Resources;
 
 namespace D2H.Tests
 {
@@ -259,6 +260,73 @@ namespace D2H.Tests
 					x.Accept("MessageBoxForm");
 				});
 				Assert.Contains("This sentence is wrong.", text);
+			}
+		}
+	}
+
+	/// <summary>A collapsible section from the Insert tab, in a process of its own.</summary>
+	public class MainWindowCollapsibleSectionTests
+	{
+		// Insert tab: a heading and the paragraph under it made a collapsible section (the dialog's default: collapsed).
+		[Fact]
+		public void CollapsibleSectionInsertedThroughTheRibbonIsSaved()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, "Sections" });
+				w.Run(m =>
+				{
+					m.OpenTopic(m.Project.Topics[0]);
+					XHTMLEditor editor = m.GetActiveEditor();
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nSection head\r\nSection body";
+					MainWindowEditorTests.Select(editor, "Section head", "Section head\r\nSection body".Length);
+				});
+				w.Click("CollapsibleSection");
+				System.Windows.Forms.Form dialog = w.WaitForm("D2HmlCollapsibleSectionForm");
+				Assert.Equal("Section body", w.Run(m => MainWindow.Descendants(dialog).First(c => c.Name == "_txtSection").Text));
+				w.Accept("D2HmlCollapsibleSectionForm");
+				for (int i = 0; i < 50 && w.Run(m => dialog.Visible); i++)
+					System.Threading.Thread.Sleep(100);
+				string file = w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+					return m.GetActiveEditor().DocumentFileName;
+				});
+				XmlDocument saved = new XmlDocument();
+				saved.Load(file);
+				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Assert.Equal("Section head", saved.SelectSingleNode("//x:c1sectioncollapsed", ns).InnerText);
+				Assert.Equal("Section body", saved.SelectSingleNode("//x:c1sectionend", ns).InnerText);
+			}
+		}
+	}
+
+	/// <summary>Find, in a process of its own.</summary>
+	public class MainWindowFindTests
+	{
+		// Find (Editor tab): Find Next selects each match in turn, then says the search is complete.
+		[Fact]
+		public void FindNextSelectsEachMatchThenCompletes()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				MainWindowInsertTests.Edited(w, "Finding", "A needle here, a haystack, a Needle there.", "Find", x =>
+				{
+					System.Windows.Forms.Form dialog = x.WaitForm("FindReplaceForm");
+					x.Run(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.TextBox>().First().Text = "needle");
+					Func<string> next = () =>
+					{
+						x.Post(m => MainWindow.Descendants(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Find Next").PerformClick());
+						return x.Run(m => m.GetActiveEditor().Editor.Design.SelectedText);
+					};
+					Assert.Equal("needle", next());
+					Assert.Equal("Needle", next());
+					next();
+					Assert.Equal(Resources.sMessageAllDocumentsSearchComplete, x.Message());
+					x.Run(m => dialog.Hide());
+				});
 			}
 		}
 	}

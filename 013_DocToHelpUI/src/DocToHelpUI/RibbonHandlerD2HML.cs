@@ -97,7 +97,7 @@ namespace DocToHelpUI
 				case "TopicProperties":		editor.EditD2HML(D2HMLDialogType.TopicProperties); break;
 				case "Conditional":			editor.EditD2HML(D2HMLDialogType.ConditionalText); break;
 				case "rbD2HMLVariable":		editor.EditD2HML(D2HMLDialogType.Variable); break;
-				case "CollapsibleSection":	editor.EditD2HML(D2HMLDialogType.CollapsibleSection); break;
+				case "CollapsibleSection":	editor.EditD2HML(D2HMLDialogType.CollapsibleSection, null, D2HMLEditModes.CommandBarAction); break;
 				case "ClearCondition":		editor.ClearFormatting(true); break;
 				case "ClearFormatting":		editor.ClearFormatting(false); break;
 			}

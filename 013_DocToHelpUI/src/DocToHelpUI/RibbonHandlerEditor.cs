@@ -1161,8 +1161,9 @@ namespace DocToHelpUI
 					_mainForm.SpellCheck();
 				}
 
-				// Return focus to the editor.
-				_editor.Focus();
+				// Return focus to the editor, if it is still open (the dialogs pump messages: the project may close meanwhile).
+				if (_editor != null)
+					_editor.Focus();
 			}
 		}
 
