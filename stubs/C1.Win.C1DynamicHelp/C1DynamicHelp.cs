@@ -83,6 +83,7 @@ namespace C1.Win.C1DynamicHelp
 		internal bool Activate(object element) { return ActivateUIElement(element); }
 		internal object Find(object parent, string name) { return FindUIElement(parent, name); }
 		internal object AtPoint(object parent, Point pt) { return GetUIElementAtPoint(parent, pt); }
+		internal object ParentOf(object element) { UIElementInfo info = GetUIElementInfo(element); return info == null ? null : info.Parent; }
 
 		/// <summary>The names from the top element down to this one, joined by '/'.</summary>
 		internal string PathOf(object element)
@@ -295,15 +296,14 @@ namespace C1.Win.C1DynamicHelp
 			ShowTopic(element);
 		}
 
-		/// <summary>Shows the topic of the element or of the nearest holder of it that is mapped.</summary>
+		/// <summary>Shows the topic of the element or of the nearest holder of it that is mapped (holders as the resolver gives them).</summary>
 		private bool ShowTopic(object element)
 		{
 			for (object o = element; o != null;)
 			{
 				MapItem item = TopicMap.Find(o);
 				if (item != null && !string.IsNullOrEmpty(item.Url)) { Browser.Navigate(item.Url); return true; }
-				Control c = o as Control;
-				o = c != null ? (object)c.Parent : null;
+				o = Resolver.ParentOf(o);
 			}
 			return false;
 		}

@@ -1,6 +1,9 @@
 extern alias main;
 
+using System;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using Resources = main::DocToHelpUI.Properties.Resources;
@@ -57,6 +60,44 @@ namespace D2H.Tests
 				// the default editor's row: its command and the default column's mark
 				ListViewItem row = w.Run(m => Editors(w, options).Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text.Length > 0));
 				Assert.Equal(new[] { "Plain Editor", "/usr/bin/plaineditor" }, w.Run(m => new[] { row.Text, row.SubItems[1].Text }));
+			}
+		}
+	}
+
+	/// <summary>The dynamic help pane (the toggle beside the application menu): it opens and follows the ribbon command under the pointer.</summary>
+	public class DynamicHelpJobsTests
+	{
+		[Fact]
+		public void HelpPaneFollowsTheRibbonCommandUnderThePointer()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Helping" });
+				// the toggle beside the application menu: the pane (shown at start) closes, then opens
+				Func<bool> toggle = () => w.Run(m =>
+				{
+					MainWindow.PerformClick(MainWindow.Ribbon(m).ConfigToolBar.Items.Cast<C1.Win.C1Ribbon.RibbonItem>().First(i => i.Name == "RightDynamicHelp"));
+					return m.HelpPanel.HelpIsVisible;
+				});
+				Assert.False(toggle());
+				Assert.True(toggle());
+				Func<string, string, string> hover = (group, id) =>
+				{
+					// the pointer put on the command's button, as the mouse does
+					w.Run(m =>
+					{
+						MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Editor"];
+						var item = MainWindowEditorTests.Item(m, "Editor", group, id);
+						var view = ((System.Collections.Generic.List<ToolStripItem>)typeof(C1.Win.C1Ribbon.RibbonItem).GetField("_views", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item)).Last(v => v.Visible);
+						Cursor.Position = view.Owner.PointToScreen(new Point(view.Bounds.X + view.Bounds.Width / 2, view.Bounds.Y + view.Bounds.Height / 2));
+					});
+					string url = group;
+					for (int i = 0; i < 50 && !(url = w.Run(m => m.HelpPanel.c1DynamicHelp1.Browser.Text)).Contains(group); i++)
+						System.Threading.Thread.Sleep(100);
+					return url;
+				};
+				Assert.Equal("Editor_Formatting.htm", hover("Formatting", "Bold"));
+				Assert.Equal("Editor_Editing.htm", hover("Editing", "Find"));
 			}
 		}
 	}
