@@ -237,8 +237,7 @@ namespace D2H.Tests
 	
 	}
 
-	/// <summary>Spell check, in a process of its own: the editor handler loses its editor while the spelling dialog is up
-	/// (RibbonHandlerEditor._btnSpell_Click then throws at _editor.Focus()), which leaves the next window unusable.</summary>
+	/// <summary>Spell check, in a process of its own.</summary>
 	public class MainWindowSpellTests
 	{
 		// Spell (Editor tab): the misspelt word is flagged and the chosen suggestion replaces it.
@@ -282,6 +281,10 @@ namespace D2H.Tests
 					editor.Editor.Design.SelectedText = "\r\nSection head\r\nSection body";
 					MainWindowEditorTests.Select(editor, "Section head", "Section head\r\nSection body".Length);
 				});
+				// the button follows the selection: a heading and the paragraphs under it
+				for (int i = 0; i < 50 && !w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled); i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.True(w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled));
 				w.Click("CollapsibleSection");
 				System.Windows.Forms.Form dialog = w.WaitForm("D2HmlCollapsibleSectionForm");
 				Assert.Equal("Section body", w.Run(m => MainWindow.Descendants(dialog).First(c => c.Name == "_txtSection").Text));
