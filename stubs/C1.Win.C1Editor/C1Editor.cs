@@ -283,7 +283,16 @@ namespace C1.Win.C1Editor
 				using (XmlReader r = XmlReader.Create(fileName, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
 					doc.Load(r);
 			}
-			catch (XmlException) { return null; }
+			catch (XmlException)
+			{
+				// HTML that isn't XML: parsed as HTML (a title is text) and read back as XML
+				HtmlAgilityPack.HtmlNode.ElementsFlags.Remove("title");
+				HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument { OptionOutputAsXml = true, OptionFixNestedTags = true };
+				html.Load(fileName);
+				StringWriter xml = new StringWriter();
+				html.Save(xml);
+				doc.LoadXml(xml.ToString());
+			}
 			CheckAndFixXmlDocument(doc, xmlExtensions, removeLocalFormatting);
 			return doc;
 		}

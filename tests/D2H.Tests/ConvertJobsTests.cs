@@ -1,0 +1,153 @@
+extern alias main;
+
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using D2HDocument = main::DocToHelpUI.D2HDocument;
+using DocumentType = main::DocToHelpUI.DocumentType;
+using Resources = main::DocToHelpUI.Properties.Resources;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The application menu's Convert commands (002 and 008 loaded by Tools.ConvertToD2H with the main window's
+	/// D2HMLDialogsProxy) and the import wizard's conversion of documents to XHTML (D2HImportForm,
+	/// XHTMLConverterSupport), each job a class of its own (one window per process).
+	/// </summary>
+	public static class ConvertJobs
+	{
+		internal static string Write(string folder, string name, string text)
+		{
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, name), text);
+			return Path.Combine(folder, name);
+		}
+
+		internal static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		internal static void Press(MainWindow w, Form f, string button)
+		{
+			w.Post(m => MainWindow.Descendants(f).OfType<Button>().First(b => b.Name == button || b.Text == button).PerformClick());
+		}
+	}
+
+	public class ConvertHtmlHelpJobTests
+	{
+		[Fact]
+		public void HtmlHelpProjectIsConvertedAndOpensInTheWindow()
+		{
+			string src = Path.Combine(MainWindow.Home, "hh");
+			string hhp = ConvertJobs.Write(src, "h.hhp", "[OPTIONS]\r\nContents file=h.hhc\r\nTitle=Tiny\r\n\r\n[FILES]\r\na.htm\r\nb.htm\r\n");
+			ConvertJobs.Write(src, "h.hhc", "<HTML><BODY>\r\n<UL>\r\n<LI> <OBJECT type=\"text/sitemap\">\r\n<param name=\"Name\" value=\"Alpha\">\r\n<param name=\"Local\" value=\"a.htm\">\r\n</OBJECT>\r\n" +
+				"<LI> <OBJECT type=\"text/sitemap\">\r\n<param name=\"Name\" value=\"Beta\">\r\n<param name=\"Local\" value=\"b.htm\">\r\n</OBJECT>\r\n</UL>\r\n</BODY></HTML>");
+			ConvertJobs.Write(src, "a.htm", "<html><head><title>Alpha</title></head><body><h1>Alpha</h1><p>See <a href=\"b.htm\">Beta</a>.</p></body></html>");
+			ConvertJobs.Write(src, "b.htm", "<html><head><title>Beta</title></head><body><h1>Beta</h1><p>Text.</p></body></html>");
+			using (MainWindow w = MainWindow.Start())
+			{
+				w.Close("GettingStartedWizForm");
+				w.Click(Resources.sConvertHtml);
+				Form f = w.WaitForm("ConverterForm");
+				w.Run(m =>
+				{
+					ConvertJobs.Field<TextBox>(f, "_txtProject").Text = hhp;
+					ConvertJobs.Field<TextBox>(f, "_txtLocation").Text = MainWindow.Home;
+					ConvertJobs.Field<TextBox>(f, "_txtName").Text = "Tiny";
+				});
+				w.Post(m => ConvertJobs.Field<Button>(f, "_btnConvert").PerformClick());
+				Assert.Contains("has been converted", w.Message().Replace("successfully ", ""));
+				w.Run(m => f.Close());
+				string file = Path.Combine(MainWindow.Home, "Tiny", "Tiny.d2h");
+				for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				Assert.Equal(file, w.Run(m => m.Project.FileName));
+				Assert.Equal(new[] { "Alpha", "Beta" }, w.Run(m => m.Project.Topics.Cast<main::DocToHelpUI.D2HTopic>().Select(t => t.Title).OrderBy(t => t).ToArray()));
+			}
+		}
+	}
+
+	public class ConvertWinHelpJobTests
+	{
+		[Fact]
+		public void WinHelpProjectNeedsTheWordProcessor()
+		{
+			string src = Path.Combine(MainWindow.Home, "wh");
+			string hpj = ConvertJobs.Write(src, "w.hpj", "[OPTIONS]\r\nTITLE=Tiny\r\n\r\n[FILES]\r\nw.rtf\r\n");
+			ConvertJobs.Write(src, "w.cnt", ":Base w.hlp\r\n1 Alpha=IDH_A\r\n");
+			ConvertJobs.Write(src, "w.rtf", @"{\rtf1\ansi{\super #{\footnote # IDH_A}}{\super ${\footnote $ Alpha}}Alpha\par}");
+			using (MainWindow w = MainWindow.Start())
+			{
+				w.Close("GettingStartedWizForm");
+				w.Click(Resources.sConvertWinHelp);
+				Form f = w.WaitForm("WizardDialog");
+				w.Run(m => ConvertJobs.Field<TextBox>(f, "txtSelectFile").Text = hpj);
+				ConvertJobs.Press(w, f, "btnNext");
+				for (int i = 0; i < 50 && w.Run(m => ConvertJobs.Field<TextBox>(f, "tbProjectName").Text) != "w"; i++)
+					Thread.Sleep(100);
+				w.Run(m => ConvertJobs.Field<TextBox>(f, "tbLocation").Text = MainWindow.Home);
+				ConvertJobs.Press(w, f, "btnNext");
+				ConvertJobs.Press(w, f, "btnNext");
+				Assert.Contains("not installed", w.Message());
+				w.Run(m => f.Close());
+				Assert.True(File.Exists(Path.Combine(MainWindow.Home, "w", "w.d2h")));
+				Assert.False(w.Run(m => m.Project.IsLoaded));
+			}
+		}
+	}
+
+	public class ImportDocumentsJobTests
+	{
+		// Home > Add, the import wizard: the kind of document converted to XHTML, the files added, Import; the results page.
+		static System.Data.DataTable Import(MainWindow w, string kind, string convert, params string[] files)
+		{
+			w.Click("AddExistingDoc");
+			Form wizard = w.WaitForm("D2HImportForm");
+			w.Run(m => { ConvertJobs.Field<RadioButton>(wizard, kind).Checked = true; ConvertJobs.Field<Button>(wizard, "buttonNext").PerformClick(); });
+			w.Run(m => { ConvertJobs.Field<RadioButton>(wizard, convert).Checked = true; ConvertJobs.Field<Button>(wizard, "buttonNext").PerformClick(); });
+			// the default style map, which the program ships
+			Assert.True(File.Exists(w.Run(m => ConvertJobs.Field<TextBox>(wizard, "txtStyleMapFile").Text)));
+			foreach (string file in files)
+			{
+				w.Post(m => ConvertJobs.Field<Button>(wizard, "btnAddFiles").PerformClick());
+				Form dialog = w.WaitForm("DialogForm");
+				w.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file);
+				w.Accept("DialogForm");
+				for (int i = 0; i < 50 && w.Run(m => dialog.Visible); i++)
+					Thread.Sleep(100);
+			}
+			for (int i = 0; i < 100 && !w.Run(m => ConvertJobs.Field<Button>(wizard, "buttonNext").Enabled); i++)
+				Thread.Sleep(200);
+			w.Run(m => ConvertJobs.Field<Button>(wizard, "buttonNext").PerformClick());
+			System.Data.DataTable errors = w.Run(m => ConvertJobs.Field<System.Data.DataTable>(wizard, "_tblErrors"));
+			w.Run(m => ConvertJobs.Field<Button>(wizard, "buttonNext").PerformClick());
+			return errors;
+		}
+
+		[Fact]
+		public void HtmlDocumentsBecomeXhtmlAndWordNeedsTheWordProcessor()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string project = MainWindowTests.NewProject(w, "Imp");
+				string src = Path.Combine(MainWindow.Home, "in");
+				string a = ConvertJobs.Write(src, "one.htm", "<html><head><title>One</title></head><body><h1>One</h1><p>First<br>line</p></body></html>");
+				string b = ConvertJobs.Write(src, "two.html", "<HTML><BODY><H1>Two</H1><P>See <A HREF=\"one.htm\">one</A></BODY></HTML>");
+				Assert.Empty(Import(w, "rbHTML", "rbConvertHTML", a, b).Rows);
+				string[] added = w.Run(m => m.Project.Documents.Cast<D2HDocument>().Where(d => d.Type == DocumentType.XHtml).Select(d => d.FileName).OrderBy(n => n).ToArray());
+				Assert.Equal(new[] { "Glossary.xml", "Imp.xml", "one.xml", "two.xml" }, added.Select(Path.GetFileName).ToArray());
+				Assert.Contains("<title>One</title>", File.ReadAllText(added[2]));
+				Assert.Contains("<p>First<br />line</p>", File.ReadAllText(added[2]));
+				Assert.Contains("<p>See <a href=\"one.xml\">one</a></p>", File.ReadAllText(added[3]));
+
+				string doc = ConvertJobs.Write(src, "three.doc", "not read");
+				System.Data.DataTable errors = Import(w, "rbWord", "rbConvertWord", doc);
+				Assert.Contains(Resources.sXHTMLCannotConvertFromWord, (string)errors.Rows[0][1]);
+			}
+		}
+	}
+}
