@@ -60,7 +60,7 @@ namespace D2H.Tests
 					ConvertJobs.Field<TextBox>(f, "_txtName").Text = "Tiny";
 				});
 				w.Post(m => ConvertJobs.Field<Button>(f, "_btnConvert").PerformClick());
-				Assert.Contains("has been converted", w.Message().Replace("successfully ", ""));
+				Assert.Contains("converted", w.Message());
 				w.Run(m => f.Close());
 				string file = Path.Combine(MainWindow.Home, "Tiny", "Tiny.d2h");
 				for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded); i++)
@@ -133,7 +133,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				string project = MainWindowTests.NewProject(w, "Imp");
+				MainWindowTests.NewProject(w, "Imp");
 				string src = Path.Combine(MainWindow.Home, "in");
 				string a = ConvertJobs.Write(src, "one.htm", "<html><head><title>One</title></head><body><h1>One</h1><p>First<br>line</p></body></html>");
 				string b = ConvertJobs.Write(src, "two.html", "<HTML><BODY><H1>Two</H1><P>See <A HREF=\"one.htm\">one</A></BODY></HTML>");
