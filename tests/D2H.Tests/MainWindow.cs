@@ -161,7 +161,7 @@ namespace D2H.Tests
 			return (C1.Win.C1Ribbon.C1Ribbon)typeof(D2HMainForm).GetField("_ribbon", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
 		}
 
-		static C1.Win.C1Ribbon.RibbonItem Find(C1.Win.C1Ribbon.RibbonItem item, string id)
+		internal static C1.Win.C1Ribbon.RibbonItem Find(C1.Win.C1Ribbon.RibbonItem item, string id)
 		{
 			if (item.ID == id || item.Name == id)
 				return item;

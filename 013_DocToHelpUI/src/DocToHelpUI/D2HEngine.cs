@@ -372,7 +372,9 @@ namespace DocToHelpUI
 						_output.CancelBuildSignaled(false);
 
 						foreach (ProcessThread thread in _buildProcess.Threads)
-							EnumThreadWindows(thread.Id, new EnumWindowsProc(EnumFunc), IntPtr.Zero);
+							// Mono on Linux lists the threads as nulls: no windows to close, the wait kills the compiler after the delay
+							if (thread != null)
+								EnumThreadWindows(thread.Id, new EnumWindowsProc(EnumFunc), IntPtr.Zero);
 					}
 				}
 			}

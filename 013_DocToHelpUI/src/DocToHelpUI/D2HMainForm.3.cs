@@ -682,8 +682,8 @@ namespace DocToHelpUI
 					ViewActiveTarget();
 				}
 
-				// _isBuilding is not reset in a finally block, so an exception from Build or
-				// ViewActiveTarget leaves the controls disabled.
+				// _isBuilding is not reset in a finally block, so an exception from Build leaves
+				// the controls disabled (ViewActiveTarget resets it itself).
 				_isBuilding = false;
 				UpdateControls();
 			}
@@ -724,9 +724,15 @@ namespace DocToHelpUI
 
                 _isBuilding = true;
                 UpdateControls();
-                _engine.ViewTarget(Project.ActiveTarget, pdf);
-                _isBuilding = false;
-                UpdateControls();
+                try
+                {
+                    _engine.ViewTarget(Project.ActiveTarget, pdf);
+                }
+                finally
+                {
+                    _isBuilding = false;
+                    UpdateControls();
+                }
             }
 		}
 

@@ -18,6 +18,7 @@ namespace DocToHelpUI
 		ErrorsAndUnresolvedLinksPage _errors;
 		
 		bool _needRefresh = true;
+		string _logFile;
 		
 		#region Init
 		
@@ -206,6 +207,9 @@ namespace DocToHelpUI
 				return;
 			}
 			
+			// the same project reloaded (after a build) keeps its log
+			if (D2HMainForm.FindMainForm().Project.FileName == _logFile)
+				_needRefresh = false;
 			ClearLog();
 		}
 		void Project_ActiveTargetChanged(object sender, EventArgs e)
@@ -228,6 +232,7 @@ namespace DocToHelpUI
 				_errors.ForceRefresh = true;
 				_errors.RefreshData();
 				_needRefresh = false;
+				_logFile = D2HMainForm.FindMainForm().Project.FileName;
             }
 		}
 		
