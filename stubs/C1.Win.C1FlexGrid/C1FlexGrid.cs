@@ -533,6 +533,11 @@ namespace C1.Win.C1FlexGrid
 
 		internal void LayoutChanged()
 		{
+			// rows removed take the cursor and selection with them
+			if (_rows != null && _rowSel >= _rows.Count)
+				_rowSel = Math.Min(_row, _rows.Count - 1);
+			if (_rows != null && _row >= _rows.Count)
+				_row = _rows.Count - 1;
 			if (!_redraw || _rows == null || _cols == null)
 				return;
 			int w = 0, h = 0;

@@ -1,0 +1,166 @@
+extern alias main;
+
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using D2HMainForm = main::DocToHelpUI.D2HMainForm;
+using D2HTopic = main::DocToHelpUI.D2HTopic;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The main window's link jobs (see MainWindow): glossary, link tags, related topics and the index filter, each
+	/// through the window's own handlers on a project made through the new-project wizard (topics "Linked" and, made
+	/// by Home > New XHTML document, "Setup"), checked in the project database. One test class per job below.
+	/// </summary>
+	public abstract class LinkJobs : IDisposable
+	{
+		protected readonly MainWindow _w;
+		protected readonly string _project;
+
+		protected LinkJobs()
+		{
+			_w = MainWindow.Start();
+			_project = MainWindowTests.NewProject(_w, "Linked");
+			_w.Click("NewXHtmlDoc");
+			Form dialog = _w.WaitForm("DialogForm");
+			_w.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(Path.GetDirectoryName(_project), "Documents", "Setup"));
+			_w.Accept("DialogForm");
+			_w.Accept("D2HCreateDocumentForm");
+			for (int i = 0; i < 50 && _w.Run(m => m.Project.Topics.Count) < 2; i++)
+				Thread.Sleep(200);
+		}
+
+		public void Dispose()
+		{
+			_w.Dispose();
+		}
+
+		protected string Rows(string sql)
+		{
+			using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + _project))
+			{
+				connection.Open();
+				using (var command = connection.CreateCommand())
+				{
+					command.CommandText = "SELECT group_concat(x, ';') FROM (" + sql + ")";
+					return Convert.ToString(command.ExecuteScalar());
+				}
+			}
+		}
+
+		protected static T Field<T>(object o, string name)
+		{
+			return (T)TeamJobsTests.Field(o, name);
+		}
+
+		protected void Until(Func<D2HMainForm, bool> done)
+		{
+			for (int i = 0; i < 50 && !_w.Run(done); i++)
+				Thread.Sleep(100);
+		}
+
+		protected static D2HTopic Topic(D2HMainForm m, string title)
+		{
+			return m.Project.Topics.Cast<D2HTopic>().First(t => t.Title == title);
+		}
+
+		// the topic's row selected in the topics page (Topics tab)
+		protected void SelectTopic(string title)
+		{
+			_w.Run(m => MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Topics"]);
+			_w.Run(m =>
+			{
+				var grid = m.TopicsPage.Grid;
+				for (int row = grid.Rows.Fixed; grid.CurrentSelection.CurrentTopic == null || grid.CurrentSelection.CurrentTopic.Title != title; row++)
+					grid.Select(row, grid.Cols.Fixed);
+			});
+		}
+
+		protected void TopicRelationsAndAutoRelations()
+		{
+			SelectTopic("Linked");
+			_w.Click("TopicRelations");
+			// the click pumps messages (the panels' DoEvents): wait for it to end
+			Until(m => m.RelationsPanel.SelectedTopic != null);
+			Assert.Equal("Linked", _w.Run(m => m.SelectedPanel == m.RelationsPanel ? m.RelationsPanel.SelectedTopic.Title : null));
+			// Setup dropped on the related topics of Linked
+			_w.Run(m => Field<main::DocToHelpUI.D2HRelatedView>(m.RelationsPanel, "_relatedView").Relate(Topic(m, "Setup")));
+			Assert.Equal("Linked:Setup", Rows("SELECT t.[title] || ':' || j.[title] AS x FROM [related] r INNER JOIN [topics] t ON r.[topic]=t.[id] INNER JOIN [topics] j ON r.[jump]=j.[id]"));
+			Assert.Equal(1, _w.Run(m => Field<TreeView>(m.RelationsPanel, "_relatedView").Nodes.Count));
+
+			// Related Topics > no automatic relations for Linked
+			_w.Click("AutoRelations");
+			Assert.False(_w.Run(m => Topic(m, "Linked").AutoRelatedEnabled));
+			Assert.Equal("Linked", Rows("SELECT t.[title] AS x FROM [extender] e INNER JOIN [topics] t ON e.[id]=t.[id] WHERE e.[table]='topics' AND e.[name]='RelatedJumps'"));
+		}
+
+		protected void FilteredIndexShowsTheTopicsKeywordsAndGroups()
+		{
+			_w.Run(m =>
+			{
+				foreach (string title in new[] { "Linked", "Setup" })
+				{
+					Topic(m, title).Keywords.Add(m.Project.Keywords.Add(title.ToLower() + " keyword"), main::DocToHelpUI.AssociationType.See);
+					Topic(m, title).Groups.Add(m.Project.Groups.Add(title + "Group"), main::DocToHelpUI.AssociationType.See);
+				}
+				m.Project.SaveChanges();
+			});
+			Assert.Equal("linked keyword:Linked;setup keyword:Setup", Rows("SELECT k.[name] || ':' || t.[title] AS x FROM [index] i INNER JOIN [keywords] k ON i.[keyword]=k.[id] INNER JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name]"));
+			SelectTopic("Setup");
+			_w.Click("FilterIndex");
+			Until(m => m.IndexPanel.Topic != null);
+			Func<D2HMainForm, string> shown = m => string.Join(";", Field<TreeView>(m.IndexPanel, m.IndexPanel.Mode == main::DocToHelpUI.IndexMode.Keywords ? "_treeView" : "_groupView").Nodes.Cast<TreeNode>().Select(n => n.Text));
+			Assert.True(_w.Run(m => m.SelectedPanel == m.IndexPanel));
+			Assert.Equal("setup keyword", _w.Run(shown));
+			_w.Run(m => m.IndexPanel.Mode = main::DocToHelpUI.IndexMode.Groups);
+			Assert.Equal("SetupGroup", _w.Run(shown));
+		}
+
+		protected void LinkTagAddedInTheTopicsList()
+		{
+			SelectTopic("Setup");
+			// the Link Tags cell's drop-down: Add, the new tag's name, Enter
+			_w.Post(m =>
+			{
+				var grid = m.TopicsPage.Grid;
+				grid.StartEditing(grid.Row, grid.Cols["LinkTags"].Index);
+				typeof(main::DocToHelpUI.UITypeEditorControl).GetMethod("EditValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.Editor, null);
+			});
+			Form dropDown = _w.WaitForm("Form");
+			var editor = _w.Run(m => dropDown.Controls.OfType<main::DocToHelpUI.D2HLinkTagEditor>().First());
+			_w.Run(m => Field<ToolStripButton>(editor, "_addButton").PerformClick());
+			_w.Run(m =>
+			{
+				editor.View.Controls.OfType<TextBox>().First().Text = "first steps";
+				editor.View.SelectedNode.EndEdit(false);
+			});
+			_w.Run(m => typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor.View, new object[] { new KeyEventArgs(Keys.Enter) }));
+			Until(m => !dropDown.Visible);
+			_w.Run(m => m.TopicsPage.Grid.FinishEditing(false));
+			Assert.Equal("first_steps:Setup", Rows("SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]"));
+		}
+	}
+
+	public class RelationsJobTests : LinkJobs
+	{
+		[Fact]
+		public void Job() { TopicRelationsAndAutoRelations(); }
+	}
+
+	public class FilterIndexJobTests : LinkJobs
+	{
+		[Fact]
+		public void Job() { FilteredIndexShowsTheTopicsKeywordsAndGroups(); }
+	}
+
+	public class LinkTagJobTests : LinkJobs
+	{
+		[Fact]
+		public void Job() { LinkTagAddedInTheTopicsList(); }
+	}
+}
