@@ -128,6 +128,11 @@ INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 1
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 2', 2, 2, 'h2');
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 3', 3, 3, 'h3');
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 4', 4, 4, 'h4');
+-- The glossary's terms: the topic type Glossary Term Definition (5), whose script marks a glossary term, and its
+-- paragraph style Glossary Heading (6, the class the new glossary document gives its terms), each term a topic.
+INSERT INTO [scripts] ([name]) VALUES ('D2HGlossaryTerm');
+INSERT INTO [styles] ([name], [level], [builtin], [script]) VALUES ('Glossary Term Definition', 99, 15, 1);
+INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Glossary Heading', 2, 48, 'p.GlossaryHeading');
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -243,6 +248,7 @@ CREATE TABLE [extender] (
 	[auto] BIT DEFAULT FALSE,
 	[timestamp] INT
 );
+INSERT INTO [extender] ([id], [table], [name], [number]) VALUES (6, 'styles', 'topictype', 5);
 
 CREATE TABLE [properties] (
 	[name] TEXT(255) NOT NULL PRIMARY KEY,

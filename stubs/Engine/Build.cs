@@ -197,12 +197,22 @@ namespace DocToHelp.Engine
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
 			List<string> titles = new List<string>();
 			List<List<HtmlNode>> parts = new List<List<HtmlNode>>();
+			// the project's heading styles by HTML name (tag or tag.class): a topic's style is its heading's topic type
+			Dictionary<string, DataRow> styles = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+			foreach (DataRow style in Query("SELECT s.[id], s.[level], s.[htmlname], e.[number] AS [topictype] FROM [styles] s LEFT JOIN [extender] e ON e.[table]='styles' AND e.[name]='topictype' AND e.[id]=s.[id] WHERE s.[level] BETWEEN 1 AND 9").Rows)
+				styles[Convert.ToString(style["htmlname"])] = style;
+			List<DataRow> topicStyles = new List<DataRow>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{
 				Match heading = Regex.Match(node.Name, "^h([1-9])$");
-				if (parts.Count == 0 || heading.Success && int.Parse(heading.Groups[1].Value) <= split)
+				string className = node.GetAttributeValue("class", string.Empty).Trim();
+				DataRow headingStyle;
+				styles.TryGetValue(className.Length > 0 ? node.Name + "." + className : node.Name, out headingStyle);
+				int level = headingStyle != null ? Int(headingStyle["level"]) : heading.Success ? int.Parse(heading.Groups[1].Value) : 0;
+				if (parts.Count == 0 || level > 0 && level <= split)
 				{
-					titles.Add(heading.Success ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
+					titles.Add(level > 0 ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
+					topicStyles.Add(level > 0 ? headingStyle : null);
 					parts.Add(new List<HtmlNode>());
 				}
 				parts[parts.Count - 1].Add(node);
@@ -221,7 +231,9 @@ namespace DocToHelp.Engine
 				Topic topic = existing.Find(delegate(Topic t) { return t.Title == titles[i]; }) ?? (document.SingleTopic && existing.Count > 0 ? existing[0] : null);
 				if (topic == null)
 				{
-					Execute("INSERT INTO [topics] ([title], [file], [order]) VALUES (?, ?, ?)", titles[i], document.ID, i);
+					DataRow style = topicStyles[i];
+					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i,
+						style == null ? 0 : Int(style["topictype"]) > 0 ? Int(style["topictype"]) : Int(style["id"]), style == null ? 0 : Int(style["id"]));
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
 				}
 				else

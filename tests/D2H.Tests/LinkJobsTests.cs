@@ -81,6 +81,34 @@ namespace D2H.Tests
 			});
 		}
 
+		protected void GlossaryTermShowsInTheGlossaryList()
+		{
+			// the new glossary's term and definition typed over in the editor, saved, and the project built
+			_w.Run(m =>
+			{
+				m.OpenDocument(m.Project.Properties.Glossary);
+				MainWindowEditorTests.Select(m.GetActiveEditor(), "Term");
+				m.GetActiveEditor().Editor.Design.SelectedText = "Search";
+				MainWindowEditorTests.Select(m.GetActiveEditor(), "Definition");
+				m.GetActiveEditor().Editor.Design.SelectedText = "Finding the topics that hold a word.";
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+			});
+			_w.Click("Build");
+			_w.Close("InfoBox");
+			Until(m => !m.IsBuilding);
+			Assert.Equal("Search", Rows("SELECT t.[title] AS x FROM [topics] t INNER JOIN [styles] s ON t.[style]=s.[id] INNER JOIN [scripts] c ON s.[script]=c.[id] WHERE c.[name]='D2HGlossaryTerm'"));
+			// Insert > Link on the term: the glossary terms page
+			_w.Run(m =>
+			{
+				m.OpenDocument(m.Project.Properties.Glossary);
+				MainWindowEditorTests.Select(m.GetActiveEditor(), "Search");
+			});
+			_w.Click("LinkInProject");
+			Form link = _w.WaitForm("D2HmlLinkForm");
+			_w.Run(m => Field<ToolStripMenuItem>(link, "glossaryTermToolStripMenuItem").PerformClick());
+			Assert.Equal("Search (Glossary.xml)", _w.Run(m => string.Join(";", Field<TreeView>(link, "_glossaryView").Nodes.Cast<TreeNode>().Select(n => n.Text))));
+		}
+
 		protected void TopicRelationsAndAutoRelations()
 		{
 			SelectTopic("Linked");
@@ -144,6 +172,12 @@ namespace D2H.Tests
 			_w.Run(m => m.TopicsPage.Grid.FinishEditing(false));
 			Assert.Equal("first_steps:Setup", Rows("SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]"));
 		}
+	}
+
+	public class GlossaryJobTests : LinkJobs
+	{
+		[Fact]
+		public void Job() { GlossaryTermShowsInTheGlossaryList(); }
 	}
 
 	public class RelationsJobTests : LinkJobs

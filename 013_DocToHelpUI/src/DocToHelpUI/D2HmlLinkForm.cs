@@ -415,7 +415,7 @@ namespace DocToHelpUI
 			this._topicNamesView = new D2HTopicView();
 			this._documentTopicsView = new D2HTopicView();
 			this._bookmarkTopicsView = new D2HTopicView();
-			this._glossaryView = new D2HTopicView();
+			this._glossaryView = new D2HGlossaryView();
 			this._linkTagsView = new D2HDocTopicLinkTagView();
 			this._keywordsView = new D2HKeywordGroupView();
 			this._groupsView = new D2HKeywordGroupView();
