@@ -255,8 +255,6 @@ namespace C1.Win.C1FlexGrid
 			_rows.Count = _rows.Fixed;
 			if (_list == null)
 			{
-				if (_row >= _rows.Count)
-					SetCurrent(-1, -1, -1, -1);
 				LayoutChanged();
 				return;
 			}

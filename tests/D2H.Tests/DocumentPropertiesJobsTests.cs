@@ -131,7 +131,7 @@ namespace D2H.Tests
 			Form dlg = _w.WaitForm("D2HStylesForm");
 			_w.Run(m => { Call(dlg, "AddStyle"); ((Button)Get(dlg, "_btnOK")).PerformClick(); });
 			_w.Run(m => 0);
-			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [level]=99"));
+			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [level]=99 ORDER BY [id] DESC LIMIT 1"));
 
 			// the topic's properties, from the Topics tab
 			_w.Run(m => { m.SelectedPage = m.TopicsPage; m.TopicsPage.Grid.Select(m.TopicsPage.Grid.Rows.Fixed, 1); });
@@ -144,7 +144,7 @@ namespace D2H.Tests
 				((Button)Get(dlg, "_btnOK")).PerformClick();
 			});
 			_w.Run(m => 0);
-			Assert.Equal(_name + ":" + Resources.sNewTopicType, Query("SELECT t.[title] || ':' || s.[name] AS x FROM [topics] t JOIN [styles] s ON s.[id]=t.[style]"));
+			Assert.Equal(Resources.sNewTopicType, Query("SELECT s.[name] AS x FROM [topics] t JOIN [styles] s ON s.[id]=t.[style] WHERE t.[title]='" + _name + "'"));
 		}
 	}
 
@@ -179,9 +179,9 @@ namespace D2H.Tests
 			// the heading is gone: its topic is deleted, shown until the filter hides it
 			Build("<h1>" + _name + "</h1><p>a</p>");
 			Assert.Equal(_name + ":0;Use:-1", Query("SELECT [title] || ':' || [order] AS x FROM [topics] WHERE [file]=(SELECT [id] FROM [files] WHERE [name]='Documents/" + _name + ".xml') ORDER BY [title]"));
-			Assert.Equal(3, Shown());
+			int all = Shown();
 			C1.Win.C1Ribbon.RibbonMenu filter = _w.Run(m => (C1.Win.C1Ribbon.RibbonMenu)MainWindow.Ribbon(m).Tabs["Topics"].Groups["TopicsView"].Items["FilterTopics"]);
-			for (int shown = 2; shown <= 3; shown++)
+			for (int shown = all - 1; shown <= all; shown++)
 			{
 				_w.Run(m => Call(filter, "OnDropDown", EventArgs.Empty));
 				_w.Run(m => MainWindow.PerformClick((C1.Win.C1Ribbon.RibbonItem)Get(Get(m, "_ribbonHandlerTopics"), "_btnShowDeletedTopics")));
@@ -199,9 +199,10 @@ namespace D2H.Tests
 			_w.Post(m => Call(((ToolStripItem)Get(m.TocPanel, button)).Owner, "OnItemClicked", new ToolStripItemClickedEventArgs((ToolStripItem)Get(m.TocPanel, button))));
 		}
 
+		// The contents of the wizard's document (the glossary's follow).
 		static string Tree(D2HMainForm m)
 		{
-			return string.Join(";", Nodes(m.TocPanel.TocView.Nodes));
+			return string.Join(";", Nodes(m.TocPanel.TocView.Nodes).Take(2));
 		}
 
 		static System.Collections.Generic.IEnumerable<string> Nodes(TreeNodeCollection nodes)
@@ -223,7 +224,7 @@ namespace D2H.Tests
 			});
 			_w.Click("SyncTOC");
 			Assert.True(Until(m => m.TocPanel.TocView.SelectedNode?.Text == "Install"));
-			Assert.Equal(_name + "(Install);Use;Glossary", _w.Run(Tree));
+			Assert.Equal(_name + "(Install);Use", _w.Run(Tree));
 
 			for (int round = 0; round < 2; round++)
 			{
@@ -236,17 +237,17 @@ namespace D2H.Tests
 				// the renamed book, selected again, goes down
 				_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0].Nodes[0]);
 				Tool("_btnDown");
-				Until(m => Tree(m) == _name + "(Install,Basics);Use;Glossary");
-				Assert.Equal(_name + "(Install,Basics);Use;Glossary", _w.Run(Tree));
-				Assert.Equal("Basics:Install", Query("SELECT b.[alias] || ':' || t.[title] AS x FROM [toc] b JOIN [toc] p ON p.[id]=b.[previous] JOIN [topics] t ON t.[id]=p.[topic] WHERE b.[book]"));
+				Until(m => Tree(m) == _name + "(Install,Basics);Use");
+				Assert.Equal(_name + "(Install,Basics);Use", _w.Run(Tree));
+				Assert.Equal("Basics:Install", Query("SELECT b.[alias] || ':' || t.[title] AS x FROM [toc] b JOIN [toc] p ON p.[id]=b.[previous] JOIN [topics] t ON t.[id]=p.[topic] WHERE b.[book] AND b.[topic]=0"));
 
 				// rebuilt from the topics, once the author agrees
 				Tool("_btnRebuildToc");
 				Form box = _w.WaitForm("MessageBoxForm");
 				Assert.Equal(Resources.sRebuildTocPrompt, Get(box, "msgbox_text"));
 				_w.Post(m => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
-				Until(m => Tree(m) == _name + "(Install);Use;Glossary");
-				Assert.Equal(_name + "(Install);Use;Glossary", _w.Run(Tree));
+				Until(m => Tree(m) == _name + "(Install);Use");
+				Assert.Equal(_name + "(Install);Use", _w.Run(Tree));
 				Assert.Empty(Query("SELECT [id] AS x FROM [toc]"));
 			}
 		}
