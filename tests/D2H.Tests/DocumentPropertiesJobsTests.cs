@@ -159,7 +159,7 @@ namespace D2H.Tests
 		public void ViewsFollowTheTopicAndDeletedTopicsAreShownOrNot()
 		{
 			DocumentProperties(dlg => ((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false);
-			Build("<h1>" + _name + "</h1><p>a</p><h1>Use</h1><p>b</p>");
+			Build("<h1>" + _name + "</h1><p>a</p><h2>Use</h2><p>b</p>");
 			Assert.Equal(_name + ":0;Use:1", Query("SELECT [title] || ':' || [order] AS x FROM [topics] WHERE [file]=(SELECT [id] FROM [files] WHERE [name]='Documents/" + _name + ".xml') ORDER BY [order]"));
 
 			// each view of the Topics tab shows its panel on the topic selected in the topics page

@@ -87,7 +87,8 @@ namespace DocToHelpUI
 
         public void SaveSelectedNode()
         {
-            _selectedNodePath = (SelectedNode != null) ? SelectedNode.FullPath : null;
+            // Mono may keep a removed child node as the selection: it has no path here any more.
+            _selectedNodePath = (SelectedNode != null && SelectedNode.TreeView != null) ? SelectedNode.FullPath : null;
         }
 
         public bool RestoreSelectedNode()
