@@ -116,6 +116,7 @@ namespace D2H.Tests
 			{
 				((TreeView)Get(Get(dlg, "_attributesCondition"), "_tree")).Nodes[0].Nodes[0].Checked = true;
 				((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false;
+				Assert.EndsWith(" bytes", ((TextBox)Get(dlg, "_fileSize")).Text);
 			});
 			Assert.Equal(_name + ".xml:platform=htmlhelp;target=NetHelp;attribute=Audience:Expert", Query(condition));
 			Assert.Equal("0", Query("SELECT [singletopic] AS x FROM [files] WHERE [name]='Documents/" + _name + ".xml'"));

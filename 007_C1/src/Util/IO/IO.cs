@@ -228,7 +228,21 @@ namespace C1.Util.IO
 		internal static string GetFileSizeAsString ( long size )
 		{
 			StringBuilder sb = new StringBuilder ( 255 );
-			StrFormatByteSize ( size, sb, 255 );
+			try
+			{
+				StrFormatByteSize ( size, sb, 255 );
+			}
+			catch ( DllNotFoundException )
+			{
+				// No shlwapi (Mono on Linux): its format, bytes or three figures of KB, MB, GB.
+				if ( size < 1024 )
+					return size + " bytes";
+				double value = size / 1024.0;
+				int unit = 0;
+				for ( ; value >= 1000 && unit < 2; unit++ )
+					value /= 1024;
+				return value.ToString ( value < 10 ? "0.00" : value < 100 ? "0.0" : "0" ) + new string[] { " KB", " MB", " GB" }[unit];
+			}
 			return sb.ToString ();
 		}
 
