@@ -61,12 +61,18 @@ namespace D2H.Tests
 			return _w.Run(shown);
 		}
 
+		// The wizard's document, selected in the project panel.
+		protected void SelectDocument(D2HMainForm m)
+		{
+			m.ProjectPanel.SelectedDocument = m.Project.Documents.Find(Path.Combine(Path.GetDirectoryName(_file), "Documents", _name + ".xml"));
+		}
+
 		// The wizard's document's properties dialog, from the project panel's context menu: edited, then OK.
 		protected void DocumentProperties(Action<Form> edit)
 		{
 			_w.Post(m =>
 			{
-				m.ProjectPanel.SelectedDocument = m.Project.Documents.Find(Path.Combine(Path.GetDirectoryName(_file), "Documents", _name + ".xml"));
+				SelectDocument(m);
 				ContextMenuStrip menu = m.ProjectPanel.TreeView.ContextMenuStrip;
 				Call(menu, "OnItemClicked", new ToolStripItemClickedEventArgs((ToolStripItem)Get(menu, "_btnProperties")));
 			});
@@ -83,7 +89,8 @@ namespace D2H.Tests
 			Call(combo, "OnChangeCommitted", EventArgs.Empty);
 		}
 
-		// The wizard's document, no longer a single topic, gets these headings; the active target is built.
+		// The wizard's document gets this body and the active target is built (a heading gives a topic where the
+		// document is no longer a single topic).
 		protected void Build(string body)
 		{
 			string doc = Path.Combine(Path.GetDirectoryName(_file), "Documents", _name + ".xml");
@@ -103,7 +110,7 @@ namespace D2H.Tests
 			_w.Run(m =>
 			{
 				m.Project.Attributes.Add("Audience", "Expert");
-				m.ProjectPanel.SelectedDocument = m.Project.Documents.Find(Path.Combine(Path.GetDirectoryName(_file), "Documents", _name + ".xml"));
+				SelectDocument(m);
 				C1.Win.C1Ribbon.RibbonGroup group = MainWindow.Ribbon(m).Tabs["Home"].Groups["Documents"];
 				Choose((RibbonConditionComboBox)group.Items["DocumentTargets"], "NetHelp");
 				Choose((RibbonConditionComboBox)group.Items["DocumentPlatforms"], "HTML Help 1.x");
