@@ -19,7 +19,7 @@ namespace D2H.Tests
 	/// </summary>
 	public class ReportJobTests
 	{
-		static T Field<T>(object o, string name)
+		internal static T Field<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 		}
@@ -123,6 +123,56 @@ namespace D2H.Tests
 			for (int i = 0; i < 150 && Directory.GetFiles(pdf).Length < printed + 2; i++)
 				Thread.Sleep(200);
 			Assert.Equal(printed + 2, Directory.GetFiles(pdf).Length);
+		}
+	}
+
+	public class ThemeJobTests
+	{
+		[Fact]
+		public void TargetThemeIsPreviewedAndEditedThroughTheWindow()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				MainWindowTests.NewProject(w, "Themed");
+				// the NetHelp target made the active one, with the shipped theme
+				w.Run(m =>
+				{
+					RibbonSplitButton button = (RibbonSplitButton)MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
+					typeof(RibbonSplitButton).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+					MainWindow.PerformClick(button.Items.First(i => i.Text == m.Project.Targets.Cast<main::DocToHelpUI.D2HTarget>().First(t => t.Type == main::DocToHelpUI.TargetType.NetHelp).Name));
+					m.Project.ActiveTarget.Theme.Value = "Default";
+				});
+				string theme = w.Run(m => m.Project.ActiveTarget.Theme.GetFullThemePath("Default"));
+				string saved = Path.Combine(MainWindow.Home, "Default");
+				C1.D2H.Gui.Themes.Theme.Copy(saved, theme);
+				try
+				{
+					w.Click("Theme");
+					Form dialog = w.WaitForm("D2HThemePreview");
+					Func<string> page = () => w.Run(m => { object preview = ReportJobTests.Field<object>(dialog, "_themePreviewEngine"); return (string)preview.GetType().GetMethod("GetMainPage").Invoke(preview, null); });
+					// the preview: the theme's contents pane beside a sample topic
+					for (int i = 0; i < 50 && !File.Exists(page()); i++)
+						Thread.Sleep(200);
+					Assert.Contains("previewtoc.htm", File.ReadAllText(page()));
+					Assert.Contains("sample topic", File.ReadAllText(Path.Combine(Path.GetDirectoryName(page()), "preview.htm")));
+					// Edit: the contents' background made red in the theme editor and saved
+					w.Post(m => ReportJobTests.Field<ToolStripButton>(dialog, "toolStripThemeOpenButton").PerformClick());
+					Form editor = w.WaitForm("EditDialog");
+					w.Run(m => { ThemesTests.Click(editor, "Table of Contents", "Background"); ThemesTests.Type(editor, "backColor", "#FF0000"); });
+					w.Run(m => { ((Button)editor.AcceptButton).Focus(); ((Button)editor.AcceptButton).PerformClick(); });
+					for (int i = 0; i < 50 && w.Run(m => editor.Visible); i++)
+						Thread.Sleep(200);
+					Assert.Contains("background-color: Red", File.ReadAllText(Path.Combine(theme, "Theme", "toc.css")));
+					// and the preview shows it
+					Assert.Contains("background-color: Red", File.ReadAllText(Path.Combine(Path.GetDirectoryName(page()), "Theme", "toc.css")));
+				}
+				finally
+				{
+					// the installed theme as it was
+					Directory.Delete(theme, true);
+					C1.D2H.Gui.Themes.Theme.Copy(theme, saved);
+				}
+			}
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace D2H.Tests
 		}
 
 		/// <summary>Clicks a node of the property tree, as the mouse does.</summary>
-		private static void Click(Form dialog, params string[] path)
+		internal static void Click(Form dialog, params string[] path)
 		{
 			TreeView tree = Field<TreeView>(dialog, "treePropView");
 			TreeNodeCollection nodes = tree.Nodes;
@@ -110,7 +110,7 @@ namespace D2H.Tests
 				.Invoke(dialog, new object[] { tree, new TreeViewEventArgs(node, TreeViewAction.Unknown) });
 		}
 
-		private static void Type(Form dialog, string control, string text)
+		internal static void Type(Form dialog, string control, string text)
 		{
 			Control c = Field<Control>(dialog, control);
 			c.Focus();

@@ -917,6 +917,16 @@ namespace DocToHelpUI
 			options["HasSearchTab"] = GetExtenderValue("SearchTab", DefaultValues.SearchTab);
 			options["HasFavoritesTab"] = GetExtenderValue("FavoritesTab", Type == TargetType.JavaHelp ? DefaultValues.FavoritesTabJavaHelp : DefaultValues.FavoritesTabNetHelp);
 			options["Charset"] = CharSet;
+			// The page settings the theme's templates use; those the target has no setting for keep their defaults.
+			options["BaseName"] = BaseName;
+			options["EMailAddress"] = EMailAddress;
+			options["BackGroundColor"] = BackgroundColor;
+			options["BackGroundImage"] = BackgroundPicture;
+			options["BackGroundRepeat"] = (int)BackgroundRepeat;
+			options["UseSection508"] = false;
+			options["HideNavigationPane"] = DefaultValues.HideNavigationPane != 0;
+			options["IsFrameSet"] = DefaultValues.Frameset;
+			options["IsDynamicToc"] = DefaultValues.DynamicToc;
 			// The platform of the theme folder the target's themes come from (D2HTargetTheme).
 			switch (Type)
 			{

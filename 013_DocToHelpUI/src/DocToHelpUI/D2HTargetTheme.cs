@@ -100,9 +100,9 @@ namespace DocToHelpUI
 					folder = Constants.Help3ThemeFolder;
 					break;
 			}
-			// The trailing backslash lets GetFullThemePath append the theme name directly, e.g.
+			// The trailing separator lets GetFullThemePath append the theme name directly, e.g.
 			// "...\NetHelp\" + "Default".
-			return Path.Combine(C1.D2HGlobals.Installation.ThemePath, folder + @"\");
+			return Path.Combine(C1.D2HGlobals.Installation.ThemePath, folder) + Path.DirectorySeparatorChar;
 		}
 		public override string ToString()
 		{
