@@ -196,6 +196,7 @@ namespace DocToHelp.Engine
 			HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
 			List<string> titles = new List<string>();
+			List<string> headings = new List<string>();
 			List<List<HtmlNode>> parts = new List<List<HtmlNode>>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{
@@ -203,6 +204,7 @@ namespace DocToHelp.Engine
 				if (parts.Count == 0 || heading.Success && int.Parse(heading.Groups[1].Value) <= split)
 				{
 					titles.Add(heading.Success ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
+					headings.Add(heading.Success ? node.Name : "h1");
 					parts.Add(new List<HtmlNode>());
 				}
 				parts[parts.Count - 1].Add(node);
@@ -221,7 +223,9 @@ namespace DocToHelp.Engine
 				Topic topic = existing.Find(delegate(Topic t) { return t.Title == titles[i]; }) ?? (document.SingleTopic && existing.Count > 0 ? existing[0] : null);
 				if (topic == null)
 				{
-					Execute("INSERT INTO [topics] ([title], [file], [order]) VALUES (?, ?, ?)", titles[i], document.ID, i);
+					// the topic's style and its document's style: the heading style that starts it
+					int style = Int(Scalar("SELECT [id] FROM [styles] WHERE [htmlname]=?", headings[i]));
+					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i, style, style);
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
 				}
 				else

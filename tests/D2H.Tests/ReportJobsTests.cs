@@ -38,8 +38,12 @@ namespace D2H.Tests
 					topic.Keywords.Add(m.Project.Keywords.Add("installing"), main::DocToHelpUI.AssociationType.See);
 					main::DocToHelpUI.D2HLink link = new main::DocToHelpUI.D2HLinkCollection(m.Project).AddBrokenLink("More", topic.Document, topic, topic.Style);
 					link.GoTo = topic.ID;
+					m.Project.SaveChanges();
 				});
 				w.Click(Resources.sSaveAll);
+				// the build makes the glossary's topics
+				w.Click("Build");
+				w.Close("InfoBox");
 				RibbonMenu reports = w.Run(m => Field<RibbonMenu>(Field<object>(m, "_ribbonHandlerAppMenu"), "_menuReports"));
 				string[] names = w.Run(m => reports.Items.OfType<RibbonButton>().Select(b => b.Text).ToArray());
 				Assert.Equal(new[] { "Table of Contents", "Index", "Topic Details", "Topics by Document" }, names);
