@@ -285,13 +285,15 @@ namespace C1.Win.C1Editor
 			}
 			catch (XmlException)
 			{
-				// HTML that isn't XML: parsed as HTML (a title is text) and read back as XML
+				// HTML that isn't XML: parsed as HTML (a title is text, entities outside scripts are characters), its html
+				// element read back as XML
 				HtmlAgilityPack.HtmlNode.ElementsFlags.Remove("title");
 				HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument { OptionOutputAsXml = true, OptionFixNestedTags = true };
 				html.Load(fileName);
-				StringWriter xml = new StringWriter();
-				html.Save(xml);
-				doc.LoadXml(xml.ToString());
+				foreach (HtmlAgilityPack.HtmlNode text in html.DocumentNode.Descendants("#text"))
+					if (text.ParentNode.Name != "script" && text.ParentNode.Name != "style")
+						((HtmlAgilityPack.HtmlTextNode)text).Text = HtmlAgilityPack.HtmlEntity.DeEntitize(text.InnerHtml);
+				doc.LoadXml((html.DocumentNode.SelectSingleNode("//html") ?? html.DocumentNode).OuterHtml);
 			}
 			CheckAndFixXmlDocument(doc, xmlExtensions, removeLocalFormatting);
 			return doc;
