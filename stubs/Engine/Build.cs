@@ -196,15 +196,25 @@ namespace DocToHelp.Engine
 			HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
 			List<string> titles = new List<string>();
-			List<string> headings = new List<string>();
 			List<List<HtmlNode>> parts = new List<List<HtmlNode>>();
+			// the project's heading styles by HTML name (tag or tag.class): a topic's style is its heading's topic type
+			Dictionary<string, DataRow> styles = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+			foreach (DataRow style in Query("SELECT s.[id], s.[level], s.[htmlname], e.[number] AS [topictype] FROM [styles] s LEFT JOIN [extender] e ON e.[table]='styles' AND e.[name]='topictype' AND e.[id]=s.[id] WHERE s.[level] BETWEEN 1 AND 9").Rows)
+				styles[Convert.ToString(style["htmlname"])] = style;
+			List<DataRow> topicStyles = new List<DataRow>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{
+				if (parts.Count == 0 && node.NodeType == HtmlNodeType.Text && node.InnerText.Trim().Length == 0)
+					continue;
 				Match heading = Regex.Match(node.Name, "^h([1-9])$");
-				if (parts.Count == 0 || heading.Success && int.Parse(heading.Groups[1].Value) <= split)
+				string className = node.GetAttributeValue("class", string.Empty).Trim();
+				DataRow headingStyle;
+				styles.TryGetValue(className.Length > 0 ? node.Name + "." + className : node.Name, out headingStyle);
+				int level = headingStyle != null ? Int(headingStyle["level"]) : heading.Success ? int.Parse(heading.Groups[1].Value) : 0;
+				if (parts.Count == 0 || level > 0 && level <= split)
 				{
-					titles.Add(heading.Success ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
-					headings.Add(heading.Success ? node.Name : "h1");
+					titles.Add(level > 0 ? HtmlEntity.DeEntitize(node.InnerText).Trim() : string.Empty);
+					topicStyles.Add(level > 0 ? headingStyle : null);
 					parts.Add(new List<HtmlNode>());
 				}
 				parts[parts.Count - 1].Add(node);
@@ -223,13 +233,16 @@ namespace DocToHelp.Engine
 				Topic topic = existing.Find(delegate(Topic t) { return t.Title == titles[i]; }) ?? (document.SingleTopic && existing.Count > 0 ? existing[0] : null);
 				if (topic == null)
 				{
-					// the topic's style and its document's style: the heading style that starts it
-					int style = Int(Scalar("SELECT [id] FROM [styles] WHERE [htmlname]=?", headings[i]));
-					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i, style, style);
+					DataRow style = topicStyles[i];
+					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i,
+						style == null ? 0 : Int(style["topictype"]) > 0 ? Int(style["topictype"]) : Int(style["id"]), style == null ? 0 : Int(style["id"]));
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
 				}
 				else
+				{
 					existing.Remove(topic);
+					Execute("UPDATE [topics] SET [order]=? WHERE [id]=?", i, topic.ID);
+				}
 				Page page = new Page();
 				page.Topic = topic;
 				page.Document = document;
@@ -239,6 +252,9 @@ namespace DocToHelp.Engine
 					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", page.Url, topic.ID);
 				pages.Add(page);
 			}
+			// a topic whose heading is gone is marked deleted (order -1) until the project purges it
+			foreach (Topic topic in existing)
+				Execute("UPDATE [topics] SET [order]=-1 WHERE [id]=?", topic.ID);
 		}
 
 		static string UniqueUrl(string title, List<Page> pages)
