@@ -4,7 +4,7 @@
 # CUPS) needs an installed printer even for a preview.   bash tests/print/start.sh
 set -euo pipefail
 if ! [ -x /usr/sbin/cupsd ] || ! [ -e /usr/lib/cups/backend/cups-pdf ]; then
-  apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq cups-daemon cups-client printer-driver-cups-pdf >/dev/null
+  apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends cups-daemon cups-client printer-driver-cups-pdf >/dev/null
 fi
 if ! lpstat -r 2>/dev/null | grep -q "scheduler is running"; then
   /usr/sbin/cupsd
