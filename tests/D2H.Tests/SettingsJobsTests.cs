@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Xunit;
+using D2HVariable = main::DocToHelpUI.D2HVariable;
+using D2HVariableGrid = main::DocToHelpUI.D2HVariableGrid;
 using Resources = main::DocToHelpUI.Properties.Resources;
 
 namespace D2H.Tests
@@ -15,7 +18,7 @@ namespace D2H.Tests
 	/// </summary>
 	public class SettingsJobsTests
 	{
-		static void Wizard(MainWindow w, string button, string file)
+		internal static void Wizard(MainWindow w, string button, string file, bool overwrite = false)
 		{
 			w.Click(button);
 			Form f = w.WaitForm("D2HExportImportForm");
@@ -23,6 +26,7 @@ namespace D2H.Tests
 			{
 				((RadioButton)f.Controls.Find("rbXML", true)[0]).Checked = true;
 				f.Controls.Find("txtSelectFile", true)[0].Text = file;
+				((CheckBox)f.Controls.Find("chkOverwrite", true)[0]).Checked = overwrite;
 			});
 			for (int i = 0; i < 10 && w.Run(m => f.Visible); i++)
 			{
@@ -47,6 +51,43 @@ namespace D2H.Tests
 				w.Run(m => { m.Project.Properties.OnPage = "p."; m.Project.SaveChanges(); });
 				Wizard(w, Resources.sImportSettings, xml);
 				Assert.Equal("see page", w.Run(m => m.Project.Properties.OnPage));
+			}
+		}
+	}
+
+	/// <summary>
+	/// A text variable made on the variables page is exported with its text, and importing the file over a changed
+	/// value (overwriting what the project has) brings the value back.
+	/// </summary>
+	public class VariableSettingsJobsTests
+	{
+		static void SetText(MainWindow w, string text)
+		{
+			w.Run(m =>
+			{
+				D2HVariableGrid g = m.VariablesPage.D2hVariableView.Grid;
+				g.StartEditing(g.Rows.Fixed, 2);
+				g.Editor.Text = text;
+				g.FinishEditing(false);
+			});
+		}
+
+		[Fact]
+		public void VariableValueRoundTrips()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = MainWindowTests.NewProject(w, "Varied");
+				string xml = Path.Combine(Path.GetDirectoryName(file), "variables.xml");
+				w.Click("Variables");
+				w.Run(m => m.VariablesPage.D2hVariableView.Grid.Add());
+				SetText(w, "Widget Pro");
+				SettingsJobsTests.Wizard(w, Resources.sExportSettings, xml);
+				Assert.Equal("Widget Pro", XDocument.Load(xml).Descendants().Single(e => e.Name.LocalName == "variable").Value);
+
+				SetText(w, "Widget Max");
+				SettingsJobsTests.Wizard(w, Resources.sImportSettings, xml, true);
+				Assert.Equal("Widget Pro", w.Run(m => m.Project.Variables.Cast<D2HVariable>().Single().Text));
 			}
 		}
 	}

@@ -71,7 +71,7 @@ namespace D2H.Tests
 		}
 
 		/// <summary>Selects the file's row on the team page (null: the project's row).</summary>
-		static void Select(MainWindow w, string file)
+		internal static void Select(MainWindow w, string file)
 		{
 			w.Run(m =>
 			{
@@ -83,7 +83,7 @@ namespace D2H.Tests
 			});
 		}
 
-		static void Share(MainWindow w, ServerLocation location, string remote)
+		internal static void Share(MainWindow w, ServerLocation location, string remote)
 		{
 			w.Click(Resources.sShare);
 			Form wizard = w.WaitForm("frmUploadPrj");
@@ -184,6 +184,64 @@ namespace D2H.Tests
 		public void WebDavShareCheckOutCheckInGetLatestOfflineHistory()
 		{
 			TeamJobsTests.ShareCheckOutCheckInGetLatestOfflineHistory(ServerLocation.WebDavFolder);
+		}
+	}
+
+	/// <summary>
+	/// A document checked out in the window, changed (pending changes) and still locked after going offline and
+	/// online again: the team admin utility lists its lock, and no lock once the check-out is undone.
+	/// </summary>
+	public class TeamLocksJobsTests
+	{
+		static string AdminLock(MainWindow w, string remote, string project, string document)
+		{
+			return w.Run(m =>
+			{
+				using (frmMultiuserAdmin admin = new frmMultiuserAdmin())
+				{
+					admin.Show();
+					TransportSettingsWithProjectName settings = new TransportSettingsWithProjectName();
+					settings.MainSettings.ServerLocation = ServerLocation.SharedFolder;
+					settings.MainSettings.RemoteFolder = remote + "\\";
+					settings.ProjectName = Path.GetFileName(project);
+					Assert.True(admin.Init(new ProjectSynchronizer(settings.ProjectName, settings.MainSettings, new frmProgress(admin)), true));
+					TreeView tree = (TreeView)admin.Controls.Find("treeDirs", true)[0];
+					tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == AdminConst.RootDirName);
+					tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "Documents");
+					return ((ListView)admin.Controls.Find("lvDocFiles", true)[0]).Items.Cast<ListViewItem>().Single(i => i.Text == document).SubItems[1].Text;
+				}
+			});
+		}
+
+		[Fact]
+		public void AdminListsTheLocks()
+		{
+			string remote = Path.Combine(MainWindow.Home, "RepositoryLocks");
+			Directory.CreateDirectory(remote);
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = MainWindowTests.NewProject(w, "Locks");
+				string doc = Path.Combine(Path.GetDirectoryName(file), "Documents", "Locks.xml");
+				TeamJobsTests.Share(w, ServerLocation.SharedFolder, remote);
+				TeamJobsTests.Select(w, doc);
+				w.Click("TeamCheckOut");
+				TeamJobsTests.Settle(w);
+				File.AppendAllText(doc, "<!-- changed -->");
+				w.Click("TeamPendingChanges");
+				Assert.True(w.Run(m => m.TeamPage.Panel.ShowPendingChangesOnly && m.Project.Team.HasPendingChanges(doc)));
+				TeamJobsTests.Select(w, null);
+				w.Click("TeamGoOffline");
+				TeamJobsTests.Settle(w);
+				w.Click("TeamGoOnline");
+				TeamJobsTests.Settle(w);
+				Assert.True(w.Run(m => !m.Project.Team.IsOffline && m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+				Assert.StartsWith("Locked by \"" + Environment.UserName + "\"", AdminLock(w, remote, file, "Locks.xml"));
+
+				TeamJobsTests.Select(w, doc);
+				w.Click("TeamUndoCheckOut");
+				TeamJobsTests.Settle(w);
+				Assert.Equal(string.Empty, AdminLock(w, remote, file, "Locks.xml"));
+			}
 		}
 	}
 }

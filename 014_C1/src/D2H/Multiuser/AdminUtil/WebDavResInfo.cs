@@ -16,14 +16,14 @@ namespace C1.D2H.Multiuser.AdminUtil
             // get the path relative to it.
             string localPath = path.Substring(settings.RemoteFolder.Length);
             _transport = FileTransport.Create(localPath, settings, tracer);
-            // WebDAV folders use '/' as the separator, any other server location uses '\\'.
-            delimiter = (_transport.TransportSettings.ServerLocation == ServerLocation.WebDavFolder) ? '/' : '\\';
+            // WebDAV folders use '/' as the separator, any other server location the system's own ('\\' on Windows).
+            delimiter = (_transport.TransportSettings.ServerLocation == ServerLocation.WebDavFolder) ? '/' : System.IO.Path.DirectorySeparatorChar;
         }
 
         internal WebDavResInfo(FileTransport transport)
         {
             _transport = transport;
-            delimiter = (_transport.TransportSettings.ServerLocation == ServerLocation.WebDavFolder) ? '/' : '\\';
+            delimiter = (_transport.TransportSettings.ServerLocation == ServerLocation.WebDavFolder) ? '/' : System.IO.Path.DirectorySeparatorChar;
         }
 
         /// <summary>
