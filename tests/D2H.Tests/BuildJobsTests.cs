@@ -3,6 +3,7 @@ extern alias main;
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -84,9 +85,15 @@ namespace D2H.Tests
 				ErrorsAndUnresolvedLinksPage errors = w.Run(m => (ErrorsAndUnresolvedLinksPage)TeamJobsTests.Field(m.OutputPage, "_errors"));
 				Assert.Equal(1, w.Run(m => errors.GetCount(ErrorType.BrokenLink)));
 
-				// no browser here: Process.Start's Win32Exception is rethrown, and the window is not left building
-				w.Click("ShowTarget");
-				WaitBuilt(w);
+				try
+				{
+					w.Run(m => MainWindow.PerformClick(MainWindow.Find(MainWindow.Ribbon(m).Tabs["Home"], "ShowTarget")));
+				}
+				catch (TargetInvocationException)
+				{
+					// no browser here: ViewTarget rethrows Process.Start's Win32Exception
+				}
+				Assert.False(w.Run(m => m.IsBuilding));
 				w.Click("Variables");
 				w.Click("ViewBuildLog");
 				Assert.Same(w.Run(m => m.OutputPage), w.Run(m => m.SelectedPage));

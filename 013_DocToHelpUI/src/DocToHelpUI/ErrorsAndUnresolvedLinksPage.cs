@@ -43,7 +43,7 @@ namespace DocToHelpUI
 			_toolStrip = new ToolStrip();
 			_toolStrip.GripStyle = ToolStripGripStyle.Hidden;
 			_toolStrip.Dock = DockStyle.Top;
-			_btnErrors = new ToolStripButton(Resources.sErrors, Resources.ErrorsFilterButton);
+			_btnErrors = new ToolStripButton(string.Format(Resources.sErrors, 0), Resources.ErrorsFilterButton);
 			_btnErrors.ToolTipText = Resources.sErrorsFilterButton;
 			_btnLinks = new ToolStripButton(Resources.sUnresolvedLinksFilterButton);
 			_btnLinks.ToolTipText = Resources.sErrorsFilterButton;
@@ -281,10 +281,11 @@ namespace DocToHelpUI
 		}
 
 		/// <summary>
-		/// Shows the rows of the kinds whose button is pressed.
+		/// Shows the rows of the kinds whose button is pressed; the errors button tells how many problems are not links.
 		/// </summary>
 		void ApplyFilter()
 		{
+			_btnErrors.Text = string.Format(Resources.sErrors, ErrorTable.Rows.Count - GetCount(ErrorType.BrokenLink));
 			for (int i = _grid.Rows.Fixed; i < _grid.Rows.Count; i++)
 			{
 				object type = _grid[i, _Const.TypeColumnName];
