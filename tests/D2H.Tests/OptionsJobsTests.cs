@@ -81,18 +81,19 @@ namespace D2H.Tests
 				});
 				Assert.False(toggle());
 				Assert.True(toggle());
+				// the pointer put on the command's button, as the mouse does (again while the pane has not followed:
+				// X may deliver the last move's events late)
 				Func<string, string, string> hover = (group, id) =>
 				{
-					// the pointer put on the command's button, as the mouse does
-					w.Run(m =>
+					string url = null;
+					for (int i = 0; i < 50 && !(url = w.Run(m =>
 					{
 						MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Editor"];
 						var item = MainWindowEditorTests.Item(m, "Editor", group, id);
 						var view = ((System.Collections.Generic.List<ToolStripItem>)typeof(C1.Win.C1Ribbon.RibbonItem).GetField("_views", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item)).Last(v => v.Visible);
 						Cursor.Position = view.Owner.PointToScreen(new Point(view.Bounds.X + view.Bounds.Width / 2, view.Bounds.Y + view.Bounds.Height / 2));
-					});
-					string url = group;
-					for (int i = 0; i < 50 && !(url = w.Run(m => m.HelpPanel.c1DynamicHelp1.Browser.Text)).Contains(group); i++)
+						return m.HelpPanel.c1DynamicHelp1.Browser.Text;
+					})).Contains(group); i++)
 						System.Threading.Thread.Sleep(100);
 					return url;
 				};
