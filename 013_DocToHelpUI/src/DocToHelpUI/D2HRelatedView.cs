@@ -127,6 +127,12 @@ namespace DocToHelpUI
 			SetNodeText(node, topic.Title);
 		}
 
+		protected override void OnDrawNode(DrawTreeNodeEventArgs e)
+		{
+			TreeNodeTextRender.DrawNodeText(e);
+			base.OnDrawNode(e);
+		}
+
 		private void AddNode(object tag)
 		{
 			D2HTopic topic = GetTopic(tag);
