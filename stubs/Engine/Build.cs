@@ -204,6 +204,8 @@ namespace DocToHelp.Engine
 			List<DataRow> topicStyles = new List<DataRow>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{
+				if (parts.Count == 0 && node.NodeType == HtmlNodeType.Text && node.InnerText.Trim().Length == 0)
+					continue;
 				Match heading = Regex.Match(node.Name, "^h([1-9])$");
 				string className = node.GetAttributeValue("class", string.Empty).Trim();
 				DataRow headingStyle;
@@ -237,7 +239,10 @@ namespace DocToHelp.Engine
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
 				}
 				else
+				{
 					existing.Remove(topic);
+					Execute("UPDATE [topics] SET [order]=? WHERE [id]=?", i, topic.ID);
+				}
 				Page page = new Page();
 				page.Topic = topic;
 				page.Document = document;
@@ -247,6 +252,9 @@ namespace DocToHelp.Engine
 					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", page.Url, topic.ID);
 				pages.Add(page);
 			}
+			// a topic whose heading is gone is marked deleted (order -1) until the project purges it
+			foreach (Topic topic in existing)
+				Execute("UPDATE [topics] SET [order]=-1 WHERE [id]=?", topic.ID);
 		}
 
 		static string UniqueUrl(string title, List<Page> pages)
