@@ -112,7 +112,7 @@ namespace D2H.Tests
 			_w.Click("Build");
 			_w.Close("InfoBox");
 			Until(m => !m.IsBuilding);
-			AssertRows("Search", "SELECT t.[title] AS x FROM [topics] t INNER JOIN [styles] s ON t.[style]=s.[id] INNER JOIN [scripts] c ON s.[script]=c.[id] WHERE c.[name]='D2HGlossaryTerm'"));
+			AssertRows("Search", "SELECT t.[title] AS x FROM [topics] t INNER JOIN [styles] s ON t.[style]=s.[id] INNER JOIN [scripts] c ON s.[script]=c.[id] WHERE c.[name]='D2HGlossaryTerm'");
 			// Insert > Link on the term: the glossary terms page
 			_w.Run(m =>
 			{
@@ -134,12 +134,12 @@ namespace D2H.Tests
 			Assert.Equal("Linked", _w.Run(m => m.SelectedPanel == m.RelationsPanel ? m.RelationsPanel.SelectedTopic.Title : null));
 			// Setup dropped on the related topics of Linked
 			_w.Run(m => Field<main::DocToHelpUI.D2HRelatedView>(m.RelationsPanel, "_relatedView").Relate(Topic(m, "Setup")));
-			AssertRows("Linked:Setup", "SELECT t.[title] || ':' || j.[title] AS x FROM [related] r INNER JOIN [topics] t ON r.[topic]=t.[id] INNER JOIN [topics] j ON r.[jump]=j.[id]"));
+			AssertRows("Linked:Setup", "SELECT t.[title] || ':' || j.[title] AS x FROM [related] r INNER JOIN [topics] t ON r.[topic]=t.[id] INNER JOIN [topics] j ON r.[jump]=j.[id]");
 			Assert.Equal(1, _w.Run(m => Field<TreeView>(m.RelationsPanel, "_relatedView").Nodes.Count));
 
 			// Related Topics > no automatic relations for Linked
 			_w.Click("AutoRelations");
-			AssertRows("Linked", "SELECT t.[title] AS x FROM [extender] e INNER JOIN [topics] t ON e.[id]=t.[id] WHERE e.[table]='topics' AND e.[name]='RelatedJumps'"));
+			AssertRows("Linked", "SELECT t.[title] AS x FROM [extender] e INNER JOIN [topics] t ON e.[id]=t.[id] WHERE e.[table]='topics' AND e.[name]='RelatedJumps'");
 		}
 
 		protected void FilteredIndexShowsTheTopicsKeywordsAndGroups()
@@ -153,7 +153,7 @@ namespace D2H.Tests
 				}
 				m.Project.SaveChanges();
 			});
-			AssertRows("linked keyword:Linked;setup keyword:Setup", "SELECT k.[name] || ':' || t.[title] AS x FROM [index] i INNER JOIN [keywords] k ON i.[keyword]=k.[id] INNER JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name]"));
+			AssertRows("linked keyword:Linked;setup keyword:Setup", "SELECT k.[name] || ':' || t.[title] AS x FROM [index] i INNER JOIN [keywords] k ON i.[keyword]=k.[id] INNER JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name]");
 			SelectTopic("Setup");
 			_w.Click("FilterIndex");
 			Until(m => m.IndexPanel.Topic != null);
@@ -185,7 +185,7 @@ namespace D2H.Tests
 			_w.Run(m => typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor.View, new object[] { new KeyEventArgs(Keys.Enter) }));
 			Until(m => !dropDown.Visible);
 			_w.Run(m => m.TopicsPage.Grid.FinishEditing(false));
-			AssertRows("first_steps:Setup", "SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]"));
+			AssertRows("first_steps:Setup", "SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]");
 		}
 	}
 
