@@ -131,7 +131,7 @@ namespace D2H.Tests
 			Form dlg = _w.WaitForm("D2HStylesForm");
 			_w.Run(m => { Call(dlg, "AddStyle"); ((Button)Get(dlg, "_btnOK")).PerformClick(); });
 			_w.Run(m => 0);
-			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [level]=99"));
+			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [level]=99 AND [name]<>'Glossary Term Definition'"));
 
 			// the topic's properties, from the Topics tab
 			_w.Run(m => { m.SelectedPage = m.TopicsPage; m.TopicsPage.Grid.Select(m.TopicsPage.Grid.Rows.Fixed, 1); });
@@ -179,9 +179,9 @@ namespace D2H.Tests
 			// the heading is gone: its topic is deleted, shown until the filter hides it
 			Build("<h1>" + _name + "</h1><p>a</p>");
 			Assert.Equal(_name + ":0;Use:-1", Query("SELECT [title] || ':' || [order] AS x FROM [topics] WHERE [file]=(SELECT [id] FROM [files] WHERE [name]='Documents/" + _name + ".xml') ORDER BY [title]"));
-			Assert.Equal(3, Shown());
+			Assert.Equal(4, Shown());
 			C1.Win.C1Ribbon.RibbonMenu filter = _w.Run(m => (C1.Win.C1Ribbon.RibbonMenu)MainWindow.Ribbon(m).Tabs["Topics"].Groups["TopicsView"].Items["FilterTopics"]);
-			for (int shown = 2; shown <= 3; shown++)
+			for (int shown = 3; shown <= 4; shown++)
 			{
 				_w.Run(m => Call(filter, "OnDropDown", EventArgs.Empty));
 				_w.Run(m => MainWindow.PerformClick((C1.Win.C1Ribbon.RibbonItem)Get(Get(m, "_ribbonHandlerTopics"), "_btnShowDeletedTopics")));
