@@ -116,6 +116,7 @@ namespace D2H.Tests
 			{
 				((TreeView)Get(Get(dlg, "_attributesCondition"), "_tree")).Nodes[0].Nodes[0].Checked = true;
 				((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false;
+				Assert.EndsWith(" bytes", ((TextBox)Get(dlg, "_fileSize")).Text);
 			});
 			Assert.Equal(_name + ".xml:platform=htmlhelp;target=NetHelp;attribute=Audience:Expert", Query(condition));
 			Assert.Equal("0", Query("SELECT [singletopic] AS x FROM [files] WHERE [name]='Documents/" + _name + ".xml'"));
@@ -131,7 +132,7 @@ namespace D2H.Tests
 			Form dlg = _w.WaitForm("D2HStylesForm");
 			_w.Run(m => { Call(dlg, "AddStyle"); ((Button)Get(dlg, "_btnOK")).PerformClick(); });
 			_w.Run(m => 0);
-			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [id]=(SELECT MAX([id]) FROM [styles])"));
+			Assert.Equal(Resources.sNewTopicType, Query("SELECT [name] AS x FROM [styles] WHERE [level]=99 ORDER BY [id] DESC LIMIT 1"));
 
 			// the topic's properties, from the Topics tab
 			_w.Run(m => { m.SelectedPage = m.TopicsPage; m.TopicsPage.Grid.Select(m.TopicsPage.Grid.Rows.Fixed, 1); });
@@ -144,7 +145,7 @@ namespace D2H.Tests
 				((Button)Get(dlg, "_btnOK")).PerformClick();
 			});
 			_w.Run(m => 0);
-			Assert.Equal(_name + ":" + Resources.sNewTopicType, Query("SELECT t.[title] || ':' || s.[name] AS x FROM [topics] t JOIN [styles] s ON s.[id]=t.[style]"));
+			Assert.Equal(Resources.sNewTopicType, Query("SELECT s.[name] AS x FROM [topics] t JOIN [styles] s ON s.[id]=t.[style] WHERE t.[title]='" + _name + "'"));
 		}
 	}
 
@@ -159,7 +160,7 @@ namespace D2H.Tests
 		public void ViewsFollowTheTopicAndDeletedTopicsAreShownOrNot()
 		{
 			DocumentProperties(dlg => ((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false);
-			Build("<h1>" + _name + "</h1><p>a</p><h1>Use</h1><p>b</p>");
+			Build("<h1>" + _name + "</h1><p>a</p><h2>Use</h2><p>b</p>");
 			Assert.Equal(_name + ":0;Use:1", Query("SELECT [title] || ':' || [order] AS x FROM [topics] WHERE [file]=(SELECT [id] FROM [files] WHERE [name]='Documents/" + _name + ".xml') ORDER BY [order]"));
 
 			// each view of the Topics tab shows its panel on the topic selected in the topics page
@@ -186,6 +187,69 @@ namespace D2H.Tests
 				_w.Run(m => Call(filter, "OnDropDown", EventArgs.Empty));
 				_w.Run(m => MainWindow.PerformClick((C1.Win.C1Ribbon.RibbonItem)Get(Get(m, "_ribbonHandlerTopics"), "_btnShowDeletedTopics")));
 				Assert.Equal(shown, Shown());
+			}
+		}
+	}
+
+	public class ContentsTreeJobTests : DocumentPropertiesJobs
+	{
+		// A button of the contents panel's tool strip, which raises its click.
+		void Tool(string button)
+		{
+			Until(m => ((ToolStripItem)Get(m.TocPanel, button)).Enabled);
+			_w.Post(m => Call(((ToolStripItem)Get(m.TocPanel, button)).Owner, "OnItemClicked", new ToolStripItemClickedEventArgs((ToolStripItem)Get(m.TocPanel, button))));
+		}
+
+		// The contents of the wizard's document (the glossary's follow).
+		static string Tree(D2HMainForm m)
+		{
+			return string.Join(";", Nodes(m.TocPanel.TocView.Nodes).Take(2));
+		}
+
+		static System.Collections.Generic.IEnumerable<string> Nodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+				yield return node.Text + (node.Nodes.Count > 0 ? "(" + string.Join(",", Nodes(node.Nodes)) + ")" : "");
+		}
+
+		[Fact]
+		public void ContentsAreBuiltFromTheTopicsAndTheirBooksMovedRenamedAndRebuilt()
+		{
+			DocumentProperties(dlg => ((CheckBox)Get(dlg, "_docSingleTopic")).Checked = false);
+			Build("<h1>" + _name + "</h1><p>a</p><h2>Install</h2><p>b</p><h1>Use</h1><p>c</p>");
+			_w.Run(m =>
+			{
+				m.SelectedPage = m.TopicsPage;
+				for (int row = m.TopicsPage.Grid.Rows.Fixed; m.TopicsPage.Grid.CurrentSelection.CurrentTopic?.Title != "Install"; row++)
+					m.TopicsPage.Grid.Select(row, 1);
+			});
+			_w.Click("SyncTOC");
+			Assert.True(Until(m => m.TocPanel.TocView.SelectedNode?.Text == "Install"));
+			Assert.Equal(_name + "(Install);Use", _w.Run(Tree));
+
+			for (int round = 0; round < 2; round++)
+			{
+				// a book before Install, renamed
+				_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0].Nodes[0]);
+				Tool("_btnAddBook");
+				Tool("_btnRename");
+				Until(m => m.TocPanel.TocView.Controls.OfType<TextBox>().Any());
+				_w.Run(m => { m.TocPanel.TocView.Controls.OfType<TextBox>().First().Text = "Basics"; m.TocPanel.TocView.SelectedNode.EndEdit(false); });
+				// the renamed book, selected again, goes down
+				_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0].Nodes[0]);
+				Tool("_btnDown");
+				Until(m => Tree(m) == _name + "(Install,Basics);Use");
+				Assert.Equal(_name + "(Install,Basics);Use", _w.Run(Tree));
+				Assert.Equal("Basics:Install", Query("SELECT b.[alias] || ':' || t.[title] AS x FROM [toc] b JOIN [toc] p ON p.[id]=b.[previous] JOIN [topics] t ON t.[id]=p.[topic] WHERE b.[book] AND b.[topic]=0"));
+
+				// rebuilt from the topics, once the author agrees
+				Tool("_btnRebuildToc");
+				Form box = _w.WaitForm("MessageBoxForm");
+				Assert.Equal(Resources.sRebuildTocPrompt, Get(box, "msgbox_text"));
+				_w.Post(m => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+				Until(m => Tree(m) == _name + "(Install);Use");
+				Assert.Equal(_name + "(Install);Use", _w.Run(Tree));
+				Assert.Empty(Query("SELECT [id] AS x FROM [toc]"));
 			}
 		}
 	}
