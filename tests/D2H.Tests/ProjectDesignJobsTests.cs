@@ -138,7 +138,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { string.Format(Resources.sDefaultVariableName, "") }, Query("SELECT name FROM variables"));
 		}
 
-		[Fact(Skip = "Fails in a fresh clone's CI run (the attributes dialog's rows not in the database), passes in the work tree: to find out")]
+		[Fact]
 		public void AttributeIsDefinedWithItsValues()
 		{
 			_w.Click("Attributes");
@@ -150,7 +150,10 @@ namespace D2H.Tests
 				Call(view, "CreateAttribute", "Audience", "Expert");
 				dlg.Close();
 			});
-			_w.Run(m => 0);
+			// The handler saves once ShowDialog has returned; Mono runs posted calls inside the dialog's message wait, so
+			// a call posted after Close can run before the modal loop ends: wait for the rows.
+			for (int i = 0; i < 50 && Query("SELECT name FROM attributes").Length == 0; i++)
+				System.Threading.Thread.Sleep(100);
 			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
 		}
 
@@ -247,7 +250,7 @@ namespace D2H.Tests
 			return values.ToArray();
 		}
 
-		static object Get(object o, string name)
+		internal static object Get(object o, string name)
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
 			{
@@ -262,7 +265,7 @@ namespace D2H.Tests
 			throw new MissingMemberException(o.GetType().Name, name);
 		}
 
-		static object Call(object o, string name, params object[] args)
+		internal static object Call(object o, string name, params object[] args)
 		{
 			for (Type t = o.GetType(); t != null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))

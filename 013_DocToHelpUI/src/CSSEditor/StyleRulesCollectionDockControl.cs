@@ -287,6 +287,15 @@ namespace CSSEditor
 
 		#endregion
 
+		/// <summary>
+		/// A disposed list no longer hears of saved style sheets (the event is static).
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			StyleSheetManager.StyleSheetSaved -= new EventHandler<StyleSheetSavedEventArgs>(StyleSheetManager_StyleSheetSaved);
+			base.Dispose(disposing);
+		}
+
 		#region private
 
 		private StyleRule SelectedStyleRule
