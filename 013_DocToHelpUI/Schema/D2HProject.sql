@@ -128,6 +128,10 @@ INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 1
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 2', 2, 2, 'h2');
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 3', 3, 3, 'h3');
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Heading 4', 4, 4, 'h4');
+-- The character styles of the markup the editor inserts for variables and conditional text, with their behaviour
+-- (CharacterStyleBehavior: 16 variable, 8 conditional text), which the editor's preview and the build apply.
+INSERT INTO [styles] ([name], [level], [behavior], [htmlname]) VALUES ('C1H Variable', 0, 16, '.C1HVariable');
+INSERT INTO [styles] ([name], [level], [behavior], [htmlname]) VALUES ('C1H Conditional', 0, 8, '.C1HConditional');
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,

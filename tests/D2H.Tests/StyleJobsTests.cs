@@ -1,0 +1,134 @@
+extern alias main;
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using XHTMLEditor = main::DocToHelpUI.XHTMLEditor;
+using XHTMLEditorViewModes = main::DocToHelpUI.XHTMLEditorViewModes;
+
+namespace D2H.Tests
+{
+	/// <summary>
+	/// The main window's variable, condition and style jobs in the editor and on the variables page, each a test class
+	/// of its own (one window per process), on a project made through the wizard (MainWindowTests.NewProject).
+	/// </summary>
+	public abstract class DesignJob : IDisposable
+	{
+		protected readonly MainWindow W;
+		protected readonly string File;
+
+		protected DesignJob()
+		{
+			W = MainWindow.Start();
+			File = MainWindowTests.NewProject(W, "D" + Guid.NewGuid().ToString("N").Substring(0, 4));
+		}
+
+		public void Dispose()
+		{
+			W.Dispose();
+		}
+
+		protected string[] Query(string sql)
+		{
+			List<string> values = new List<string>();
+			using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + File))
+			{
+				connection.Open();
+				using (var command = connection.CreateCommand())
+				{
+					command.CommandText = sql;
+					using (var reader = command.ExecuteReader())
+						while (reader.Read())
+							values.Add(Convert.ToString(reader[0]));
+				}
+			}
+			return values.ToArray();
+		}
+
+		// The project's first topic open in the editor with a line typed at its end, its text selected.
+		protected void Type(string line, string selected)
+		{
+			W.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				XHTMLEditor editor = m.GetActiveEditor();
+				editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+				editor.Editor.Design.SelectedText = "\r\n" + line;
+				MainWindowEditorTests.Select(editor, selected);
+			});
+		}
+
+		// The topic saved (Save All) and read back.
+		protected XmlDocument Saved(out XmlNamespaceManager ns)
+		{
+			string file = W.Run(m =>
+			{
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+				return m.GetActiveEditor().DocumentFileName;
+			});
+			XmlDocument saved = new XmlDocument();
+			saved.Load(file);
+			ns = new XmlNamespaceManager(saved.NameTable);
+			ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+			return saved;
+		}
+
+		protected void WaitClosed(Form f)
+		{
+			for (int i = 0; i < 50 && W.Run(m => f.Visible); i++)
+				Thread.Sleep(100);
+		}
+	}
+
+	/// <summary>A rich-content variable: a variable document added on the variables page.</summary>
+	public class RichContentVariableJobTests : DesignJob
+	{
+		[Fact]
+		public void VariableDocumentIsAddedOnTheVariablesPage()
+		{
+			W.Click("Variables");
+			W.Post(m =>
+			{
+				var panel = m.VariablesPage.D2hVariableView.ProjectPanel;
+				ProjectDesignJobsTests.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(panel, "_btnAddNewXHtml")));
+			});
+			Form dialog = W.WaitForm("DialogForm");
+			W.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(Path.GetDirectoryName(File), "Documents", "Terms"));
+			W.Accept("DialogForm");
+			// a variable document is made without the new document dialog
+			for (int i = 0; i < 50 && Query("SELECT name FROM files WHERE variable").Length == 0; i++)
+				Thread.Sleep(200);
+			Assert.Equal(new[] { "Documents/Terms.xml" }, Query("SELECT name FROM files WHERE variable"));
+			Assert.Equal(new[] { "Terms.xml" }, W.Run(m => m.VariablesPage.D2hVariableView.ProjectPanel.TreeView.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+		}
+	}
+
+	/// <summary>A variable used in a topic shows its text in the editor's preview.</summary>
+	public class VariableInTopicJobTests : DesignJob
+	{
+		[Fact]
+		public void VariableShowsItsTextInThePreview()
+		{
+			W.Run(m => { m.Project.Variables.Add("Product", "Widget Pro", ""); m.Project.SaveChanges(); });
+			Type("Made by Product.", "Product");
+			W.Click("rbD2HMLVariable");
+			Form dialog = W.WaitForm("D2HmlVariableForm");
+			W.Accept("D2HmlVariableForm");
+			WaitClosed(dialog);
+			XmlNamespaceManager ns;
+			Assert.Equal("Product|variable=Product", Saved(out ns).SelectSingleNode("//x:c1hvariable", ns).InnerText);
+			string preview = W.Run(m =>
+			{
+				XHTMLEditor editor = m.GetActiveEditor();
+				editor.ViewMode = XHTMLEditorViewModes.Preview;
+				return MainWindow.Descendants(editor.Editor).OfType<TextBox>().First(t => t.Visible).Text;
+			});
+			Assert.Contains("Made by Widget Pro.", preview);
+		}
+	}
+}
