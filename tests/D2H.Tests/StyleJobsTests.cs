@@ -78,6 +78,19 @@ namespace D2H.Tests
 			return saved;
 		}
 
+		// The open topic's text in the editor's preview (the design view again after).
+		protected string Preview()
+		{
+			return W.Run(m =>
+			{
+				XHTMLEditor editor = m.GetActiveEditor();
+				editor.ViewMode = XHTMLEditorViewModes.Preview;
+				string text = MainWindow.Descendants(editor.Editor).OfType<TextBox>().First(t => t.Visible).Text;
+				editor.ViewMode = XHTMLEditorViewModes.Design;
+				return text;
+			});
+		}
+
 		protected void WaitClosed(Form f)
 		{
 			for (int i = 0; i < 50 && W.Run(m => f.Visible); i++)
@@ -122,13 +135,53 @@ namespace D2H.Tests
 			WaitClosed(dialog);
 			XmlNamespaceManager ns;
 			Assert.Equal("Product|variable=Product", Saved(out ns).SelectSingleNode("//x:c1hvariable", ns).InnerText);
-			string preview = W.Run(m =>
+			Assert.Contains("Made by Widget Pro.", Preview());
+		}
+	}
+
+	/// <summary>
+	/// A condition on a span of text (Conditional), shown in the preview for the active target once its advanced
+	/// condition (the attribute expression of its properties) takes the attribute in, then cleared (ClearCondition).
+	/// </summary>
+	public class ConditionOnTextJobTests : DesignJob
+	{
+		[Fact]
+		public void TextConditionFollowsTheTargetsAdvancedConditionAndIsCleared()
+		{
+			W.Run(m => { m.Project.Attributes.Add("Audience", "Expert"); m.Project.Attributes.Add("Audience", "Beginner"); m.Project.SaveChanges(); });
+			Type("Experts only. For all.", "Experts only.");
+			W.Click("Conditional");
+			Form dialog = W.WaitForm("D2HmlConditionalText");
+			W.Run(m => ((main::DocToHelpUI.D2HConditionEditor)ProjectDesignJobsTests.Get(dialog, "_conditionEditor")).Value = "attribute=Audience:Expert");
+			W.Accept("D2HmlConditionalText");
+			WaitClosed(dialog);
+			XmlNamespaceManager ns;
+			Assert.Equal("Experts only.|attribute=Audience:Expert", Saved(out ns).SelectSingleNode("//x:c1hconditional", ns).InnerText);
+			Assert.DoesNotContain("Experts only.", Preview());
+
+			// the active target's advanced condition: Audience:Expert OR Audience:Beginner
+			W.Click("ViewTarget");
+			Form targets = W.WaitForm("D2HTargetsForm");
+			W.Run(m =>
 			{
-				XHTMLEditor editor = m.GetActiveEditor();
-				editor.ViewMode = XHTMLEditorViewModes.Preview;
-				return MainWindow.Descendants(editor.Editor).OfType<TextBox>().First(t => t.Visible).Text;
+				object basic = ((main::DocToHelpUI.TargetPropertiesBase)ProjectDesignJobsTests.Get(targets, "CurrentPage")).GetPropertiesGroups().First(g => g is main::DocToHelpUI.TargetPropertiesBasic);
+				object editor = ProjectDesignJobsTests.Get(ProjectDesignJobsTests.Get(basic, "_cmbAttributes"), "_editor");
+				ToolStripDropDownButton attribute = (ToolStripDropDownButton)ProjectDesignJobsTests.Get(editor, "_btnAttribute");
+				Action<string> click = value => ProjectDesignJobsTests.Call(editor, "_btnAttribute_DropDownItemClicked", attribute,
+					new ToolStripItemClickedEventArgs(attribute.DropDownItems.Cast<ToolStripItem>().First(i => i.Tag != null && i.Tag.ToString() == "Audience:" + value)));
+				click("Expert");
+				ProjectDesignJobsTests.Call(editor, "_toolStripExpression_ItemClicked", editor, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(editor, "_btnOr")));
+				click("Beginner");
+				((Button)ProjectDesignJobsTests.Get(targets, "_btnOK")).PerformClick();
 			});
-			Assert.Contains("Made by Widget Pro.", preview);
+			WaitClosed(targets);
+			Assert.Equal(new[] { "Audience:Expert OR Audience:Beginner" }, Query("SELECT value FROM extender WHERE [table] = 'targets' AND name = 'AttributeExpression'"));
+			Assert.Contains("Experts only.", Preview());
+
+			W.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Experts only."));
+			W.Click("ClearCondition");
+			Assert.Null(Saved(out ns).SelectSingleNode("//x:c1hconditional", ns));
+			Assert.Contains("Experts only. For all.", Preview());
 		}
 	}
 }
