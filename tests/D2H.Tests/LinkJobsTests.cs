@@ -175,14 +175,14 @@ namespace D2H.Tests
 				typeof(main::DocToHelpUI.UITypeEditorControl).GetMethod("EditValue", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.Editor, null);
 			});
 			Form dropDown = _w.WaitForm("Form");
-			var editor = _w.Run(m => dropDown.Controls.OfType<main::DocToHelpUI.D2HLinkTagEditor>().First());
-			_w.Run(m => Field<ToolStripButton>(editor, "_addButton").PerformClick());
 			_w.Run(m =>
 			{
+				var editor = dropDown.Controls.OfType<main::DocToHelpUI.D2HLinkTagEditor>().First();
+				Field<ToolStripButton>(editor, "_addButton").PerformClick();
 				editor.View.Controls.OfType<TextBox>().First().Text = "first steps";
 				editor.View.SelectedNode.EndEdit(false);
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor.View, new object[] { new KeyEventArgs(Keys.Enter) });
 			});
-			_w.Run(m => typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor.View, new object[] { new KeyEventArgs(Keys.Enter) }));
 			Until(m => !dropDown.Visible);
 			_w.Run(m => m.TopicsPage.Grid.FinishEditing(false));
 			AssertRows("first_steps:Setup", "SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]");
