@@ -138,7 +138,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { string.Format(Resources.sDefaultVariableName, "") }, Query("SELECT name FROM variables"));
 		}
 
-		[Fact(Skip = "Fails in a fresh clone's CI run (the attributes dialog's rows not in the database), passes in the work tree: to find out")]
+		[Fact]
 		public void AttributeIsDefinedWithItsValues()
 		{
 			_w.Click("Attributes");
@@ -150,7 +150,10 @@ namespace D2H.Tests
 				Call(view, "CreateAttribute", "Audience", "Expert");
 				dlg.Close();
 			});
-			_w.Run(m => 0);
+			// The handler saves once ShowDialog has returned; Mono runs posted calls inside the dialog's message wait, so
+			// a call posted after Close can run before the modal loop ends: wait for the rows.
+			for (int i = 0; i < 50 && Query("SELECT name FROM attributes").Length == 0; i++)
+				System.Threading.Thread.Sleep(100);
 			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
 		}
 
