@@ -184,4 +184,50 @@ namespace D2H.Tests
 			Assert.Contains("Experts only. For all.", Preview());
 		}
 	}
+
+	/// <summary>
+	/// Styles in the editor: the formatting made in the style editor (StyleEditor) becomes a new style of the project's
+	/// style sheet, applied to the selection and listed in the style list (StyleGrid); the gallery (StyleGallery) of the
+	/// topic opened again has it, and applies it (ApplyStyle) to another paragraph.
+	/// </summary>
+	public class StyleJobTests : DesignJob
+	{
+		[Fact]
+		public void NewStyleIsListedAndAppliedFromTheGallery()
+		{
+			Type("A note to read.\r\nAnother note.", "A note");
+			W.Click("StyleEditor");
+			Form editor = W.WaitForm("RuleStyleEditor");
+			W.Run(m =>
+			{
+				object color = ProjectDesignJobsTests.Get(editor, "_colorPickerStylePropertyControlTextColor");
+				color.GetType().GetProperty("PropertyValue").SetValue(color, "red", null);
+			});
+			W.Post(m => ((Button)ProjectDesignJobsTests.Get(editor, "buttonOK")).PerformClick());
+			// the formatting is named as a new style of the project's style sheet
+			Form wizard = W.WaitForm("FormattingWizardForm");
+			W.Run(m => ((TextBox)ProjectDesignJobsTests.Get(wizard, "_textBoxStyleName")).Text = "Note");
+			W.Post(m => ((Button)ProjectDesignJobsTests.Get(wizard, "_btnOK")).PerformClick());
+			WaitClosed(editor);
+			Assert.Contains(".Note", System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(File), "DefaultCSSFiles", "C1H_Source_full.css")));
+
+			W.Click("StyleGrid");
+			// the style list docked beside the editor
+			Assert.Contains(W.Run(m => ((ListView)ProjectDesignJobsTests.Get(m.StyleRulesCollectionDockControl, "_list")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()), t => t.Contains("Note"));
+
+			// the gallery has it once the topic is opened again; applied from there to the next paragraph
+			W.Run(m =>
+			{
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+				m.CloseDocument(m.Project.Topics[0].Document, false);
+				m.OpenTopic(m.Project.Topics[0]);
+				MainWindowEditorTests.Select(m.GetActiveEditor(), "Another note");
+				var gallery = (C1.Win.C1Ribbon.RibbonGallery)MainWindowEditorTests.Item(m, "Editor", "Styles", "StyleGallery");
+				gallery.SelectedIndex = gallery.Items.Cast<C1.Win.C1Ribbon.RibbonGalleryItem>().ToList().FindIndex(i => Convert.ToString(i.Tag) == "Note");
+				MainWindow.PerformClick(gallery.SelectedItem);
+			});
+			XmlNamespaceManager ns;
+			Assert.Equal(new[] { "A note to read.", "Another note." }, Saved(out ns).SelectNodes("//x:p[@class='Note']", ns).Cast<XmlNode>().Select(n => n.InnerText));
+		}
+	}
 }
