@@ -230,4 +230,27 @@ namespace D2H.Tests
 			Assert.Equal(new[] { "A note to read.", "Another note." }, Saved(out ns).SelectNodes("//x:p[@class='Note']", ns).Cast<XmlNode>().Select(n => n.InnerText));
 		}
 	}
+
+	/// <summary>The word-processor templates of the source documents and of the active target, chosen from the Home tab.</summary>
+	public class TemplateJobTests : DesignJob
+	{
+		[Fact]
+		public void SourceAndTargetTemplatesAreChosen()
+		{
+			string folder = Path.GetDirectoryName(File);
+			foreach (string[] menu in new[] { new[] { "Documents", "SourceTemplate", "Source.dot" }, new[] { "TargetDesign", "TargetTemplate", "Target.dot" } })
+			{
+				System.IO.File.WriteAllText(Path.Combine(folder, menu[2]), "");
+				W.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindowEditorTests.Item(m, "Home", menu[0], menu[1])).Items[menu[1]]));
+				Form dialog = W.WaitForm("DialogForm");
+				W.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(folder, menu[2]));
+				W.Accept("DialogForm");
+				WaitClosed(dialog);
+			}
+			Assert.Equal(new[] { "Source.dot", "Target.dot" }, W.Run(m => new[] { m.Project.Properties.DefaultTemplate, m.Project.ActiveTarget.Template }
+				.Select(d => Path.GetFileName(d.FileName)).ToArray()));
+			Assert.Equal(new[] { "Template=Target.dot", "defaulttemplate=Source.dot" }, Query("SELECT e.name || '=' || f.name FROM extender e JOIN files f ON f.id = e.number "
+				+ "WHERE f.name IN ('Source.dot', 'Target.dot') ORDER BY e.name"));
+		}
+	}
 }
