@@ -283,7 +283,18 @@ namespace C1.Win.C1Editor
 				using (XmlReader r = XmlReader.Create(fileName, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
 					doc.Load(r);
 			}
-			catch (XmlException) { return null; }
+			catch (XmlException)
+			{
+				// HTML that isn't XML: parsed as HTML (a title is text, entities outside scripts are characters), its html
+				// element read back as XML
+				HtmlAgilityPack.HtmlNode.ElementsFlags.Remove("title");
+				HtmlAgilityPack.HtmlDocument html = new HtmlAgilityPack.HtmlDocument { OptionOutputAsXml = true, OptionFixNestedTags = true };
+				html.Load(fileName);
+				foreach (HtmlAgilityPack.HtmlNode text in html.DocumentNode.Descendants("#text"))
+					if (text.ParentNode.Name != "script" && text.ParentNode.Name != "style")
+						((HtmlAgilityPack.HtmlTextNode)text).Text = HtmlAgilityPack.HtmlEntity.DeEntitize(text.InnerHtml);
+				doc.LoadXml((html.DocumentNode.SelectSingleNode("//html") ?? html.DocumentNode).OuterHtml);
+			}
 			CheckAndFixXmlDocument(doc, xmlExtensions, removeLocalFormatting);
 			return doc;
 		}
