@@ -49,9 +49,9 @@ namespace D2H.Tests
 			}
 		}
 
-		protected static object Get(object o, string name) { return ProjectDesignJobsTests.Get(o, name); }
+		protected static object Get(object o, string name) { return ProjectDesignJobs.Get(o, name); }
 
-		protected static object Call(object o, string name, params object[] args) { return ProjectDesignJobsTests.Call(o, name, args); }
+		protected static object Call(object o, string name, params object[] args) { return ProjectDesignJobs.Call(o, name, args); }
 
 		// Waits until the window shows what is asked (its panels fill themselves while they show).
 		protected bool Until(Func<D2HMainForm, bool> shown)

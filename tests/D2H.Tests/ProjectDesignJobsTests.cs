@@ -18,14 +18,14 @@ namespace D2H.Tests
 	/// <summary>
 	/// The main window's jobs on a project's design (see MainWindow): targets and windows, variables, attributes
 	/// and conditions, styles and style sheets, each through the window's own handlers on a new project, checked in
-	/// the project database.
+	/// the project database. Each job is a test class of its own below (one window per test process, test.sh).
 	/// </summary>
-	public class ProjectDesignJobsTests : IDisposable
+	public abstract class ProjectDesignJobs : IDisposable
 	{
 		readonly string _file;
 		readonly MainWindow _w;
 
-		public ProjectDesignJobsTests()
+		protected ProjectDesignJobs()
 		{
 			_w = MainWindow.Start();
 			// a new project through the wizard, as MainWindowTests makes it
@@ -38,8 +38,7 @@ namespace D2H.Tests
 			_w.Dispose();
 		}
 
-		[Fact]
-		public void TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme()
+		protected void TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme()
 		{
 			_w.Click("ViewTarget");
 			Form dlg = _w.WaitForm("D2HTargetsForm");
@@ -66,8 +65,7 @@ namespace D2H.Tests
 				+ "WHERE e.[table] = 'targets' AND t.id > 7 AND t.type = 2 AND e.name IN ('BaseName', 'theme') ORDER BY e.name"));
 		}
 
-		[Fact]
-		public void ActiveTargetSwitchesFromTheRibbon()
+		protected void ActiveTargetSwitchesFromTheRibbon()
 		{
 			string[] names = _w.Run(m =>
 			{
@@ -80,8 +78,7 @@ namespace D2H.Tests
 			Assert.Equal("3", Query("SELECT t.type FROM properties p JOIN targets t ON t.id = p.id WHERE p.name = 'lasttarget'").Single());
 		}
 
-		[Fact]
-		public void WindowIsAddedAndRenamed()
+		protected void WindowIsAddedAndRenamed()
 		{
 			_w.Click("Windows");
 			Form dlg = _w.WaitForm("D2HWindowsForm");
@@ -95,8 +92,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { "Popup Help" }, Query("SELECT name FROM windows"));
 		}
 
-		[Fact]
-		public void VariableIsAddedChangedAndRemoved()
+		protected void VariableIsAddedChangedAndRemoved()
 		{
 			_w.Click("Variables");
 			D2HVariableGrid grid = _w.Run(m =>
@@ -121,8 +117,7 @@ namespace D2H.Tests
 			Assert.Empty(Query("SELECT name FROM variables"));
 		}
 
-		[Fact]
-		public void EmptyVariableNameIsRefused()
+		protected void EmptyVariableNameIsRefused()
 		{
 			_w.Click("Variables");
 			D2HVariableGrid grid = _w.Run(m =>
@@ -138,8 +133,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { string.Format(Resources.sDefaultVariableName, "") }, Query("SELECT name FROM variables"));
 		}
 
-		[Fact]
-		public void AttributeIsDefinedWithItsValues()
+		protected void AttributeIsDefinedWithItsValues()
 		{
 			_w.Click("Attributes");
 			Form dlg = _w.WaitForm("Form");
@@ -157,8 +151,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { "Audience=Beginner", "Audience=Expert" }, Query("SELECT name || '=' || value FROM attributes ORDER BY value"));
 		}
 
-		[Fact]
-		public void ConditionIsSetOnATopicAndShownInItsProperties()
+		protected void ConditionIsSetOnATopicAndShownInItsProperties()
 		{
 			string topic = _w.Run(m =>
 			{
@@ -182,8 +175,7 @@ namespace D2H.Tests
 			_w.Run(m => dlg.Close());
 		}
 
-		[Fact]
-		public void ProjectStylesAreListed()
+		protected void ProjectStylesAreListed()
 		{
 			_w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).Tabs["Project"].Groups["Project"].Items["Styles"]));
 			Form dlg = _w.WaitForm("D2HStylesForm");
@@ -198,8 +190,7 @@ namespace D2H.Tests
 			Assert.Equal(Query("SELECT name FROM styles ORDER BY name"), listed);
 		}
 
-		[Fact]
-		public void StyleSheetRuleIsChangedInTheCssEditorAndSaved()
+		protected void StyleSheetRuleIsChangedInTheCssEditorAndSaved()
 		{
 			_w.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindow.Ribbon(m).Tabs["Home"].Groups["Documents"].Items["SourceCSS"])
 				.Items["EditCSSorTemplate"]));
@@ -273,5 +264,59 @@ namespace D2H.Tests
 						return m.Invoke(o, args);
 			throw new MissingMethodException(o.GetType().Name, name);
 		}
+	}
+
+	public class TargetJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme(); }
+	}
+
+	public class ActiveTargetJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { ActiveTargetSwitchesFromTheRibbon(); }
+	}
+
+	public class WindowJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { WindowIsAddedAndRenamed(); }
+	}
+
+	public class VariableJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { VariableIsAddedChangedAndRemoved(); }
+	}
+
+	public class EmptyVariableNameJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { EmptyVariableNameIsRefused(); }
+	}
+
+	public class AttributeJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { AttributeIsDefinedWithItsValues(); }
+	}
+
+	public class TopicConditionJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { ConditionIsSetOnATopicAndShownInItsProperties(); }
+	}
+
+	public class ProjectStylesJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { ProjectStylesAreListed(); }
+	}
+
+	public class CssEditorJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { StyleSheetRuleIsChangedInTheCssEditorAndSaved(); }
 	}
 }

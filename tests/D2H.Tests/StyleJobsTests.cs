@@ -108,7 +108,7 @@ namespace D2H.Tests
 			W.Post(m =>
 			{
 				var panel = m.VariablesPage.D2hVariableView.ProjectPanel;
-				ProjectDesignJobsTests.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(panel, "_btnAddNewXHtml")));
+				ProjectDesignJobs.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(panel, "_btnAddNewXHtml")));
 			});
 			Form dialog = W.WaitForm("DialogForm");
 			W.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(Path.GetDirectoryName(File), "Documents", "Terms"));
@@ -152,7 +152,7 @@ namespace D2H.Tests
 			Type("Experts only. For all.", "Experts only.");
 			W.Click("Conditional");
 			Form dialog = W.WaitForm("D2HmlConditionalText");
-			W.Run(m => ((main::DocToHelpUI.D2HConditionEditor)ProjectDesignJobsTests.Get(dialog, "_conditionEditor")).Value = "attribute=Audience:Expert");
+			W.Run(m => ((main::DocToHelpUI.D2HConditionEditor)ProjectDesignJobs.Get(dialog, "_conditionEditor")).Value = "attribute=Audience:Expert");
 			W.Accept("D2HmlConditionalText");
 			WaitClosed(dialog);
 			XmlNamespaceManager ns;
@@ -164,15 +164,15 @@ namespace D2H.Tests
 			Form targets = W.WaitForm("D2HTargetsForm");
 			W.Run(m =>
 			{
-				object basic = ((main::DocToHelpUI.TargetPropertiesBase)ProjectDesignJobsTests.Get(targets, "CurrentPage")).GetPropertiesGroups().First(g => g is main::DocToHelpUI.TargetPropertiesBasic);
-				object editor = ProjectDesignJobsTests.Get(ProjectDesignJobsTests.Get(basic, "_cmbAttributes"), "_editor");
-				ToolStripDropDownButton attribute = (ToolStripDropDownButton)ProjectDesignJobsTests.Get(editor, "_btnAttribute");
-				Action<string> click = value => ProjectDesignJobsTests.Call(editor, "_btnAttribute_DropDownItemClicked", attribute,
+				object basic = ((main::DocToHelpUI.TargetPropertiesBase)ProjectDesignJobs.Get(targets, "CurrentPage")).GetPropertiesGroups().First(g => g is main::DocToHelpUI.TargetPropertiesBasic);
+				object editor = ProjectDesignJobs.Get(ProjectDesignJobs.Get(basic, "_cmbAttributes"), "_editor");
+				ToolStripDropDownButton attribute = (ToolStripDropDownButton)ProjectDesignJobs.Get(editor, "_btnAttribute");
+				Action<string> click = value => ProjectDesignJobs.Call(editor, "_btnAttribute_DropDownItemClicked", attribute,
 					new ToolStripItemClickedEventArgs(attribute.DropDownItems.Cast<ToolStripItem>().First(i => i.Tag != null && i.Tag.ToString() == "Audience:" + value)));
 				click("Expert");
-				ProjectDesignJobsTests.Call(editor, "_toolStripExpression_ItemClicked", editor, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(editor, "_btnOr")));
+				ProjectDesignJobs.Call(editor, "_toolStripExpression_ItemClicked", editor, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(editor, "_btnOr")));
 				click("Beginner");
-				((Button)ProjectDesignJobsTests.Get(targets, "_btnOK")).PerformClick();
+				((Button)ProjectDesignJobs.Get(targets, "_btnOK")).PerformClick();
 			});
 			WaitClosed(targets);
 			Assert.Equal(new[] { "Audience:Expert OR Audience:Beginner" }, Query("SELECT value FROM extender WHERE [table] = 'targets' AND name = 'AttributeExpression'"));
@@ -200,20 +200,20 @@ namespace D2H.Tests
 			Form editor = W.WaitForm("RuleStyleEditor");
 			W.Run(m =>
 			{
-				object color = ProjectDesignJobsTests.Get(editor, "_colorPickerStylePropertyControlTextColor");
+				object color = ProjectDesignJobs.Get(editor, "_colorPickerStylePropertyControlTextColor");
 				color.GetType().GetProperty("PropertyValue").SetValue(color, "red", null);
 			});
-			W.Post(m => ((Button)ProjectDesignJobsTests.Get(editor, "buttonOK")).PerformClick());
+			W.Post(m => ((Button)ProjectDesignJobs.Get(editor, "buttonOK")).PerformClick());
 			// the formatting is named as a new style of the project's style sheet
 			Form wizard = W.WaitForm("FormattingWizardForm");
-			W.Run(m => ((TextBox)ProjectDesignJobsTests.Get(wizard, "_textBoxStyleName")).Text = "Note");
-			W.Post(m => ((Button)ProjectDesignJobsTests.Get(wizard, "_btnOK")).PerformClick());
+			W.Run(m => ((TextBox)ProjectDesignJobs.Get(wizard, "_textBoxStyleName")).Text = "Note");
+			W.Post(m => ((Button)ProjectDesignJobs.Get(wizard, "_btnOK")).PerformClick());
 			WaitClosed(editor);
 			Assert.Contains(".Note", System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(File), "DefaultCSSFiles", "C1H_Source_full.css")));
 
 			W.Click("StyleGrid");
 			// the style list docked beside the editor
-			Assert.Contains(W.Run(m => ((ListView)ProjectDesignJobsTests.Get(m.StyleRulesCollectionDockControl, "_list")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()), t => t.Contains("Note"));
+			Assert.Contains(W.Run(m => ((ListView)ProjectDesignJobs.Get(m.StyleRulesCollectionDockControl, "_list")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()), t => t.Contains("Note"));
 
 			// the gallery has it once the topic is opened again; applied from there to the next paragraph
 			W.Run(m =>
