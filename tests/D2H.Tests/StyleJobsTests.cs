@@ -108,7 +108,7 @@ namespace D2H.Tests
 			W.Post(m =>
 			{
 				var panel = m.VariablesPage.D2hVariableView.ProjectPanel;
-				ProjectDesignJobsTests.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(panel, "_btnAddNewXHtml")));
+				ProjectDesignJobs.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(panel, "_btnAddNewXHtml")));
 			});
 			Form dialog = W.WaitForm("DialogForm");
 			W.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(Path.GetDirectoryName(File), "Documents", "Terms"));
@@ -152,7 +152,7 @@ namespace D2H.Tests
 			Type("Experts only. For all.", "Experts only.");
 			W.Click("Conditional");
 			Form dialog = W.WaitForm("D2HmlConditionalText");
-			W.Run(m => ((main::DocToHelpUI.D2HConditionEditor)ProjectDesignJobsTests.Get(dialog, "_conditionEditor")).Value = "attribute=Audience:Expert");
+			W.Run(m => ((main::DocToHelpUI.D2HConditionEditor)ProjectDesignJobs.Get(dialog, "_conditionEditor")).Value = "attribute=Audience:Expert");
 			W.Accept("D2HmlConditionalText");
 			WaitClosed(dialog);
 			XmlNamespaceManager ns;
@@ -164,15 +164,15 @@ namespace D2H.Tests
 			Form targets = W.WaitForm("D2HTargetsForm");
 			W.Run(m =>
 			{
-				object basic = ((main::DocToHelpUI.TargetPropertiesBase)ProjectDesignJobsTests.Get(targets, "CurrentPage")).GetPropertiesGroups().First(g => g is main::DocToHelpUI.TargetPropertiesBasic);
-				object editor = ProjectDesignJobsTests.Get(ProjectDesignJobsTests.Get(basic, "_cmbAttributes"), "_editor");
-				ToolStripDropDownButton attribute = (ToolStripDropDownButton)ProjectDesignJobsTests.Get(editor, "_btnAttribute");
-				Action<string> click = value => ProjectDesignJobsTests.Call(editor, "_btnAttribute_DropDownItemClicked", attribute,
+				object basic = ((main::DocToHelpUI.TargetPropertiesBase)ProjectDesignJobs.Get(targets, "CurrentPage")).GetPropertiesGroups().First(g => g is main::DocToHelpUI.TargetPropertiesBasic);
+				object editor = ProjectDesignJobs.Get(ProjectDesignJobs.Get(basic, "_cmbAttributes"), "_editor");
+				ToolStripDropDownButton attribute = (ToolStripDropDownButton)ProjectDesignJobs.Get(editor, "_btnAttribute");
+				Action<string> click = value => ProjectDesignJobs.Call(editor, "_btnAttribute_DropDownItemClicked", attribute,
 					new ToolStripItemClickedEventArgs(attribute.DropDownItems.Cast<ToolStripItem>().First(i => i.Tag != null && i.Tag.ToString() == "Audience:" + value)));
 				click("Expert");
-				ProjectDesignJobsTests.Call(editor, "_toolStripExpression_ItemClicked", editor, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobsTests.Get(editor, "_btnOr")));
+				ProjectDesignJobs.Call(editor, "_toolStripExpression_ItemClicked", editor, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(editor, "_btnOr")));
 				click("Beginner");
-				((Button)ProjectDesignJobsTests.Get(targets, "_btnOK")).PerformClick();
+				((Button)ProjectDesignJobs.Get(targets, "_btnOK")).PerformClick();
 			});
 			WaitClosed(targets);
 			Assert.Equal(new[] { "Audience:Expert OR Audience:Beginner" }, Query("SELECT value FROM extender WHERE [table] = 'targets' AND name = 'AttributeExpression'"));
@@ -182,6 +182,75 @@ namespace D2H.Tests
 			W.Click("ClearCondition");
 			Assert.Null(Saved(out ns).SelectSingleNode("//x:c1hconditional", ns));
 			Assert.Contains("Experts only. For all.", Preview());
+		}
+	}
+
+	/// <summary>
+	/// Styles in the editor: the formatting made in the style editor (StyleEditor) becomes a new style of the project's
+	/// style sheet, applied to the selection and listed in the style list (StyleGrid); the gallery (StyleGallery) of the
+	/// topic opened again has it, and applies it (ApplyStyle) to another paragraph.
+	/// </summary>
+	public class StyleJobTests : DesignJob
+	{
+		[Fact]
+		public void NewStyleIsListedAndAppliedFromTheGallery()
+		{
+			Type("A note to read.\r\nAnother note.", "A note");
+			W.Click("StyleEditor");
+			Form editor = W.WaitForm("RuleStyleEditor");
+			W.Run(m =>
+			{
+				object color = ProjectDesignJobs.Get(editor, "_colorPickerStylePropertyControlTextColor");
+				color.GetType().GetProperty("PropertyValue").SetValue(color, "red", null);
+			});
+			W.Post(m => ((Button)ProjectDesignJobs.Get(editor, "buttonOK")).PerformClick());
+			// the formatting is named as a new style of the project's style sheet
+			Form wizard = W.WaitForm("FormattingWizardForm");
+			W.Run(m => ((TextBox)ProjectDesignJobs.Get(wizard, "_textBoxStyleName")).Text = "Note");
+			W.Post(m => ((Button)ProjectDesignJobs.Get(wizard, "_btnOK")).PerformClick());
+			WaitClosed(editor);
+			Assert.Contains(".Note", System.IO.File.ReadAllText(Path.Combine(Path.GetDirectoryName(File), "DefaultCSSFiles", "C1H_Source_full.css")));
+
+			W.Click("StyleGrid");
+			// the style list docked beside the editor
+			Assert.Contains(W.Run(m => ((ListView)ProjectDesignJobs.Get(m.StyleRulesCollectionDockControl, "_list")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()), t => t.Contains("Note"));
+
+			// the gallery has it once the topic is opened again; applied from there to the next paragraph
+			W.Run(m =>
+			{
+				MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+				m.CloseDocument(m.Project.Topics[0].Document, false);
+				m.OpenTopic(m.Project.Topics[0]);
+				MainWindowEditorTests.Select(m.GetActiveEditor(), "Another note");
+				var gallery = (C1.Win.C1Ribbon.RibbonGallery)MainWindowEditorTests.Item(m, "Editor", "Styles", "StyleGallery");
+				gallery.SelectedIndex = gallery.Items.Cast<C1.Win.C1Ribbon.RibbonGalleryItem>().ToList().FindIndex(i => Convert.ToString(i.Tag) == "Note");
+				MainWindow.PerformClick(gallery.SelectedItem);
+			});
+			XmlNamespaceManager ns;
+			Assert.Equal(new[] { "A note to read.", "Another note." }, Saved(out ns).SelectNodes("//x:p[@class='Note']", ns).Cast<XmlNode>().Select(n => n.InnerText));
+		}
+	}
+
+	/// <summary>The word-processor templates of the source documents and of the active target, chosen from the Home tab.</summary>
+	public class TemplateJobTests : DesignJob
+	{
+		[Fact]
+		public void SourceAndTargetTemplatesAreChosen()
+		{
+			string folder = Path.GetDirectoryName(File);
+			foreach (string[] menu in new[] { new[] { "Documents", "SourceTemplate", "Source.dot" }, new[] { "TargetDesign", "TargetTemplate", "Target.dot" } })
+			{
+				System.IO.File.WriteAllText(Path.Combine(folder, menu[2]), "");
+				W.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindowEditorTests.Item(m, "Home", menu[0], menu[1])).Items[menu[1]]));
+				Form dialog = W.WaitForm("DialogForm");
+				W.Run(m => MainWindow.Descendants(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Path.Combine(folder, menu[2]));
+				W.Accept("DialogForm");
+				WaitClosed(dialog);
+			}
+			Assert.Equal(new[] { "Source.dot", "Target.dot" }, W.Run(m => new[] { m.Project.Properties.DefaultTemplate, m.Project.ActiveTarget.Template }
+				.Select(d => Path.GetFileName(d.FileName)).ToArray()));
+			Assert.Equal(new[] { "Template=Target.dot", "defaulttemplate=Source.dot" }, Query("SELECT e.name || '=' || f.name FROM extender e JOIN files f ON f.id = e.number "
+				+ "WHERE f.name IN ('Source.dot', 'Target.dot') ORDER BY e.name"));
 		}
 	}
 }
