@@ -135,8 +135,8 @@ INSERT INTO [styles] ([name], [level], [builtin], [script]) VALUES ('Glossary Te
 INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Glossary Heading', 2, 48, 'p.GlossaryHeading');
 -- The character styles of the markup the editor inserts for variables and conditional text, with their behaviour
 -- (CharacterStyleBehavior: 16 variable, 8 conditional text), which the editor's preview and the build apply.
-INSERT INTO [styles] ([name], [level], [behavior], [htmlname]) VALUES ('C1H Variable', 0, 16, '.C1HVariable');
-INSERT INTO [styles] ([name], [level], [behavior], [htmlname]) VALUES ('C1H Conditional', 0, 8, '.C1HConditional');
+INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Variable', 0, 0, 16, '.C1HVariable');
+INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Conditional', 0, 0, 8, '.C1HConditional');
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
