@@ -183,7 +183,8 @@ namespace D2H.Tests
 				editor.View.SelectedNode.EndEdit(false);
 				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor.View, new object[] { new KeyEventArgs(Keys.Enter) });
 			});
-			Until(m => !dropDown.Visible);
+			// the cell's editor takes the value once the drop-down's loop has ended
+			Until(m => !dropDown.Visible && !Field<bool>(m.TopicsPage.Grid.Editor, "_editing"));
 			_w.Run(m => m.TopicsPage.Grid.FinishEditing(false));
 			AssertRows("first_steps:Setup", "SELECT j.[name] || ':' || t.[title] AS x FROM [jumps] j INNER JOIN [topics] t ON j.[topic]=t.[id] WHERE NOT j.[auto]");
 		}
@@ -209,7 +210,7 @@ namespace D2H.Tests
 
 	public class LinkTagJobTests : LinkJobs
 	{
-		[Fact(Skip = "passes alone; after another main-window test process the new tag is not saved: to find out")]
+		[Fact]
 		public void Job() { LinkTagAddedInTheTopicsList(); }
 	}
 }
