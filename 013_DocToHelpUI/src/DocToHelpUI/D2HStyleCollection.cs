@@ -229,7 +229,9 @@ namespace DocToHelpUI
         public override D2HStyle FromXmlProcessCollectionItem(D2HImporter importer, XmlNode subNode)
         {
             PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties(typeof (D2HStyle));
-            bool isTopicType = subNode.Attributes[D2HExporter.CreatePropertyName(typeof (D2HStyle), ExportSpecialName.ExportType)].Value == "TopicType";
+            // The export leaves out a type at its default (Character), so a missing type is no topic type.
+            XmlAttribute typeNode = subNode.Attributes[D2HExporter.CreatePropertyName(typeof (D2HStyle), ExportSpecialName.ExportType)];
+            bool isTopicType = typeNode != null && typeNode.Value == "TopicType";
 
             // Only nodes whose type matches importer.ImportingTopicType are handled. All others
             // return null and change nothing.
