@@ -69,7 +69,7 @@ namespace D2H.Tests
 		{
 			XmlDocument doc = new XmlDocument();
 			doc.Load(versionsFile);
-			return doc.SelectSingleNode(string.Format("/project/item[name='{0}']/lockinfo/tokenuri", item)).InnerText;
+			return doc.SelectSingleNode(string.Format("//item[name='{0}']/lockinfo/tokenuri", item)).InnerText;
 		}
 
 		[Fact]
@@ -78,8 +78,12 @@ namespace D2H.Tests
 			string remote = Path.Combine(_team.Dir, "repository"), a = Path.Combine(_team.Dir, "a");
 			Directory.CreateDirectory(remote);
 			MultiuserTests.CreateProject(a, Path.Combine("Documents", "Topic.htm"), "x");
-			Assert.True(new ProjectSynchronizer("Guide.d2h", MultiuserTests.Settings(ServerLocation.SharedFolder, remote, a), new TeamTracer()).Upload(DocumentsMode.Exclusive, new RepositorySettings()));
-			string versions = Path.Combine(remote, "D2HTeamInfo", "Guide.dhv");
+			ProjectSynchronizer shared = new ProjectSynchronizer("Guide.d2h", MultiuserTests.Settings(ServerLocation.SharedFolder, remote, a), new TeamTracer());
+			Assert.True(shared.Upload(DocumentsMode.Exclusive, new RepositorySettings()));
+			// the document is checked out before the utility opens the project
+			Assert.True(shared.GetDocument(Path.Combine("Documents", "Topic.htm")).CheckOut(true));
+			string versions = Path.Combine(remote, "D2HTeamInfo", "Guide.dhv"), lockFile = Path.Combine(remote, "Documents", "Topic.htm.ldh");
+			string locked = "Locked by \"" + Environment.UserName + "\"";
 
 			using (frmMultiuserAdmin admin = new frmMultiuserAdmin())
 			{
@@ -92,10 +96,26 @@ namespace D2H.Tests
 				project.Checked = true;
 				Assert.True(project.Checked, string.Join("\n", _log.Concat(_messageBoxes)));
 				Assert.NotEqual(string.Empty, LockToken(versions, "Guide.d2h"));
+				Assert.StartsWith(locked, project.SubItems[1].Text);
 
 				project.Checked = false;
 				Assert.False(project.Checked, string.Join("\n", _log.Concat(_messageBoxes)));
 				Assert.Equal(string.Empty, LockToken(versions, "Guide.d2h"));
+				Assert.Equal(string.Empty, project.SubItems[1].Text);
+
+				// the checked-out document's box follows its lock: unchecked, it is unlocked
+				TreeView tree = (TreeView)admin.Controls.Find("treeDirs", true)[0];
+				tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == AdminConst.RootDirName).Nodes.Cast<TreeNode>().Single(n => n.Text == "Documents");
+				ListViewItem topic = ((ListView)admin.Controls.Find("lvDocFiles", true)[0]).Items.Cast<ListViewItem>().Single(i => i.Text == "Topic.htm");
+				Assert.True(topic.Checked);
+				Assert.StartsWith(locked, topic.SubItems[1].Text);
+				Assert.True(File.Exists(lockFile));
+				Assert.NotEqual(string.Empty, LockToken(versions, "Documents/Topic.htm"));
+				topic.Checked = false;
+				Assert.False(topic.Checked, string.Join("\n", _log.Concat(_messageBoxes)));
+				Assert.False(File.Exists(lockFile));
+				Assert.Equal(string.Empty, LockToken(versions, "Documents/Topic.htm"));
+				Assert.Equal(string.Empty, topic.SubItems[1].Text);
 			}
 		}
 

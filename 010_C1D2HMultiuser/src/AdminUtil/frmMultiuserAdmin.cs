@@ -1514,7 +1514,6 @@ namespace C1.D2H.Multiuser.AdminUtil
 		/// </summary>
 		private void RefreshFileItem(ListViewItem item, bool isMultiuser)
 		{
-			_isManualPropertyChanging = true;
 			FullFileInfo info = item.Tag as FullFileInfo;
 			item.SubItems.Clear();
 			item.Text = info.fileInfo.Name;
@@ -1557,6 +1556,11 @@ namespace C1.D2H.Multiuser.AdminUtil
 				imageListFileList.Images.Add(ShellIcon.GetFileIcon(info.fileInfo.Name, ShellIcon.IconSize.Small, false));
 				item.ImageIndex = imageListFileList.Images.Count - 1;
 			}
+			// The check follows the lock; the ItemCheck it raises is ignored, and the flag is left as it was.
+			bool changing = _isManualPropertyChanging;
+			_isManualPropertyChanging = true;
+			item.Checked = info.fileInfo.IsLocked;
+			_isManualPropertyChanging = changing;
 		}
 
 		private void panFiles_Resize(object sender, System.EventArgs e)
@@ -1868,10 +1872,8 @@ namespace C1.D2H.Multiuser.AdminUtil
 			}
 			else operClass.Action();
 			if(!operClass.isSuccess)
-			{
 				e.NewValue = item.Checked ? CheckState.Checked : CheckState.Unchecked;
-				RefreshFileItem(item, _versions != null);			
-			}
+			RefreshFileItem(item, _versions != null);
 			UpdateActionsState();
 		}
 
@@ -1889,10 +1891,8 @@ namespace C1.D2H.Multiuser.AdminUtil
 			}
 			else operClass.Action();
 			if(!operClass.isSuccess)
-			{
 				e.NewValue = item.Checked ? CheckState.Checked : CheckState.Unchecked;
-				RefreshFileItem(item, _versions != null);			
-			}
+			RefreshFileItem(item, _versions != null);
 			UpdateActionsState();
 		}
 		private void miLock_Click(object sender, System.EventArgs e)
