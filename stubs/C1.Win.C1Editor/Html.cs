@@ -91,6 +91,8 @@ namespace C1.Win.C1Editor.Internal.HTML
 	{
 		private struct Run { public XmlNode Node; public int Start; }
 		private readonly List<Run> _runs = new List<Run>();
+		/// <summary>The elements whose line ends in the text, each with the position after its "\r\n".</summary>
+		private readonly List<Run> _ends = new List<Run>();
 		private readonly StringBuilder _text = new StringBuilder();
 		private readonly Func<XmlDocument> _source;
 		internal readonly List<HighlightSegment> Segments = new List<HighlightSegment>();
@@ -121,6 +123,7 @@ namespace C1.Win.C1Editor.Internal.HTML
 		private void Build()
 		{
 			_runs.Clear();
+			_ends.Clear();
 			_text.Length = 0;
 			XmlElement body = Body;
 			if (body != null) Append(body);
@@ -137,7 +140,43 @@ namespace C1.Win.C1Editor.Internal.HTML
 			}
 			foreach (XmlNode child in node.ChildNodes) Append(child);
 			if (node is XmlElement && node != Body && (Common.IsBlock(node.LocalName) || node.LocalName == "br"))
+			{
 				_text.Append("\r\n");
+				_ends.Add(new Run { Node = node, Start = _text.Length });
+			}
+		}
+
+		/// <summary>
+		/// A new empty text node for a position that no text node holds: in the empty element whose line it is, else
+		/// beside the line break or in a paragraph after the block that ends before it (a table or list holds none).
+		/// </summary>
+		private XmlText NewTextAt(int pos)
+		{
+			Build();
+			XmlText text = Body.OwnerDocument.CreateTextNode(string.Empty);
+			XmlNode after = null;
+			foreach (Run r in _ends)
+			{
+				string name = r.Node.LocalName;
+				if (r.Start - 2 == pos && (Common.ParagraphXHTMLElements.Contains(name) || Common.ListItemXHTMLElements.Contains(name) || name == "td" || name == "th"))
+				{
+					r.Node.AppendChild(text);
+					return text;
+				}
+				if (r.Start <= pos) after = r.Node;
+			}
+			if (after != null && after.LocalName == "br")
+			{
+				after.ParentNode.InsertAfter(text, after);
+				return text;
+			}
+			while (after != null && after.ParentNode != Body && Array.IndexOf(new[] { "td", "th", "li", "dd", "div", "blockquote" }, after.ParentNode.LocalName) < 0)
+				after = after.ParentNode;
+			XmlElement p = XmlNodeHelper.CreateElement(Body, "p");
+			p.AppendChild(text);
+			if (after == null) Body.PrependChild(p);
+			else after.ParentNode.InsertAfter(p, after);
+			return text;
 		}
 
 		/// <summary>White space beside a block element (or at a parent's edge) is layout only: not shown.</summary>
@@ -223,11 +262,18 @@ namespace C1.Win.C1Editor.Internal.HTML
 			{
 				Replace(start, end, lines[0]);
 				int offset;
-				XmlNode text = NodeAt(start + lines[0].Length, out offset);
-				if (text == null) return;
+				XmlNode text = NodeAt(SelStart, out offset);
+				if (text == null || PositionOf(text, offset) != SelStart)
+				{
+					text = NewTextAt(SelStart);
+					offset = 0;
+					SelStart = PositionOf(text, 0);
+				}
+				start = SelStart - lines[0].Length;
 				XmlNode block = text.ParentNode;
 				while (block != Body && !Common.IsBlock(block.LocalName)) block = block.ParentNode;
-				if (block == Body) block = XmlNodeHelper.EncloseNodeInElement(text, "p");
+				// text straight in the body or a table cell becomes a paragraph: the new lines are paragraphs beside it
+				if (block == Body || block.LocalName == "td" || block.LocalName == "th") block = XmlNodeHelper.EncloseNodeInElement(text, "p");
 				XmlNode tail = text.OwnerDocument.CreateTextNode(text.Value.Substring(offset));
 				text.Value = text.Value.Substring(0, offset);
 				XmlNode last = block;
@@ -264,10 +310,11 @@ namespace C1.Win.C1Editor.Internal.HTML
 				}
 				if (a < b) r.Node.Value = r.Node.Value.Substring(0, a - rs) + r.Node.Value.Substring(b - rs);
 			}
-			if (!inserted)
+			if (!inserted && Body != null)
 			{
-				XmlElement body = Body;
-				if (body != null) body.AppendChild(body.OwnerDocument.CreateTextNode(value));
+				XmlText text = NewTextAt(start);
+				text.Value = value;
+				start = PositionOf(text, 0);
 			}
 			SelStart = SelEnd = start + (value ?? string.Empty).Length;
 			if (Changed != null) Changed(start, start + (value ?? string.Empty).Length);

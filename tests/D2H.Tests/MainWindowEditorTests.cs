@@ -58,9 +58,13 @@ namespace D2H.Tests
 					MainWindow.PerformClick(Item(m, "Table", "Table", "InsertTable"));
 					string cells = editor.Editor.Design.Text;
 					Common.SetSelection(editor.Editor.Design.Document, cells.IndexOf('\u00a0') + 1, cells.IndexOf('\u00a0') + 1);
+					// a paragraph typed in the first cell, after its text
+					editor.Editor.Design.SelectedText = "\r\nIn the cell";
 					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertRowAfter"));
 					MainWindow.PerformClick(Item(m, "Table", "RowsColumns", "InsertColumnAfter"));
-					// a word typed, undone and redone
+					// a paragraph typed after the table that ends the topic, then a word typed, undone and redone
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nAfter the table";
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
 					editor.Editor.Design.SelectedText = " Redone";
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Undo"]);
@@ -79,7 +83,9 @@ namespace D2H.Tests
 				Assert.Contains("First step", text("//x:ol/x:li"));
 				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr", ns).Count);
 				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr[1]/x:td", ns).Count);
-				Assert.Contains("Redone", saved.DocumentElement.InnerText);
+				Assert.Contains("After the table", text("//x:table/following-sibling::x:p"));
+				Assert.Contains("Redone", text("//x:table/following-sibling::x:p"));
+				Assert.Equal(0, saved.SelectNodes("//x:tr/x:p|//x:body/text()[normalize-space()]", ns).Count);
 			}
 		}
 			// fills a dialog's text fields (in the order it shows them, by index) and presses its OK button
