@@ -237,8 +237,9 @@ namespace DocToHelpUI
         }
         protected override void Dispose(bool disposing)
         {
-            // The list is disposed and cleared before base disposal.
-            if (StateImageList != null)
+            // The list is disposed and cleared before base disposal; from the finalizer (not disposing)
+            // its images may be finalized already and are left alone.
+            if (disposing && StateImageList != null)
             {
                 foreach (Image img in StateImageList.Images)
                     img.Dispose();
