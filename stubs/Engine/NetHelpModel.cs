@@ -1,7 +1,10 @@
 // Stand-in for the build engine's objects the NetHelp builder (006 C1.D2H.RunTime.NetHelp) reads (015 DocToHelp.Keywords,
 // Keyword, Groups, Group, AKLinks, Link, MapNumbers, TocNode, Theme, and members of Project, HelpTarget and Topic), over the project
-// database: keywords and their topics ([keywords], [index]), groups ([groups], [assoc]), the contents ([toc]), the
-// keyword and group links of the topics ([links]), the topics' context ids ([map]) and the target's theme (<installation>/Themes/NetHelp/<theme>).
+// database: keywords and their topics ([keywords], [index]), groups ([groups], [assoc]), the contents ([toc]; where nobody
+// edited them, the main program's automatic contents), the keyword and group links of the topics ([links]), the topics'
+// context ids ([map]) and the target's theme (<installation>/Themes/NetHelp/<theme>).
+extern alias main;
+
 using System;
 using System.Collections;
 using System.Data;
@@ -54,15 +57,41 @@ namespace DocToHelp.Engine
 			return row == null ? null : new Link(this, row);
 		}
 
+		DataTable _automaticToc;
+
 		/// <summary>
 		/// The contents entry under parent (0: the top) that follows previous (0: the first), null after the last;
-		/// the target's own contents when it has them, else the project's.
+		/// the target's own contents when it has them, else the project's; where nobody edited these (their
+		/// TOCEdited setting, as the main window reads it), the automatic contents.
 		/// </summary>
 		public TocNode GetTocNode(int parent, int previous)
 		{
 			int target = Target != null && Int(Scalar("SELECT count(*) FROM [toc] WHERE [target]=?", Target.ID)) > 0 ? Target.ID : 0;
+			if (Int(Scalar("SELECT [number] FROM [extender] WHERE [table]='targets' AND [name]='TOCEdited' AND [id]=? AND [target]=0", target)) == 0)
+			{
+				DataRow[] found = AutomaticToc().Select(string.Format("[parent]={0} AND [previous]={1}", parent, previous));
+				return found.Length == 0 ? null : new TocNode(this, found[0]);
+			}
 			DataTable rows = Query("SELECT * FROM [toc] WHERE [parent]=? AND [previous]=? AND [target]=?", parent, previous, target);
 			return rows.Rows.Count == 0 ? null : new TocNode(this, rows.Rows[0]);
+		}
+
+		/// <summary>
+		/// The contents the main window shows where nobody edited them, made as it makes them (013
+		/// D2HTocView.LoadTocEntries over the documents' structure) from the topics as the build left them; not stored.
+		/// </summary>
+		DataTable AutomaticToc()
+		{
+			if (_automaticToc == null)
+				using (main::DocToHelpUI.D2HProject project = new main::DocToHelpUI.D2HProject())
+				{
+					project.Open(_fileName);
+					project.Toc.Clear();
+					main::DocToHelpUI.D2HTocView.LoadTocEntries(project.Toc, project.Documents.Structure.GetRootTopics(), null);
+					_automaticToc = project.Toc.DataTable.GetChanges(DataRowState.Added) ?? project.Toc.DataTable.Clone();
+					project.Close();
+				}
+			return _automaticToc;
 		}
 	}
 

@@ -11,12 +11,14 @@ using BuildLogPage = main::DocToHelpUI.BuildLogPage;
 using ErrorType = main::DocToHelpUI.ErrorType;
 using ErrorsAndUnresolvedLinksPage = main::DocToHelpUI.ErrorsAndUnresolvedLinksPage;
 using Resources = main::DocToHelpUI.Properties.Resources;
+using TargetType = main::DocToHelpUI.TargetType;
 
 namespace D2H.Tests
 {
 	/// <summary>
-	/// Building the active target from the main window (Build: D2HEngine starts the engine stand-in): the output
-	/// target's output is written, the errors pane shows the broken link of a topic to a missing file.
+	/// Building the active target from the main window (Build: D2HEngine starts the engine stand-in): the NetHelp
+	/// target's output is written, its contents page lists the topics of the Contents panel, the errors pane shows
+	/// the broken link of a topic to a missing file.
 	/// </summary>
 	public class BuildJobsTests
 	{
@@ -26,6 +28,13 @@ namespace D2H.Tests
 			using (MainWindow w = MainWindow.Start())
 			{
 				string file = MainWindowTests.NewProject(w, "Built");
+				// the NetHelp target made the active one (Home tab, View's list of targets)
+				w.Run(m =>
+				{
+					C1.Win.C1Ribbon.RibbonSplitButton button = (C1.Win.C1Ribbon.RibbonSplitButton)MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
+					typeof(C1.Win.C1Ribbon.RibbonSplitButton).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { EventArgs.Empty });
+					MainWindow.PerformClick(button.Items.First(i => i.Text == m.Project.Targets.FindTargetByType(TargetType.NetHelp).Name));
+				});
 				string doc = Path.Combine(Path.GetDirectoryName(file), "Documents", "Built.xml");
 				File.WriteAllText(doc, File.ReadAllText(doc).Replace("</body>", "<p><a href=\"missing.htm\">Missing</a></p></body>"));
 				w.Click("Build");
@@ -35,9 +44,17 @@ namespace D2H.Tests
 				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
 					Thread.Sleep(100);
 				Assert.False(w.Run(m => m.IsBuilding));
-				Assert.True(File.Exists(w.Run(m => m.Project.ActiveTarget.FileName)));
+				string output = w.Run(m => m.Project.ActiveTarget.FileName);
+				Assert.True(File.Exists(output));
 				ErrorsAndUnresolvedLinksPage errors = w.Run(m => (ErrorsAndUnresolvedLinksPage)TeamJobsTests.Field(m.OutputPage, "_errors"));
 				Assert.Equal(1, w.Run(m => errors.GetCount(ErrorType.BrokenLink)));
+				// the NetHelp contents page lists the topics the Contents panel shows (contents nobody edited)
+				string toc = File.ReadAllText(Path.Combine(Path.GetDirectoryName(output), Path.GetFileNameWithoutExtension(output) + "-toc.htm"));
+				w.Run(m => m.SelectedPanel = m.TocPanel);
+				string[] shown = w.Run(m => m.TocPanel.TocView.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+				Assert.Equal(2, shown.Length);
+				foreach (string title in shown)
+					Assert.Contains(">" + title + "</a>", toc);
 			}
 		}
 	}

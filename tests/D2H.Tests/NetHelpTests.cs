@@ -79,6 +79,7 @@ namespace D2H.Tests
 			D2HTopic install = AddTopic(project, "install", "Installing Widgets", "<p>Install the widget and the gadget.</p>");
 			D2HTopic configure = AddTopic(project, "configure", "Configuring Gadgets", "<p>Configure the gadget settings.</p>");
 			D2HTocEntry book = project.Toc.Add(start), first = project.Toc.Add(install), last = project.Toc.Add(configure);
+			project.Properties.SetCustomToc(null, true);
 			D2HKeyword widgets = project.Keywords.Add("Widgets"), gadgets = project.Keywords.Add("Gadgets");
 			D2HTarget target = project.Targets.FindTargetByType(TargetType.NetHelp);
 			target.BaseName = "Guide";
