@@ -1,7 +1,10 @@
 // Stand-in for the word processor's automation library (Word's object model, which the converter
 // also names D2H.Interop.Word and Calrezo.DocToHelpAddIn.Word). Word is a host that can't run here:
-// the object model holds only the members the project calls, and ApplicationClass stands for a
-// word processor that is not installed.
+// the object model holds only the members the project calls, over a plain document model
+// (Document.cs: text runs with their character formatting, paragraphs with their style, page breaks,
+// footnotes, comments, styles and variables), read from and written as RTF (Rtf.cs). ApplicationClass
+// is the word processor: it opens, adds, saves and closes documents, copies styles between files and
+// runs the one macro of the add-in that the project calls.
 using System;
 using System.Collections;
 
@@ -212,27 +215,4 @@ namespace Microsoft.Office.Interop.Word
 	public interface Bookmark { }
 	public interface InlineShapes { InlineShape AddPicture(string FileName, ref object LinkToFile, ref object SaveWithDocument, ref object Range); }
 	public interface InlineShape { }
-
-	/// <summary>
-	/// The word processor: there is none here, so starting it fails as it does where Word is not
-	/// installed.
-	/// </summary>
-	public class ApplicationClass : Application
-	{
-		/// <summary>Starting the word processor fails as it does where none is installed.</summary>
-		public ApplicationClass()
-		{
-			throw new System.Runtime.InteropServices.COMException("The word processor is not installed on this machine.");
-		}
-
-		Documents Application.Documents { get { throw new NotSupportedException(); } }
-		Options Application.Options { get { throw new NotSupportedException(); } }
-		Selection Application.Selection { get { throw new NotSupportedException(); } }
-		string Application.CleanString(string String) { throw new NotSupportedException(); }
-		string Application.UserName { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-		string Application.UserInitials { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-		void Application.OrganizerCopy(string Source, string Destination, string Name, WdOrganizerObject Object) { throw new NotSupportedException(); }
-		void Application.Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) { throw new NotSupportedException(); }
-		object Application.Run(string MacroName, ref object varg1, ref object varg2, ref object varg3, ref object varg4, ref object varg5, ref object varg6, ref object varg7, ref object varg8, ref object varg9, ref object varg10, ref object varg11, ref object varg12, ref object varg13, ref object varg14, ref object varg15, ref object varg16, ref object varg17, ref object varg18, ref object varg19, ref object varg20, ref object varg21, ref object varg22, ref object varg23, ref object varg24, ref object varg25, ref object varg26, ref object varg27) { throw new NotSupportedException(); }
-	}
 }

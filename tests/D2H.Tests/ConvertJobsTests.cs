@@ -14,7 +14,7 @@ namespace D2H.Tests
 {
 	/// <summary>
 	/// The application menu's Convert commands (002 and 008 loaded by Tools.ConvertToD2H with the main window's
-	/// D2HMLDialogsProxy) and the import wizard's conversion of documents to XHTML (D2HImportForm,
+	/// D2HMLDialogsProxy; 008 runs in the word processor's stand-in) and the import wizard's conversion of documents to XHTML (D2HImportForm,
 	/// XHTMLConverterSupport), each job a class of its own (one window per process).
 	/// </summary>
 	public static class ConvertJobs
@@ -73,13 +73,24 @@ namespace D2H.Tests
 
 	public class ConvertWinHelpJobTests
 	{
-		[Fact]
-		public void WinHelpProjectNeedsTheWordProcessor()
+		static string Topic(string id, string title, string keywords, string body)
 		{
+			return @"{\super #{\footnote # " + id + @"}}{\super ${\footnote $ " + title + @"}}{\super K{\footnote K " + keywords + @"}}" +
+				@"{\b " + title + @"}\par " + body + @"\par ";
+		}
+
+		[Fact]
+		public void WinHelpProjectIsConvertedAndOpensInTheWindow()
+		{
+			// a jump link (double underline, then the hidden target) and a popup link (single underline); [FILES] names a
+			// file that isn't there
 			string src = Path.Combine(MainWindow.Home, "wh");
-			string hpj = ConvertJobs.Write(src, "w.hpj", "[OPTIONS]\r\nTITLE=Tiny\r\n\r\n[FILES]\r\nw.rtf\r\n");
-			ConvertJobs.Write(src, "w.cnt", ":Base w.hlp\r\n1 Alpha=IDH_A\r\n");
-			ConvertJobs.Write(src, "w.rtf", @"{\rtf1\ansi{\super #{\footnote # IDH_A}}{\super ${\footnote $ Alpha}}Alpha\par}");
+			string hpj = ConvertJobs.Write(src, "w.hpj", "[OPTIONS]\r\nTITLE=Tiny\r\n\r\n[FILES]\r\na.rtf\r\nmissing.rtf\r\nb.rtf\r\n\r\n" +
+				"[MAP]\r\nIDH_A 1\r\nIDH_C=0x3\r\n\r\n[WINDOWS]\r\nmain=\"Tiny\",(10,10,500,600),,,(255,255,255)\r\n");
+			ConvertJobs.Write(src, "w.cnt", ":Base w.hlp\r\n1 Letters\r\n2 Alpha=IDH_A\r\n2 Gamma=IDH_C\r\n");
+			ConvertJobs.Write(src, "a.rtf", @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}" + Topic("IDH_A", "Alpha", "first;letters",
+				@"See \uldb Beta\uldb0{\v IDH_B} and \ul Gamma\ul0{\v IDH_C}.") + @"\page " + Topic("IDH_B", "Beta", "letters", "Second.") + "}");
+			ConvertJobs.Write(src, "b.rtf", @"{\rtf1\ansi " + Topic("IDH_C", "Gamma", "third", "Third.") + "}");
 			using (MainWindow w = MainWindow.Start())
 			{
 				w.Close("GettingStartedWizForm");
@@ -92,10 +103,35 @@ namespace D2H.Tests
 				w.Run(m => ConvertJobs.Field<TextBox>(f, "tbLocation").Text = MainWindow.Home);
 				ConvertJobs.Press(w, f, "btnNext");
 				ConvertJobs.Press(w, f, "btnNext");
-				Assert.Contains("not installed", w.Message());
+				// the default: the content stays in the word processor's documents
+				Assert.Contains("converted with 1 warnings", w.Message());
+				string log = w.Run(m => ConvertJobs.Field<TextBox>(f, "txtLog").Text);
+				Assert.Contains("missing.rtf", log);
+				Assert.EndsWith("Conversion Complete", log.TrimEnd());
 				w.Run(m => f.Close());
-				Assert.True(File.Exists(Path.Combine(MainWindow.Home, "w", "w.d2h")));
-				Assert.False(w.Run(m => m.Project.IsLoaded));
+				string d2h = Path.Combine(MainWindow.Home, "w", "w.d2h");
+				for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				Assert.Equal(d2h, w.Run(m => m.Project.FileName));
+				using (Mono.Data.Sqlite.SqliteConnection connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + d2h))
+				{
+					connection.Open();
+					Assert.Equal(new[] { "Alpha|Documents/a.doc", "Beta|Documents/a.doc", "Gamma|Documents/b.doc" }, XmlSourceTests.Query(connection,
+						"SELECT t.[title], f.[name] FROM [topics] t INNER JOIN [files] f ON t.[file]=f.[id] ORDER BY f.[order], t.[order]"));
+					Assert.Equal(new[] { "first|Alpha", "letters|Alpha", "letters|Beta", "third|Gamma" }, XmlSourceTests.Query(connection,
+						"SELECT k.[name], t.[title] FROM [index] i INNER JOIN [keywords] k ON i.[keyword]=k.[id] INNER JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name], t.[title]"));
+					Assert.Equal(new[] { "Letters||", "|Alpha|Letters", "|Gamma|Letters" }, XmlSourceTests.Query(connection,
+						"SELECT c.[alias], t.[title], p.[alias] FROM [toc] c LEFT JOIN [topics] t ON c.[topic]=t.[id] LEFT JOIN [toc] p ON c.[parent]=p.[id] ORDER BY c.[id]"));
+					Assert.Equal(new[] { "1|Alpha", "3|Gamma" }, XmlSourceTests.Query(connection,
+						"SELECT m.[value], t.[title] FROM [map] m INNER JOIN [topics] t ON m.[topic]=t.[id] ORDER BY m.[value]"));
+					Assert.Equal(new[] { "main" }, XmlSourceTests.Query(connection, "SELECT [name] FROM [windows]"));
+				}
+				// the documents hold the topics' text, the links turned into links to their topics' tags
+				string a = File.ReadAllText(Path.Combine(MainWindow.Home, "w", "Documents", "a.doc"));
+				Assert.Contains("Second.", a);
+				Assert.Contains("|tag=IDH_B", a);
+				Assert.Contains("|tag=IDH_C", a);
+				Assert.Contains("Third.", File.ReadAllText(Path.Combine(MainWindow.Home, "w", "Documents", "b.doc")));
 			}
 		}
 	}

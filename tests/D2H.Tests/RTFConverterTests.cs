@@ -13,7 +13,8 @@ namespace D2H.Tests
 {
 	/// <summary>
 	/// The WinHelp project converter (008): a small project (.hpj with [FILES], [MAP] and [WINDOWS],
-	/// one .rtf with three topics using #, $ and K footnotes and a jump link).
+	/// one .rtf with three topics using #, $ and K footnotes and a jump link) converted in the word
+	/// processor's stand-in.
 	/// </summary>
 	public class RTFConverterTests : IDisposable
 	{
@@ -69,21 +70,32 @@ namespace D2H.Tests
 			string d2h = Path.Combine(_dir, "out", "Converted.d2h");
 
 			// The wizard has created the project (as the main program does) before the converter opens it through the
-			// engine's automation server. Topics in RTF files need the word processor, which is not here: a project
-			// of windows and settings only is converted, its contents made by the engine.
-			string windowsOnly = Path.Combine(_dir, "src", "windows.hpj");
-			File.WriteAllText(windowsOnly, "[OPTIONS]\r\nTITLE=Sample Help\r\n\r\n[WINDOWS]\r\nmain=\"Sample Help\",(10,10,500,600),,,(255,255,255)\r\n");
+			// engine's automation server; the converter runs in the word processor, which turns the RTF topics into
+			// documents.
 			Directory.CreateDirectory(Path.Combine(_dir, "out"));
 			Assert.Equal(1, new D2HProject().CreateProjectDatabase(d2h, main::DocToHelpUI.CSSType.Max));
-			// one warning: the project has no contents file
-			Assert.Equal(1, new WinHelpConverterStarter().Run(Data(windowsOnly, d2h)));
+			WinHelpConverterData data = Data(Hpj, d2h);
+			data.Word = new Microsoft.Office.Interop.Word.ApplicationClass();
+			Assert.Equal(0, new WinHelpConverterStarter().Run(data));
 			using (SqliteConnection connection = new SqliteConnection("Data Source=" + d2h))
 			{
 				connection.Open();
 				Assert.Equal(new[] { "main" }, XmlSourceTests.Query(connection, "SELECT [name] FROM [windows]"));
 				Assert.Equal(new[] { "Sample Help" }, XmlSourceTests.Query(connection,
 					"SELECT e.[value] FROM [extender] e INNER JOIN [targets] t ON e.[id]=t.[id] WHERE e.[table]='targets' AND e.[name]='Title' AND t.[type]=0"));
+				Assert.Equal(new[] { "Introduction|Documents/topics.doc", "Setup|Documents/topics.doc", "Usage|Documents/topics.doc" }, XmlSourceTests.Query(connection,
+					"SELECT t.[title], f.[name] FROM [topics] t INNER JOIN [files] f ON t.[file]=f.[id] ORDER BY t.[order]"));
+				Assert.Equal(new[] { "installing|Setup", "overview|Introduction", "start|Introduction", "starting|Usage" }, XmlSourceTests.Query(connection,
+					"SELECT k.[name], t.[title] FROM [index] i INNER JOIN [keywords] k ON i.[keyword]=k.[id] INNER JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name]"));
+				Assert.Equal(new[] { "10|Introduction", "20|Setup" }, XmlSourceTests.Query(connection,
+					"SELECT m.[value], t.[title] FROM [map] m INNER JOIN [topics] t ON m.[topic]=t.[id] ORDER BY m.[value]"));
+				Assert.Equal(new[] { "Getting started||True|", "|Introduction|False|Getting started", "|Setup|False|Getting started" }, XmlSourceTests.Query(connection,
+					"SELECT c.[alias], t.[title], c.[book], p.[alias] FROM [toc] c LEFT JOIN [topics] t ON c.[topic]=t.[id] LEFT JOIN [toc] p ON c.[parent]=p.[id] ORDER BY c.[id]"));
 			}
+			// the document holds the topics' text, the jump link turned into a link to its topic's tag
+			string doc = File.ReadAllText(Path.Combine(_dir, "out", "Documents", "topics.doc"));
+			Assert.Contains("Run the installer.", doc);
+			Assert.Contains("|tag=IDH_SETUP", doc);
 			// the main program opens it
 			D2HProject opened = new D2HProject();
 			opened.Open(d2h);
