@@ -112,6 +112,7 @@ namespace Microsoft.Office.Interop.Word
 		internal readonly DocumentClass Document;
 		internal readonly List<Ch> Chars = new List<Ch>();
 		readonly List<WeakReference> _ranges = new List<WeakReference>();
+		int _limit = 64;
 
 		internal Story(DocumentClass document)
 		{
@@ -123,8 +124,11 @@ namespace Microsoft.Office.Interop.Word
 
 		internal void Track(RangeClass range)
 		{
-			if (_ranges.Count > 64)
+			if (_ranges.Count >= _limit)
+			{
 				_ranges.RemoveAll(w => !w.IsAlive);
+				_limit = Math.Max(64, _ranges.Count * 2);
+			}
 			_ranges.Add(new WeakReference(range));
 		}
 
@@ -378,8 +382,8 @@ namespace Microsoft.Office.Interop.Word
 				StyleClass style = Doc.StyleList.Item(value);
 				if (style.Type == WdStyleType.wdStyleTypeParagraph)
 				{
-					foreach (ParagraphClass p in Paragraphs)
-						p.Mark.P.Style = style.NameLocal;
+					foreach (Paragraph p in Paragraphs)
+						p.Style = style;
 				}
 				else
 				{
@@ -714,7 +718,13 @@ namespace Microsoft.Office.Interop.Word
 		public object Style
 		{
 			get { return Story.Document.StyleList.Find(Mark.P.Style); }
-			set { Mark.P.Style = Story.Document.StyleList.Item(value).NameLocal; }
+			set
+			{
+				// a paragraph given a style takes its paragraph format
+				StyleClass style = Story.Document.StyleList.Item(value);
+				Mark.P.Style = style.NameLocal;
+				Mark.P.Format = style.ParaFmt.Clone();
+			}
 		}
 
 		public override bool Equals(object obj) { return obj is ParagraphClass && ((ParagraphClass)obj).Mark == Mark; }

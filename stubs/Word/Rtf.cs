@@ -403,9 +403,8 @@ namespace Microsoft.Office.Interop.Word
 					break;
 				case "fs": Format(st, f => f.Size = value / 2f); break;
 				case "plain":
-					string font;
-					_fonts.TryGetValue(_defaultFont, out font);
-					st.F = new Fmt { Font = font, Size = 12 };
+					// no direct formatting: the style's
+					st.F = new Fmt();
 					break;
 				case "b": Format(st, f => f.Bold = on); break;
 				case "i": Format(st, f => f.Italic = on); break;
@@ -438,9 +437,10 @@ namespace Microsoft.Office.Interop.Word
 						_styleNumber = value;
 					else
 					{
+						// the paragraph takes the style's format, then the control words after it
 						string name;
-						st.P = st.P.Clone();
-						st.P.Style = _paraStyles.TryGetValue(value, out name) ? name : "Normal";
+						st.P = new Para { Style = _paraStyles.TryGetValue(value, out name) ? name : "Normal" };
+						st.P.Format = _doc.StyleList.Item(st.P.Style).ParaFmt.Clone();
 					}
 					break;
 				case "ds": case "ts":
