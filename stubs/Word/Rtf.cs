@@ -1,8 +1,8 @@
 // Stand-in for the word processor's RTF reading and writing (part of Word, see Word.cs): the control
 // words a help project's RTF files use (groups, the font table and style sheet, \par, \page, \line,
 // \tab, \footnote with its reference mark, \super, \b, \i, \ul, \uldb, \strike, \v, \plain, \pard,
-// \s, \cs, \f, \fs, \keepn, \'hh and \u characters, fields, document variables); other control words
-// are passed over, other destinations skipped.
+// \s, \cs, \f, \fs, \keepn, \'hh and \u characters, fields, comments (annotations), document
+// variables); other control words are passed over, other destinations skipped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,7 +13,7 @@ namespace Microsoft.Office.Interop.Word
 {
 	internal class RtfReader
 	{
-		enum Dest { Text, Skip, Fonts, Styles, FieldInstruction, Variable }
+		enum Dest { Text, Skip, Fonts, Styles, FieldInstruction, Variable, Capture }
 
 		/// <summary>What a group has: its destination, story and formatting.</summary>
 		class State
@@ -24,6 +24,7 @@ namespace Microsoft.Office.Interop.Word
 			internal Para P;
 			internal Note Note;
 			internal Field Field;
+			internal CommentClass Comment;
 			internal int Skip = 1;
 
 			internal State Clone() { return (State)MemberwiseClone(); }
@@ -47,7 +48,12 @@ namespace Microsoft.Office.Interop.Word
 		int _font;
 		bool _charStyle, _noteStart;
 		int _styleNumber, _basedOn = -1, _next = -1, _styleDepth = -1;
+		string _captured;
 		List<StringBuilder> _variable;
+		// comments: the text of the last \atnid, \atnauthor or \atnref, the bookmarks of their scopes
+		readonly StringBuilder _capture = new StringBuilder();
+		string _atnId = string.Empty, _atnAuthor = string.Empty, _atnRef;
+		readonly Dictionary<string, int> _scopeStarts = new Dictionary<string, int>(), _scopeEnds = new Dictionary<string, int>();
 
 		RtfReader(DocumentClass doc, string text)
 		{
@@ -159,6 +165,37 @@ namespace Microsoft.Office.Interop.Word
 					}
 				}
 			}
+			else if (inner.Comment != null && outer.Comment != inner.Comment)
+			{
+				// the comment's scope: between its bookmarks, else where it stands
+				Story story = inner.Comment.Story;
+				if (story.Chars.Count == 0 || story.Chars[story.Chars.Count - 1].C != '\r')
+					story.Chars.Add(new Ch('\r', inner.F) { P = inner.P.Clone() });
+				int end = _doc.Main.Chars.Count, start = end;
+				if (_atnRef != null && _scopeStarts.ContainsKey(_atnRef))
+				{
+					start = _scopeStarts[_atnRef];
+					if (_scopeEnds.ContainsKey(_atnRef))
+						end = _scopeEnds[_atnRef];
+				}
+				inner.Comment.ScopeRange.SetRange(start, end);
+				inner.Comment.Author = _atnAuthor;
+				inner.Comment.Initial = _atnId;
+				_doc.Comments.Add(inner.Comment);
+				_atnRef = null;
+			}
+			else if (inner.Dest == Dest.Capture && outer.Dest != Dest.Capture)
+			{
+				string text = _capture.ToString().Trim();
+				switch (_captured)
+				{
+					case "atnid": _atnId = text; break;
+					case "atnauthor": _atnAuthor = text; break;
+					case "atnref": _atnRef = text; break;
+					case "atrfstart": _scopeStarts[text] = _doc.Main.Chars.Count; break;
+					case "atrfend": _scopeEnds[text] = _doc.Main.Chars.Count; break;
+				}
+			}
 			else if (inner.Dest == Dest.Variable && outer.Dest != Dest.Variable && _variable.Count >= 2)
 			{
 				object value = _variable[1].ToString();
@@ -254,15 +291,21 @@ namespace Microsoft.Office.Interop.Word
 				case Dest.Variable:
 					_variable[_variable.Count - 1].Append(c);
 					break;
+				case Dest.Capture:
+					_capture.Append(c);
+					break;
 			}
 		}
+
+		/// <summary>The optional destinations read here.</summary>
+		static readonly HashSet<string> Optional = new HashSet<string> { "fldinst", "docvar", "atnid", "atnauthor", "atnref", "atrfstart", "atrfend", "annotation" };
 
 		static readonly HashSet<string> Skipped = new HashSet<string>
 		{
 			"colortbl", "info", "pict", "object", "header", "headerl", "headerr", "headerf", "footer", "footerl", "footerr", "footerf",
-			"listtable", "listoverridetable", "revtbl", "rsidtbl", "xmlnstbl", "filetbl", "stylesheet-ignored", "shp", "shppict",
+			"listtable", "listoverridetable", "revtbl", "rsidtbl", "xmlnstbl", "filetbl", "shp", "shppict",
 			"nonshppict", "ftnsep", "ftnsepc", "ftncn", "aftnsep", "aftnsepc", "aftncn", "template", "generator", "themedata",
-			"colorschememapping", "latentstyles", "datastore", "pgdsctbl", "bkmkstart", "bkmkend", "xe", "tc", "atnid", "atnauthor", "annotation"
+			"colorschememapping", "latentstyles", "datastore", "pgdsctbl", "bkmkstart", "bkmkend", "xe", "tc"
 		};
 
 		void ControlWord(State st, bool groupStart, int depth)
@@ -323,7 +366,7 @@ namespace Microsoft.Office.Interop.Word
 					while (p < _s.Length && _s[p] == ' ')
 						p++;
 					string next = p + 1 < _s.Length && _s[p] == '\\' ? Peek(p + 1) : string.Empty;
-					if (!(next == "cs" && st.Dest == Dest.Styles) && next != "fldinst" && next != "docvar")
+					if (!(next == "cs" && st.Dest == Dest.Styles) && !Optional.Contains(next))
 						st.Dest = Dest.Skip;
 					break;
 				case '\'':
@@ -522,6 +565,23 @@ namespace Microsoft.Office.Interop.Word
 					st.Dest = Dest.Variable;
 					_variable = new List<StringBuilder>();
 					break;
+				case "atnid": case "atnauthor": case "atnref": case "atrfstart": case "atrfend":
+					st.Dest = Dest.Capture;
+					_captured = word;
+					_capture.Length = 0;
+					break;
+				case "annotation":
+					if (st.Dest == Dest.Text && st.Note == null && st.Comment == null)
+					{
+						st.Comment = new CommentClass(_doc, new RangeClass(_doc.Main, 0, 0), string.Empty, string.Empty);
+						st.Comment.Story.Chars.Clear();
+						st.Story = st.Comment.Story;
+						st.F = new Fmt();
+						st.P = new Para();
+					}
+					else
+						st.Dest = Dest.Skip;
+					break;
 			}
 		}
 	}
@@ -538,6 +598,7 @@ namespace Microsoft.Office.Interop.Word
 				numbers[style.NameLocal] = n++;
 
 			StringBuilder body = new StringBuilder();
+			HashSet<CommentClass> done = new HashSet<CommentClass>();
 			Story main = doc.Main;
 			int start = 0;
 			for (int i = 0; i < main.Chars.Count; i++)
@@ -551,7 +612,7 @@ namespace Microsoft.Office.Interop.Word
 					body.Append(@"\s").Append(s);
 				ParagraphFormat(body, para.Format);
 				body.Append(' ');
-				Runs(body, doc, main, start, i, numbers, fonts);
+				Runs(body, doc, main, start, i, numbers, fonts, done);
 				body.Append("\\par\r\n");
 				start = i + 1;
 			}
@@ -628,11 +689,12 @@ namespace Microsoft.Office.Interop.Word
 		}
 
 		/// <summary>The characters [from, to) of a story, a group for each run of one formatting.</summary>
-		static void Runs(StringBuilder b, DocumentClass doc, Story story, int from, int to, Dictionary<string, int> numbers, List<string> fonts)
+		static void Runs(StringBuilder b, DocumentClass doc, Story story, int from, int to, Dictionary<string, int> numbers, List<string> fonts, HashSet<CommentClass> done)
 		{
 			int i = from;
 			while (i < to)
 			{
+				Comments(b, doc, story, i, false, done);
 				Ch first = story.Chars[i];
 				b.Append('{');
 				int length = b.Length;
@@ -649,7 +711,7 @@ namespace Microsoft.Office.Interop.Word
 					{
 						if (note.Chars[j].C != '\r')
 							continue;
-						Runs(b, doc, note, start, j, numbers, fonts);
+						Runs(b, doc, note, start, j, numbers, fonts, done);
 						if (j < note.Chars.Count - 1)
 							b.Append(@"\par ");
 						start = j + 1;
@@ -667,14 +729,40 @@ namespace Microsoft.Office.Interop.Word
 					continue;
 				}
 				int j2 = i;
-				while (j2 < to && story.Chars[j2].F.Same(first.F) && story.Chars[j2].Note == null && story.Chars[j2].Picture == null)
+				while (j2 < to && story.Chars[j2].F.Same(first.F) && story.Chars[j2].Note == null && story.Chars[j2].Picture == null && (j2 == i || !Bounds(doc, story, j2)))
 					b.Append(Escape(story.Chars[j2++].C.ToString()));
 				b.Append('}');
-				foreach (CommentClass comment in doc.Comments)
-					if (comment.ScopeRange.Story == story && comment.ScopeRange.E > i && comment.ScopeRange.E <= j2)
-						b.Append(@"{\*\atnid ").Append(Escape(comment.Initial ?? string.Empty)).Append(@"}{\*\atnauthor ").Append(Escape(comment.Author ?? string.Empty))
-							.Append(@"}\chatn{\*\annotation ").Append(Escape(comment.Story.Text(0, comment.Story.Chars.Count - 1, true))).Append('}');
 				i = j2;
+			}
+			Comments(b, doc, story, to, true, done);
+		}
+
+		static bool Bounds(DocumentClass doc, Story story, int position)
+		{
+			return doc.Comments.Exists(c => c.ScopeRange.Story == story && (c.ScopeRange.S == position || c.ScopeRange.E == position));
+		}
+
+		/// <summary>
+		/// The comments whose scopes begin or end at a place: a bookmark where a scope begins; where it ends
+		/// (at the paragraph's end also when it takes in the paragraph mark) the comment itself.
+		/// </summary>
+		static void Comments(StringBuilder b, DocumentClass doc, Story story, int position, bool paragraphEnd, HashSet<CommentClass> done)
+		{
+			for (int k = 0; k < doc.Comments.Count; k++)
+			{
+				RangeClass scope = doc.Comments[k].ScopeRange;
+				if (scope.Story != story)
+					continue;
+				if (scope.S == position && scope.E > scope.S && !done.Contains(doc.Comments[k]))
+					b.Append(@"{\*\atrfstart ").Append(k + 1).Append('}');
+				if ((scope.E == position || (paragraphEnd && scope.E == position + 1 && scope.S <= position)) && done.Add(doc.Comments[k]))
+				{
+					CommentClass comment = doc.Comments[k];
+					if (scope.E > scope.S)
+						b.Append(@"{\*\atrfend ").Append(k + 1).Append('}');
+					b.Append(@"{\*\atnid ").Append(Escape(comment.Initial ?? string.Empty)).Append(@"}{\*\atnauthor ").Append(Escape(comment.Author ?? string.Empty))
+						.Append(@"}\chatn{\*\annotation{\*\atnref ").Append(k + 1).Append('}').Append(Escape(comment.Story.Text(0, comment.Story.Chars.Count - 1, true))).Append('}');
+				}
 			}
 		}
 
