@@ -120,8 +120,6 @@ namespace Microsoft.Office.Interop.Word
 			Chars.Add(new Ch('\r', new Fmt()) { P = new Para() });
 		}
 
-		internal bool IsMain { get { return Document.Main == this; } }
-
 		internal void Track(RangeClass range)
 		{
 			if (_ranges.Count >= _limit)
@@ -225,7 +223,7 @@ namespace Microsoft.Office.Interop.Word
 			return chars;
 		}
 
-		/// <summary>Where text can be inserted: before the main story's last paragraph mark at the latest.</summary>
+		/// <summary>Where text can be inserted: before the story's last paragraph mark at the latest.</summary>
 		internal int InsertionPoint(int at)
 		{
 			return Math.Min(Math.Max(0, at), Chars.Count - 1);
@@ -664,7 +662,9 @@ namespace Microsoft.Office.Interop.Word
 					case '>': b.Append(@"\b(?<=\w)"); break;
 					case '{':
 						int close = pattern.IndexOf('}', i);
-						b.Append(pattern.Substring(i, close - i + 1));
+						if (close < 0)
+							goto default;
+						b.Append(pattern.Substring(i, close - i + 1).Replace(';', ','));
 						i = close;
 						break;
 					case '(': case ')': b.Append(c); break;

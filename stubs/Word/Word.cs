@@ -4,7 +4,7 @@
 // (Document.cs: text runs with their character formatting, paragraphs with their style, page breaks,
 // footnotes, comments, styles and variables), read from and written as RTF (Rtf.cs). ApplicationClass
 // is the word processor: it opens, adds, saves and closes documents, copies styles between files and
-// runs the one macro of the add-in that the project calls.
+// runs the one macro of the add-in that the project calls (Application.cs).
 using System;
 using System.Collections;
 
