@@ -14,8 +14,9 @@ namespace D2H.Tests
 {
 	/// <summary>
 	/// The application menu's Convert commands (002 and 008 loaded by Tools.ConvertToD2H with the main window's
-	/// D2HMLDialogsProxy; 008 runs in the word processor's stand-in) and the import wizard's conversion of documents to XHTML (D2HImportForm,
-	/// XHTMLConverterSupport), each job a class of its own (one window per process).
+	/// D2HMLDialogsProxy; 008 runs in the word processor's stand-in) and the import wizard's conversion of
+	/// documents to XHTML (D2HImportForm, XHTMLConverterSupport), each job a class of its own (one window per
+	/// process).
 	/// </summary>
 	public static class ConvertJobs
 	{
