@@ -9,6 +9,7 @@ using D2HStartPage = main::DocToHelpUI.D2HStartPage;
 using DragTabControl = main::DocToHelpUI.DragTabControl;
 using PinnableFile = main::DocToHelpUI.PinnableFile;
 using Resources = main::DocToHelpUI.Properties.Resources;
+using Settings = main::DocToHelpUI.Properties.Settings;
 
 namespace D2H.Tests
 {
@@ -99,8 +100,11 @@ namespace D2H.Tests
 					Thread.Sleep(200);
 				Assert.True(w.Closed);
 			}
-			// and "DocToHelp.exe <project>" opens it again
 			string again = Path.Combine(MainWindow.Home, "Projects", "Manual", "Manual.d2h");
+			// a new start of the program reads the recent list from the user's settings
+			Settings.Default.Reload();
+			Assert.Contains(again, Settings.Default.RecentFiles);
+			// and "DocToHelp.exe <project>" opens it again
 			using (MainWindow w = MainWindow.Start(again))
 			{
 				for (int i = 0; i < 50 && !w.Run(m => m.Project.IsLoaded); i++)

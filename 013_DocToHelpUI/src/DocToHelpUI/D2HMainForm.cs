@@ -454,16 +454,12 @@ namespace DocToHelpUI
 
 		internal void SaveSettingsProperty(string propertyName)
 		{
-			System.Configuration.SettingsProperty originalProp = Properties.Settings.Default.Properties[propertyName];
-
-            System.Configuration.SettingsProvider provider = originalProp.Provider;
-
-            System.Configuration.SettingsPropertyValueCollection tempCol = new System.Configuration.SettingsPropertyValueCollection();
-			// Writes only this one property through its provider, leaving the other unsaved
-			// settings untouched.
-			tempCol.Add(Properties.Settings.Default.PropertyValues[propertyName]);
-
-			provider.SetPropertyValues(Properties.Settings.Default.Context, tempCol);
+			// Writes only this one property, leaving the other unsaved settings untouched: a second
+			// instance holds the stored values, takes this one and saves them. (Mono's provider, called
+			// straight, writes into a section of its own, which no read looks in.)
+			Properties.Settings stored = new Properties.Settings();
+			stored[propertyName] = Properties.Settings.Default[propertyName];
+			stored.Save();
 		}
 
 		#region Private methods
