@@ -79,8 +79,13 @@ namespace D2H.Tests
 					MainWindow.PerformClick(MainWindow.Ribbon(m).ConfigToolBar.Items.Cast<C1.Win.C1Ribbon.RibbonItem>().First(i => i.Name == "RightDynamicHelp"));
 					return m.HelpPanel.HelpIsVisible;
 				});
+				SplitContainer split = w.Run(m => (SplitContainer)m.HelpPanel.Parent.Parent);
+				int open = w.Run(m => split.SplitterDistance);
 				Assert.False(toggle());
+				Assert.False(w.Run(m => m.HelpPanel.Visible)); // and stays closed
+				System.Threading.Thread.Sleep(1000); // a user's pause: the display has taken the collapse
 				Assert.True(toggle());
+				Assert.Equal(open, w.Run(m => split.SplitterDistance)); // at its width again
 				// the pointer put on the command's button, as the mouse does (again while the pane has not followed:
 				// X may deliver the last move's events late)
 				Func<string, string, string> hover = (group, id) =>

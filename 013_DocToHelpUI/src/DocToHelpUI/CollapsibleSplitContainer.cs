@@ -116,7 +116,9 @@ namespace DocToHelpUI
                 if (FixedPanel == FixedPanel.Panel1)
                     return this.Orientation == Orientation.Horizontal ? Panel1.Height : Panel1.Width;
                 else if (this.FixedPanel == FixedPanel.Panel2)
-                    return this.Orientation == Orientation.Horizontal ? Panel2.Height : Panel2.Width;
+                    // Read from the splitter as the setter puts it: a panel squeezed to 0 may keep
+                    // reporting its last size (Mono).
+                    return this.Orientation == Orientation.Horizontal ? ClientSize.Height - SplitterWidth - SplitterDistance : ClientSize.Width - SplitterWidth - SplitterDistance;
                 // -1 marks the no-fixed-panel case, which callers can tell apart from a real size
                 // of 0.
                 return -1;

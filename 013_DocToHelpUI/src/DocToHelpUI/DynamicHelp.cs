@@ -551,9 +551,9 @@ namespace DocToHelpUI
 
 		private void parent_SplitterMoved(object sender, SplitterEventArgs e)
 		{
-			// Dragging the splitter open gives the pane width again, so a hidden pane is made
-			// visible.
-			if (Width > 0 && !base.Visible)
+			// Dragging the splitter open gives the pane's panel width again, so a hidden pane is
+			// made visible (a hidden pane keeps its last width, also once its panel is collapsed).
+			if (ParentPanel.Width > 0 && !base.Visible)
 				base.Visible = true;
 		} 
 		#endregion
