@@ -166,6 +166,7 @@ CREATE TABLE [keywords] (
 	[style] INT DEFAULT 0,
 	[script] INT DEFAULT 0,
 	[auto] BIT DEFAULT FALSE,
+	[autorelation] BIT DEFAULT FALSE,
 	[imported] INT,
 	[timestamp] INT
 );

@@ -127,6 +127,14 @@ namespace D2H.Tests
 
 		protected void TopicRelationsAndAutoRelations()
 		{
+			// both topics indexed by a keyword, whose automatic relation the related topics read
+			_w.Run(m =>
+			{
+				main::DocToHelpUI.D2HKeyword keyword = m.Project.Keywords.Add("setup");
+				foreach (string title in new[] { "Linked", "Setup" })
+					Topic(m, title).Keywords.Add(keyword, main::DocToHelpUI.AssociationType.See);
+				m.Project.SaveChanges();
+			});
 			SelectTopic("Linked");
 			_w.Click("TopicRelations");
 			// the click pumps messages (the panels' DoEvents): wait for it to end
