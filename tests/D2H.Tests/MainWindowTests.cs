@@ -31,11 +31,13 @@ namespace D2H.Tests
 			}
 		}
 
-		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs.</summary>
+		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs (the window's
+		/// first project after its start-up wizard, or another beside an open one).</summary>
 		internal static string NewProject(MainWindow w, string name)
 		{
 			string folder = Path.Combine(MainWindow.Home, "Projects", name);
-			w.Close("GettingStartedWizForm");
+			if (!w.Run(m => m.Project.IsLoaded))
+				w.Close("GettingStartedWizForm");
 			w.Click(Resources.sNewProject);
 			Form wizard = w.WaitForm("D2HNewProjectForm");
 			w.Run(m =>
@@ -50,9 +52,10 @@ namespace D2H.Tests
 			}
 			w.Accept("DialogForm");
 			w.Accept("D2HCreateDocumentForm");
-			for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded && m.Project.Documents.Count == 2); i++)
+			string file = Path.Combine(folder, name + ".d2h");
+			for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded && m.Project.Documents.Count == 2 && m.Project.FileName == file); i++)
 				Thread.Sleep(200);
-			return Path.Combine(folder, name + ".d2h");
+			return file;
 		}
 
 		[Fact]

@@ -57,7 +57,7 @@ namespace D2H.Tests
 
 	/// <summary>
 	/// A text variable made on the variables page is exported with its text, and importing the file over a changed
-	/// value (overwriting what the project has) brings the value back.
+	/// value (overwriting what the project has) brings the value back; a new project made next loads.
 	/// </summary>
 	public class VariableSettingsJobsTests
 	{
@@ -88,6 +88,11 @@ namespace D2H.Tests
 				SetText(w, "Widget Max");
 				SettingsJobsTests.Wizard(w, Resources.sImportSettings, xml, true);
 				Assert.Equal("Widget Pro", w.Run(m => m.Project.Variables.Cast<D2HVariable>().Single().Text));
+
+				// a new project after the export, the variables page closed with the first one
+				string next = MainWindowTests.NewProject(w, "Next");
+				Assert.Equal(next, w.Run(m => m.Project.FileName));
+				Assert.Equal(2, w.Run(m => m.ProjectPanel.TreeView.Nodes.Count));
 			}
 		}
 	}

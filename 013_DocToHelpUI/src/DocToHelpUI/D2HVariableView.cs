@@ -60,5 +60,17 @@ namespace DocToHelpUI
 		{
 			_projectPanel.UpdateToolbarState();
 		}
+
+		// The page is closed with its project: the panel and the grid let go of the project's events, or the next
+		// project loaded would fill them after they are disposed.
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				_projectPanel.Project = null;
+				_grid.Project = null;
+			}
+			base.Dispose(disposing);
+		}
 	}
 }
