@@ -3,6 +3,9 @@
 // read on stdout, each message also a row of [errors] for the target. A build makes one page per topic of the
 // project's HTML/XHTML documents in the target's output folder, resolves the links between them and writes the
 // target's output file; Word documents need the word processor, which is not here: each is reported as an error.
+// Each page ends with the links to its topic's related topics.
+extern alias main;
+
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -281,6 +284,8 @@ namespace DocToHelp.Engine
 				if (!targets.ContainsKey(file))
 					targets[file] = page;
 			}
+			string label;
+			Dictionary<int, List<int>> related = RelatedTopics(pages, out label);
 			foreach (Page page in pages)
 			{
 				HostPage(page);
@@ -308,6 +313,15 @@ namespace DocToHelp.Engine
 					}
 					content.Append(node.OuterHtml);
 				}
+				StringBuilder links = new StringBuilder();
+				foreach (int id in related[page.Topic.ID])
+				{
+					Page target = pages.Find(delegate(Page p) { return p.Topic.ID == id; });
+					if (target != null)
+						links.AppendFormat("<li><a href=\"{0}\">{1}</a></li>\n", target.Url, HtmlEntity.Entitize(target.Topic.Title));
+				}
+				if (links.Length > 0)
+					content.Append("\n<div class=\"related\">\n<p>" + HtmlEntity.Entitize(label) + "</p>\n<ul>\n" + links + "</ul>\n</div>");
 				File.WriteAllText(System.IO.Path.Combine(Target.OutputDir, page.Url),
 					"<!DOCTYPE html>\n<html>\n<head>\n<meta charset=\"utf-8\" />\n<title>" + HtmlEntity.Entitize(page.Topic.Title) +
 					"</title>\n</head>\n<body>\n" + content + "\n</body>\n</html>\n", new UTF8Encoding(false));
@@ -315,15 +329,37 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
+		/// The topics related to each page's topic (ids by topic id) as the main window counts them (013
+		/// D2HTopic.GetAllRelatedTopics: by hand, through a keyword or group marked for automatic relations, its
+		/// sub-topics whose style makes buttons), and the label the target puts before them.
+		/// </summary>
+		Dictionary<int, List<int>> RelatedTopics(List<Page> pages, out string label)
+		{
+			Dictionary<int, List<int>> related = new Dictionary<int, List<int>>();
+			using (main::DocToHelpUI.D2HProject project = new main::DocToHelpUI.D2HProject())
+			{
+				project.Open(_fileName);
+				label = project.Targets.Find(Target.ID).ButtonLabel;
+				foreach (Page page in pages)
+				{
+					main::DocToHelpUI.D2HTopic topic = project.Topics.Find(page.Topic.ID);
+					related[page.Topic.ID] = topic == null ? new List<int>() : topic.GetAllRelatedTopics().ConvertAll(t => t.ID);
+				}
+				project.Close();
+			}
+			return related;
+		}
+
+		/// <summary>
 		/// The target's output file: for web help its start page (the topics in order), for the compiled kinds
 		/// (HTML Help, WinHelp, JavaHelp ...; their compilers are not here) an archive of the pages; a printed
-		/// manual needs the word processor.
+		/// manual a document of the word processor.
 		/// </summary>
 		void WriteOutputFile(HelpTarget target, List<Page> pages)
 		{
 			if (target.Platform == HelpTarget.Manual)
 			{
-				Report(Error, "A printed manual needs the word processor, which is not installed: it is not built.", null, null);
+				WriteManual(target, pages);
 				return;
 			}
 			if (target.FileName.EndsWith(".htm"))

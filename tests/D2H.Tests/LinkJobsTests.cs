@@ -148,6 +148,22 @@ namespace D2H.Tests
 			// Related Topics > no automatic relations for Linked
 			_w.Click("AutoRelations");
 			AssertRows("Linked", "SELECT t.[title] AS x FROM [extender] e INNER JOIN [topics] t ON e.[id]=t.[id] WHERE e.[table]='topics' AND e.[name]='RelatedJumps'");
+
+			// the keyword's automatic relation checked, and built: each page lists the other, Setup related by hand,
+			// Linked through the keyword
+			_w.Run(m =>
+			{
+				m.Project.Keywords.FindByName("setup").AutoRelation = true;
+				m.Project.SaveChanges();
+			});
+			_w.Click("Build");
+			_w.Close("InfoBox");
+			Until(m => !m.IsBuilding);
+			foreach (string[] pair in new[] { new[] { "Linked", "Setup" }, new[] { "Setup", "Linked" } })
+			{
+				string page = File.ReadAllText(_w.Run(m => Path.Combine(Path.GetDirectoryName(m.Project.ActiveTarget.FileName), Topic(m, pair[0]).Url)));
+				Assert.Contains(_w.Run(m => "<li><a href=\"" + Topic(m, pair[1]).Url + "\">" + pair[1] + "</a></li>"), page);
+			}
 		}
 
 		protected void FilteredIndexShowsTheTopicsKeywordsAndGroups()
