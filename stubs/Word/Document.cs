@@ -59,8 +59,9 @@ namespace Microsoft.Office.Interop.Word
 	{
 		internal string Style = "Normal";
 		internal ParaFmt Format = new ParaFmt();
+		internal bool Row;          // the mark ends a table row, whose cells its cell marks end
 
-		internal Para Clone() { return new Para { Style = Style, Format = Format.Clone() }; }
+		internal Para Clone() { return new Para { Style = Style, Format = Format.Clone(), Row = Row }; }
 	}
 
 	/// <summary>A character of a story.</summary>
@@ -71,6 +72,7 @@ namespace Microsoft.Office.Interop.Word
 		internal Para P;            // paragraph marks
 		internal Note Note;         // footnote reference marks
 		internal string Picture;    // inline pictures ('\u0001')
+		internal bool Cell;         // a table cell's end mark ('\t')
 
 		internal Ch(char c, Fmt f) { C = c; F = f; }
 	}
@@ -1158,11 +1160,25 @@ namespace Microsoft.Office.Interop.Word
 			return new RangeClass(Main, start, end);
 		}
 
-		/// <summary>Saves the document as RTF, whatever the format asked for.</summary>
+		/// <summary>
+		/// Saves the document: format 0 as RTF, 12 and 13 as Open XML (13 with macros), 8 and 10 as HTML;
+		/// without a format, Open XML for a .docx or .docm file, else RTF.
+		/// </summary>
 		public void SaveAs(ref object FileName, ref object FileFormat, ref object LockComments, ref object Password, ref object AddToRecentFiles, ref object WritePassword, ref object ReadOnlyRecommended, ref object EmbedTrueTypeFonts, ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter)
 		{
 			string file = FileName is string ? ApplicationClass.Full((string)FileName) : FullName;
-			File.WriteAllText(file, RtfWriter.Write(this), Encoding.ASCII);
+			string extension = System.IO.Path.GetExtension(file).ToLowerInvariant();
+			int format = FileFormat is int ? (int)FileFormat : extension == ".docx" ? 12 : extension == ".docm" ? 13 : 0;
+			if (format == 8 || format == 10)
+			{
+				// a copy: the document stays the file it was
+				File.WriteAllText(file, HtmlWriter.Write(this), Encoding.UTF8);
+				return;
+			}
+			if (format == 12 || format == 13)
+				OpenXml.Write(this, file, format == 13);
+			else
+				File.WriteAllText(file, RtfWriter.Write(this), Encoding.ASCII);
 			FullName = file;
 		}
 

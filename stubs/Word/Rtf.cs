@@ -63,8 +63,10 @@ namespace Microsoft.Office.Interop.Word
 
 		internal static DocumentClass Read(ApplicationClass application, string file)
 		{
-			DocumentClass doc = new DocumentClass(application, file);
 			string text = File.ReadAllText(file, Encoding.GetEncoding(28591));
+			if (text.StartsWith("PK"))
+				return OpenXml.Read(application, file);
+			DocumentClass doc = new DocumentClass(application, file);
 			if (text.TrimStart().StartsWith(@"{\rtf"))
 				new RtfReader(doc, text).Parse();
 			else
@@ -518,10 +520,19 @@ namespace Microsoft.Office.Interop.Word
 					Text(st, (char)(value < 0 ? value + 65536 : value));
 					SkipChars(st);
 					break;
-				case "par": case "sect": case "row": Paragraph(st); break;
+				case "par": case "sect": Paragraph(st); break;
+				case "row":
+					Paragraph(st);
+					if (st.Dest == Dest.Text)
+						st.Story.Chars[st.Story.Chars.Count - 1].P.Row = true;
+					break;
 				case "page": Text(st, '\f'); break;
 				case "line": Text(st, '\v'); break;
-				case "tab": case "cell": Text(st, '\t'); break;
+				case "tab": Text(st, '\t'); break;
+				case "cell":
+					if (st.Dest == Dest.Text)
+						Add(st, '\t').Cell = true;
+					break;
 				case "emdash": Text(st, '\u2014'); break;
 				case "endash": Text(st, '\u2013'); break;
 				case "lquote": Text(st, '\u2018'); break;
@@ -606,14 +617,24 @@ namespace Microsoft.Office.Interop.Word
 				if (main.Chars[i].C != '\r')
 					continue;
 				Para para = main.Chars[i].P;
+				if (para.Row)
+				{
+					// a table row: a cell boundary for each cell mark
+					body.Append(@"\trowd");
+					for (int c = start, x = 0; c < i; c++)
+						if (main.Chars[c].Cell)
+							body.Append(@"\cellx").Append(x += 2880);
+				}
 				body.Append(@"\pard\plain");
 				int s;
 				if (numbers.TryGetValue(para.Style, out s))
 					body.Append(@"\s").Append(s);
+				if (para.Row)
+					body.Append(@"\intbl");
 				ParagraphFormat(body, para.Format);
 				body.Append(' ');
 				Runs(body, doc, main, start, i, numbers, fonts, done);
-				body.Append("\\par\r\n");
+				body.Append(para.Row ? "\\row\r\n" : "\\par\r\n");
 				start = i + 1;
 			}
 
@@ -722,6 +743,12 @@ namespace Microsoft.Office.Interop.Word
 					i++;
 					continue;
 				}
+				if (first.Cell)
+				{
+					b.Append(@"\cell}");
+					i++;
+					continue;
+				}
 				if (first.Picture != null)
 				{
 					b.Append(@"{\field{\*\fldinst INCLUDEPICTURE """).Append(Escape(first.Picture.Replace(@"\", @"\\"))).Append(@"""}{\fldrslt }}}");
@@ -729,7 +756,7 @@ namespace Microsoft.Office.Interop.Word
 					continue;
 				}
 				int j2 = i;
-				while (j2 < to && story.Chars[j2].F.Same(first.F) && story.Chars[j2].Note == null && story.Chars[j2].Picture == null && (j2 == i || !Bounds(doc, story, j2)))
+				while (j2 < to && story.Chars[j2].F.Same(first.F) && story.Chars[j2].Note == null && story.Chars[j2].Picture == null && !story.Chars[j2].Cell && (j2 == i || !Bounds(doc, story, j2)))
 					b.Append(Escape(story.Chars[j2++].C.ToString()));
 				b.Append('}');
 				i = j2;
