@@ -1,9 +1,9 @@
 // Stand-in for the build engine's build of one target (what C1D2HE.exe -build/-make does) and for the project's log
 // (015 DocToHelp.Project LogMessage, LogError, LogProgress): the "D2H:" lines the main program and the batch runner
 // read on stdout, each message also a row of [errors] for the target. A build makes one page per topic of the
-// project's HTML/XHTML documents in the target's output folder, resolves the links between them and writes the
-// target's output file; Word documents need the word processor, which is not here: each is reported as an error.
-// Each page ends with the links to its topic's related topics.
+// project's HTML/XHTML documents and of its Word documents (as the word processor's stand-in saves them as HTML) in
+// the target's output folder, resolves the links between them and writes the target's output file. Each page ends
+// with the links to its topic's related topics.
 extern alias main;
 
 using System;
@@ -62,20 +62,19 @@ namespace DocToHelp.Engine
 					{
 						case Document.Html:
 						case Document.XHtml:
+						case Document.Doc:
+						case Document.Rtf:
+						case Document.DocX:
+						case Document.DocM:
 							ReadPages(document, pages);
 							break;
 						case Document.Pluggable:
 							ReadPluggablePages(document, pages);
 							break;
-						case Document.Doc:
-						case Document.Rtf:
-						case Document.DocX:
-						case Document.DocM:
-							Report(Error, "The document needs the word processor, which is not installed: it is not built.", document, null);
-							break;
 					}
 				}
 				if (target.Platform == HelpTarget.NetHelp) MarkNetHelpLinks(pages);
+				ResolveWordLinks(pages);
 				WritePages(pages);
 				WriteOutputFile(target, pages);
 				if (target.Platform == HelpTarget.NetHelp) BuildNetHelp(pages);
@@ -183,7 +182,7 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// Splits an HTML/XHTML document into its topics: one for a single-topic document, else one at each heading
+		/// Splits an HTML/XHTML or Word document into its topics: one for a single-topic document, else one at each heading
 		/// up to the document's split level; each gets its row of [topics] (matched by title, else added).
 		/// </summary>
 		void ReadPages(Document document, List<Page> pages)
@@ -194,7 +193,10 @@ namespace DocToHelp.Engine
 				return;
 			}
 			HtmlDocument html = new HtmlDocument();
-			html.Load(document.Path);
+			if (document.Type == Document.Html || document.Type == Document.XHtml)
+				html.Load(document.Path);
+			else if (!ReadWordDocument(document, html))
+				return;
 			HtmlNode body = html.DocumentNode.SelectSingleNode("//body") ?? html.DocumentNode;
 			HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
@@ -237,9 +239,16 @@ namespace DocToHelp.Engine
 				if (topic == null)
 				{
 					DataRow style = topicStyles[i];
+					int topicType = style == null ? 0 : Int(style["topictype"]) > 0 ? Int(style["topictype"]) : Int(style["id"]);
 					Execute("INSERT INTO [topics] ([title], [file], [order], [style], [docstyle]) VALUES (?, ?, ?, ?, ?)", titles[i], document.ID, i,
-						style == null ? 0 : Int(style["topictype"]) > 0 ? Int(style["topictype"]) : Int(style["id"]), style == null ? 0 : Int(style["id"]));
+						topicType, style == null ? 0 : Int(style["id"]));
 					topic = new Topic(this, Row("topics", Int(Scalar("SELECT @@IDENTITY"))));
+					// a topic of a style that makes link tags holds its title's, unique, as the main program adds them
+					string name = main::DocToHelpUI.D2HLinkTag.FormatName(titles[i]), tag = name;
+					for (int n = 1; tag.Length == 0 || Int(Scalar("SELECT count(*) FROM [jumps] WHERE lower([name])=lower(?)", tag)) > 0; n++)
+						tag = name + "_" + n;
+					if (topicType > 0 && Bool(Scalar("SELECT [autojump] FROM [styles] WHERE [id]=?", topicType)))
+						Execute("INSERT INTO [jumps] ([name], [style], [topic], [auto]) VALUES (?, ?, ?, ?)", tag, topicType, topic.ID, true);
 				}
 				else
 				{
@@ -303,13 +312,7 @@ namespace DocToHelp.Engine
 						if (targets.TryGetValue(Uri.UnescapeDataString(file), out target))
 							link.SetAttributeValue("href", target.Url + (hash < 0 ? string.Empty : href.Substring(hash)));
 						else
-						{
-							string text = HtmlEntity.DeEntitize(link.InnerText).Trim();
-							Output("D2H:unresolved link text:" + text);
-							Output("D2H:unresolved link topic:" + page.Topic.Title);
-							Output("D2H:unresolved link document:" + page.Document.ProjectName);
-							AddError(BrokenLink, text, page.Document, page.Topic);
-						}
+							UnresolvedLink(page, HtmlEntity.DeEntitize(link.InnerText).Trim());
 					}
 					content.Append(node.OuterHtml);
 				}
@@ -326,6 +329,14 @@ namespace DocToHelp.Engine
 					"<!DOCTYPE html>\n<html>\n<head>\n<meta charset=\"utf-8\" />\n<title>" + HtmlEntity.Entitize(page.Topic.Title) +
 					"</title>\n</head>\n<body>\n" + content + "\n</body>\n</html>\n", new UTF8Encoding(false));
 			}
+		}
+
+		void UnresolvedLink(Page page, string text)
+		{
+			Output("D2H:unresolved link text:" + text);
+			Output("D2H:unresolved link topic:" + page.Topic.Title);
+			Output("D2H:unresolved link document:" + page.Document.ProjectName);
+			AddError(BrokenLink, text, page.Document, page.Topic);
 		}
 
 		/// <summary>

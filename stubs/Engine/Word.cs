@@ -1,8 +1,10 @@
-// Stand-in for the build engine's work in the word processor (stubs/Word): the printed manual (target kind Manual)
-// written as a document of the word processor, the topics in contents order, each title in the heading style of its
-// level and its text after it.
+// Stand-in for the build engine's work in the word processor (stubs/Word): a Word document of the project opened and
+// saved as HTML by the word processor, split into topics as the HTML documents are, its jumps and popups made links to
+// the pages of the topics holding their link tags; the printed manual (target kind Manual) written as a document of
+// the word processor, the topics in contents order, each title in the heading style of its level and its text after it.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using Word = Microsoft.Office.Interop.Word;
@@ -11,6 +13,65 @@ namespace DocToHelp.Engine
 {
 	public partial class Project
 	{
+		/// <summary>
+		/// Loads the Word document as the word processor saves it as (filtered) HTML; false, with an error row for the
+		/// document, when the word processor can't open it.
+		/// </summary>
+		bool ReadWordDocument(Document document, HtmlDocument html)
+		{
+			string file = System.IO.Path.GetTempFileName();
+			try
+			{
+				object missing = Type.Missing, name = document.Path, htmlName = file, format = 10;
+				Word.Document word = new Word.ApplicationClass().Documents.Open(ref name, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+				word.SaveAs(ref htmlName, ref format, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+				word.Close(ref missing, ref missing, ref missing);
+				html.Load(file);
+				return true;
+			}
+			catch (Exception e)
+			{
+				Report(Error, "The word processor can't open the document: " + e.Message, document, null);
+				return false;
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		/// <summary>
+		/// In the pages of Word documents: each jump or popup (text of style C1H Jump or C1H Popup followed by its
+		/// hidden "|tag=...") becomes a link to the page of the topic that holds that link tag ([jumps]), a tag that no
+		/// topic holds a broken link; the rest of the hidden text goes.
+		/// </summary>
+		void ResolveWordLinks(List<Page> pages)
+		{
+			foreach (Page page in pages)
+			{
+				if (page.Document.Type != Document.Doc && page.Document.Type != Document.Rtf && page.Document.Type != Document.DocX && page.Document.Type != Document.DocM)
+					continue;
+				foreach (HtmlNode node in page.Nodes)
+					foreach (HtmlNode link in new List<HtmlNode>(node.DescendantsAndSelf()))
+					{
+						string cls = link.GetAttributeValue("class", string.Empty), text = HtmlEntity.DeEntitize(link.InnerText);
+						Match tag = Regex.Match(text, @"\|\s*tag\s*=\s*'?([^'|]*)");
+						if (link.Name != "span" || !cls.StartsWith("C1HJump") && !cls.StartsWith("C1HPopup") || !tag.Success)
+							continue;
+						text = HtmlEntity.Entitize(text.Substring(0, text.IndexOf('|')).Trim());
+						int topic = Int(Scalar("SELECT [topic] FROM [jumps] WHERE lower([name])=lower(?)", tag.Groups[1].Value.Trim()));
+						Page target = pages.Find(delegate(Page p) { return p.Topic.ID == topic; });
+						if (target == null)
+							UnresolvedLink(page, HtmlEntity.DeEntitize(text));
+						link.ParentNode.ReplaceChild(HtmlNode.CreateNode(target == null ? "<span>" + text + "</span>" : string.Format("<a class=\"{0}\" href=\"{1}\">{2}</a>", cls, target.Url, text)), link);
+					}
+				foreach (HtmlNode node in page.Nodes)
+					foreach (HtmlNode hidden in new List<HtmlNode>(node.Descendants()))
+						if (hidden.GetAttributeValue("style", string.Empty) == "display:none")
+							hidden.Remove();
+			}
+		}
+
 		/// <summary>
 		/// Writes the printed manual to the target's file (.doc as RTF, .docx as Open XML).
 		/// </summary>

@@ -18,7 +18,7 @@ namespace D2H.Tests
 	/// <summary>
 	/// Building the active target from the main window (Build: D2HEngine starts the engine stand-in): the NetHelp
 	/// target's output is written, its contents page lists the topics of the Contents panel, the errors pane shows
-	/// the broken link of a topic to a missing file.
+	/// the broken link of a topic to a missing file; a Word document's topics are built, its jump a link.
 	/// </summary>
 	public class BuildJobsTests
 	{
@@ -37,6 +37,15 @@ namespace D2H.Tests
 				});
 				string doc = Path.Combine(Path.GetDirectoryName(file), "Documents", "Built.xml");
 				File.WriteAllText(doc, File.ReadAllText(doc).Replace("</body>", "<p><a href=\"missing.htm\">Missing</a></p></body>"));
+				// a Word document (RTF) of two topics, the first's jump to the second's link tag
+				string word = Path.Combine(Path.GetDirectoryName(file), "Documents", "Steps.doc");
+				File.WriteAllText(word, "{\\rtf1\\ansi{\\stylesheet{\\s0 Normal;}{\\s1 Heading 1;}{\\*\\cs10\\additive C1H Jump;}}\r\n" +
+					"\\pard\\plain\\s1 Start\\par\r\n\\pard\\plain\\s0 Go {\\cs10 on}{\\cs10\\v |tag=Next}.\\par\r\n\\pard\\plain\\s1 Next\\par\r\n\\pard\\plain\\s0 Done.\\par\r\n}");
+				w.Run(m =>
+				{
+					m.Project.Documents.Add(word);
+					m.Project.SaveChanges();
+				});
 				w.Click("Build");
 				// the query to view the target once built: No (with no browser here, viewing it ends in the
 				// Win32Exception that D2HEngine.ViewTarget rethrows)
@@ -48,11 +57,12 @@ namespace D2H.Tests
 				Assert.True(File.Exists(output));
 				ErrorsAndUnresolvedLinksPage errors = w.Run(m => (ErrorsAndUnresolvedLinksPage)TeamJobsTests.Field(m.OutputPage, "_errors"));
 				Assert.Equal(1, w.Run(m => errors.GetCount(ErrorType.BrokenLink)));
+				Assert.Contains("<p class=\"MsoNormal\">Go <a class=\"C1HJump\" href=\"Next.htm\">on</a>.</p>", File.ReadAllText(Path.Combine(Path.GetDirectoryName(output), "Start.htm")));
 				// the NetHelp contents page lists the topics the Contents panel shows (contents nobody edited)
 				string toc = File.ReadAllText(Path.Combine(Path.GetDirectoryName(output), Path.GetFileNameWithoutExtension(output) + "-toc.htm"));
 				w.Run(m => m.SelectedPanel = m.TocPanel);
 				string[] shown = w.Run(m => m.TocPanel.TocView.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-				Assert.Equal(2, shown.Length);
+				Assert.Equal(4, shown.Length);
 				foreach (string title in shown)
 					Assert.Contains(">" + title + "</a>", toc);
 			}

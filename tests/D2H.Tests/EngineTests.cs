@@ -148,10 +148,11 @@ namespace D2H.Tests
 		}
 
 		[Fact]
-		public void WordDocumentIsReportedAndFailsTheBuild()
+		public void UnreadableWordDocumentIsReportedAndFailsTheBuild()
 		{
-			string doc = Path.Combine(_dir, "Documents", "Manual.doc");
-			File.WriteAllText(doc, "not here without the word processor");
+			// a package the word processor can't open
+			string doc = Path.Combine(_dir, "Documents", "Manual.docx");
+			File.WriteAllText(doc, "PK\u0003\u0004 plain bytes");
 			_project.Documents.Add(doc);
 			_project.SaveChanges(false);
 			D2HTarget target = _project.Targets.FindTargetByType(TargetType.NetHelp);
@@ -160,13 +161,13 @@ namespace D2H.Tests
 			int exitCode;
 			string log = RunEngine(out exitCode, "-build", _fileName, name, "-p");
 			Assert.Equal(1, exitCode);
-			Assert.Contains("D2H:log error document:Documents/Manual.doc\nD2H:log error message:error:", log);
+			Assert.Contains("D2H:log error document:Documents/Manual.docx\nD2H:log error message:error:", log);
 			Assert.EndsWith("D2H:failed\n", log);
 			_project.LoadChanges();
 			D2HTarget built = _project.Targets.FindByName(name);
 			D2HError error = Assert.Single(new D2HErrorCollection(built), e => e.Type != ErrorType.BrokenLink);
 			Assert.Equal(ErrorType.Error, error.Type);
-			Assert.Equal("Manual.doc", Path.GetFileName(error.Document.FileName));
+			Assert.Equal("Manual.docx", Path.GetFileName(error.Document.FileName));
 			// the target stays to be built
 			Assert.True(built.Dirty);
 		}

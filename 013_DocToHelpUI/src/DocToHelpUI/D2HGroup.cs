@@ -62,7 +62,7 @@ namespace DocToHelpUI
 
 		public bool AutoRelation
 		{
-			get { return (bool)GetValue("autorelation"); }
+			get { return (bool)GetValue("autorelation", false); }
 			set { SetValue("autorelation", value); }
 		}
 
