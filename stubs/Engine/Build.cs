@@ -202,10 +202,16 @@ namespace DocToHelp.Engine
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));
 			List<string> titles = new List<string>();
 			List<List<HtmlNode>> parts = new List<List<HtmlNode>>();
-			// the project's heading styles by HTML name (tag or tag.class): a topic's style is its heading's topic type
+			// the project's heading styles by HTML name (tag or tag.class; with none, p and the class the word processor
+			// gives the style): a topic's style is its heading's topic type; a heading text style (level 11) is at the
+			// document's level
 			Dictionary<string, DataRow> styles = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
-			foreach (DataRow style in Query("SELECT s.[id], s.[level], s.[htmlname], e.[number] AS [topictype] FROM [styles] s LEFT JOIN [extender] e ON e.[table]='styles' AND e.[name]='topictype' AND e.[id]=s.[id] WHERE s.[level] BETWEEN 1 AND 9").Rows)
-				styles[Convert.ToString(style["htmlname"])] = style;
+			foreach (DataRow style in Query("SELECT s.[id], s.[level], s.[htmlname], s.[name], e.[number] AS [topictype] FROM [styles] s LEFT JOIN [extender] e ON e.[table]='styles' AND e.[name]='topictype' AND e.[id]=s.[id] WHERE s.[level] BETWEEN 1 AND 9 OR s.[level]=11").Rows)
+			{
+				if (Int(style["level"]) == 11)
+					style["level"] = Row("files", document.ID)["level"];
+				styles[Text(style["htmlname"]).Length > 0 ? Text(style["htmlname"]) : "p." + Regex.Replace(Text(style["name"]), "[^A-Za-z0-9]", string.Empty)] = style;
+			}
 			List<DataRow> topicStyles = new List<DataRow>();
 			foreach (HtmlNode node in body.ChildNodes)
 			{

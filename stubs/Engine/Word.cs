@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using Word = Microsoft.Office.Interop.Word;
@@ -27,6 +28,14 @@ namespace DocToHelp.Engine
 				word.SaveAs(ref htmlName, ref format, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
 				word.Close(ref missing, ref missing, ref missing);
 				html.Load(file);
+				// the hidden text goes; a link's (its style's span's text after '|') becomes its d2hml attribute, as in XHTML
+				foreach (HtmlNode hidden in html.DocumentNode.Descendants().Where(n => n.GetAttributeValue("style", string.Empty) == "display:none").ToList())
+				{
+					string text = HtmlEntity.DeEntitize(hidden.InnerText);
+					if (hidden.ParentNode.Name == "span" && hidden.ParentNode.GetAttributeValue("class", string.Empty).StartsWith("C1H") && text.StartsWith("|"))
+						hidden.ParentNode.SetAttributeValue("d2hml", text.Substring(1));
+					hidden.Remove();
+				}
 				return true;
 			}
 			catch (Exception e)
@@ -43,7 +52,7 @@ namespace DocToHelp.Engine
 		/// <summary>
 		/// In the pages of Word documents: each jump or popup (text of style C1H Jump or C1H Popup followed by its
 		/// hidden "|tag=...") becomes a link to the page of the topic that holds that link tag ([jumps]), a tag that no
-		/// topic holds a broken link; the rest of the hidden text goes.
+		/// topic holds a broken link.
 		/// </summary>
 		void ResolveWordLinks(List<Page> pages)
 		{
@@ -54,21 +63,16 @@ namespace DocToHelp.Engine
 				foreach (HtmlNode node in page.Nodes)
 					foreach (HtmlNode link in new List<HtmlNode>(node.DescendantsAndSelf()))
 					{
-						string cls = link.GetAttributeValue("class", string.Empty), text = HtmlEntity.DeEntitize(link.InnerText);
-						Match tag = Regex.Match(text, @"\|\s*tag\s*=\s*'?([^'|]*)");
+						string cls = link.GetAttributeValue("class", string.Empty), text = HtmlEntity.Entitize(HtmlEntity.DeEntitize(link.InnerText).Trim());
+						Match tag = Regex.Match(link.GetAttributeValue("d2hml", string.Empty), @"^\s*tag\s*=\s*'?([^'|]*)");
 						if (link.Name != "span" || !cls.StartsWith("C1HJump") && !cls.StartsWith("C1HPopup") || !tag.Success)
 							continue;
-						text = HtmlEntity.Entitize(text.Substring(0, text.IndexOf('|')).Trim());
 						int topic = Int(Scalar("SELECT [topic] FROM [jumps] WHERE lower([name])=lower(?)", tag.Groups[1].Value.Trim()));
 						Page target = pages.Find(delegate(Page p) { return p.Topic.ID == topic; });
 						if (target == null)
 							UnresolvedLink(page, HtmlEntity.DeEntitize(text));
 						link.ParentNode.ReplaceChild(HtmlNode.CreateNode(target == null ? "<span>" + text + "</span>" : string.Format("<a class=\"{0}\" href=\"{1}\">{2}</a>", cls, target.Url, text)), link);
 					}
-				foreach (HtmlNode node in page.Nodes)
-					foreach (HtmlNode hidden in new List<HtmlNode>(node.Descendants()))
-						if (hidden.GetAttributeValue("style", string.Empty) == "display:none")
-							hidden.Remove();
 			}
 		}
 
