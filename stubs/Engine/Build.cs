@@ -275,11 +275,14 @@ namespace DocToHelp.Engine
 				Execute("UPDATE [topics] SET [order]=-1 WHERE [id]=?", topic.ID);
 		}
 
-		static string UniqueUrl(string title, List<Page> pages)
+		/// <summary>
+		/// A page name from the title that no page of the build and no topic of the project has.
+		/// </summary>
+		string UniqueUrl(string title, List<Page> pages)
 		{
 			string name = Regex.Replace(title, "[" + Regex.Escape(new string(System.IO.Path.GetInvalidFileNameChars())) + @"\s#%?&]", "_");
 			string url = name + ".htm";
-			for (int n = 2; pages.Exists(delegate(Page p) { return string.Compare(p.Url, url, true) == 0; }); n++)
+			for (int n = 2; pages.Exists(delegate(Page p) { return string.Compare(p.Url, url, true) == 0; }) || Int(Scalar("SELECT count(*) FROM [topics] WHERE lower([url])=lower(?)", url)) > 0; n++)
 				url = name + "_" + n + ".htm";
 			return url;
 		}
