@@ -137,6 +137,9 @@ INSERT INTO [styles] ([name], [level], [builtin], [htmlname]) VALUES ('Glossary 
 -- (CharacterStyleBehavior: 16 variable, 8 conditional text), which the editor's preview and the build apply.
 INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Variable', 0, 0, 16, '.C1HVariable');
 INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Conditional', 0, 0, 8, '.C1HConditional');
+-- The character styles of topic links (behaviour 3) in Word documents, which the XHTML converter turns into links.
+INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Jump', 0, 35, 3, '.C1HJump');
+INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Popup', 0, 36, 3, '.C1HPopup');
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,

@@ -544,6 +544,13 @@ namespace Microsoft.Office.Interop.Word
 
 		static bool Given(object o) { return o != null && o != Type.Missing; }
 
+		/// <summary>Finds the text (the call the program makes by name).</summary>
+		public bool Execute(object FindText)
+		{
+			object m = Type.Missing;
+			return Execute(ref FindText, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m);
+		}
+
 		public bool Execute(ref object FindText, ref object MatchCase, ref object MatchWholeWord, ref object MatchWildcards, ref object MatchSoundsLike, ref object MatchAllWordForms, ref object Forward, ref object Wrap, ref object Format, ref object ReplaceWith, ref object Replace, ref object MatchKashida, ref object MatchDiacritics, ref object MatchAlefHamza, ref object MatchControl)
 		{
 			if (Given(FindText)) Text = (string)FindText;
@@ -722,8 +729,11 @@ namespace Microsoft.Office.Interop.Word
 			get { return Story.Document.StyleList.Find(Mark.P.Style); }
 			set
 			{
-				// a paragraph given a style takes its paragraph format
-				StyleClass style = Story.Document.StyleList.Item(value);
+				// a paragraph given a style takes its paragraph format; a style name the document lacks (which
+				// the word processor takes from the templates it has loaded) is added as a paragraph style
+				StyleList styles = Story.Document.StyleList;
+				object type = WdStyleType.wdStyleTypeParagraph;
+				StyleClass style = value is string && styles.Find((string)value) == null ? (StyleClass)styles.Add((string)value, ref type) : styles.Item(value);
 				Mark.P.Style = style.NameLocal;
 				Mark.P.Format = style.ParaFmt.Clone();
 			}
@@ -742,7 +752,8 @@ namespace Microsoft.Office.Interop.Word
 		public int Count { get { return _list.Count; } }
 		public Paragraph First { get { return _list[0]; } }
 		public Paragraph Last { get { return _list[_list.Count - 1]; } }
-		public Paragraph this[int Index] { get { return _list[Index - 1]; } }
+		Paragraph Paragraphs.this[int Index] { get { return Item(Index); } }
+		public Paragraph Item(int Index) { return _list[Index - 1]; }
 		public IEnumerator GetEnumerator() { return _list.GetEnumerator(); }
 	}
 
@@ -1185,11 +1196,31 @@ namespace Microsoft.Office.Interop.Word
 		public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
 		{
 			if (SaveChanges is bool && (bool)SaveChanges || SaveChanges is int && (int)SaveChanges == -1)
-			{
-				object name = FullName, missing = Type.Missing;
-				SaveAs(ref name, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-			}
+				Save();
 			Application.DocumentList.Remove(this);
 		}
+
+		// The members the program calls by name.
+
+		public void Close(object SaveChanges)
+		{
+			object missing = Type.Missing;
+			Close(ref SaveChanges, ref missing, ref missing);
+		}
+
+		public void Save() { SaveAs(FullName, Type.Missing); }
+		public void SaveAs(object FileName) { SaveAs(FileName, Type.Missing); }
+
+		public void SaveAs(object FileName, object FileFormat)
+		{
+			object m = Type.Missing;
+			SaveAs(ref FileName, ref FileFormat, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m, ref m);
+		}
+
+		public void Activate() { Application.Active = this; }
+		public Paragraphs Paragraphs { get { return new RangeClass(Main, 0, Main.Chars.Count).Paragraphs; } }
+
+		/// <summary>The template the document is attached to (its name only: its styles stay the document's).</summary>
+		public object AttachedTemplate { get; set; }
 	}
 }

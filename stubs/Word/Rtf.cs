@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Microsoft.Office.Interop.Word
 {
@@ -64,7 +65,7 @@ namespace Microsoft.Office.Interop.Word
 		internal static DocumentClass Read(ApplicationClass application, string file)
 		{
 			string text = File.ReadAllText(file, Encoding.GetEncoding(28591));
-			if (text.StartsWith("PK"))
+			if (text.StartsWith("PK") || Regex.IsMatch(file, @"\.(docx|docm|dotx|dotm)$", RegexOptions.IgnoreCase))
 				return OpenXml.Read(application, file);
 			DocumentClass doc = new DocumentClass(application, file);
 			if (text.TrimStart().StartsWith(@"{\rtf"))

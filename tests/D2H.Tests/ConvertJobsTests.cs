@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 using D2HDocument = main::DocToHelpUI.D2HDocument;
 using DocumentType = main::DocToHelpUI.DocumentType;
@@ -166,7 +167,7 @@ namespace D2H.Tests
 		}
 
 		[Fact]
-		public void HtmlDocumentsBecomeXhtmlAndWordNeedsTheWordProcessor()
+		public void HtmlAndWordDocumentsBecomeXhtml()
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
@@ -181,9 +182,19 @@ namespace D2H.Tests
 				Assert.Contains("<p>First<br />line</p>", File.ReadAllText(added[2]));
 				Assert.Contains("<p>See <a href=\"one.xml\">one</a></p>", File.ReadAllText(added[3]));
 
-				string doc = ConvertJobs.Write(src, "three.doc", "not read");
-				System.Data.DataTable errors = Import(w, "rbWord", "rbConvertWord", doc);
-				Assert.Contains(Resources.sXHTMLCannotConvertFromWord, (string)errors.Rows[0][1]);
+				// Word documents through the word processor's stand-in: topics, bold text and a jump (its hidden link tag)
+				string doc = ConvertJobs.Write(src, "Manual.doc", @"{\rtf1\ansi{\stylesheet{\s0 Normal;}{\s1 heading 1;}{\*\cs20 C1H Jump;}}
+\pard\s1 Install\par\pard\s0 Run {\b setup}, then see {\cs20 Use}{\cs20\v |tag=use}.\par\pard\s1 Use\par\pard\s0 Start it.\par}");
+				string bad = ConvertJobs.Write(src, "three.docx", "not read");
+				System.Data.DataTable errors = Import(w, "rbWord", "rbConvertWord", doc, bad);
+				Assert.Contains(Resources.sXHTMLCannotConvertFromWord, (string)errors.Rows.Cast<System.Data.DataRow>().Single()[1]);
+				XmlDocument manual = new XmlDocument();
+				manual.Load(w.Run(m => m.Project.Documents.Cast<D2HDocument>().Single(d => Path.GetFileName(d.FileName) == "Manual.xml").FileName));
+				XmlNamespaceManager ns = new XmlNamespaceManager(manual.NameTable);
+				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+				Assert.Equal(new[] { "Install", "Use" }, manual.SelectNodes("//x:h1", ns).Cast<XmlNode>().Select(h => h.InnerText).ToArray());
+				Assert.Equal("setup", manual.SelectSingleNode("//x:p/x:b", ns).InnerText);
+				Assert.Equal("Use|tag=use", manual.SelectSingleNode("//x:c1hjump", ns).InnerText);
 			}
 		}
 	}

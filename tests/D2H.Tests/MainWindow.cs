@@ -58,6 +58,15 @@ namespace D2H.Tests
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, ".local/share")); // the user's settings
 			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VelteNor\Doc-To-Help\Installation"))
 				key.SetValue("", bin);
+			// The word processor's stand-in registered as the README says, with the word processor's start-up folder.
+			const string clsid = "{000209FF-0000-0000-C000-000000000046}";
+			using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"Word.Application\CLSID"))
+				key.SetValue("", clsid);
+			using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"Word.Application\CurVer"))
+				key.SetValue("", "Word.Application.12");
+			using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid + @"\LocalServer32"))
+				key.SetValue("", Path.Combine(bin, "Microsoft.Office.Interop.Word.dll"));
+			Directory.CreateDirectory(Path.Combine(Home, ".config", "Microsoft", "Word", "STARTUP"));
 			// The program reads its command line itself (Environment.GetCommandLineArgs): give it its own.
 			string[] args = project == null ? new[] { Path.Combine(bin, "DocToHelp.exe") } : new[] { Path.Combine(bin, "DocToHelp.exe"), project };
 			mono_runtime_set_main_args(args.Length, args);

@@ -142,7 +142,7 @@ namespace DocToHelpUI
 			{
 				object app = reuse ? GetRunningApplication() : null;
 				if (app == null)
-					app = Activator.CreateInstance(Type.GetTypeFromProgID(Const.COMProgID.MSWord, true));
+					app = Activator.CreateInstance(C1.Util.ComActivation.GetTypeFromProgID(Const.COMProgID.MSWord));
 				MSWordUtils word = new MSWordUtils(app, null);
 				if (visible)
 					Set(app, "Visible", true);
@@ -370,7 +370,7 @@ namespace DocToHelpUI
 
 		/// <summary>
 		/// Word's comparison of two documents, saved as the merged document (team authoring merges
-		/// Word sources with it).
+		/// Word sources with it); without a merged document's path, left open in Word for the user.
 		/// </summary>
 		public static bool WordDocsCompare(string sourceDocPath, string targetDocPath, string mergedDocPath)
 		{
@@ -382,6 +382,11 @@ namespace DocToHelpUI
 				object documents = word.Get("Documents");
 				object source = Invoke(documents, "Open", Path.GetFullPath(sourceDocPath));
 				object merged = Invoke(word._app, "CompareDocuments", source, Invoke(documents, "Open", Path.GetFullPath(targetDocPath)));
+				if (mergedDocPath == null)
+				{
+					Set(word._app, "Visible", true);
+					return true;
+				}
 				Invoke(merged, "SaveAs", Path.GetFullPath(mergedDocPath));
 				Invoke(merged, "Close", false);
 				return true;

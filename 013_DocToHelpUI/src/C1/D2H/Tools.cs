@@ -204,14 +204,55 @@ namespace C1.D2H
 			return 0;
 		}
 
+		/// <summary>
+		/// The work of the library's ConvertToXHTML: the word processor's HTML rewritten in place as XHTML, each element
+		/// whose class is a style of the map (rows after its two header lines: the style's name, its name, its HTML name
+		/// "tag", "tag.class" or ".class", ...) given the style's HTML name; the word processor's class of a style is
+		/// its name without spaces and signs. 0 when done.
+		/// </summary>
+		static int ConvertWordHtmlToXHTML(string fileName, string styles)
+		{
+			System.Xml.XmlDocument doc = C1.Win.C1Editor.C1Editor.LoadHtmlFileToXmlDocument(fileName, null);
+			string[] rows = styles.Split('\n');
+			for (int i = 2; i < rows.Length; i++)
+			{
+				string[] columns = rows[i].Split('\t');
+				if (columns.Length < 3 || columns[2].Length == 0)
+					continue;
+				string wordClass = Regex.Replace(columns[0], "[^A-Za-z0-9_]", string.Empty);
+				string tag = columns[2].Split('.')[0], htmlClass = columns[2].Contains(".") ? columns[2].Substring(columns[2].IndexOf('.') + 1) : null;
+				foreach (System.Xml.XmlElement element in doc.SelectNodes(string.Format("//*[@class='{0}']", wordClass)))
+				{
+					System.Xml.XmlElement renamed = element;
+					if (tag.Length > 0 && tag != element.LocalName)
+					{
+						renamed = doc.CreateElement(tag, element.NamespaceURI);
+						while (element.HasChildNodes)
+							renamed.AppendChild(element.FirstChild);
+						foreach (System.Xml.XmlAttribute attribute in element.Attributes)
+							renamed.SetAttribute(attribute.Name, attribute.Value);
+						element.ParentNode.ReplaceChild(renamed, element);
+					}
+					if (htmlClass == null)
+						renamed.RemoveAttribute("class");
+					else
+						renamed.SetAttribute("class", htmlClass);
+				}
+			}
+			doc.Save(fileName);
+			return 0;
+		}
+
 		public static bool ConvertToXHTML(string fileName, string styles)
 		{
 			// Same pattern as AttachCSS: -1 means the library, the export or the call failed, and
 			// only a native result of 0 returns true.
 			int result = -1;
-			int HMod = LoadLibrary(HTMLDocumentDLL);
+			int HMod = LoadHTMLDocumentDLL();
 
-			if (HMod > 0)
+			if (HMod <= 0)
+				result = ConvertWordHtmlToXHTML(fileName, styles);
+			else
 			{
 				try
 				{
