@@ -137,6 +137,9 @@ namespace C1.Win.C1Editor
 			_design.OnSelectionChanged += (s, e) => { if (SelectionChanged != null) SelectionChanged(this, EventArgs.Empty); };
 			_design.OnNotifyChange += (s, e) => { if (_transactionDepth == 0) Record(_stable); RaiseOnChanged(new DocumentChangedEventArgs(false)); };
 			_design.KeyDown += DesignKeyDown;
+			_design.AllowDrop = true;
+			_design.DragOver += (s, e) => e.Effect = CanAcceptDrop(e.Data) ? DragDropEffects.Copy : DragDropEffects.None;
+			_design.DragDrop += DesignDragDrop;
 			// The views stand for the editor: its focus and context menu are theirs.
 			_design.LostFocus += (s, e) => OnLostFocus(e);
 			_source.LostFocus += (s, e) => OnLostFocus(e);
@@ -526,7 +529,39 @@ namespace C1.Win.C1Editor
 			Copy();
 			Selection.Text = string.Empty;
 		}
-		public void Paste() { PasteAsText(); }
+		public void Paste() { if (_mode != EditorMode.Design || !PasteMarkup(Clipboard.GetDataObject())) PasteAsText(); }
+
+		/// <summary>
+		/// Puts the fragment of the data's "C1 D2HML" or HTML format (UTF-8 bytes, a character each, between the
+		/// fragment markers) at the selection as markup, read as HTML, the design view's "c1:" elements as the
+		/// document's own; false when the data holds neither.
+		/// </summary>
+		private bool PasteMarkup(IDataObject data)
+		{
+			string html = data == null ? null : (data.GetData("C1 D2HML") ?? data.GetData(DataFormats.Html)) as string;
+			int s = html == null ? -1 : html.IndexOf("<!--StartFragment-->") + 20, e = html == null ? -1 : html.IndexOf("<!--EndFragment-->");
+			if (s < 20 || e < s) return false;
+			HtmlAgilityPack.HtmlDocument fragment = new HtmlAgilityPack.HtmlDocument { OptionOutputAsXml = true };
+			fragment.LoadHtml(Encoding.UTF8.GetString(Encoding.Default.GetBytes(html.Substring(s, e - s))).Replace("<c1:", "<").Replace("</c1:", "</"));
+			string xml = string.Empty;
+			foreach (HtmlAgilityPack.HtmlNode n in fragment.DocumentNode.ChildNodes) xml += n.OuterHtml;
+			BeginTransaction("Paste");
+			Selection range = Selection;
+			range.XmlText = xml;
+			range.Select();
+			Html.Select(Html.SelEnd, Html.SelEnd);
+			CommitTransaction();
+			return true;
+		}
+
+		/// <summary>A drop puts the caret where it falls, then pastes the data as markup, else its text.</summary>
+		private void DesignDragDrop(object sender, DragEventArgs e)
+		{
+			if (!CanAcceptDrop(e.Data)) return;
+			int at = _design.GetCharIndexFromPosition(_design.PointToClient(new Point(e.X, e.Y)));
+			Html.Select(at, at);
+			if (!PasteMarkup(e.Data)) Selection.Text = (string)e.Data.GetData(DataFormats.Text);
+		}
 		public void PasteAsText()
 		{
 			if (_mode == EditorMode.Source) { _source.Paste(); return; }

@@ -390,16 +390,20 @@ namespace C1.Win.C1Editor.Internal
 			if (OnSelectionChanged != null) OnSelectionChanged(this, new HTMLEventArgs());
 		}
 
-		/// <summary>An edit typed in the box: the changed middle part replaces the same part of the document.</summary>
+		/// <summary>
+		/// An edit typed in the box: the changed middle part replaces the same part of the document. The edit ends at
+		/// the caret, so the common end is taken after it first (a line break put at the end of a cell's text stays
+		/// in that cell, not at the start of the next one).
+		/// </summary>
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);
 			if (_updating) return;
 			string now = Text;
-			int pre = 0;
-			while (pre < now.Length && pre < _shown.Length && now[pre] == _shown[pre]) pre++;
 			int post = 0;
-			while (post < now.Length - pre && post < _shown.Length - pre && now[now.Length - 1 - post] == _shown[_shown.Length - 1 - post]) post++;
+			while (post < now.Length - Math.Min(SelectionStart, now.Length) && post < _shown.Length && now[now.Length - 1 - post] == _shown[_shown.Length - 1 - post]) post++;
+			int pre = 0;
+			while (pre < now.Length - post && pre < _shown.Length - post && now[pre] == _shown[pre]) pre++;
 			_updating = true;
 			try { _document.Replace(pre, _shown.Length - post, now.Substring(pre, now.Length - pre - post)); }
 			finally { _updating = false; }

@@ -102,6 +102,19 @@ namespace D2H.Tests
 			});
 		}
 
+		// The view's context menu opened on its selected node, then one of its items clicked.
+		void MenuClick(Func<main::DocToHelpUI.D2HMainForm, Control> view, string item)
+		{
+			_w.Run(m =>
+			{
+				ContextMenuStrip menu = view(m).ContextMenuStrip;
+				menu.Show(view(m), 0, 0);
+				ToolStripItem clicked = Field<ToolStripItem>(menu, item);
+				Assert.True(clicked.Enabled, item);
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(clicked) });
+			});
+		}
+
 		// The label typed into the tree's label editor, which then ends.
 		void Label(Func<main::DocToHelpUI.D2HMainForm, TreeView> view, string text)
 		{
@@ -208,6 +221,13 @@ namespace D2H.Tests
 			_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0]);
 			ToolClick(m => m.TocPanel, "_btnDown");
 			Assert.Equal("Advanced,1;Basics,0", Rows("SELECT [alias] || ',' || ([previous] > 0) AS x FROM [toc] WHERE [book] ORDER BY [alias]"));
+			// the context menu (opened with an empty clipboard): Advanced cut and pasted before Basics
+			_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[1]);
+			MenuClick(m => m.TocPanel.TocView, "_btnCut");
+			_w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes[0]);
+			MenuClick(m => m.TocPanel.TocView, "_btnPaste");
+			Assert.Equal("Advanced,0;Basics,1", Rows("SELECT [alias] || ',' || ([previous] > 0) AS x FROM [toc] WHERE [book] ORDER BY [alias]"));
+			Assert.Equal("Advanced", _w.Run(m => m.TocPanel.TocView.Nodes[0].Text));
 		}
 
 		protected void KeywordAndGroupIndexATopicInTheIndexPanel()

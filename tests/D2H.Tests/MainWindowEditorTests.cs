@@ -39,6 +39,18 @@ namespace D2H.Tests
 			using (MainWindow w = MainWindow.Start())
 			{
 				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Editing" });
+				// a link to the first topic copied on the Topics page (its context menu), pasted into the topic below
+				string title = w.Run(m =>
+				{
+					MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Topics"];
+					var grid = m.TopicsPage.Grid;
+					grid.Select(grid.Rows.Fixed, grid.Cols.Fixed);
+					System.Windows.Forms.ContextMenuStrip menu = grid.ContextMenuStrip;
+					menu.Show(grid, 0, 0);
+					var copy = (System.Windows.Forms.ToolStripItem)menu.GetType().GetField("_btnCopy", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu);
+					typeof(System.Windows.Forms.ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new System.Windows.Forms.ToolStripItemClickedEventArgs(copy) });
+					return grid.CurrentSelection.CurrentTopic.Title;
+				});
 				string file = w.Run(m =>
 				{
 					m.OpenTopic(m.Project.Topics[0]);
@@ -69,6 +81,9 @@ namespace D2H.Tests
 					editor.Editor.Design.SelectedText = " Redone";
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Undo"]);
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["Redo"]);
+					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
+					editor.Editor.Design.SelectedText = "\r\nSee ";
+					MainWindow.PerformClick(Item(m, "Editor", "Clipboard", "Paste"));
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
 					return editor.DocumentFileName;
 				});
@@ -83,6 +98,9 @@ namespace D2H.Tests
 				Assert.Contains("First step", text("//x:ol/x:li"));
 				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr", ns).Count);
 				Assert.Equal(3, saved.SelectNodes("//x:table//x:tr[1]/x:td", ns).Count);
+				Assert.Equal("In the cell", text("//x:table//x:tr[1]/x:td[1]/x:p[2]"));
+				Assert.Equal(string.Empty, text("//x:table//x:tr[1]/x:td[2]"));
+				Assert.Equal(title + "|tag=" + title, text("//x:p[starts-with(., 'See')]/x:c1hjump"));
 				Assert.Contains("After the table", text("//x:table/following-sibling::x:p"));
 				Assert.Contains("Redone", text("//x:table/following-sibling::x:p"));
 				Assert.Equal(0, saved.SelectNodes("//x:tr/x:p|//x:body/text()[normalize-space()]", ns).Count);

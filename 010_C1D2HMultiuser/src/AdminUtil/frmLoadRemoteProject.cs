@@ -519,11 +519,11 @@ namespace C1.D2H.Multiuser.AdminUtil
 			if (cbProjectUrl.Items.Count > 0)
 				cbProjectUrl.Text = cbProjectUrl.Items[0].ToString();
 
-			if (cbSharedProject.Items.Count > 0)
-				cbSharedProject.SelectedIndex = 0;
 			// This entry must stay last, because cbSharedProject_SelectedIndexChanged treats the
-			// last index as "browse for a file".
+			// last index as "browse for a file"; it is added before a recent entry is selected.
 			cbSharedProject.Items.Add(AdminConst.SelectSharedProject);
+			if (cbSharedProject.Items.Count > 1)
+				cbSharedProject.SelectedIndex = 0;
 			return;
 		}
 

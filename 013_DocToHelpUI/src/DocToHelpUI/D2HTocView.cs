@@ -557,9 +557,9 @@ namespace DocToHelpUI
 		{
 			bool res;
 			IDataObject data = Clipboard.GetDataObject();
-			res = data.GetDataPresent(D2HTocEntry.ClipboardFormat) ||
+			res = data != null && (data.GetDataPresent(D2HTocEntry.ClipboardFormat) ||
 				data.GetDataPresent(D2HTopic.ClipboardFormat) ||
-				data.GetDataPresent(D2HTopicCollection.ClipboardFormat);
+				data.GetDataPresent(D2HTopicCollection.ClipboardFormat));
 			// A cut node cannot be pasted into itself or into any of its descendants.
 			if (res && _cutNode != null && SelectedNode != null)
 			{

@@ -506,7 +506,7 @@ namespace DocToHelpUI
 			// stores only the topic ID, so the topic is looked up in this project.
 			if (project == null) return null;
 			IDataObject data = Clipboard.GetDataObject();
-			if (data.GetDataPresent(ClipboardFormat))
+			if (data != null && data.GetDataPresent(ClipboardFormat))
 			{
 				int id = (int)data.GetData(ClipboardFormat);
 				return project.Topics.Find(id);

@@ -351,7 +351,7 @@ namespace DocToHelpUI
 			IDataObject dataObj = Clipboard.GetDataObject();
 			// Both the multi-topic format and the single-topic format count as topics on the
 			// clipboard.
-			return dataObj.GetDataPresent(ClipboardFormat) || dataObj.GetDataPresent(D2HTopic.ClipboardFormat);
+			return dataObj != null && (dataObj.GetDataPresent(ClipboardFormat) || dataObj.GetDataPresent(D2HTopic.ClipboardFormat));
 		}
 
 		/// <summary>
@@ -366,7 +366,7 @@ namespace DocToHelpUI
 				return null;
 			}
 			IDataObject dataObj = Clipboard.GetDataObject();
-			if (dataObj.GetDataPresent(ClipboardFormat))
+			if (dataObj != null && dataObj.GetDataPresent(ClipboardFormat))
 			{
 				// The multi-topic format stores topic ids. An id with no matching topic in this
 				// project leaves a null entry in the result.
@@ -378,7 +378,7 @@ namespace DocToHelpUI
 				}
 				return tps;
 			}
-			if (dataObj.GetDataPresent(D2HTopic.ClipboardFormat))
+			if (dataObj != null && dataObj.GetDataPresent(D2HTopic.ClipboardFormat))
 			{
 				return new D2HTopic[] { D2HTopic.GetTopicFromClipboard(project) };
 			}
