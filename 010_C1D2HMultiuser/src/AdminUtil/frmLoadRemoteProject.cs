@@ -426,7 +426,9 @@ namespace C1.D2H.Multiuser.AdminUtil
             }
 			else
 			{
-				cbSharedProject.Text = Path.Combine(settings.MainSettings.RemoteFolder, settings.ProjectName);
+				// a new connection (no project named) keeps the recent project selected above
+				if (!string.IsNullOrEmpty(settings.ProjectName))
+					cbSharedProject.Text = Path.Combine(settings.MainSettings.RemoteFolder, settings.ProjectName);
 				rdtnRepositorySharedFolder.Checked = true;
 			}            
 		}
