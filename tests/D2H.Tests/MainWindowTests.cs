@@ -98,6 +98,17 @@ namespace D2H.Tests
 					Thread.Sleep(200);
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
+				// the open project opened again from the list after a build, the Contents panel showing a WinHelp target's
+				// entry in a book (the glossary's term)
+				w.Click("Build");
+				w.Close("InfoBox");
+				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
+					Thread.Sleep(200);
+				w.Run(m => m.Project.ActiveTarget = m.Project.Targets.FindTargetByType(main::DocToHelpUI.TargetType.WinHelp));
+				w.Run(m => m.SelectedPanel = m.TocPanel);
+				w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes.Cast<TreeNode>().Last(n => n.Nodes.Count > 0).Nodes[0]);
+				w.Run(m => MainWindow.PerformClick(MainWindow.Ribbon(m).ApplicationMenu.RightPaneItems.First(i => i.Tag is PinnableFile && ((PinnableFile)i.Tag).FileName == file)));
+				Assert.True(w.Run(m => m.Project.IsLoaded && MainWindow.Ribbon(m).Tabs["Topics"].Visible && MainWindow.Find(MainWindow.Ribbon(m).ApplicationMenu, Resources.sCloseProject).Enabled));
 				w.Run(m => m.Close());
 				for (int i = 0; i < 50 && !w.Closed; i++)
 					Thread.Sleep(200);

@@ -151,6 +151,8 @@ namespace DocToHelpUI
 			{
 				BeginUpdate();
 				Nodes.Clear();
+				// Mono keeps a removed node selected after Clear: its entry may be a row of a closed project.
+				SelectedNode = null;
 				if (Project != null && Project.IsLoaded && Toc != null)
 				{
 					D2HTocEntry entry = Toc.Root;
