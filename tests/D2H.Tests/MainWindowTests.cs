@@ -32,14 +32,17 @@ namespace D2H.Tests
 			}
 		}
 
-		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs (the window's
-		/// first project after its start-up wizard, or another beside an open one).</summary>
-		internal static string NewProject(MainWindow w, string name)
+		/// <summary>File > New project (or the quick access toolbar's), the wizard's steps with their defaults, the first
+		/// document's dialogs (the window's first project after its start-up wizard, or another beside an open one).</summary>
+		internal static string NewProject(MainWindow w, string name, bool toolbar = false)
 		{
 			string folder = Path.Combine(MainWindow.Home, "Projects", name);
 			if (!w.Run(m => m.Project.IsLoaded))
 				w.Close("GettingStartedWizForm");
-			w.Click(Resources.sNewProject);
+			if (toolbar)
+				w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["NewProject"]));
+			else
+				w.Click(Resources.sNewProject);
 			Form wizard = w.WaitForm("D2HNewProjectForm");
 			w.Run(m =>
 			{
@@ -64,7 +67,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				string file = NewProject(w, "Guide");
+				string file = NewProject(w, "Guide", true);
 				string folder = Path.GetDirectoryName(file);
 				Assert.True(File.Exists(file));
 				Assert.True(Directory.Exists(Path.Combine(folder, "Media")));

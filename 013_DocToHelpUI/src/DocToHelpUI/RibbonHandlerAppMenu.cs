@@ -696,6 +696,9 @@ namespace DocToHelpUI
             _btnPrint.Click += new EventHandler(_btnApp_Click);
             _btnQuickPrint.Click += new EventHandler(_btnApp_Click);
             _btnPrintPreview.Click += new EventHandler(_btnApp_Click);
+            // The quick access toolbar's New Project and Open Project run these menu commands.
+            _ribbon.Qat.Items["NewProject"].Click += delegate { _btnApp_Click(_btnNew, EventArgs.Empty); };
+            _ribbon.Qat.Items["OpenProject"].Click += delegate { _btnApp_Click(_btnOpen, EventArgs.Empty); };
 
             RibbonItemCollection lPanel = _ribbon.ApplicationMenu.LeftPaneItems;
             lPanel.Add(_btnNew);
