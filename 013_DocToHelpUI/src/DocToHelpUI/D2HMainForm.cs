@@ -353,7 +353,12 @@ namespace DocToHelpUI
 		internal bool ShowDialogFromDll(string funcName)
 		{
 			Logger.WriteLog("Dialog from DLL");
-			int hLib1 = LoadLibrary(D2HProject.DBWorksDLLName);
+			int hLib1 = 0;
+			try
+			{
+				hLib1 = LoadLibrary(D2HProject.DBWorksDLLName);
+			}
+			catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException) { } // no Windows loader (Mono on Linux): not loaded
 			int DllResult = 0;
 			if (hLib1 > 0)
 			{
