@@ -214,6 +214,11 @@ namespace D2H.Tests
 			W.Click("StyleGrid");
 			// the style list docked beside the editor
 			Assert.Contains(W.Run(m => ((ListView)ProjectDesignJobs.Get(m.StyleRulesCollectionDockControl, "_list")).Items.Cast<ListViewItem>().Select(i => i.Text).ToArray()), t => t.Contains("Note"));
+			// and in the style order dialog (the Styles group's launcher)
+			W.Post(m => typeof(C1.Win.C1Ribbon.RibbonGroup).GetMethod("OnDialogLauncherClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(MainWindow.Ribbon(m).Tabs["Editor"].Groups["Styles"], null));
+			Form order = W.WaitForm("StyleSortForm");
+			Assert.Contains("Note", W.Run(m => { var grid = (C1.Win.C1FlexGrid.C1FlexGrid)ProjectDesignJobs.Get(order, "_gridStyles"); return Enumerable.Range(grid.Rows.Fixed, grid.Rows.Count - grid.Rows.Fixed).Select(r => Convert.ToString(grid[r, "Style"])).ToArray(); }));
+			W.Close("StyleSortForm");
 
 			// the gallery has it once the topic is opened again; applied from there to the next paragraph
 			W.Run(m =>
