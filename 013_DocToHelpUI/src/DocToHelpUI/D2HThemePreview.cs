@@ -227,9 +227,21 @@ namespace DocToHelpUI
 		private bool EditTheme(string theme)
 		{
 			D2HMainForm mf = D2HMainForm.FindMainForm();
+			bool isPredefined;
+			try
+			{
+				isPredefined = C1.D2H.Gui.Themes.Theme.IsPredefined(theme);
+			}
+			catch (Exception exception)
+			{
+				// A folder without theme properties (a theme this kind of target doesn't have) is
+				// not edited: its error is shown as the preview shows it.
+				C1.D2H.Gui.Themes.Theme.ShowError(exception);
+				return false;
+			}
 			// Predefined themes skip the instance check. Custom themes may be open in another
 			// instance, which is brought forward instead.
-			if (!C1.D2H.Gui.Themes.Theme.IsPredefined(theme) && !mf.AppWrapper.CanEditTheme(theme))
+			if (!isPredefined && !mf.AppWrapper.CanEditTheme(theme))
 			{
 				MessageBox.Show(Res.sThemeBeingEdited, Res.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				mf.AppWrapper.ActivateTheFirstInstance();
