@@ -172,7 +172,7 @@ namespace C1.Win.C1FlexGrid
 						continue;
 					Column c = _cols[i];
 					c.Name = f[0] == "" ? null : f[0];
-					if (f[1] != "" && f[1] != c.Name)
+					if (f[1] != "")
 						c.Caption = f[1];
 					int w;
 					if (int.TryParse(f[2], NumberStyles.Any, CultureInfo.InvariantCulture, out w))
