@@ -32,14 +32,17 @@ namespace D2H.Tests
 			}
 		}
 
-		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs (the window's
-		/// first project after its start-up wizard, or another beside an open one).</summary>
-		internal static string NewProject(MainWindow w, string name)
+		/// <summary>File > New project (or the quick access toolbar's), the wizard's steps with their defaults, the first
+		/// document's dialogs (the window's first project after its start-up wizard, or another beside an open one).</summary>
+		internal static string NewProject(MainWindow w, string name, bool toolbar = false)
 		{
 			string folder = Path.Combine(MainWindow.Home, "Projects", name);
 			if (!w.Run(m => m.Project.IsLoaded))
 				w.Close("GettingStartedWizForm");
-			w.Click(Resources.sNewProject);
+			if (toolbar)
+				w.Post(m => MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["NewProject"]));
+			else
+				w.Click(Resources.sNewProject);
 			Form wizard = w.WaitForm("D2HNewProjectForm");
 			w.Run(m =>
 			{
@@ -64,7 +67,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				string file = NewProject(w, "Guide");
+				string file = NewProject(w, "Guide", true);
 				string folder = Path.GetDirectoryName(file);
 				Assert.True(File.Exists(file));
 				Assert.True(Directory.Exists(Path.Combine(folder, "Media")));
@@ -98,6 +101,17 @@ namespace D2H.Tests
 					Thread.Sleep(200);
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
+				// the open project opened again from the list after a build, the Contents panel showing a WinHelp target's
+				// entry in a book (the glossary's term)
+				w.Click("Build");
+				w.Close("InfoBox");
+				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
+					Thread.Sleep(200);
+				w.Run(m => m.Project.ActiveTarget = m.Project.Targets.FindTargetByType(main::DocToHelpUI.TargetType.WinHelp));
+				w.Run(m => m.SelectedPanel = m.TocPanel);
+				w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes.Cast<TreeNode>().Last(n => n.Nodes.Count > 0).Nodes[0]);
+				w.Run(m => MainWindow.PerformClick(MainWindow.Ribbon(m).ApplicationMenu.RightPaneItems.First(i => i.Tag is PinnableFile && ((PinnableFile)i.Tag).FileName == file)));
+				Assert.True(w.Run(m => m.Project.IsLoaded && MainWindow.Ribbon(m).Tabs["Topics"].Visible && MainWindow.Find(MainWindow.Ribbon(m).ApplicationMenu, Resources.sCloseProject).Enabled));
 				w.Run(m => m.Close());
 				for (int i = 0; i < 50 && !w.Closed; i++)
 					Thread.Sleep(200);
