@@ -512,7 +512,7 @@ namespace DocToHelpUI.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Style {0} is hidden in {1}.
+        ///   Looks up a localized string similar to Style {0} is hidden in the gallery.
         /// </summary>
         internal static string sStyleIsHidden {
             get {
