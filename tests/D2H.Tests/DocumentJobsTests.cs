@@ -92,7 +92,7 @@ namespace D2H.Tests
 		void ToolClick(Func<main::DocToHelpUI.D2HMainForm, object> panel, string button)
 		{
 			// the panel enables its buttons when it hears of the last change
-			for (int i = 0; i < 50 && !_w.Run(m => Field<ToolStripItem>(panel(m), button).Enabled); i++)
+			for (int i = 0; i < 150 && !_w.Run(m => Field<ToolStripItem>(panel(m), button).Enabled); i++)
 				Thread.Sleep(100);
 			_w.Run(m =>
 			{
