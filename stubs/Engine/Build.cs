@@ -197,6 +197,7 @@ namespace DocToHelp.Engine
 				html.Load(document.Path);
 			else if (!ReadWordDocument(document, html))
 				return;
+			ReadD2hmlElements(html);
 			HtmlNode body = html.DocumentNode.SelectSingleNode("//body") ?? html.DocumentNode;
 			HtmlNode title = html.DocumentNode.SelectSingleNode("//title");
 			int split = document.SingleTopic ? 0 : Int(Scalar("SELECT [hh_split] FROM [files] WHERE [id]=?", document.ID));

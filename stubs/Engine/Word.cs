@@ -1,7 +1,10 @@
 // Stand-in for the build engine's work in the word processor (stubs/Word): a Word document of the project opened and
 // saved as HTML by the word processor, split into topics as the HTML documents are, its jumps and popups made links to
-// the pages of the topics holding their link tags; the printed manual (target kind Manual) written as a document of
+// the pages of the topics holding their link tags (and the XHTML editor's link and variable elements read as such links
+// and as the variables' text); the printed manual (target kind Manual) written as a document of
 // the word processor, the topics in contents order, each title in the heading style of its level and its text after it.
+extern alias main;
+
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,25 +53,69 @@ namespace DocToHelp.Engine
 		}
 
 		/// <summary>
-		/// In the pages of Word documents: each jump or popup (text of style C1H Jump or C1H Popup followed by its
-		/// hidden "|tag=...") becomes a link to the page of the topic that holds that link tag ([jumps]), a tag that no
-		/// topic holds a broken link.
+		/// The XHTML editor's own link and variable elements (c1hjump, c1hpopup, c1hkeywordlink, c1hgrouplink,
+		/// c1hvariable, with or without the c1: prefix) become what a Word document's are read as: a span of the link's
+		/// style whose d2hml attribute holds the properties (the element's d2hml, or its text after '|', which the
+		/// secondary part holds); a variable becomes the text of the project's variable of that name.
+		/// </summary>
+		void ReadD2hmlElements(HtmlDocument html)
+		{
+			string[] styles = { "C1HJump", "C1HPopup", "C1HKeywordLink", "C1HGroupLink", "C1HVariable" };
+			foreach (HtmlNode element in html.DocumentNode.Descendants().ToList())
+			{
+				string style = styles.FirstOrDefault(s => string.Compare(s, element.Name.Substring(element.Name.IndexOf(':') + 1), true) == 0);
+				if (style == null)
+					continue;
+				string text = HtmlEntity.DeEntitize(element.InnerText), properties = element.GetAttributeValue("d2hml", string.Empty);
+				if (text.Contains("|"))
+				{
+					properties = text.Substring(text.IndexOf('|') + 1);
+					text = text.Substring(0, text.IndexOf('|'));
+				}
+				if (style == "C1HVariable")
+				{
+					Variable variable = Variables.Item(LinkProperty(properties, "variable") ?? string.Empty, null);
+					element.ParentNode.ReplaceChild(html.CreateTextNode(HtmlEntity.Entitize(variable != null ? variable.Text : text)), element);
+					continue;
+				}
+				element.Name = "span";
+				element.Attributes.RemoveAll();
+				element.SetAttributeValue("class", style);
+				element.SetAttributeValue("d2hml", properties);
+				element.InnerHtml = HtmlEntity.Entitize(text);
+			}
+		}
+
+		/// <summary>
+		/// A property of a link's properties ("tag=...;document=..."), unescaped, null when they lack it.
+		/// </summary>
+		static string LinkProperty(string properties, string name)
+		{
+			C1.Util.Properties parsed = new C1.Util.Properties();
+			parsed.Parse(properties, 0);
+			return parsed.Contains(name) ? parsed.Unescaped(name).Trim('\'', ' ') : null;
+		}
+
+		/// <summary>
+		/// In the pages: each jump or popup (a Word document's text of style C1H Jump or C1H Popup followed by its hidden
+		/// "|tag=...", the XHTML editor's c1hjump or c1hpopup) becomes a link to the page of the topic that holds that
+		/// link tag ([jumps], by the tag or its name as a link tag; a glossary link's "gloss_term" the term's), or with no
+		/// tag but a document to the page of that document's first topic; a tag or document that none holds a broken link.
 		/// </summary>
 		void ResolveWordLinks(List<Page> pages)
 		{
 			foreach (Page page in pages)
 			{
-				if (page.Document.Type != Document.Doc && page.Document.Type != Document.Rtf && page.Document.Type != Document.DocX && page.Document.Type != Document.DocM)
-					continue;
 				foreach (HtmlNode node in page.Nodes)
 					foreach (HtmlNode link in new List<HtmlNode>(node.DescendantsAndSelf()))
 					{
 						string cls = link.GetAttributeValue("class", string.Empty), text = HtmlEntity.Entitize(HtmlEntity.DeEntitize(link.InnerText).Trim());
-						Match tag = Regex.Match(link.GetAttributeValue("d2hml", string.Empty), @"^\s*tag\s*=\s*'?([^'|]*)");
-						if (link.Name != "span" || !cls.StartsWith("C1HJump") && !cls.StartsWith("C1HPopup") || !tag.Success)
+						string properties = link.GetAttributeValue("d2hml", string.Empty), tag = LinkProperty(properties, "tag"), document = LinkProperty(properties, "document");
+						if (link.Name != "span" || !cls.StartsWith("C1HJump") && !cls.StartsWith("C1HPopup") || tag == null && document == null)
 							continue;
-						int topic = Int(Scalar("SELECT [topic] FROM [jumps] WHERE lower([name])=lower(?)", tag.Groups[1].Value.Trim()));
-						Page target = pages.Find(delegate(Page p) { return p.Topic.ID == topic; });
+						int topic = Int(Scalar("SELECT [topic] FROM [jumps] WHERE lower([name])=lower(?) OR lower([name])=lower(?)", tag ?? string.Empty, main::DocToHelpUI.D2HLinkTag.FormatName(Regex.Replace(tag ?? string.Empty, "^gloss_", string.Empty, RegexOptions.IgnoreCase))));
+						Page target = document != null && (tag == null || tag == "d2hmlDefault") ? pages.Find(p => string.Compare(System.IO.Path.GetFileName(p.Document.Name.Replace('\\', '/')), System.IO.Path.GetFileName(document.Replace('\\', '/')), true) == 0)
+							: pages.Find(delegate(Page p) { return p.Topic.ID == topic; });
 						if (target == null)
 							UnresolvedLink(page, HtmlEntity.DeEntitize(text));
 						link.ParentNode.ReplaceChild(HtmlNode.CreateNode(target == null ? "<span>" + text + "</span>" : string.Format("<a class=\"{0}\" href=\"{1}\">{2}</a>", cls, target.Url, text)), link);

@@ -192,7 +192,7 @@ namespace D2H.Tests
 		}
 	}
 
-	/// <summary>A link in the project from the Insert tab, in a process of its own.</summary>
+	/// <summary>A link in the project from the Insert tab, in a process of its own, resolved by a build.</summary>
 	public class MainWindowTopicLinkTests
 	{
 		// Insert tab: a link in the project (the link dialog's target named by the topic's title).
@@ -228,6 +228,13 @@ namespace D2H.Tests
 				XmlNode jump = saved.SelectSingleNode("//x:c1hjump", ns);
 				Assert.StartsWith("first topic|", jump.InnerText);
 				Assert.Contains("Linking", jump.InnerText);
+				// built, the topic's page links to the linked topic's page
+				w.Click("Build");
+				w.Close("InfoBox");
+				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
+					System.Threading.Thread.Sleep(100);
+				string url = w.Run(m => m.Project.Topics[0].Url);
+				Assert.Contains("href=\"" + url + "\">first topic</a>", File.ReadAllText(Path.Combine(Path.GetDirectoryName(w.Run(m => m.Project.ActiveTarget.FileName)), url)));
 			}
 		}
 	}
