@@ -33,8 +33,9 @@ namespace D2H.Tests
 		}
 
 		/// <summary>File > New project, the wizard's steps with their defaults, the first document's dialogs (the window's
-		/// first project after its start-up wizard, or another beside an open one).</summary>
-		internal static string NewProject(MainWindow w, string name)
+		/// first project after its start-up wizard, or another beside an open one); with the name of the wizard's radio
+		/// button of another initial document, that one.</summary>
+		internal static string NewProject(MainWindow w, string name, string initialDocument = null)
 		{
 			string folder = Path.Combine(MainWindow.Home, "Projects", name);
 			if (!w.Run(m => m.Project.IsLoaded))
@@ -46,13 +47,16 @@ namespace D2H.Tests
 				wizard.Controls.Find("textBoxStep1ProjectName", true)[0].Text = name;
 				wizard.Controls.Find("textBoxStep1Browse", true)[0].Text = folder;
 			});
+			if (initialDocument != null)
+				w.Run(m => ((RadioButton)wizard.Controls.Find(initialDocument, true)[0]).Checked = true);
 			while (w.Run(m => wizard.Visible))
 			{
 				w.Post(m => ((Button)wizard.Controls.Find("buttonNext", true)[0]).PerformClick());
 				Thread.Sleep(500);
 			}
 			w.Accept("DialogForm");
-			w.Accept("D2HCreateDocumentForm");
+			if (initialDocument == null)
+				w.Accept("D2HCreateDocumentForm");
 			string file = Path.Combine(folder, name + ".d2h");
 			for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded && m.Project.Documents.Count == 2 && m.Project.FileName == file); i++)
 				Thread.Sleep(200);
@@ -78,6 +82,21 @@ namespace D2H.Tests
 				Assert.True(w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().All(d => d.StyleIsValid())));
 				// another start of the program finds this window by its project (IPC)
 				Assert.NotNull(w.Run(m => m.AppWrapper.IpcConnectToIpcObject(file)));
+			}
+		}
+
+		// The wizard's Word initial document, made in the word processor's stand-in (registered by MainWindow).
+		[Fact]
+		public void NewProjectWizardCreatesAWordDocument()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = NewProject(w, "Word", "radioButtonStep6MSWord");
+				Assert.Equal(new[] { "Glossary.doc", "Word.doc" }, w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().Select(d => Path.GetFileName(d.FileName)).OrderBy(n => n).ToArray()));
+				// the document holds the project and its role in its variables
+				string rtf = File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), "Documents", "Word.doc"));
+				Assert.Contains(@"{\*\docvar {D2HProject}{" + file + "}}", rtf);
+				Assert.Contains(@"{\*\docvar {D2HRole}{Generic}}", rtf);
 			}
 		}
 
