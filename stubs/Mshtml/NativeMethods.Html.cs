@@ -449,7 +449,7 @@ namespace Native.Html
 			public string GetText() { return _element.GetInnerText(); }
 		}
 
-		internal class Elements : IHTMLElementCollection
+		internal class Elements : IHTMLElementCollection, IEnumerable
 		{
 			ArrayList _list = new ArrayList();
 
@@ -480,6 +480,12 @@ namespace Native.Html
 					if (n.Name == name || (name == "!" && n.NodeType == HtmlNodeType.Comment))
 						found.Add(n);
 				return new Elements((HtmlNode[])found.ToArray(typeof(HtmlNode)));
+			}
+
+			public IEnumerator GetEnumerator()
+			{
+				foreach (HtmlNode n in _list)
+					yield return Node.Wrap(n);
 			}
 		}
 

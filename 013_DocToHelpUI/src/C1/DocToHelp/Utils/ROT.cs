@@ -33,7 +33,15 @@ namespace C1.DocToHelp.Utils
         {
             sl.Hashtable hash = CollectionsUtil.CreateCaseInsensitiveHashtable();
             UCOMIRunningObjectTable rot;
-            GetRunningObjectTable(0, out rot);
+            try
+            {
+                GetRunningObjectTable(0, out rot);
+            }
+            catch (DllNotFoundException)
+            {
+                // no running object table here (Mono on Linux): nothing runs
+                return hash;
+            }
             UCOMIEnumMoniker enumMoniker;
             rot.EnumRunning(out enumMoniker);
             UCOMIBindCtx bindCtx;
