@@ -218,7 +218,10 @@ namespace Microsoft.Office.Interop.Word
 			for (int i = 0, j = 0; i < a.Count || j < b.Count; )
 			{
 				if (i < a.Count && j < b.Count && Text(a[i]) == Text(b[j]))
+				{
 					Copy(chars, b[j++], null);
+					i++;
+				}
 				else if (j < b.Count && (i == a.Count || common[i, j + 1] >= common[i + 1, j]))
 					Copy(chars, b[j++], f => f.Underline = WdUnderline.wdUnderlineSingle);
 				else
