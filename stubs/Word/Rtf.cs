@@ -1,8 +1,8 @@
 // Stand-in for the word processor's RTF reading and writing (part of Word, see Word.cs): the control
 // words a help project's RTF files use (groups, the font table and style sheet, \par, \page, \line,
-// \tab, \footnote with its reference mark, \super, \b, \i, \ul, \uldb, \strike, \v, \plain, \pard,
-// \s, \cs, \f, \fs, \keepn, \'hh and \u characters, fields, comments (annotations), document
-// variables); other control words are passed over, other destinations skipped.
+// \tab, \cell and \row (table rows), \footnote with its reference mark, \super, \b, \i, \ul, \uldb,
+// \strike, \v, \plain, \pard, \s, \cs, \f, \fs, \keepn, \'hh and \u characters, fields, comments
+// (annotations), document variables); other control words are passed over, other destinations skipped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -65,6 +65,7 @@ namespace Microsoft.Office.Interop.Word
 		internal static DocumentClass Read(ApplicationClass application, string file)
 		{
 			string text = File.ReadAllText(file, Encoding.GetEncoding(28591));
+			// an Open XML package, or a file named as one (which the word processor can't open otherwise)
 			if (text.StartsWith("PK") || Regex.IsMatch(file, @"\.(docx|docm|dotx|dotm)$", RegexOptions.IgnoreCase))
 				return OpenXml.Read(application, file);
 			DocumentClass doc = new DocumentClass(application, file);

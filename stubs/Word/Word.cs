@@ -2,9 +2,10 @@
 // also names D2H.Interop.Word and Calrezo.DocToHelpAddIn.Word). Word is a host that can't run here:
 // the object model holds only the members the project calls, over a plain document model
 // (Document.cs: text runs with their character formatting, paragraphs with their style, page breaks,
-// footnotes, comments, styles and variables), read from and written as RTF (Rtf.cs). ApplicationClass
-// is the word processor: it opens, adds, saves and closes documents, copies styles between files and
-// runs the one macro of the add-in that the project calls (Application.cs).
+// footnotes, comments, styles and variables), read from and written as RTF (Rtf.cs) and Open XML
+// (OpenXml.cs), saved as HTML (Html.cs). ApplicationClass is the word processor: it opens, adds, saves,
+// compares and closes documents, copies styles between files and runs the one macro of the add-in that
+// the project calls (Application.cs); the main program creates it by its program id and calls it by name.
 using System;
 using System.Collections;
 
