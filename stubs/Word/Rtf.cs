@@ -68,6 +68,9 @@ namespace Microsoft.Office.Interop.Word
 			// an Open XML package, or a file named as one (which the word processor can't open otherwise)
 			if (text.StartsWith("PK") || Regex.IsMatch(file, @"\.(docx|docm|dotx|dotm)$", RegexOptions.IgnoreCase))
 				return OpenXml.Read(application, file);
+			// plain text opens as text; other bytes (control characters) are no document the word processor reads
+			if (Regex.IsMatch(text, @"[\x00-\x08\x0B\x0E-\x1F]") && !text.TrimStart().StartsWith(@"{\rtf"))
+				throw new System.Runtime.InteropServices.COMException("The file is not a document the word processor can open: " + file);
 			DocumentClass doc = new DocumentClass(application, file);
 			if (text.TrimStart().StartsWith(@"{\rtf"))
 				new RtfReader(doc, text).Parse();
