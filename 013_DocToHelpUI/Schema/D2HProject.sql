@@ -1,6 +1,8 @@
 -- The project database (.d2h): a new project file is created by running these statements on an empty database.
 -- Every table but properties and map has an autonumber key [id] (extender: [pkid]). Yes/No columns are BIT.
 -- Long text columns are LONGTEXT (Jet's MEMO), which keeps text as written under SQLite too (MEMO would have it read numbers).
+-- A topic's title and a script's name are required (NOT NULL): the program gives a new row an empty text there, which its
+-- getters read as text (an imported or connected team project adds its topics and scripts as new rows).
 
 CREATE TABLE [files] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
@@ -27,7 +29,7 @@ CREATE TABLE [files] (
 
 CREATE TABLE [topics] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
-	[title] TEXT(255),
+	[title] TEXT(255) NOT NULL,
 	[file] INT REFERENCES [files] ([id]),
 	[style] INT DEFAULT 0,
 	[order] INT DEFAULT 0,
@@ -51,7 +53,7 @@ CREATE TABLE [topics] (
 
 CREATE TABLE [scripts] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,
-	[name] TEXT(255),
+	[name] TEXT(255) NOT NULL,
 	[script] LONGTEXT,
 	[type] SMALLINT DEFAULT 0,
 	[folder] TEXT(255),

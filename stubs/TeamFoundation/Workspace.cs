@@ -457,6 +457,12 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 					ItemRecord rec = VersionControlServer.Find(state, p.Path);
 					if (rec == null)
 					{
+						// As a real server, the missing parent folders below the team project are added with it.
+						for (string parent = p.Path.Substring(0, p.Path.LastIndexOf('/')); parent.LastIndexOf('/') > 1 && VersionControlServer.Find(state, parent) == null; parent = parent.Substring(0, parent.LastIndexOf('/')))
+						{
+							state.Items.Add(new ItemRecord { Path = parent, IsFolder = true, ItemId = ++state.LastItemId, Version = csId, CheckinDate = cs.Date });
+							cs.Changes.Add(new ChangeRecord { Path = parent, ChangeType = (int)ChangeType.Add });
+						}
 						rec = new ItemRecord { Path = p.Path, IsFolder = p.IsFolder, ItemId = ++state.LastItemId };
 						state.Items.Add(rec);
 					}

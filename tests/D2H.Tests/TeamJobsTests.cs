@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using C1.D2H.Multiuser;
 using C1.D2H.Multiuser.AdminUtil;
 using C1.D2H.Multiuser.GUI;
+using C1.D2H.Multiuser.VersionControl.TFS;
 using Xunit;
 using Resources = main::DocToHelpUI.Properties.Resources;
 
@@ -44,7 +45,7 @@ namespace D2H.Tests
 				{
 					foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
 					{
-						if (f == m || !f.Visible || !f.Modal || f is frmUploadPrj)
+						if (f == m || !f.Visible || !f.Modal || f is frmUploadPrj || f is frmLoadRemotePrj)
 							continue;
 						frmProgressSimple progress = f as frmProgressSimple;
 						if (progress != null && progress.btnCancel.Text != Const.Close)
@@ -85,19 +86,36 @@ namespace D2H.Tests
 
 		internal static void Share(MainWindow w, ServerLocation location, string remote)
 		{
-			w.Click(Resources.sShare);
-			Form wizard = w.WaitForm("frmUploadPrj");
-			Next(w, wizard);
+			Share(w, location == ServerLocation.SharedFolder ? "FileSystem" : "WebDAV", remote);
+		}
+
+		/// <summary>Chooses the wizard's provider whose type name starts with kind.</summary>
+		static void Provider(MainWindow w, Form wizard, string kind)
+		{
 			w.Run(m =>
 			{
 				object select = Field(wizard, "ucSelectVersionControlProvider1");
 				object[] providers = (object[])Field(select, "_providers");
-				string kind = location == ServerLocation.SharedFolder ? "FileSystem" : "WebDAV";
 				((RadioButton[])Field(select, "_buttons"))[Array.FindIndex(providers, p => p.GetType().Name.StartsWith(kind))].Checked = true;
 			});
+		}
+
+		/// <summary>Shares the open project through the provider whose type name starts with kind.</summary>
+		static void Share(MainWindow w, string kind, string remote)
+		{
+			w.Click(Resources.sShare);
+			Form wizard = w.WaitForm("frmUploadPrj");
 			Next(w, wizard);
-			w.Run(m => ((Control)Field(wizard, location == ServerLocation.SharedFolder ? "cbSharedFolder" : "cbWebDavFolder")).Text = remote);
-			for (int i = 0; i < 3; i++)
+			Provider(w, wizard, kind);
+			Next(w, wizard);
+			w.Run(m =>
+			{
+				if (kind == "TFS")
+					((ucSelectProject)Field(wizard, "ucSelectProject1")).ProjectLocation = remote;
+				else
+					((Control)Field(wizard, kind == "FileSystem" ? "cbSharedFolder" : "cbWebDavFolder")).Text = remote;
+			});
+			for (int i = kind == "TFS" ? 1 : 0; i < 3; i++)
 				Next(w, wizard);
 			Assert.Equal("tpSuccessful", w.Run(m => ((TabControl)Field(wizard, "tabWizard")).SelectedTab.Name));
 			w.Post(m => ((Button)Field(wizard, "btnCancel")).PerformClick());
@@ -108,6 +126,54 @@ namespace D2H.Tests
 		public void FolderShareCheckOutCheckInGetLatestOfflineHistory()
 		{
 			ShareCheckOutCheckInGetLatestOfflineHistory(ServerLocation.SharedFolder);
+		}
+
+		/// <summary>
+		/// The team server route, in the folder test's window: the stand-in server is a folder whose team project
+		/// "tfs" its administrator made; author1 shares a new project, author2 connects into a folder of his own
+		/// (the project with its documents and topics), checks a document out from the Team tab and checks it in.
+		/// </summary>
+		static void TeamServerShareConnectCheckOutCheckIn(MainWindow w)
+		{
+			string server = Path.Combine(MainWindow.Home, "TeamServer", "tfs.local_8080");
+			Directory.CreateDirectory(server);
+			File.WriteAllText(Path.Combine(server, "state.xml"), "<server><Items><ItemRecord Path=\"$/tfs\" IsFolder=\"true\" /></Items></server>");
+			Environment.SetEnvironmentVariable("TFS_STANDIN_ROOT", Path.GetDirectoryName(server));
+			Environment.SetEnvironmentVariable("TFS_STANDIN_USER", "author1");
+			MainWindowTests.NewProject(w, "Garden");
+			int topics = w.Run(m => m.Project.Topics.Count);
+			Share(w, "TFS", "http://tfs.local:8080/tfs/Garden");
+
+			Environment.SetEnvironmentVariable("TFS_STANDIN_USER", "author2");
+			string folder = Path.Combine(MainWindow.Home, "Author2", "Garden");
+			Directory.CreateDirectory(folder);
+			w.Click(Resources.sConnect);
+			Form wizard = w.WaitForm("frmLoadRemotePrj");
+			Provider(w, wizard, "TFS");
+			Next(w, wizard);
+			w.Run(m => ((ucOpenProject)Field(wizard, "ucOpenProject1")).ProjectLocation = "http://tfs.local:8080/tfs/Garden/Garden/Garden.d2h");
+			Next(w, wizard);
+			w.Run(m => ((Control)Field(wizard, "eLocalFolder")).Text = folder);
+			Next(w, wizard);
+			Next(w, wizard);
+			Assert.Equal("tpSuccessful", w.Run(m => ((TabControl)Field(wizard, "tabWizard")).SelectedTab.Name));
+			w.Post(m => ((Button)Field(wizard, "btnCancel")).PerformClick());
+			string file = Path.Combine(folder, "Garden.d2h");
+			for (int i = 0; i < 100 && !w.Run(m => m.Project.IsLoaded && m.Project.FileName == file); i++)
+				Thread.Sleep(200);
+			Assert.Equal(new[] { 2, topics }, w.Run(m => new[] { m.Project.Documents.Count, m.Project.Topics.Count }));
+
+			string doc = Path.Combine(folder, "Documents", "Garden.xml");
+			Select(w, doc);
+			w.Click("TeamCheckOut");
+			Settle(w);
+			Assert.True(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+			File.AppendAllText(doc, "<!-- author2 -->");
+			w.Click("TeamCheckIn");
+			Settle(w);
+			Assert.False(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
+			Assert.True((File.GetAttributes(doc) & FileAttributes.ReadOnly) != 0);
+			Assert.Contains("author2", File.ReadAllText(Directory.GetFiles(Path.Combine(server, "content"), "Garden.xml", SearchOption.AllDirectories).Max()));
 		}
 
 		/// <summary>The same on the WebDAV server (a class of its own: one main window a process).</summary>
@@ -174,6 +240,8 @@ namespace D2H.Tests
 							Assert.Contains(((ListView)admin.Controls.Find("lvDocFiles", true)[0]).Items.Cast<ListViewItem>(), i => i.Text == Path.GetFileName(file) && !i.Checked);
 						}
 					});
+				if (location == ServerLocation.SharedFolder)
+					TeamServerShareConnectCheckOutCheckIn(w);
 			}
 		}
 	}

@@ -106,7 +106,7 @@ namespace DocToHelpUI {
                         // The item type is taken from the first IEnumerable<T> the property type
                         // implements; only D2HCollection<T> types get a FromXml method here.
                         foreach (Type type in property.PropertyType.GetInterfaces()) {
-                            if (type.GetGenericTypeDefinition() == typeof(IEnumerable<>)) {
+                            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>)) {
                                 itemType = type.GetGenericArguments()[0];
                                 break;
                             }

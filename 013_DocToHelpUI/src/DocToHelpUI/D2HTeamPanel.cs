@@ -447,6 +447,8 @@ namespace DocToHelpUI
 						_splitContainer.FixedPanel = FixedPanel.None;
 						_splitContainer.Panel2Collapsed = true;
 					}
+					// A team that acts on several files at once takes the selected rows.
+					_teamGrid.AllowMultiselection = Project.Team.SupportMultiFileOperations;
 					_teamGrid.RefreshData();
 					// Settings are reapplied only after the first layout pass has loaded them (see
 					// OnLayout), so a refresh before the panel is shown does not load them early.

@@ -242,7 +242,15 @@ namespace C1.D2H.Multiuser.VersionControl
             
             SHFILEINFO info = new SHFILEINFO();
             
-            SHGetFileInfo(path, dwFlags, ref info, (uint) Marshal.SizeOf(info), uFlags);
+            try
+            {
+                SHGetFileInfo(path, dwFlags, ref info, (uint) Marshal.SizeOf(info), uFlags);
+            }
+            catch (Exception e) when (e is DllNotFoundException || e is EntryPointNotFoundException)
+            {
+                // Without shell32 (Mono on Linux) every file gets the generic application icon.
+                return new Icon(SystemIcons.Application, bLarge ? 32 : 16, bLarge ? 32 : 16);
+            }
 
             // The icon is cloned before DestroyIcon so that the returned Icon has no dependency on
             // the native handle that gets freed.
