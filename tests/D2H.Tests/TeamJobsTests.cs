@@ -164,6 +164,7 @@ namespace D2H.Tests
 			Assert.Equal(new[] { 2, topics }, w.Run(m => new[] { m.Project.Documents.Count, m.Project.Topics.Count }));
 
 			string doc = Path.Combine(folder, "Documents", "Garden.xml");
+			w.Run(m => m.TeamPage.Panel.ShowPendingChangesOnly = false); // the folder route left the filter on
 			Select(w, doc);
 			w.Click("TeamCheckOut");
 			Settle(w);
