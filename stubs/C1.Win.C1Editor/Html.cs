@@ -109,24 +109,42 @@ namespace C1.Win.C1Editor.Internal.HTML
 		{
 			get
 			{
-				XmlDocument doc = _source();
-				if (doc == null || doc.DocumentElement == null) return null;
-				foreach (XmlNode n in doc.GetElementsByTagName("body")) return (XmlElement)n;
-				foreach (XmlNode n in doc.GetElementsByTagName("body", doc.DocumentElement.NamespaceURI)) return (XmlElement)n;
-				return doc.DocumentElement;
+				// the body stays while it is in the same document: a change of its content needs no new text
+				if (_source() != _built || _body == null || _body.ParentNode == null) Build();
+				return _body;
 			}
 		}
 
-		/// <summary>The flat text of the body, rebuilt from the document.</summary>
+		/// <summary>The flat text of the body, rebuilt from the document when it changed.</summary>
 		internal string Text { get { Build(); return _text.ToString(); } }
+
+		/// <summary>The document the text was built from, its body, and whether it changed since.</summary>
+		private XmlDocument _built;
+		private XmlElement _body;
+		private bool _stale;
+
+		private void Stale(object sender, XmlNodeChangedEventArgs e) { _stale = true; }
 
 		private void Build()
 		{
+			XmlDocument doc = _source();
+			if (doc == _built && !_stale && _body != null) return;
+			if (doc != _built)
+			{
+				if (_built != null) { _built.NodeInserted -= Stale; _built.NodeRemoved -= Stale; _built.NodeChanged -= Stale; }
+				if (doc != null) { doc.NodeInserted += Stale; doc.NodeRemoved += Stale; doc.NodeChanged += Stale; }
+				_built = doc;
+			}
+			_stale = false;
 			_runs.Clear();
 			_ends.Clear();
 			_text.Length = 0;
-			XmlElement body = Body;
-			if (body != null) Append(body);
+			_body = null;
+			if (doc == null || doc.DocumentElement == null) return;
+			foreach (XmlNode n in doc.GetElementsByTagName("body")) { _body = (XmlElement)n; break; }
+			if (_body == null) foreach (XmlNode n in doc.GetElementsByTagName("body", doc.DocumentElement.NamespaceURI)) { _body = (XmlElement)n; break; }
+			if (_body == null) _body = doc.DocumentElement;
+			Append(_body);
 		}
 
 		private void Append(XmlNode node)
@@ -139,7 +157,7 @@ namespace C1.Win.C1Editor.Internal.HTML
 				return;
 			}
 			foreach (XmlNode child in node.ChildNodes) Append(child);
-			if (node is XmlElement && node != Body && (Common.IsBlock(node.LocalName) || node.LocalName == "br"))
+			if (node is XmlElement && node != _body && (Common.IsBlock(node.LocalName) || node.LocalName == "br"))
 			{
 				_text.Append("\r\n");
 				_ends.Add(new Run { Node = node, Start = _text.Length });

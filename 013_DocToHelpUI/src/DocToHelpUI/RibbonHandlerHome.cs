@@ -302,7 +302,7 @@ namespace DocToHelpUI
 				if ((DataRowWrapper)doc == null)
 					return;
 			}
-			else if (MessageBox.Show(css ? (source ? Resources.sRemoveTargetCSS : Resources.sRemoveTargetCSS) : Resources.sRemoveTargetTemplates,
+			else if (MessageBox.Show(css ? (source ? Resources.sRemoveSourceCSS : Resources.sRemoveTargetCSS) : (source ? Resources.sRemoveSourceTemplates : Resources.sRemoveTargetTemplates),
 				Resources.sApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 				return;
 
