@@ -250,6 +250,10 @@ namespace DocToHelp.Engine
 				page.Nodes = parts[i];
 				if (topic.URL.Length == 0)
 					Execute("UPDATE [topics] SET [url]=? WHERE [id]=?", page.Url, topic.ID);
+				// a topic with no ASCII name gets one as the main program makes it (013 D2HTopicCollection.MakeUniqueAsciiName)
+				string ascii = Regex.Replace(document.SingleTopic ? Text(Scalar("SELECT [basename] FROM [files] WHERE [id]=?", document.ID)) : topic.Title, "[^A-Za-z0-9]", string.Empty).ToLower(), asciiName = ascii = ascii.Length > 0 ? ascii : "_";
+				for (int n = 1; Int(Scalar("SELECT count(*) FROM [topics] WHERE [asciiname]=?", asciiName)) > 0; n++) asciiName = ascii + n;
+				Execute("UPDATE [topics] SET [asciiname]=? WHERE [id]=? AND ([asciiname] IS NULL OR [asciiname]='')", asciiName, topic.ID);
 				pages.Add(page);
 			}
 			// a topic whose heading is gone is marked deleted (order -1) until the project purges it

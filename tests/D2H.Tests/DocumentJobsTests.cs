@@ -246,6 +246,8 @@ namespace D2H.Tests
 			for (int i = 0; i < 50 && _w.Run(m => dialog.Visible); i++)
 				Thread.Sleep(200);
 			Assert.Equal("first-steps.htm", Scalar("SELECT [url] FROM [topics] WHERE [title]='Setup'"));
+			// the build gave the topic its automatic ASCII name, as the main program makes one from the title
+			Assert.Equal("setup", Scalar("SELECT [asciiname] FROM [topics] WHERE [title]='Setup'"));
 
 			// Topics with keywords: only Setup has one
 			_w.Run(m =>
