@@ -7,6 +7,9 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
+// the name the main program lists it by among the HTML editors (its file description)
+[assembly: System.Reflection.AssemblyTitle("Notepad")]
+
 public class Notepad : Form
 {
 	private readonly string _file;
