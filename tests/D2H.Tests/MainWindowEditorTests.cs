@@ -38,7 +38,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Editing" });
+				string project = MainWindowTests.NewProject(w, "Editing");
 				// a link to the first topic copied on the Topics page (its context menu), pasted into the topic below
 				string title = w.Run(m =>
 				{
@@ -133,7 +133,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				string project = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Inserting" });
+				string project = MainWindowTests.NewProject(w, "Inserting");
 				string picture = Path.Combine(Path.GetDirectoryName(project), "Media", "blank.png");
 				using (System.Drawing.Bitmap blank = new System.Drawing.Bitmap(8, 8))
 					blank.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
@@ -170,7 +170,7 @@ namespace D2H.Tests
 			// the topic's text after typing a line into it and running a ribbon command's dialogs
 		internal static string Edited(MainWindow w, string name, string line, string command, Action<MainWindow> dialogs)
 		{
-			(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, name });
+			MainWindowTests.NewProject(w, name);
 			w.Run(m =>
 			{
 				m.OpenTopic(m.Project.Topics[0]);
@@ -201,7 +201,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, "Linking" });
+				MainWindowTests.NewProject(w, "Linking");
 				w.Run(m =>
 				{
 					m.OpenTopic(m.Project.Topics[0]);
@@ -303,7 +303,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				(typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic)).Invoke(null, new object[] { w, "Sections" });
+				MainWindowTests.NewProject(w, "Sections");
 				w.Run(m =>
 				{
 					m.OpenTopic(m.Project.Topics[0]);

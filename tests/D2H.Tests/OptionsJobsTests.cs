@@ -72,7 +72,7 @@ namespace D2H.Tests
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
-				typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { w, "Helping" });
+				MainWindowTests.NewProject(w, "Helping");
 				// the toggle beside the application menu: the pane (shown at start) closes, then opens
 				Func<bool> toggle = () => w.Run(m =>
 				{

@@ -29,8 +29,7 @@ namespace D2H.Tests
 		{
 			_w = MainWindow.Start();
 			// a new project through the wizard, as MainWindowTests makes it
-			_file = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { _w, "P" + new string(Guid.NewGuid().ToString("N").Take(4).Select(c => (char)('a' + c % 16)).ToArray()) });
+			_file = MainWindowTests.NewProject(_w, "P" + new string(Guid.NewGuid().ToString("N").Take(4).Select(c => (char)('a' + c % 16)).ToArray()));
 		}
 
 		public void Dispose()
