@@ -534,8 +534,10 @@ namespace C1.Win.C1Ribbon
 		{
 			if (_updating > 0)
 				return;
+			// a drop-down's menu is built from its items as it opens (RibbonViews.DropDownOf): no rebuild, which
+			// would take the open menu's button away from under it
 			C1Ribbon r = _owner as C1Ribbon ?? (_owner is RibbonItem ? ((RibbonItem)_owner).Ribbon : null);
-			if (r != null)
+			if (r != null && !(_owner is RibbonDropDownBase))
 				r.StructureChanged();
 			C1StatusBar s = _owner as C1StatusBar;
 			if (s != null)
