@@ -29,8 +29,7 @@ namespace D2H.Tests
 		{
 			_w = MainWindow.Start();
 			// a new project through the wizard, as MainWindowTests makes it
-			_file = (string)typeof(MainWindowTests).GetMethod("NewProject", BindingFlags.NonPublic | BindingFlags.Static)
-				.Invoke(null, new object[] { _w, "P" + new string(Guid.NewGuid().ToString("N").Take(4).Select(c => (char)('a' + c % 16)).ToArray()) });
+			_file = MainWindowTests.NewProject(_w, "P" + new string(Guid.NewGuid().ToString("N").Take(4).Select(c => (char)('a' + c % 16)).ToArray()));
 		}
 
 		public void Dispose()
@@ -67,12 +66,19 @@ namespace D2H.Tests
 
 		protected void ActiveTargetSwitchesFromTheRibbon()
 		{
+			// the target drop-down opened as a click on its arrow opens it, shown a while, then a target picked from it
+			ToolStripSplitButton view = _w.Run(m =>
+			{
+				C1.Win.C1Ribbon.RibbonItem button = MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
+				ToolStripSplitButton v = MainWindow.Descendants(m).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripSplitButton>()).First(i => i.Tag == button);
+				v.ShowDropDown();
+				return v;
+			});
+			System.Threading.Thread.Sleep(1000);
 			string[] names = _w.Run(m =>
 			{
-				C1.Win.C1Ribbon.RibbonSplitButton button = (C1.Win.C1Ribbon.RibbonSplitButton)MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
-				Call(button, "OnDropDown", EventArgs.Empty);
-				Call(button.Items.First(i => i.Text == "Printed Manual"), "OnClick", EventArgs.Empty);
-				return new[] { button.Text, m.Project.ActiveTarget.Name };
+				view.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Printed Manual").PerformClick();
+				return new[] { view.Text, m.Project.ActiveTarget.Name };
 			});
 			Assert.Equal(new[] { "Printed Manual", "Printed Manual" }, names);
 			Assert.Equal("3", Query("SELECT t.type FROM properties p JOIN targets t ON t.id = p.id WHERE p.name = 'lasttarget'").Single());
