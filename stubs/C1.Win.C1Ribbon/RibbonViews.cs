@@ -14,6 +14,17 @@ namespace C1.Win.C1Ribbon
 		/// <summary>Text boxes of edit and combo boxes, with the element each belongs to.</summary>
 		internal static readonly Dictionary<Control, RibbonItem> Hosts = new Dictionary<Control, RibbonItem>();
 
+		/// <summary>A split button as Mono draws it, whose arrow Mono tests against a rectangle starting at the strip's
+		/// top: a press on the arrow is handed on with its y taken from the button's top, so it opens in any row.</summary>
+		class SplitButton : ToolStripSplitButton
+		{
+			protected override void OnMouseDown(MouseEventArgs e)
+			{
+				MouseEventArgs a = new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y - Bounds.Top, e.Delta);
+				base.OnMouseDown(DropDownButtonBounds.Contains(a.Location) ? a : e);
+			}
+		}
+
 		internal static ToolStripItem Create(RibbonItem item, bool inMenu)
 		{
 			ToolStripItem v;
@@ -33,7 +44,7 @@ namespace C1.Win.C1Ribbon
 				v = Gallery((RibbonGallery)item);
 			else if (item is RibbonSplitButton)
 			{
-				ToolStripSplitButton sb = new ToolStripSplitButton();
+				ToolStripSplitButton sb = new SplitButton();
 				sb.ButtonClick += (s, e) => item.OnClick(e);
 				DropDownOf(sb, (RibbonDropDownBase)item);
 				v = sb;
@@ -182,7 +193,7 @@ namespace C1.Win.C1Ribbon
 
 		static ToolStripItem ColorPicker(RibbonColorPicker item)
 		{
-			ToolStripSplitButton sb = new ToolStripSplitButton();
+			ToolStripSplitButton sb = new SplitButton();
 			sb.ButtonClick += (s, e) => item.OnClick(e);
 			sb.DropDownItems.Add(new ToolStripMenuItem());
 			sb.DropDownOpening += (s, e) =>

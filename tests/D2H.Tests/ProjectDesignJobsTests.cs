@@ -82,6 +82,18 @@ namespace D2H.Tests
 			});
 			Assert.Equal(new[] { "Printed Manual", "Printed Manual" }, names);
 			Assert.Equal("3", Query("SELECT t.type FROM properties p JOIN targets t ON t.id = p.id WHERE p.name = 'lasttarget'").Single());
+			// the Theme split button, in a lower row of its group, opens as the pointer pressed on its arrow opens it
+			_w.Run(m => MainWindow.Ribbon(m).SelectedTab = MainWindow.Ribbon(m).Tabs["Home"]);
+			string[] entries = _w.Run(m =>
+			{
+				C1.Win.C1Ribbon.RibbonItem button = MainWindow.Ribbon(m).Tabs["Home"].Groups["TargetDesign"].Items["Theme"];
+				ToolStripSplitButton v = MainWindow.Descendants(m).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripSplitButton>()).First(i => i.Tag == button);
+				MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, v.Bounds.Right - 3, v.Bounds.Top + v.Bounds.Height / 2, 0);
+				foreach (string name in new[] { "OnMouseMove", "OnMouseDown" })
+					typeof(ToolStrip).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v.Owner, new object[] { e });
+				return v.DropDown.Visible ? v.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray() : new string[0];
+			});
+			Assert.Equal(new[] { "Add New Theme...", "Edit Themes..." }, entries);
 		}
 
 		protected void WindowIsAddedAndRenamed()
