@@ -208,8 +208,8 @@ namespace D2H.Tests
 
 		protected void ContentsBooksAddedRenamedAndMoved()
 		{
-			_w.Click("SyncTOC");
-			Assert.True(_w.Run(m => m.SelectedPanel == m.TocPanel));
+			// the navigation pane's Contents item: Sync TOC would make the contents follow the topics page's current topic (none)
+			_w.Run(m => m.SelectedPanel = m.TocPanel);
 			ToolClick(m => m.TocPanel, "_btnAddBook");
 			ToolClick(m => m.TocPanel, "_btnRename");
 			Label(m => m.TocPanel.TocView, "Basics");
