@@ -1895,7 +1895,8 @@ namespace C1.D2H.Gui.Dialogs {
 		}
 
 		private bool ChooseProgram(string strCaption,  ref string strName, ref string strPath) {
-			frmChooseProgram fm = new frmChooseProgram(_editorManager);
+			// Disposed here: Mono's finalizer would lay out the closed owner again.
+			using (frmChooseProgram fm = new frmChooseProgram(_editorManager)) {
 			fm.Text = strCaption;
 			fm.ProgramName = strName;
 			fm.ProgramFile = strPath;
@@ -1903,6 +1904,7 @@ namespace C1.D2H.Gui.Dialogs {
 				strName = fm.ProgramName;
 				strPath = fm.ProgramFile;
 				return true;
+			}
 			}
 			return false;
 		}
