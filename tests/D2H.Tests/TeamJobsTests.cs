@@ -74,14 +74,17 @@ namespace D2H.Tests
 		/// <summary>Selects the file's row on the team page (null: the project's row).</summary>
 		internal static void Select(MainWindow w, string file)
 		{
-			w.Run(m =>
+			// the page fills its grid when it hears of the project's team state
+			for (int i = 0; i < 50 && !w.Run(m =>
 			{
 				m.SelectedPage = m.TeamPage;
 				main::DocToHelpUI.D2HTeamGrid grid = (main::DocToHelpUI.D2HTeamGrid)Field(m.TeamPage.Panel, "_teamGrid");
 				for (int r = grid.Rows.Fixed; r < grid.Rows.Count; r++)
 					if (file == null ? grid.Rows[r].IsNode && grid.Rows[r].Node.Level == 0 : file.Equals(grid.Rows[r].UserData))
-						grid.Row = r;
-			});
+						return (grid.Row = r) >= 0;
+				return false;
+			}); i++)
+				Thread.Sleep(200);
 		}
 
 		internal static void Share(MainWindow w, ServerLocation location, string remote)
