@@ -39,7 +39,8 @@ namespace D2H.Tests
 
 		protected void TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme()
 		{
-			_w.Click("ViewTarget");
+			// the Targets dialog from the Target group's launcher (the Target button opens it in StyleJobsTests)
+			_w.Post(m => typeof(C1.Win.C1Ribbon.RibbonGroup).GetMethod("OnDialogLauncherClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"], null));
 			Form dlg = _w.WaitForm("D2HTargetsForm");
 			_w.Run(m =>
 			{

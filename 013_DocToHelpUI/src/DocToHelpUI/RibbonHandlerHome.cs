@@ -45,6 +45,7 @@ namespace DocToHelpUI
 			_tab = _ribbon.Tabs["Home"];
 
 			_groupTargets = _tab.Groups["Targets"];
+			_groupTargets.DialogLauncherClick += new EventHandler(_targets_Click);
 			_btnTarget = (RibbonSplitButton)_groupTargets.Items["ViewTarget"];
 			_btnTarget.Click += new EventHandler(_targets_Click);
 			_btnTarget.DropDown += new EventHandler(_btnTarget_DropDown);
@@ -60,6 +61,7 @@ namespace DocToHelpUI
 				item.Click += new EventHandler(_theme_Click);
 
 			_groupDocuments = _tab.Groups["Documents"];
+			_groupDocuments.DialogLauncherClick += new EventHandler(_documentProperties_Click);
 			RibbonSplitButton newDoc = (RibbonSplitButton)_groupDocuments.Items["AddNewDoc"];
 			newDoc.Click += new EventHandler(_newDoc_Click);
 			foreach (RibbonItem item in newDoc.Items)
@@ -244,6 +246,14 @@ namespace DocToHelpUI
 		{
 			if (HasProject && !_building)
 				_mainForm.ProjectPanel.AddExistingDocuments(false);
+		}
+
+		//------------------------------------------------------------------------
+		//
+		private void _documentProperties_Click(object sender, EventArgs e)
+		{
+			if (HasProject && !_building)
+				_mainForm.ProjectPanel.ShowProperties();
 		}
 
 		//------------------------------------------------------------------------
