@@ -178,6 +178,18 @@ namespace D2H.Tests
 			Assert.False(w.Run(m => m.Project.Team.IsCheckedOutByCurrentUser(doc)));
 			Assert.True((File.GetAttributes(doc) & FileAttributes.ReadOnly) != 0);
 			Assert.Contains("author2", File.ReadAllText(Directory.GetFiles(Path.Combine(server, "content"), "Garden.xml", SearchOption.AllDirectories).Max()));
+
+			// undoing the document's check-out leaves the project file's pending edit (a save checks it out)
+			Select(w, doc);
+			w.Click("TeamCheckOut");
+			Settle(w);
+			w.Run(m => m.Project.SaveChanges(false));
+			Assert.True(w.Run(m => m.Project.Team.HasPendingChanges(doc) && m.Project.Team.HasPendingChanges(file)));
+			Select(w, doc);
+			w.Click("TeamUndoCheckOut");
+			Assert.Contains("TFSUndoPendingChangesForm", Settle(w));
+			Assert.False(w.Run(m => m.Project.Team.HasPendingChanges(doc)));
+			Assert.True(w.Run(m => m.Project.Team.HasPendingChanges(file)));
 		}
 
 		/// <summary>The same on the WebDAV server (a class of its own: one main window a process).</summary>

@@ -25,6 +25,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			_files = new ucTFSLocalFileList();
+			_files.AllowToChangeList = true;
 			_files.SetBounds(8, 8, 544, showLockLevel ? 276 : 306);
 			_files.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			Controls.Add(_files);
