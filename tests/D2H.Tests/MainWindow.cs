@@ -155,6 +155,8 @@ namespace D2H.Tests
 					item = item ?? Find(tab, id);
 				if (item == null)
 					throw new ArgumentException("No ribbon item " + id);
+				if (!item.Enabled)
+					throw new InvalidOperationException("The ribbon item " + id + " is disabled");
 				PerformClick(item);
 			});
 		}

@@ -61,6 +61,8 @@ namespace DocToHelpUI
 				}
 			// no operation of the version control stands for unrestricted editing
 			_groupVersionControl.Items["TeamGoUnrestricted"].Enabled = false;
+			// Undo Pending Changes runs its operation as the other buttons do (the designer leaves it disabled)
+			_groupVersionControl.Items["TeamUndoCheckOut"].Enabled = true;
 
 			Project.FileNameChanged += new EventHandler(Project_FileNameChanged);
 		}
