@@ -444,7 +444,7 @@ namespace DocToHelpUI
             }
             else
             {
-                throw new ApplicationException(Properties.Resources.sFileNotExists);
+                throw new ApplicationException(string.Format(Properties.Resources.sFileNotExists, fileName));
             }
 
             this._initialized = true;
@@ -631,7 +631,7 @@ namespace DocToHelpUI
             }
             else
             {
-                throw new ApplicationException(Properties.Resources.sFileNotExists);
+                throw new ApplicationException(string.Format(Properties.Resources.sFileNotExists, fileName));
             }
 
             // This handler is added with no matching removal before it, so every successful Open
