@@ -45,6 +45,7 @@ namespace DocToHelp.Engine
 			}
 
 			_errors = 0;
+			_richContents = null;
 			Execute("DELETE FROM [errors] WHERE [target]=?", target.ID);
 			LogMessage(string.Format("Building {0} of {1}", target.Name, Name));
 			try

@@ -1,7 +1,8 @@
 // Stand-in for the build engine's work in the word processor (stubs/Word): a Word document of the project opened and
 // saved as HTML by the word processor, split into topics as the HTML documents are, its jumps and popups made links to
 // the pages of the topics holding their link tags (and the XHTML editor's link and variable elements read as such links
-// and as the variables' text); the printed manual (target kind Manual) written as a document of
+// and as the variables' text, or a rich-content variable's content from its variable document's table, as is a Word
+// document's C1H Variable text that names one); the printed manual (target kind Manual) written as a document of
 // the word processor, the topics in contents order, each title in the heading style of its level and its text after it.
 extern alias main;
 
@@ -56,13 +57,18 @@ namespace DocToHelp.Engine
 		/// The XHTML editor's own link and variable elements (c1hjump, c1hpopup, c1hkeywordlink, c1hgrouplink,
 		/// c1hvariable, with or without the c1: prefix) become what a Word document's are read as: a span of the link's
 		/// style whose d2hml attribute holds the properties (the element's d2hml, or its text after '|', which the
-		/// secondary part holds); a variable becomes the text of the project's variable of that name.
+		/// secondary part holds); a variable becomes the content of the rich-content variable of that name, else the
+		/// text of the project's variable of that name. A Word document's C1H Variable text (a span of its style, the
+		/// name its d2hml's, else its text) that names a rich-content variable becomes its content.
 		/// </summary>
 		void ReadD2hmlElements(HtmlDocument html)
 		{
 			string[] styles = { "C1HJump", "C1HPopup", "C1HKeywordLink", "C1HGroupLink", "C1HVariable" };
 			foreach (HtmlNode element in html.DocumentNode.Descendants().ToList())
 			{
+				if (element.Name == "span" && element.GetAttributeValue("class", string.Empty).StartsWith("C1HVariable")
+					&& ReplaceByRichContent(element, LinkProperty(element.GetAttributeValue("d2hml", string.Empty), "variable") ?? HtmlEntity.DeEntitize(element.InnerText).Trim()))
+					continue;
 				string style = styles.FirstOrDefault(s => string.Compare(s, element.Name.Substring(element.Name.IndexOf(':') + 1), true) == 0);
 				if (style == null)
 					continue;
@@ -74,6 +80,8 @@ namespace DocToHelp.Engine
 				}
 				if (style == "C1HVariable")
 				{
+					if (ReplaceByRichContent(element, LinkProperty(properties, "variable") ?? string.Empty))
+						continue;
 					Variable variable = Variables.Item(LinkProperty(properties, "variable") ?? string.Empty, null);
 					element.ParentNode.ReplaceChild(html.CreateTextNode(HtmlEntity.Entitize(variable != null ? variable.Text : text)), element);
 					continue;
@@ -84,6 +92,46 @@ namespace DocToHelp.Engine
 				element.SetAttributeValue("d2hml", properties);
 				element.InnerHtml = HtmlEntity.Entitize(text);
 			}
+		}
+
+		// the rich-content variables' contents by name, read once a build
+		Dictionary<string, HtmlNode> _richContents;
+
+		/// <summary>
+		/// Puts the content of the rich-content variable of that name (any case) in the element's place: the cell after
+		/// the one that names it in a row of a variable document's table (a top-level body row; the first document
+		/// that names it, HTML or XHTML as it is, Word as the word processor saves it as HTML). False when none names it.
+		/// </summary>
+		bool ReplaceByRichContent(HtmlNode element, string name)
+		{
+			if (_richContents == null)
+			{
+				_richContents = new Dictionary<string, HtmlNode>(StringComparer.OrdinalIgnoreCase);
+				foreach (Document document in Documents)
+				{
+					HtmlDocument html = new HtmlDocument();
+					if (!document.Variable || !File.Exists(document.Path))
+						continue;
+					if (document.Type == Document.Html || document.Type == Document.XHtml)
+						html.Load(document.Path);
+					else if (!new[] { Document.Doc, Document.Rtf, Document.DocX, Document.DocM }.Contains(document.Type) || !ReadWordDocument(document, html))
+						continue;
+					foreach (HtmlNode row in html.DocumentNode.Descendants("tr"))
+					{
+						List<HtmlNode> cells = row.Elements("td").ToList();
+						string key = cells.Count > 1 ? Regex.Replace(HtmlEntity.DeEntitize(cells[0].InnerText), @"[\s\u00A0]+", " ").Trim() : string.Empty;
+						if (key.Length > 0 && !_richContents.ContainsKey(key) && row.Ancestors("table").Count() == 1 && !row.Ancestors().Any(a => a.Name == "thead" || a.Name == "tfoot"))
+							_richContents[key] = cells[1];
+					}
+				}
+			}
+			HtmlNode content;
+			if (!_richContents.TryGetValue(name.Trim(), out content))
+				return false;
+			foreach (HtmlNode node in content.ChildNodes)
+				element.ParentNode.InsertBefore(node.Clone(), element);
+			element.Remove();
+			return true;
 		}
 
 		/// <summary>

@@ -140,6 +140,74 @@ namespace D2H.Tests
 	}
 
 	/// <summary>
+	/// A rich-content variable: a Word variable document added on the variables page, its name chosen in the Variable
+	/// dialog's grid for a hotspot in a topic, and the NetHelp page built holding the content of its row's next cell.
+	/// </summary>
+	public class RichContentVariableBuildJobTests : DesignJob
+	{
+		[Fact]
+		public void ChosenRichContentVariableIsBuiltIntoThePage()
+		{
+			// NetHelp made the active target (Home tab, View's list of targets)
+			W.Run(m =>
+			{
+				C1.Win.C1Ribbon.RibbonSplitButton button = (C1.Win.C1Ribbon.RibbonSplitButton)MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"].Items["ViewTarget"];
+				ProjectDesignJobs.Call(button, "OnDropDown", EventArgs.Empty);
+				MainWindow.PerformClick(button.Items.First(i => i.Text == m.Project.Targets.FindTargetByType(main::DocToHelpUI.TargetType.NetHelp).Name));
+			});
+			string word = Path.Combine(MainWindow.Home, "Terms.doc");
+			System.IO.File.WriteAllText(word, "{\\rtf1\\ansi{\\stylesheet{\\s0 Normal;}}\r\n" +
+				"\\trowd\\cellx2880\\cellx5760\\pard\\intbl ProductName\\cell Widget\\cell\\row\r\n" +
+				"\\trowd\\cellx2880\\cellx5760\\pard\\intbl Vendor\\cell Acme {\\i Tools} Ltd\\cell\\row\r\n}");
+
+			// Variables page: Add existing documents, the import wizard's Word kept as Word
+			W.Click("Variables");
+			W.Post(m =>
+			{
+				var panel = m.VariablesPage.D2hVariableView.ProjectPanel;
+				ProjectDesignJobs.Call(panel, "ToolStrip_ItemClicked", panel, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(panel, "_btnAddExisting")));
+			});
+			Form wizard = W.WaitForm("D2HImportForm");
+			Button next = W.Run(m => (Button)ProjectDesignJobs.Get(wizard, "buttonNext"));
+			W.Run(m => { next.PerformClick(); next.PerformClick(); });
+			W.Post(m => ((Button)ProjectDesignJobs.Get(wizard, "btnAddFiles")).PerformClick());
+			Form files = W.WaitForm("DialogForm");
+			W.Run(m => MainWindow.Descendants(files).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = word);
+			W.Accept("DialogForm");
+			for (int i = 0; i < 3 && W.Run(m => wizard.Visible); i++)
+			{
+				for (int j = 0; j < 100 && !W.Run(m => next.Enabled); j++)
+					Thread.Sleep(200);
+				W.Run(m => next.PerformClick());
+			}
+			for (int i = 0; i < 50 && Query("SELECT name FROM files WHERE variable").Length == 0; i++)
+				Thread.Sleep(200);
+			Assert.Equal(new[] { "Documents/Terms.doc" }, Query("SELECT name FROM files WHERE variable"));
+
+			// the hotspot's variable chosen in the dialog's grid among the variable document's names
+			Type("Made by them.", "them");
+			W.Click("rbD2HMLVariable");
+			Form dialog = W.WaitForm("D2HmlVariableForm");
+			var grid = W.Run(m => (main::DocToHelpUI.D2HVariableGrid)ProjectDesignJobs.Get(dialog, "_grid"));
+			// the grid fills as the word processor reads the document
+			for (int i = 0; i < 100 && W.Run(m => grid.Rows.Count) < 3; i++)
+				Thread.Sleep(200);
+			W.Run(m => grid.Variable = "Vendor");
+			W.Accept("D2HmlVariableForm");
+			WaitClosed(dialog);
+			XmlNamespaceManager ns;
+			Assert.Equal("them|variable=Vendor", Saved(out ns).SelectSingleNode("//x:c1hvariable", ns).InnerText);
+
+			W.Click("Build");
+			W.Close("InfoBox");
+			for (int i = 0; i < 50 && W.Run(m => m.IsBuilding); i++)
+				Thread.Sleep(100);
+			string page = W.Run(m => Path.Combine(Path.GetDirectoryName(m.Project.ActiveTarget.FileName), m.Project.Topics[0].Url));
+			Assert.Contains("Made by Acme <i>Tools</i> Ltd.", System.IO.File.ReadAllText(page));
+		}
+	}
+
+	/// <summary>
 	/// A condition on a span of text (Conditional), shown in the preview for the active target once its advanced
 	/// condition (the attribute expression of its properties) takes the attribute in, then cleared (ClearCondition).
 	/// </summary>
