@@ -46,6 +46,18 @@ namespace DocToHelpUI
 			InitializeComponent();
 			// the hotspot's data is the dialog's result: OK saves no project changes of its own
 			_updateProjectOnClising = false;
+			// Laid out once loaded: Mono's ResumeLayout(false) keeps the controls where they stand after a
+			// dialog's designer sizes it, so the buttons would stay below a smaller dialog.
+			SuspendLayout();
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			// the buttons and panels follow the dialog's size; the dialog's own controls stay where its designer put them
+			_splitContainerMain.Panel1.SuspendLayout();
+			ResumeLayout(true);
+			_splitContainerMain.Panel1.ResumeLayout(false);
+			base.OnLoad(e);
 		}
 
 		#region hotspot data
