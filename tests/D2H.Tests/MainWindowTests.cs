@@ -120,18 +120,32 @@ namespace D2H.Tests
 					Thread.Sleep(200);
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
-				// the open project opened again from the list after a build, the Contents panel showing a WinHelp target's
-				// entry in a book (the glossary's term)
+				// the open project opened again from the list after a build: on the Topics page the row of a WinHelp target's
+				// entry in a book (the glossary's term), Topics > Contents following it, then Topics > Index
 				w.Click("Build");
 				w.Close("InfoBox");
 				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
 					Thread.Sleep(200);
 				w.Run(m => m.Project.ActiveTarget = m.Project.Targets.FindTargetByType(main::DocToHelpUI.TargetType.WinHelp));
-				w.Run(m => m.SelectedPanel = m.TocPanel);
-				w.Run(m => m.TocPanel.TocView.SelectedNode = m.TocPanel.TocView.Nodes.Cast<TreeNode>().Last(n => n.Nodes.Count > 0).Nodes[0]);
+				w.Run(m => m.SelectedPage = m.TopicsPage);
+				w.Click("SyncTOC");
+				// Mono shows a panel, and so fills its trees, on a message of its own
+				for (int i = 0; i < 50 && w.Run(m => m.TocPanel.TocView.NeedPopulate); i++)
+					Thread.Sleep(200);
+				w.Run(m =>
+				{
+					for (int row = m.TopicsPage.Grid.Rows.Fixed; m.TopicsPage.Grid.CurrentSelection.CurrentTopic?.Title != "Term"; row++)
+						m.TopicsPage.Grid.Select(row, 1);
+				});
+				Assert.Equal("Glossary", w.Run(m => m.TocPanel.TocView.SelectedNode.Parent.Text));
+				w.Click("FilterIndex");
+				Assert.True(w.Run(m => m.SelectedPanel == m.IndexPanel));
+				for (int i = 0; i < 50 && w.Run(m => MainWindow.Descendants(m.IndexPanel).OfType<main::DocToHelpUI.BaseTreeView>().Any(t => t.Visible && t.NeedPopulate)); i++)
+					Thread.Sleep(200);
 				w.Run(m => MainWindow.PerformClick(MainWindow.Ribbon(m).ApplicationMenu.RightPaneItems.First(i => i.Tag is PinnableFile && ((PinnableFile)i.Tag).FileName == file)));
 				Assert.True(w.Run(m => m.Project.IsLoaded && MainWindow.Ribbon(m).Tabs["Topics"].Visible && MainWindow.Find(MainWindow.Ribbon(m).ApplicationMenu, Resources.sCloseProject).Enabled));
-				w.Run(m => m.Close());
+				// and File > Exit ends it
+				w.Click(Resources.sExit);
 				for (int i = 0; i < 50 && !w.Closed; i++)
 					Thread.Sleep(200);
 				Assert.True(w.Closed);

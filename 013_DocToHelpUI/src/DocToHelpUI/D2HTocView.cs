@@ -134,6 +134,10 @@ namespace DocToHelpUI
 		{
 			if (!base.Populate())
 			{
+				// A hidden tree fills when shown: till then it keeps no entries (maybe a closed project's rows)
+				// for RestoreSelectedNode to select.
+				Nodes.Clear();
+				SelectedNode = null;
 				return false;
 			}
 
