@@ -3,7 +3,7 @@
 // read on stdout, each message also a row of [errors] for the target. A build makes one page per topic of the
 // project's HTML/XHTML documents and of its Word documents (as the word processor's stand-in saves them as HTML) in
 // the target's output folder, resolves the links between them and writes the target's output file. Each page ends
-// with the links to its topic's related topics.
+// with the links to its topic's related topics. A variable document gives its contents to the variables only.
 extern alias main;
 
 using System;
@@ -54,7 +54,8 @@ namespace DocToHelp.Engine
 				List<Page> pages = new List<Page>();
 				List<Document> documents = new List<Document>();
 				foreach (Document document in Documents)
-					documents.Add(document);
+					if (!document.Variable)
+						documents.Add(document);
 				for (int i = 0; i < documents.Count; i++)
 				{
 					LogProgress(i, documents.Count);

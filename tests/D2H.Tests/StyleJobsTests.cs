@@ -204,6 +204,9 @@ namespace D2H.Tests
 				Thread.Sleep(100);
 			string page = W.Run(m => Path.Combine(Path.GetDirectoryName(m.Project.ActiveTarget.FileName), m.Project.Topics[0].Url));
 			Assert.Contains("Made by Acme <i>Tools</i> Ltd.", System.IO.File.ReadAllText(page));
+			// the variable document gives its contents only: no topic, no page
+			Assert.DoesNotContain("Terms.htm", Directory.GetFiles(Path.GetDirectoryName(page)).Select(Path.GetFileName));
+			Assert.Empty(W.Run(m => m.Project.Topics.Where(t => t.Document.Variable).ToList()));
 		}
 	}
 
