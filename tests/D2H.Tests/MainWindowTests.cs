@@ -121,7 +121,7 @@ namespace D2H.Tests
 				Assert.Equal(file, w.Run(m => m.Project.FileName));
 				Assert.Equal(2, w.Run(m => m.Project.Documents.Count));
 				// the open project opened again from the list after a build: on the Topics page the row of a WinHelp target's
-				// entry in a book (the glossary's term), Topics > Contents following it, then Topics > Index
+				// entry in a book (the glossary's term), Topics > Contents following it, then Topics > Index and Topics > Related Topics
 				w.Click("Build");
 				w.Close("InfoBox");
 				for (int i = 0; i < 50 && w.Run(m => m.IsBuilding); i++)
@@ -142,6 +142,10 @@ namespace D2H.Tests
 				Assert.True(w.Run(m => m.SelectedPanel == m.IndexPanel));
 				for (int i = 0; i < 50 && w.Run(m => MainWindow.Descendants(m.IndexPanel).OfType<main::DocToHelpUI.BaseTreeView>().Any(t => t.Visible && t.NeedPopulate)); i++)
 					Thread.Sleep(200);
+				w.Click("TopicRelations");
+				for (int i = 0; i < 50 && w.Run(m => m.RelationsPanel.SelectedTopic?.Title != "Term"); i++)
+					Thread.Sleep(200);
+				Assert.Equal("Term", w.Run(m => m.RelationsPanel.SelectedTopic?.Title));
 				w.Run(m => MainWindow.PerformClick(MainWindow.Ribbon(m).ApplicationMenu.RightPaneItems.First(i => i.Tag is PinnableFile && ((PinnableFile)i.Tag).FileName == file)));
 				Assert.True(w.Run(m => m.Project.IsLoaded && MainWindow.Ribbon(m).Tabs["Topics"].Visible && MainWindow.Find(MainWindow.Ribbon(m).ApplicationMenu, Resources.sCloseProject).Enabled));
 				// and File > Exit ends it

@@ -261,6 +261,9 @@ namespace DocToHelpUI
 		{
 			if (!CheckPopulate())
 			{
+				// A hidden tree fills when shown: till then no topic (maybe a closed project's, which Mono keeps
+				// selected after Nodes.Clear) stays selected.
+				SelectedNode = null;
 				return false;
 			}
 
