@@ -100,6 +100,12 @@ namespace D2H.Tests
 				string rtf = File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), "Documents", "Word.doc"));
 				Assert.Contains(@"{\*\docvar {D2HProject}{" + file + "}}", rtf);
 				Assert.Contains(@"{\*\docvar {D2HRole}{Generic}}", rtf);
+				// Home > Source Template > Edit Template... opens the wizard's template (a bare name) in the word processor
+				w.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindowEditorTests.Item(m, "Home", "Documents", "SourceTemplate")).Items["EditCSSorTemplate"]));
+				string template = Path.Combine(MainWindow.Home, ".config", "Microsoft", "Templates", "C1H_NOMARGIN.dot"), opened = null;
+				for (int i = 0; i < 50 && opened != template; i++, Thread.Sleep(200))
+					opened = w.Run(m => ProjectDesignJobs.Get(m.WordEditor, "_document") is object d ? (string)ProjectDesignJobs.Get(d, "FullName") : null);
+				Assert.Equal(template, opened);
 			}
 		}
 

@@ -309,22 +309,23 @@ namespace DocToHelpUI
         {
             /// <summary>
             /// Each screen template has a Print counterpart and an A4 variant. Adding a layout
-            /// means adding all matching names.
+            /// means adding all matching names. Named as the installation's Templates/User ships them (a
+            /// file system may tell case apart).
             /// </summary>
-            internal static readonly string Normal = "C1H_NORM.DOT";
-            internal static readonly string NoMargin = "C1H_NOMARGIN.DOT";
-            internal static readonly string PrintNormal = "C1H_PRNORM.DOT";
-            internal static readonly string PrintNoMargin = "C1H_PRNOMARGIN.DOT";
-            internal static readonly string NormalA4 = "C1H_NORM_A4.DOT";
-            internal static readonly string PrintNormalA4 = "C1H_PRNORM_A4.DOT";
-            internal static readonly string Side = "C1H_SIDE.DOT";
-            internal static readonly string PrintSide = "C1H_PRSIDE.DOT";
-            internal static readonly string SideA4= "C1H_SIDE_A4.DOT";
-            internal static readonly string PrintSideA4 = "C1H_PRSIDE_A4.DOT";
-            internal static readonly string Small = "C1H_SMAL.DOT";
-            internal static readonly string PrintSmall = "C1H_PRSMAL.DOT";
-            internal static readonly string SmallA4 = "C1H_SMAL_A4.DOT";
-            internal static readonly string PrintSmallA4 = "C1H_PRSMAL_A4.DOT";
+            internal static readonly string Normal = "C1H_NORM.dot";
+            internal static readonly string NoMargin = "C1H_NOMARGIN.dot";
+            internal static readonly string PrintNormal = "C1H_PRNORM.dot";
+            internal static readonly string PrintNoMargin = "C1H_PRNOMARGIN.dot";
+            internal static readonly string NormalA4 = "C1H_NORM_A4.dot";
+            internal static readonly string PrintNormalA4 = "C1H_PRNORM_A4.dot";
+            internal static readonly string Side = "C1H_SIDE.dot";
+            internal static readonly string PrintSide = "C1H_PRSIDE.dot";
+            internal static readonly string SideA4= "C1H_SIDE_A4.dot";
+            internal static readonly string PrintSideA4 = "C1H_PRSIDE_A4.dot";
+            internal static readonly string Small = "C1H_SMAL.dot";
+            internal static readonly string PrintSmall = "C1H_PRSMAL.dot";
+            internal static readonly string SmallA4 = "C1H_SMAL_A4.dot";
+            internal static readonly string PrintSmallA4 = "C1H_PRSMAL_A4.dot";
             internal static readonly string DotNetSource = "C1H_dotnet_src.dot";
             internal static readonly string DotNetHTML = "C1H_dotnet_html.dot";
             internal static readonly string DotNetHelp = "C1H_dotnet_hlp.dot";

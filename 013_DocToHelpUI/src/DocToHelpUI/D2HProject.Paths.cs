@@ -37,7 +37,8 @@ namespace DocToHelpUI
 
 		/// <summary>
 		/// The full path of a document kept under name in the project file projectFileName: a bare style sheet
-		/// name is a default style sheet of the installation unless the project folder holds it.
+		/// name is a default style sheet of the installation, a bare template name one of the word processor's user
+		/// templates, unless the project folder holds it.
 		/// </summary>
 		public static string GetProjectDocumentFileName(string projectFileName, string name, DocumentType type)
 		{
@@ -47,6 +48,8 @@ namespace DocToHelpUI
 			string fileName = Path.Combine(projectFolder, name);
 			if (type == DocumentType.Css && Path.GetFileName(name) == name && !File.Exists(fileName))
 				return Path.Combine(Installation.DefaultCSSFilesPath, name);
+			if (type == DocumentType.Dot && Path.GetFileName(name) == name && !File.Exists(fileName))
+				return Path.Combine(MSWordUtils.TemplatesPath, name);
 			return fileName;
 		}
 
