@@ -114,7 +114,7 @@ namespace C1.Win.C1FlexGrid
 		public int Col
 		{
 			get { return _col; }
-			set { Select(_row, value, false); }
+			set { SetCurrent(_row, value, _row, value); }
 		}
 
 		public int RowSel { get { return _rowSel; } }

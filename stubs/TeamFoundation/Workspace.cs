@@ -307,10 +307,10 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 		/// <summary>Sets or (LockLevel.None) clears this workspace's lock on the items.</summary>
 		public int SetLock(string[] paths, LockLevel lockLevel)
 		{
-			return Store.Use(true, state =>
+			List<PendingChange> changed = new List<PendingChange>();
+			Store.Use(true, state =>
 			{
 				WorkspaceRecord ws = Record(state);
-				int n = 0;
 				foreach (string path in paths)
 				{
 					string server = ServerItem(ws, path);
@@ -327,7 +327,7 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 						ItemRecord rec = VersionControlServer.Find(state, server);
 						if (rec == null)
 							continue;
-						Pend(state, ws, server, ChangeType.Lock, lockLevel, rec.IsFolder, null);
+						changed.Add(Pend(state, ws, server, ChangeType.Lock, lockLevel, rec.IsFolder, null));
 					}
 					else
 					{
@@ -338,11 +338,13 @@ namespace Microsoft.TeamFoundation.VersionControl.Client
 							p.ChangeType &= ~(int)ChangeType.Lock;
 						else
 							p.ChangeType |= (int)ChangeType.Lock;
+						changed.Add(new PendingChange(p, ToLocal(ws, server)));
 					}
-					n++;
 				}
-				return n;
+				return 0;
 			});
+			changed.ForEach(lockLevel == LockLevel.None ? (Action<PendingChange>)VersionControlServer.OnUndone : VersionControlServer.OnNewPendingChange);
+			return changed.Count;
 		}
 
 		public PendingChange[] GetPendingChanges()

@@ -190,6 +190,28 @@ namespace D2H.Tests
 			Assert.Contains("TFSUndoPendingChangesForm", Settle(w));
 			Assert.False(w.Run(m => m.Project.Team.HasPendingChanges(doc)));
 			Assert.True(w.Run(m => m.Project.Team.HasPendingChanges(file)));
+
+			// a right click on the second of two selected rows, then Lock… from its menu: both rows show the lock at once
+			Select(w, doc);
+			string[] rows = { doc, w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().Select(d => d.FileName).Single(f => f != doc)) };
+			w.Post(m =>
+			{
+				main::DocToHelpUI.D2HTeamGrid grid = (main::DocToHelpUI.D2HTeamGrid)Field(m.TeamPage.Panel, "_teamGrid");
+				int r = Enumerable.Range(0, grid.Rows.Count).Single(i => rows[1].Equals(grid.Rows[i].UserData));
+				grid.Rows[r].Selected = true;
+				System.Drawing.Rectangle rc = grid.GetCellRect(r, grid.Cols.Fixed, true);
+				MouseEventArgs e = new MouseEventArgs(MouseButtons.Right, 1, rc.X + 2, rc.Y + 2, 0);
+				foreach (string on in new[] { "OnMouseMove", "OnMouseDown" })
+					typeof(Control).GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+				grid.ContextMenuStrip.Show(grid, rc.Location);
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid.ContextMenuStrip, new object[] { new ToolStripItemClickedEventArgs((ToolStripItem)Field(m.TeamPage.Panel, "_itemLockToolStripMenuItem")) });
+			});
+			Assert.Contains("TFSLockForm", Settle(w));
+			Assert.Equal(rows.Select(f => "lock author2"), w.Run(m =>
+			{
+				main::DocToHelpUI.D2HTeamGrid grid = (main::DocToHelpUI.D2HTeamGrid)Field(m.TeamPage.Panel, "_teamGrid");
+				return rows.Select(f => grid.Rows.Cast<C1.Win.C1FlexGrid.Row>().Single(x => f.Equals(x.UserData))).Select(x => x["Status"] + " " + x["User"]).ToArray();
+			}));
 		}
 
 		/// <summary>The same on the WebDAV server (a class of its own: one main window a process).</summary>
