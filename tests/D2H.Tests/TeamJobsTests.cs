@@ -134,7 +134,8 @@ namespace D2H.Tests
 		/// <summary>
 		/// The team server route, in the folder test's window: the stand-in server is a folder whose team project
 		/// "tfs" its administrator made; author1 shares a new project, author2 connects into a folder of his own
-		/// (the project with its documents and topics), checks a document out from the Team tab and checks it in.
+		/// (the project with its documents and topics), checks a document out from the Team tab and checks it in,
+		/// then locks two selected rows from the Team page's context menu.
 		/// </summary>
 		static void TeamServerShareConnectCheckOutCheckIn(MainWindow w)
 		{
