@@ -125,11 +125,11 @@ namespace D2H.Tests
 	}
 
 
-	/// <summary>External link, bookmark and picture from the Insert tab, in a process of their own.</summary>
+	/// <summary>External link, bookmark, picture and inline text from the Insert tab, in a process of their own.</summary>
 	public class MainWindowInsertTests
 	{
 		[Fact]
-		public void ExternalLinkBookmarkAndImageInsertedThroughTheRibbonAreSaved()
+		public void ExternalLinkBookmarkImageAndInlineTextInsertedThroughTheRibbonAreSaved()
 		{
 			using (MainWindow w = MainWindow.Start())
 			{
@@ -142,7 +142,7 @@ namespace D2H.Tests
 					m.OpenTopic(m.Project.Topics[0]);
 					XHTMLEditor editor = m.GetActiveEditor();
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
-					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture:";
+					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture: A note.";
 					MainWindowEditorTests.Select(editor, "download page");
 				});
 				w.Click("LinkExternal");
@@ -153,6 +153,15 @@ namespace D2H.Tests
 				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Picture:", 0));
 				w.Click("InsertImage");
 				MainWindowEditorTests.Fill(w, "ImageEditorForm", picture);
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "A note"));
+				w.Click("Expand");
+				System.Windows.Forms.Form inline = w.WaitForm("D2HmlInlineTextForm");
+				w.Run(m =>
+				{
+					MainWindow.Descendants(inline).OfType<System.Windows.Forms.ComboBox>().First().SelectedIndex = 2;
+					MainWindow.Descendants(inline).First(c => c.Name == "_txtInlineText").Text = "Shown when clicked";
+				});
+				MainWindowEditorTests.Fill(w, "D2HmlInlineTextForm");
 				string file = w.Run(m =>
 				{
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
@@ -165,6 +174,8 @@ namespace D2H.Tests
 				Assert.Equal("download page", saved.SelectSingleNode("//x:a[@href='http://example.com/download.htm']", ns).InnerText);
 				Assert.NotNull(saved.SelectSingleNode("//x:a[@name='mark' or @id='mark']", ns));
 				Assert.EndsWith("blank.png", ((XmlElement)saved.SelectSingleNode("//x:img", ns)).GetAttribute("src"));
+				Assert.Equal("A note", saved.SelectSingleNode("//x:c1hinlinepopup", ns).InnerText);
+				Assert.Equal("Shown when clicked", saved.SelectSingleNode("//x:c1hpopuptext", ns).InnerText);
 			}
 		}
 			// the topic's text after typing a line into it and running a ribbon command's dialogs

@@ -90,7 +90,8 @@ namespace DocToHelpUI
 				case "Bookmark":			editor.Editor.ProcessItem(XHTMLTagIndexes.Bookmark); break;
 				case "InsertImage":			editor.Editor.ProcessItem(XHTMLTagIndexes.Image); break;
 				case "FlashMove":			editor.Editor.ProcessItem(XHTMLTagIndexes.FlashMovie); break;
-				case "Expand":				editor.EditD2HML(D2HMLDialogType.InlineText); break;
+				// inline text is made and edited through its link's type; a caret in its text part keeps that part's type, which edits the link
+				case "Expand":				editor.EditD2HML(editor.GetHotSpotType() == D2HMLDialogType.InlineText ? D2HMLDialogType.InlineText : D2HMLDialogType.InlineLink); break;
 				case "Keyword":				editor.EditD2HML(D2HMLDialogType.Keyword); break;
 				case "Group":				editor.EditD2HML(D2HMLDialogType.Group); break;
 				case "LinkTag":				editor.EditD2HML(D2HMLDialogType.LinkTag); break;
