@@ -142,6 +142,9 @@ INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES
 -- The character styles of topic links (behaviour 3) in Word documents, which the XHTML converter turns into links.
 INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Jump', 0, 35, 3, '.C1HJump');
 INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname]) VALUES ('C1H Popup', 0, 36, 3, '.C1HPopup');
+-- The character style of a drop-down inline text (builtin 54, behaviour 14 inline text), a block container (display
+-- level 1) after its link's paragraph, which the editor is told of (XHTMLEditor.LoadStyles).
+INSERT INTO [styles] ([name], [level], [builtin], [behavior], [htmlname], [displaylevel]) VALUES ('C1H Dropdown Text', 0, 54, 14, '.C1HDropdownText', 1);
 
 CREATE TABLE [attributes] (
 	[id] INTEGER PRIMARY KEY AUTOINCREMENT,

@@ -463,7 +463,8 @@ namespace C1.Win.C1Editor
 		#endregion
 
 		#region element kinds
-		private List<string> CustomElements()
+		// the custom elements the customization lists under those kinds (inline, container, block)
+		private List<string> CustomElements(string kinds)
 		{
 			List<string> list = new List<string>();
 			if (string.IsNullOrEmpty(XmlExtensions)) return list;
@@ -471,14 +472,14 @@ namespace C1.Win.C1Editor
 			{
 				XmlDocument x = new XmlDocument();
 				x.LoadXml(XmlExtensions);
-				foreach (XmlElement e in x.SelectNodes("//element[@name]")) list.Add(e.GetAttribute("name").ToLowerInvariant());
+				foreach (XmlElement e in x.SelectNodes(kinds)) list.Add(e.GetAttribute("name").ToLowerInvariant());
 			}
 			catch (XmlException) { }
 			return list;
 		}
 
-		public bool IsInlineElement(string name) { name = name.ToLowerInvariant(); return Common.StandardInlineXHTMLElements.Contains(name) || CustomElements().Contains(name); }
-		public bool IsBlockElement(string name) { return Common.StandardBlockXHTMLElements.Contains(name.ToLowerInvariant()); }
+		public bool IsInlineElement(string name) { name = name.ToLowerInvariant(); return Common.StandardInlineXHTMLElements.Contains(name) || CustomElements("//inline/element[@name]").Contains(name); }
+		public bool IsBlockElement(string name) { name = name.ToLowerInvariant(); return Common.StandardBlockXHTMLElements.Contains(name) || CustomElements("//container/element[@name]|//block/element[@name]").Contains(name); }
 		public bool IsParagraphElement(string name) { return Common.ParagraphXHTMLElements.Contains(name.ToLowerInvariant()); }
 		public bool IsBlockContainerElement(string name)
 		{

@@ -142,7 +142,7 @@ namespace D2H.Tests
 					m.OpenTopic(m.Project.Topics[0]);
 					XHTMLEditor editor = m.GetActiveEditor();
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
-					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture: A note.";
+					editor.Editor.Design.SelectedText = "\r\nRead the download page. Mark this. Picture: A note. Switch off.";
 					MainWindowEditorTests.Select(editor, "download page");
 				});
 				w.Click("LinkExternal");
@@ -162,6 +162,22 @@ namespace D2H.Tests
 					MainWindow.Descendants(inline).First(c => c.Name == "_txtInlineText").Text = "Shown when clicked";
 				});
 				MainWindowEditorTests.Fill(w, "D2HmlInlineTextForm");
+				// a drop-down inline text, whose dialog opened again from its link shows its text
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "Switch"));
+				w.Click("Expand");
+				inline = w.WaitForm("D2HmlInlineTextForm");
+				w.Run(m =>
+				{
+					MainWindow.Descendants(inline).OfType<System.Windows.Forms.ComboBox>().First().SelectedIndex = 1;
+					MainWindow.Descendants(inline).First(c => c.Name == "_txtInlineText").Text = "Drops down.";
+				});
+				MainWindowEditorTests.Fill(w, "D2HmlInlineTextForm");
+				w.Run(m => MainWindowEditorTests.Select(m.GetActiveEditor(), "witch", 0));
+				w.Click("Expand");
+				inline = w.WaitForm("D2HmlInlineTextForm");
+				string shown = w.Run(m => MainWindow.Descendants(inline).First(c => c.Name == "_txtInlineText").Text);
+				w.Close("D2HmlInlineTextForm");
+				Assert.Equal("Drops down.", shown);
 				string file = w.Run(m =>
 				{
 					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
