@@ -59,6 +59,12 @@ namespace C1.D2H.Batch
 			}
 		}
 
+		private static void D2HErrorDataReceived(object sender, DataReceivedEventArgs e)
+		{
+			if (e.Data != null)
+				Console.WriteLine(e.Data);
+		}
+
 		[STAThread]
 		static int Main(string[] args)
 		{
@@ -98,7 +104,12 @@ namespace C1.D2H.Batch
 			string sCmdLine = string.Empty;
 			for (int i = 0; i < args.Length; i++)
 			{
-				sCmdLine += "\"" + args[i] + "\" ";
+				string sArg = args[i];
+				int iEnd = sArg.Length;
+				while (iEnd > 0 && sArg[iEnd - 1] == '\\')
+					iEnd--;
+				sArg += new string('\\', sArg.Length - iEnd);
+				sCmdLine += "\"" + sArg + "\" ";
 			}
 
 			startInfo.Arguments = sCmdLine;
@@ -123,6 +134,8 @@ namespace C1.D2H.Batch
 				string sLine;
 
 				_pD2H = Process.Start(startInfo);
+				_pD2H.ErrorDataReceived += new DataReceivedEventHandler(D2HErrorDataReceived);
+				_pD2H.BeginErrorReadLine();
 
 				for (sLine = string.Empty; sLine != null; sLine = _pD2H.StandardOutput.ReadLine())
 				{
