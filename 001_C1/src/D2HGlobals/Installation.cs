@@ -47,7 +47,7 @@ namespace C1.D2HGlobals
         {
             Assembly asm = Assembly.GetEntryAssembly();
             Uri uriPath = new Uri(asm.CodeBase);
-            return System.IO.Path.GetDirectoryName(uriPath.AbsolutePath.Replace("/", "\\"));
+            return System.IO.Path.GetDirectoryName(uriPath.LocalPath);
         }
     }
 }
