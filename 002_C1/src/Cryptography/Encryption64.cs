@@ -24,9 +24,9 @@ namespace C1.Cryptography
                 cs.FlushFinalBlock();
                 result = Encoding.UTF8.GetString(ms.ToArray());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return ex.Message;
+                return null;
             }
 
             return result;
