@@ -25,7 +25,7 @@ namespace C1.DocToHelp.CHMConverter
         /// Captures the text inside url(...), allowing optional single quotes, so a style value
         /// such as url('img/a.gif') yields the part between the brackets.
         /// </summary>
-        Regex                           _urlInStyleRegex = new Regex("\\s*url\\s*\\(\\s*'*\\s*(?<url>.{1,})\\s*'*\\s*\\)", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
+        Regex                           _urlInStyleRegex = new Regex("\\s*url\\s*\\(\\s*'*\\s*(?<url>.{1,}?)\\s*'*\\s*\\)", RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.Singleline);
 
         private const int S_OK = 0;
         private const int S_FALSE = 1;
@@ -249,7 +249,7 @@ namespace C1.DocToHelp.CHMConverter
 
                     // Flush changes to the file only when changes were actually made
                     // to speed things up.
-                    if (!changeFileInPlace || _fileChanged)
+                    if (!changeFileInPlace || _fileChanged || suppressSitemap)
                     {
                         Stream stream = File.Open(tmpFile, FileMode.Create, FileAccess.Write);
                         StreamWriter sw = new StreamWriter(stream, suppressSitemap ? Encoding.UTF8 : Encoding.Default);
@@ -598,10 +598,9 @@ namespace C1.DocToHelp.CHMConverter
                     return;
                 if(prefixDir.Length > 0)
                     newPath = Path.Combine(prefixDir, newPath);
-                newPath += ref1;
                 //Make sure the file path has no anchor yet and such file really exists
                 if(File.Exists(Path.Combine(fileDir, newPath)))
-                    elem.SetAttribute(attrName, newPath, 0);
+                    elem.SetAttribute(attrName, newPath + ref1, 0);
             }
             catch{}
         }
