@@ -150,7 +150,6 @@ namespace C1.D2HML.Gui {
             this.Name = "AboutDialog";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "About VelteNor Doc-To-Help";
-            this.Click += new System.EventHandler(this.RunDocToHelp);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxProduct)).EndInit();
             this.ResumeLayout(false);
 
