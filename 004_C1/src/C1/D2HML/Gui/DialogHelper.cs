@@ -279,13 +279,13 @@ namespace C1.D2HML.Gui
 				}
 				if (extraProperties != null)
 				{
-					foreach(DictionaryEntry entry in extraProperties)
+					foreach(object key in new ArrayList(extraProperties.Keys))
 					{
-						if (table.Contains(entry.Key))
+						if (table.Contains(key))
 						{
 							// Only keys already present in extraProperties are filled in; stored
 							// keys the caller did not ask for are ignored.
-							extraProperties[entry.Key] = table[entry.Key];
+							extraProperties[key] = table[key];
 						}
 					}
 				}
