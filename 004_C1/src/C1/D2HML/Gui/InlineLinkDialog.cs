@@ -369,7 +369,7 @@ namespace C1.D2HML.Gui
         /// </summary>
         public bool OnlyAsComment
         {
-            get {return checkBoxAsComment.Enabled;}
+            get {return !checkBoxAsComment.Enabled;}
             set {}
         }
 
