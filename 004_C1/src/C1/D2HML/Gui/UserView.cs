@@ -330,7 +330,7 @@ namespace C1.D2HML.Gui
 				ArrayList arr = (ArrayList)userData;
 				// Slot 0 holds a placeholder in the file and is replaced on load. A failed cast
 				// returns false and keeps the current list.
-				if(arr.Count != 0) arr[0] = UIConst.Name.Default;
+				if(arr.Count != 0) arr[0] = _defaultItem;
 				UserData = arr;
 				return true;
 			}			
