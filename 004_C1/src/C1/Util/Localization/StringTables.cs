@@ -42,7 +42,7 @@ namespace C1.Util.Localization
 				// the BrowseButton table.
 				htGetStr.Add("   &Browse...", "   表示(&B)...");
 				htGetStr.Add("Contents Title", "目次タイトル");
-				htGetStr.Add("Conditions", "目次");
+				htGetStr.Add("Conditions", "条件");
 				htGetStr.Add("Platform", "プラットフォーム");
 				htGetStr.Add("Help Target", "ヘルプターゲット");
 				htGetStr.Add("Attribute", "属性");
