@@ -85,6 +85,7 @@ namespace PropControls
 			// heights; a 23-px button allows at most 115 px.
 			_frm.Size = new Size(Width * 2, Math.Min(_lb.PreferredHeight, 5 * Height));
 
+			_frm.DialogResult = DialogResult.None;
 			_frm.Show();
 			while(_frm.Visible)
 				Application.DoEvents();
@@ -102,6 +103,7 @@ namespace PropControls
 			// A mouse-up released outside the list's client area leaves the popup open.
 			if ( ((Control)sender).ClientRectangle.Contains(new Point(e.X, e.Y)))
 			{
+				_frm.DialogResult = DialogResult.OK;
 				_frm.Hide();
 			}
 		}
