@@ -72,7 +72,8 @@ namespace C1.D2HGlobals {
 		}}
 		/// <summary>
 		/// The default (unnamed) value of the Installation key is taken as the install folder. An
-		/// empty or missing value falls back to the entry assembly's folder.
+		/// empty or missing value falls back to the entry assembly's folder, or to the application
+		/// base folder when there is no entry assembly.
 		/// </summary>
 		private static string GetInstallationPath()	{
 			string path = string.Empty;
@@ -82,7 +83,7 @@ namespace C1.D2HGlobals {
 					if (path.Length > 0) return path;
 				}
 			}
-			return GetApplicationPath();
+			return Assembly.GetEntryAssembly() != null ? GetApplicationPath() : AppDomain.CurrentDomain.BaseDirectory;
 		}
 		/// <summary>
 		/// CodeBase is a file URI. LocalPath turns it into a file system path, and the Replace
