@@ -26,6 +26,7 @@ namespace C1.D2H.Gui.H20CtxtStrings
 		bool m_fullView = false;		// has the user selected the tree view
 		string m_fvContext = "";		// context string of the context the user has selected in the tree view
 		bool m_cancelled = true;		// if the user selected the "cancel" button
+		string m_origContext = "";		// context strings the topic had when editing started
 		private System.Windows.Forms.Button cmdDelete;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Button cmdAddString;
@@ -497,6 +498,7 @@ namespace C1.D2H.Gui.H20CtxtStrings
 			string[] strings = context.Split(new char[] {';'});
 
 			m_owner = owner;
+			m_origContext = context;
 
 			// An empty context means the topic has no strings yet; if the project has no root
 			// either, the tree editor is opened instead of this dialog.
@@ -619,18 +621,21 @@ namespace C1.D2H.Gui.H20CtxtStrings
 											Const.DocToHelpName, 
 											MessageBoxButtons.OK, 
 											MessageBoxIcon.Error);
+							restoreTopic();
 							return;
 						case 2:
 							MessageBox.Show(s + Const.ContextIsAttached, 
 											Const.DocToHelpName, 
 											MessageBoxButtons.OK, 
 											MessageBoxIcon.Error);
+							restoreTopic();
 							return;
 						default:
 							MessageBox.Show(Const.ErrorSettingContext, 
 											Const.DocToHelpName, 
 											MessageBoxButtons.OK, 
 											MessageBoxIcon.Error);
+							restoreTopic();
 							return;
 					}
 				}
@@ -638,6 +643,18 @@ namespace C1.D2H.Gui.H20CtxtStrings
 			ignoreIndexChange = false;
 			m_cancelled = false;
 			this.Close();
+		}
+
+		/// <summary>
+		/// Re-attaches the contexts the topic had before editing and re-enables form events
+		/// </summary>
+		private void restoreTopic()
+		{
+			d2hProject.ClearTopic(m_topic);
+			foreach(string cur in m_origContext.Split(new char[] {';'}))
+				if(cur != "")
+					d2hProject.AttachTopic(cur, m_topic);
+			ignoreIndexChange = false;
 		}
 
 		private void cmdCancel_Click(object sender, System.EventArgs e)
