@@ -1109,6 +1109,7 @@ namespace C1.D2H.Gui.H20CtxtStrings {
 			// to name the root, unless it already has the single-root name.
 			if( cbMultiRoot.Checked ) {
 				rootnode.setContextName( Const.DefaultContextRoot );
+				rootnode.clearTopic();
 			} else {
 				// Simply rename the root and clear its topic.
 				rootnode.setContextName( Const.ContextRootNode );
