@@ -176,7 +176,7 @@ namespace C1.D2H.Gui.MainGUI
 						}
 						break;
 					// Only the Status column reaches this case. It always exists, while the
-					// version and date subitems are missing for files that are not added.
+					// version and date subitems are missing for added files never checked in.
 					default :
 						string x_text = ((ListViewItem)x).SubItems[columnIndex].Text;
 						string y_text = ((ListViewItem)y).SubItems[columnIndex].Text;
@@ -1491,10 +1491,12 @@ namespace C1.D2H.Gui.MainGUI
 			{
 				if (folderPath != null)
 				{
-					// folderPath only decides whether anything is listed. Files always come from
-					// the whole project folder, searched recursively, whichever tree node is
-					// selected.
-					string[] allFiles = Directory.GetFiles(_multiAuthor.ProjectFolder, "*.*", SearchOption.AllDirectories);
+					// Files come from the selected tree folder only, resolved against the project
+					// file's directory in the same way the tree was built.
+					Project project = _d2h.ActiveProject;
+					string projectDir = new FileInfo(project.Path).DirectoryName;
+					C1.Util.Com.ReleaseProject(ref project);
+					string[] allFiles = Directory.GetFiles(Path.Combine(projectDir, folderPath));
 					foreach (string path in allFiles)
 					{
 						FileInfo file = new FileInfo(path);
@@ -1594,9 +1596,9 @@ namespace C1.D2H.Gui.MainGUI
 			item.SubItems.Add(_multiAuthor.GetStatusString(info.fileInfo.FullName));
 				item.SubItems.Add(info.fileInfo.Length.ToString()); // size
 				item.SubItems.Add(info.fileInfo.LastWriteTime.ToString());//Modified
-				// Only files reported as added get version and retrieval columns, so their items
-				// have six subitems and all others have four.
-				if (_multiAuthor.IsAdded(info.fileInfo.FullName))
+				// Files reported as added are not yet checked in and get no version and retrieval
+				// columns, so their items have four subitems and all others have six.
+				if (!_multiAuthor.IsAdded(info.fileInfo.FullName))
 				{
 					item.SubItems.Add(_multiAuthor.GetVersionString(info.fileInfo.FullName));//version
 					item.SubItems.Add(Convert.ToString(_multiAuthor.GetLastCheckinDate(info.fileInfo.FullName)));//Last Retrieve
