@@ -86,7 +86,9 @@ namespace C1.D2H.Gui.Themes
 
 		public void Open()
 		{
+			string strFileName = _strDocFileName;
 			Close();
+            _strDocFileName = strFileName;
             OpenDoc();
 		}
 
