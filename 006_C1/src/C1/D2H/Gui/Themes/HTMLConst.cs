@@ -7,7 +7,7 @@ namespace C1.D2H.Gui.Themes {
 		/// string put literal quotes around it, so Main gives &lt;!-- Begin ToolBar "Main" --&gt;.
 		/// </summary>
 		internal const string CommentToolbarBegin = @"<!-- Begin ToolBar ""{0}"" -->";
-		internal const string CommentToolbarEnd = @"<!-- Begin ToolBar ""{0}"" -->";
+		internal const string CommentToolbarEnd = @"<!-- End ToolBar ""{0}"" -->";
 
 		internal const string NBSP = "&nbsp;";
 
