@@ -175,7 +175,7 @@ namespace C1.D2H.Gui.Themes
 			Rectangle bounds = _fontString.Parent.Bounds;
 
 			int x = bounds.Left + (bounds.Width - newWidth) / 2;
-			int y = bounds.Left + (bounds.Height - newHeight) / 2;
+			int y = bounds.Top + (bounds.Height - newHeight) / 2;
 
 			// Negative offsets are clamped to 0 when the preview is larger than its parent.
 			_fontString.Left = x > 0 ? x : 0;
