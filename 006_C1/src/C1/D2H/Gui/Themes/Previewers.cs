@@ -453,7 +453,10 @@ namespace C1.D2H.Gui.Themes
 				}
 			if (_showRepeat)
 			{
+				Image original = image;
 				image = AdjustImageToRepeat(image);
+				if (original != null && original != image)
+					original.Dispose();
 			}
 			else
 			{
