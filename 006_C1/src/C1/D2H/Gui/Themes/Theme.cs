@@ -356,7 +356,7 @@ namespace C1.D2H.Gui.Themes
 					path = "HxS";
 					break;
 				case PlatformConstants.d2hPlatformHelp3:
-					path = "MSH";
+					path = "MHS";
 					break;
 			}
 			return GetSubRootFolder(path);
@@ -626,7 +626,8 @@ namespace C1.D2H.Gui.Themes
 
 				sourceKey = Path.Combine(KeyContents, KeyTopic);
 				cmdRow = db.Command.FindByNode(sourceKey);
-				cmdRow.VisitedColor = "Purple";
+				if (cmdRow != null)
+					cmdRow.VisitedColor = "Purple";
 				// command for result item
 				if (cmdRow != null)
 					db.Command.AddCommandRow(
@@ -1512,6 +1513,8 @@ namespace C1.D2H.Gui.Themes
 			if (!File.Exists(file))
 			{
 				Data.LayoutRow LayNavRow = tblLayout.FindByNode(KeyNavigatorLayout);
+				if (LayNavRow == null)
+					return;
 				LayNavRow.BeginEdit();
 				LayNavRow.Node = LayNavRow.Node; // update modified when editing
 				LayNavRow.EndEdit();
@@ -1574,9 +1577,9 @@ namespace C1.D2H.Gui.Themes
 			if (color.IsEmpty)
 				return;
 			int clr = color.ToArgb() & 0x00FFFFFF;
-			// Formats with "x" and no width, so leading zeros are dropped. For example, blue
-			// (0x0000FF) becomes "#ff" and black becomes "#0".
-			strColor = String.Format("#{0:x}", clr);
+			// Formats with "x6", so leading zeros are kept. For example, blue
+			// (0x0000FF) becomes "#0000ff" and black becomes "#000000".
+			strColor = String.Format("#{0:x6}", clr);
 			row[strColorColumn] = strColor;
 		}
 
@@ -1626,11 +1629,11 @@ namespace C1.D2H.Gui.Themes
 					if (row.IsBackgroundColorNull() || row.BackgroundColor == null || row.BackgroundColor == "")
 						row.BackgroundColor = "window";
 				}
-				if (!row.IsUseSelectedButtonColorNull() && !row.UseSelectedButtonColor && row.IsSelectedButtonColorNull()
-					|| row.SelectedButtonColor == null || row.SelectedButtonColor == "")
+				if (!row.IsUseSelectedButtonColorNull() && !row.UseSelectedButtonColor && (row.IsSelectedButtonColorNull()
+					|| row.SelectedButtonColor == null || row.SelectedButtonColor == ""))
 					row.SelectedButtonColor = "window";
-				if (!row.IsUseHoverColorNull() && !row.UseHoverColor && row.IsHoverColorNull()
-					|| row.HoverColor == null || row.HoverColor == "")
+				if (!row.IsUseHoverColorNull() && !row.UseHoverColor && (row.IsHoverColorNull()
+					|| row.HoverColor == null || row.HoverColor == ""))
 					row.HoverColor = "window";
 			}
 
