@@ -243,7 +243,7 @@ namespace C1.D2H.Gui.Themes
 				wildcard.Replace(bgname + "Image", value);
 			}
 			if (wildcard.Found(bgname + "BtnStyle"))
-				wildcard.ExecuteCondition("BtnStyle", row.UseBtnColor);
+				wildcard.ExecuteCondition(bgname + "BtnStyle", row.UseBtnColor);
 		}
 
 		/// <summary>
