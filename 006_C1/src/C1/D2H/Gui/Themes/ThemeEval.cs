@@ -258,9 +258,9 @@ namespace C1.D2H.Gui.Themes
 				{
 					if ( _preview ) 
 					{
-						// Preview uses plain Replace, so conditional blocks on URLSearch survive
-						// here. They are resolved later by the preview block at the end.
-						Replace( Tokens.URLSearch, TokenValues.PreviewSearchPage, ref val );
+						// Preview resolves conditional blocks on URLSearch here with the sample
+						// search page.
+						EvalBoilerPlate( Tokens.URLSearch, TokenValues.PreviewSearchPage, ref val );
 						Replace( Tokens.URLSearchListName, TokenValues.PreviewSearchListName, ref val );
 					}
 					else 
@@ -285,7 +285,7 @@ namespace C1.D2H.Gui.Themes
 				{
 					if ( _preview ) 
 					{
-						Replace( Tokens.URLFavorites, TokenValues.PreviewFavoritesPage, ref val );
+						EvalBoilerPlate( Tokens.URLFavorites, TokenValues.PreviewFavoritesPage, ref val );
 					}
 					else 
 					{
@@ -336,9 +336,8 @@ namespace C1.D2H.Gui.Themes
 			string bgImage = ( string ) _properties[ "BackGroundImage" ];
 			if ( bgImage.Length > 0 ) 
 			{
-				// string.Insert returns a new string. The result is discarded here, so bgImage
-				// stays unchanged.
-				bgImage.Insert( 0, relPart );
+				// string.Insert returns a new string, which is stored back in bgImage.
+				bgImage = bgImage.Insert( 0, relPart );
 			}
 			EvalBoilerPlate( Tokens.BackgroundImage, bgImage, ref val );
 			// 0x7FFFFFFF marks a transparent background. Any other value is a Win32 COLORREF and
