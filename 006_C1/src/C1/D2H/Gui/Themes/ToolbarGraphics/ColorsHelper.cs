@@ -202,9 +202,16 @@ namespace C1.D2H.Gui.Themes.ToolbarGraphics
 				buttonHeight = MinHeight;
 
 			// Keeps a margin of at least 5 rows between toolbar and button height, e.g. toolbar 20
-			// and button 18 gives button 15; this can undo the minimum above for a small toolbar.
+			// and button 18 gives button 15; a toolbar too small for this is raised so the button
+			// keeps the minimum above.
 			if(toolbarHeight - buttonHeight < Const.ColorRegionHeight) // чтобы сверху и снизу кнопок осталась граница минимум по 2 (округления верхняя-нижняя)
 				buttonHeight = toolbarHeight - Const.ColorRegionHeight;
+
+			if(buttonHeight < MinHeight)
+			{
+				buttonHeight = MinHeight;
+				toolbarHeight = MinHeight + Const.ColorRegionHeight;
+			}
 		}
 
 		#endregion //constructors
