@@ -115,11 +115,13 @@ namespace C1.D2H.Gui.Themes
 			repeatModes = new Hashtable(4);
 			// Builds a map from each repeat value to its list index, so GradientChanged can select
 			// "repeat-x" by value. This changes the combo selection while it runs.
+			int selectedRepeat = cbRepeat.SelectedIndex;
 			for (int i = 0; i < cbRepeat.Items.Count; i++)
 			{
 				cbRepeat.SelectedIndex = i;
 				repeatModes[cbRepeat.SelectedValue] = i;
 			}
+			cbRepeat.SelectedIndex = selectedRepeat;
 			ToolbarChanged();
 			GradientChanged();
 		}
@@ -441,9 +443,9 @@ namespace C1.D2H.Gui.Themes
 				{
 					int i = (int)repeatModes["repeat-x"];
 					// If "repeat-x" is already selected, setting the index again does not raise a
-					// change, so the previewer's repeat value is cleared here first.
+					// change, so the previewer's repeat value is set here directly.
 					if (cbRepeat.SelectedIndex == i)
-						previewer.Repeat = string.Empty;
+						previewer.Repeat = cbRepeat.SelectedValue.ToString();
 					cbRepeat.SelectedIndex = i;
 				}
 				else
