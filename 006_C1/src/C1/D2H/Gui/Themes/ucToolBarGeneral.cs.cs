@@ -399,12 +399,14 @@ namespace C1.D2H.Gui.Themes
             // SelectedValue is null before the data source is set, so nothing happens then.
             if (cbAppearance.SelectedValue != null)
             {
+                bool wasEnabled = cbUse3DButtons.Enabled;
                 cbUse3DButtons.Enabled = ((int)cbAppearance.SelectedValue != 1);
                 if (cbUse3DButtons.Enabled == false)
                 {
                     // Remembers the user's choice so switching back to a 3D-capable appearance
                     // restores it.
-                    cbUse3DButtons.Tag = cbUse3DButtons.Checked;
+                    if (wasEnabled)
+                        cbUse3DButtons.Tag = cbUse3DButtons.Checked;
                     cbUse3DButtons.Checked = false;
                 }
                 else
