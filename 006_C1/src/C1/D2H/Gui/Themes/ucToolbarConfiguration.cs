@@ -796,6 +796,7 @@ namespace C1.D2H.Gui.Themes
 			{
 				buttons[i].Delete();
 			}
+			properties.Button.AcceptChanges();
 			for(int i = 0; i < properties.ButtonsGroup.Count; i++)
 			{
 				// Only groups on the same toolbar that come after the removed one are renumbered.
@@ -895,10 +896,11 @@ namespace C1.D2H.Gui.Themes
 				return;
 			}
 			ItemInfo btnInfo = (ItemInfo)lbButtons.Items[lbButtons.SelectedIndex];
-			// Assumes a tree node is selected; the Tag must be an ItemInfo.
-			ItemInfo groupInfo = (ItemInfo)this.tvToolbars.SelectedNode.Tag;
-			bool isGroup = groupInfo.Type == ObjectType.Group;
-			bool isButton = groupInfo.Type == ObjectType.Button;
+			// With no tree node selected, nothing can be added to a group; a node's Tag must be an ItemInfo.
+			TreeNode selectedNode = this.tvToolbars.SelectedNode;
+			ItemInfo groupInfo = selectedNode == null ? null : (ItemInfo)selectedNode.Tag;
+			bool isGroup = groupInfo != null && groupInfo.Type == ObjectType.Group;
+			bool isButton = groupInfo != null && groupInfo.Type == ObjectType.Button;
 			btnToGroup.Enabled = isButton ? true : isGroup;
 			Data.CommandRow row = properties.Command.FindByNode(btnInfo.Node);
 			// Custom may be null in the data; a null is treated as not custom.
