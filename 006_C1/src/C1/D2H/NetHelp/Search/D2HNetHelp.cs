@@ -40,7 +40,12 @@ namespace C1.D2H.NetHelp.Search
         {
             // Writes a two-element array literal, e.g. Url a.htm and Title Intro give
             // ["a.htm","Intro"]. Id is not included.
-            return String.Format("[\"{0}\",\"{1}\"]", Url, Title);
+            return String.Format("[\"{0}\",\"{1}\"]", Escape(Url), Escape(Title));
+        }
+
+        private static string Escape(string s)
+        {
+            return s == null ? s : s.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 
