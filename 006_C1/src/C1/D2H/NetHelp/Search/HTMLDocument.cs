@@ -142,9 +142,11 @@ namespace C1.D2H.NetHelp.Search
             try
             {
                 string text;
+                Encoding encoding;
                 using (StreamReader reader = new StreamReader(fileName, System.Text.Encoding.Default))
                 {
                     text = reader.ReadToEnd();
+                    encoding = reader.CurrentEncoding;
                 }
 
                 //get points list
@@ -211,7 +213,7 @@ namespace C1.D2H.NetHelp.Search
                 StringBuilder buffer = new StringBuilder(text);
                 // Positions come in start/end pairs; removing from the last pair backwards keeps
                 // the indexes of earlier pairs valid while the buffer shrinks.
-                for (int i = posList.Count - 1; i > 0; i -= 2)
+                for (int i = posList.Count - 1 - posList.Count % 2; i > 0; i -= 2)
                 {
                     buffer.Remove(posList[i - 1], posList[i] - posList[i - 1] + 1);
                 }
@@ -220,7 +222,7 @@ namespace C1.D2H.NetHelp.Search
                 string tmpFileName = Path.GetTempFileName() + ".htm";
                 using (FileStream fsOut = File.Open(tmpFileName, FileMode.Create, FileAccess.Write))
                 {
-                    using (StreamWriter writer = new StreamWriter(fsOut, System.Text.Encoding.Default))
+                    using (StreamWriter writer = new StreamWriter(fsOut, encoding))
                     {
                         writer.Write(buffer.ToString());
                     }
