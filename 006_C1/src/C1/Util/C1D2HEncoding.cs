@@ -75,8 +75,8 @@ namespace C1.Util
             {
                 throw new Exception("Recursive Fallback Exception");
             }
-            // output is &#8254;&#85343;&#54321;.
-            strFallback = String.Format("&#{0};&#{1};", (int)charUnknownHigh, (int)charUnknownLow);
+            // output is one entity for the combined code point.
+            strFallback = String.Format("&#{0};", Char.ConvertToUtf32(charUnknownHigh, charUnknownLow));
             fallbackCount = strFallback.Length;
             fallbackIndex = -1;
             return fallbackCount != 0;
