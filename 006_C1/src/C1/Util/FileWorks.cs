@@ -669,8 +669,8 @@ namespace C1.Util
 					return false;
 
 				// next read both files by bytes
-				FileStream fs1 = new FileStream(fileName1, FileMode.Open);
-				FileStream fs2 = new FileStream(fileName2, FileMode.Open);
+				FileStream fs1 = new FileStream(fileName1, FileMode.Open, FileAccess.Read, FileShare.Read);
+				FileStream fs2 = new FileStream(fileName2, FileMode.Open, FileAccess.Read, FileShare.Read);
 				int b1, b2;
 
 				// The loop stops at the first differing byte or at end of file. With equal
