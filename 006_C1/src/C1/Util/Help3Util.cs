@@ -195,9 +195,10 @@ namespace C1.Util
 				newPath = new Uri( (string)_table[oldPath] );
 				// The rewritten page is saved before the old file is deleted. When a page already
 				// sits at its flattened path, the old and new paths are the same file, so the
-				// delete removes the page just saved.
+				// old file is kept.
 				CorrectDocument(oldPath, newPath).Save(newPath.LocalPath);
-				File.Delete(oldPath);
+				if (!string.Equals(oldPath, newPath.LocalPath, StringComparison.OrdinalIgnoreCase))
+					File.Delete(oldPath);
 			}
 		}
 
@@ -250,7 +251,7 @@ namespace C1.Util
 			//if the file was moved, change path
 			if (uri.IsFile && _table.ContainsKey(uri.LocalPath))
 			{
-				uri = new Uri((string)_table[uri.LocalPath]);
+				uri = new Uri(new Uri((string)_table[uri.LocalPath]).AbsoluteUri + uri.Query + uri.Fragment);
 			}
 			//resolves relative to where the file was moved
 			Uri newPath = newBaseUri.MakeRelativeUri(uri);
