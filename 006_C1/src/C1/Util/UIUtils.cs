@@ -15,7 +15,7 @@ namespace C1.Util
         private const int MF_DISABLED = 0x00000002;
         [DllImport("user32.Dll")]
         private static extern IntPtr RemoveMenu(int hMenu, int nPosition,
-                    long wFlags);
+                    int wFlags);
         [DllImport("User32.Dll")]
         private static extern IntPtr GetSystemMenu(int hWnd, bool bRevert);
         [DllImport("User32.Dll")]
@@ -42,7 +42,7 @@ namespace C1.Util
         private const int TVIS_OVERLAYMASK = 0x0F00;
         private const int TVIS_STATEIMAGEMASK = 0xF000;
         private const int TVIS_USERMASK = 0xF000;
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack = 1)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct TV_ITEM
         {
             public int mask;
