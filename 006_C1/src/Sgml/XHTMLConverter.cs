@@ -288,7 +288,7 @@ namespace Sgml
 			XmlElement htmlElement = rootElement;
 			if (string.Compare(htmlElement.Name, "html", true) != 0)
 			{
-				rootElement = rootElement.SelectSingleNode("//xhtml:html", namespaceManager) as XmlElement;
+				htmlElement = rootElement.SelectSingleNode("//xhtml:html", namespaceManager) as XmlElement;
 			}
 
 			if (htmlElement == null)
