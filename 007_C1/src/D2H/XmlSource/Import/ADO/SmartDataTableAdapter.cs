@@ -169,18 +169,19 @@ namespace C1.D2H.XmlSource.Import.ADO
 
 					// this row has auto identity key
 					// unique constraint etc. are ignored !
+					bool inserted	= false;
 					try
 					{
-						// A failed insert is swallowed; SelectKey then still runs, and may return
-						// the key of an earlier insert.
+						// A failed insert is swallowed, and no key is taken for that row.
 						_adapter.Update(new DataRow[] {row});
+						inserted	= true;
 					}
 					catch (Exception)
 					{
 					}
 					
 					// get new autoidentity key
-					object[] key	= SelectKey();
+					object[] key	= inserted ? SelectKey() : null;
 					if (key != null)
 						newKeysByRow.Add(row, key);
 
