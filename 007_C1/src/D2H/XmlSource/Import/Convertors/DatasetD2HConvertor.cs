@@ -304,7 +304,7 @@ namespace C1.D2H.XmlSource.Import.Convertors
 					obj = CreateObject( row );
 				if (obj == null)
 					continue;
-				_objectsByRow.Add( row, obj );
+				_objectsByRow[row] = obj;
 			}
 		}
 
@@ -399,14 +399,16 @@ namespace C1.D2H.XmlSource.Import.Convertors
 			if (styleId != null)
 			{
 				DataRow styleRow = _dataset.Tables[Tables.Styles].Rows.Find( styleId );
-				topic.Style = _objectsByRow[styleRow] as D2HStyle;
+				if (styleRow != null)
+					topic.Style = _objectsByRow[styleRow] as D2HStyle;
 			}
 
 			styleId = row["docstyle"];
 			if (styleId != null)
 			{
 				DataRow styleRow = _dataset.Tables[Tables.Styles].Rows.Find( styleId );
-				topic.DocumentStyle = _objectsByRow[styleRow] as D2HStyle;
+				if (styleRow != null)
+					topic.DocumentStyle = _objectsByRow[styleRow] as D2HStyle;
 			}
 
 			topic.Document = null;
