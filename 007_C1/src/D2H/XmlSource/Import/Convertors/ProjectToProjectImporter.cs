@@ -192,7 +192,8 @@ namespace C1.D2H.XmlSource.Import.Convertors
 			// Reverse map, used to tell which source topic a target index entry came from.
 			Hashtable tmp	= new Hashtable();						// source by target (target collection = importProject.Childrens)
 			foreach (DictionaryEntry entry in _targetsBySource)
-				tmp.Add(entry.Value, entry.Key);
+				if (entry.Value != null)
+					tmp.Add(entry.Value, entry.Key);
 
 			foreach (ICollection collection in importCollections)
 			{
@@ -226,8 +227,7 @@ namespace C1.D2H.XmlSource.Import.Convertors
 						D2HGroup group			= obj as D2HGroup;
 						D2HGroup targetGroup	= GetTargetObject(group) as D2HGroup;
 
-						// Throws if the source group had no target.
-						if (targetGroup.Auto)					// non-auto are not imported
+						if (targetGroup != null && targetGroup.Auto)					// non-auto are not imported
 						{
 							// set PARENT and CHILDRENS
 							if (targetGroup is D2HKeyword)
@@ -288,7 +288,7 @@ namespace C1.D2H.XmlSource.Import.Convertors
 				D2HTopic target	= _targetsBySource[topic] as D2HTopic;
 				int order		= topic.OrderInParent;
 
-				if (target.Parent != null && order < target.Parent.Childrens.Count && order > 0)
+				if (target.Parent != null && order < target.Parent.Childrens.Count && order >= 0)
 					target.OrderInParent = topic.OrderInParent;
 			}
 		}
