@@ -57,8 +57,8 @@ namespace C1.D2H.XmlSource.Import.DOM
 		}
 
 		/// <summary>
-		/// Entries whose topic has moved to another project are dropped only from the list, so the
-		/// hashtable and the topic's ProjectChanged handler keep them.
+		/// Entries whose topic has moved to another project are dropped from the list and the
+		/// hashtable, and the topic's ProjectChanged handler is detached.
 		/// </summary>
 		private void OnOwner_ProjectChanged ( object sender, EventArgs e )
 		{
@@ -69,7 +69,7 @@ namespace C1.D2H.XmlSource.Import.DOM
 
 				// Check if the project has been changed
 				if ( entry.Topic.Project != _owner.Project )
-					_entries.Remove( entry );
+					Remove( entry.Topic );
 			}
 		}
 
