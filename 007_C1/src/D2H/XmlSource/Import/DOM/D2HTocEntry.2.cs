@@ -164,7 +164,9 @@ namespace C1.D2H.XmlSource.Import.DOM
 		{
 			get
 			{
-				// Throws when Parent is null, since the cast yields null.
+				// A root entry has no parent and reports 0, the same id every entry reports.
+				if (Parent == null)
+					return 0;
 				return ((ITopicContainer)Parent).Id;
 			}
 		}
