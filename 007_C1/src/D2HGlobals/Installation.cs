@@ -90,7 +90,8 @@ namespace C1.D2HGlobals
                     }
                 }
 
-                return GetApplicationPath();
+                Assembly entryAssembly = Assembly.GetEntryAssembly();
+                return (entryAssembly != null) ? GetApplicationPath() : System.IO.Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath.Replace("/", "\\"));
             }
         }
 
@@ -100,9 +101,8 @@ namespace C1.D2HGlobals
 
             if (pluginManager == null)
             {
-                // With no entry assembly this calls back into GetInstallationPath, which calls
-                // here again when the registry value is missing, so the two recurse without end in
-                // that case.
+                // With no entry assembly this calls back into GetInstallationPath, which falls
+                // back to the folder of this assembly when the registry value is missing.
                 return GetInstallationPath();
             }
 
