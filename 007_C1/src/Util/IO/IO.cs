@@ -341,7 +341,9 @@ namespace C1.Util.IO
 						// two-character drive prefix "C:" gives back "\x".
 						normalized = normalized.Substring ( 2 );
 					}
-					else if ( Environment.CurrentDirectory.Length < normalized.Length )
+					else if ( Environment.CurrentDirectory.Length < normalized.Length
+						&& normalized.StartsWith ( Environment.CurrentDirectory, StringComparison.OrdinalIgnoreCase )
+						&& ( Environment.CurrentDirectory.EndsWith ( "\\" ) || normalized[Environment.CurrentDirectory.Length] == Path.DirectorySeparatorChar ) )
 					{
 						// Strips the current directory and its separator. For example, with "C:\w"
 						// current, "C:\w\a\b" becomes "a\b".
@@ -352,7 +354,7 @@ namespace C1.Util.IO
 					}
 					else
 					{
-						// Here the normalized path is no longer than the current directory, for
+						// Here the normalized path is not below the current directory, for
 						// instance after "..". The shell API is used to build the relative form.
 						StringBuilder sb = new StringBuilder ( MAX_PATH );
 						PathRelativePathTo ( sb, Environment.CurrentDirectory, FILE_ATTRIBUTE_DIRECTORY,
