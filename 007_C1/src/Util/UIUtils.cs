@@ -11,7 +11,7 @@ namespace C1.Util
 	internal class UIUtils
 	{
 		[DllImport("user32.Dll", EntryPoint="RemoveMenu")]
-		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, long wFlags);
+		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, int wFlags);
 		[DllImport("User32.Dll", EntryPoint="GetSystemMenu")]
 		private static extern IntPtr GetSystemMenu(int hWnd,bool bRevert);
 		[DllImport("User32.Dll", EntryPoint="GetMenuItemCount")]
@@ -126,7 +126,7 @@ namespace C1.Util
 		}
 
 		#region structures
-		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack=1)]
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		private struct TV_ITEM
 		{
 			public int mask;
