@@ -74,9 +74,9 @@ namespace C1.DocToHelp.CHMConverter
             catch
             {
                 styleNames.Clear();
-                // The fallback list runs from 0 to 9, so it holds ten names, "Heading 0" to
+                // The fallback list runs from 1 to 9, so it holds nine names, "Heading 1" to
                 // "Heading 9".
-                for (int n = 0; n <= 9; n++)
+                for (int n = 1; n <= 9; n++)
                 {
                     styleNames.Add("Heading " + n.ToString());
                 }
