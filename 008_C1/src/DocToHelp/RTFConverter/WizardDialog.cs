@@ -996,14 +996,15 @@ namespace C1.DocToHelp.RTFConverter
 
             // build dictionary for conversion
             Dictionary<string, string> files = new Dictionary<string, string>();
-            D2HDatabase database = new D2HDatabase(this.D2HPath, null);
-            Hashtable htmlFiles = database.GetFilesByType(0);
 
             // keep track of processed files
             Hashtable processedFiles = new Hashtable();
 
             try
             {
+                D2HDatabase database = new D2HDatabase(this.D2HPath, null);
+                Hashtable htmlFiles = database.GetFilesByType(0);
+
                 // prepare collections with names for conversion
                 foreach (DictionaryEntry d in htmlFiles)
                 {
@@ -1026,7 +1027,8 @@ namespace C1.DocToHelp.RTFConverter
                 // no errors, so patch the database
                 foreach (DictionaryEntry p in processedFiles)
                 {
-                    database.RenameFile((int)p.Key, Path.ChangeExtension((string)p.Value, ".xml"), 10);
+                    string writtenXML = files[Path.Combine(Path.GetDirectoryName(D2HPath), (string)p.Value)];
+                    database.RenameFile((int)p.Key, Path.Combine(Path.GetDirectoryName((string)p.Value), Path.GetFileName(writtenXML)), 10);
 
                     // try to remove now unreferenced html file
                     try
