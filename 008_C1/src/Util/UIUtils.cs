@@ -41,7 +41,7 @@ namespace C1.Util
 		private static extern IntPtr RemoveMenu(
 			int hMenu,       // handle to menu
 			int nPosition,   // menu item to delete
-			long wFlags      // menu item flags
+			int wFlags      // menu item flags
 			);
 		
 		[DllImport("User32.Dll")]
@@ -60,7 +60,7 @@ namespace C1.Util
 			int hwnd	// handle to window
 			);
 		
-		[StructLayout(LayoutKind.Sequential, Pack=1, CharSet=CharSet.Auto)]
+		[StructLayout(LayoutKind.Sequential, CharSet=CharSet.Auto)]
 		private struct TV_ITEM
 		{
 			public Int32 mask;
