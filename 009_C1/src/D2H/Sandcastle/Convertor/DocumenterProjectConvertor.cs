@@ -245,7 +245,7 @@ namespace C1.D2H.Sandcastle.Convertor
                         // добавляем "базовые" фильтры с сформированной иерархией
                         foreach (ApiFilter filter in filterDictionary.Values)
                         {
-                            if (filter.Type == ApiFilterTypes.Namespace)
+                            if (filter.Type == ApiFilterTypes.Namespace && !allFilters.Contains(filter))
                                 allFilters.Add(filter);
                         }
 
@@ -309,9 +309,12 @@ namespace C1.D2H.Sandcastle.Convertor
                         }
                     }
                     else if (filter.FiltersCount == 0 && filter.Expose)
+                    {
                         // Если это элемент первого уровня, не содержит дочерних фильтров, атрибут Expose равен True,
                         // удаляем текущий фильтр
                         namespaceFilters.RemoveAt(index);
+                        countOfNamespaces--;
+                    }
                 }
             }
 
