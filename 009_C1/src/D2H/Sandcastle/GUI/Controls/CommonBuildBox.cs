@@ -204,6 +204,7 @@ namespace C1.D2H.Sandcastle.GUI.Controls
 				this.rdbtnSdkLinkIndex.Enabled = _propertiesInstance.FrameworkVersion != FrameworkVersion.Silverlight;
 				this.rdbtnSdkLinkMsdn.Enabled  = _propertiesInstance.FrameworkVersion != FrameworkVersion.Silverlight;
 			}
+			base.OnVisibleChanged(e);
 		}
 
 		class ItemWrap
