@@ -90,11 +90,19 @@ namespace C1.D2H.Sandcastle.GUI.Controls
 
 			// Relative text is taken against the initial folder, e.g. "..\t.xsl" with folder
 			// "C:\a\b" gives "C:\a\t.xsl".
-			if ( !string.IsNullOrEmpty( newPath ) &
-				!System.IO.Path.IsPathRooted( newPath ) )
+			try
 			{
-				newPath = System.IO.Path.Combine( _xsltInitialFolder, newPath );
-				newPath = System.IO.Path.GetFullPath( newPath );
+				if ( !string.IsNullOrEmpty( newPath ) &
+					!System.IO.Path.IsPathRooted( newPath ) )
+				{
+					newPath = System.IO.Path.Combine( _xsltInitialFolder, newPath );
+					newPath = System.IO.Path.GetFullPath( newPath );
+				}
+			}
+			catch ( ArgumentException )
+			{
+				// Text that is not a valid path is kept as typed.
+				newPath = textBoxXslt.Text;
 			}
 
 			// Listeners are told only when the resolved path really differs.
