@@ -972,10 +972,8 @@ namespace C1.D2H.Sandcastle.GUI.Controls.Reflection
 				string[] typeImplementIds = apiWrapper.GetImplementTypesIDs();
 				if (typeImplementIds != null && typeImplementIds.Length > 0)
 				{
-					// The interface chain starts again from this type. Its first interface lands
-					// in the same "Base Types" container as the first ancestor.
-					InheratedTypeNode parentNode = this;
-
+					// Interfaces are listed from this type. Each interface lands in the same
+					// "Base Types" container as the first ancestor.
 					foreach (string typeImplementId in typeImplementIds)
 					{
 						// add interface if not exists
@@ -983,9 +981,8 @@ namespace C1.D2H.Sandcastle.GUI.Controls.Reflection
 						{
 							BaseTypeNode newNode = new BaseTypeNode(typeImplementId, reflectionDictionary[typeImplementId], true, this);
 							baseTypesById.Add(typeImplementId, newNode);
-							BaseTypesContainerNode baseTypesNode = parentNode.GetBaseTypesNode(true);
+							BaseTypesContainerNode baseTypesNode = this.GetBaseTypesNode(true);
 							baseTypesNode.Nodes.Add(newNode);
-							parentNode = newNode;
 						}
 					}
 				}
