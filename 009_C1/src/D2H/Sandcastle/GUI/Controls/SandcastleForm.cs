@@ -575,6 +575,10 @@ namespace C1.D2H.Sandcastle.GUI.Controls
                 // Pages were bound to the previous properties instance, so all of them are dropped
                 // and recreated on demand from the new one.
                 this.mainTabControl.TabPages.Clear();
+                _filterList = null;
+                _topicPropBox = null;
+                _extComponentsBox = null;
+                _outputTabCtrl = null;
                 if (_sandcastleProperties == null)
                 {
                     this.mainTree.SelectedNode = null;
