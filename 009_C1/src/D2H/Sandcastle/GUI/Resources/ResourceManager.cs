@@ -19,7 +19,10 @@ namespace C1.D2H.Sandcastle.GUI.Resources
                 if (imageStream == null)
                     return null;
 
-                return System.Drawing.Image.FromStream(imageStream);
+                // The image keeps reading from its stream, so it gets a copy that stays open.
+                System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
+                imageStream.CopyTo(memoryStream);
+                return System.Drawing.Image.FromStream(memoryStream);
             }
         }
 
