@@ -488,7 +488,7 @@ namespace C1.D2H.Sandcastle.Generation
                 XmlDocument doc = new XmlDocument();
                 XmlElement ele = doc.CreateElement("T");
                 ele.InnerText = _companyInfo.Name;
-                company = ele.InnerText;
+                company = ele.InnerXml;
                 // The result still holds "{0}" and "{1}" for the start and end of the link. For a
                 // company named X it reads "Send {0}comments{1} about this topic to X.".
                 return string.Format("Send {0}comments{1} about this topic to {2}.", "{0}", "{1}", company);
@@ -502,8 +502,8 @@ namespace C1.D2H.Sandcastle.Generation
                 // word "comments" becomes the link.
                 includeMailTo = string.Format(sendCommentsText, includeMailTo, SendFeedbackEndTag);
                 XmlElement element = doc.CreateElement("span");
-                // Set as InnerXml, so the company name and address must form well-formed markup
-                // together with the anchor, or this throws.
+                // Set as InnerXml, so the address must form well-formed markup together with the
+                // anchor, or this throws; the company name comes escaped.
                 element.InnerXml = includeMailTo;
                 return element;
             }
@@ -582,7 +582,7 @@ namespace C1.D2H.Sandcastle.Generation
                     string str = GetSendCommentsTextWithCompany();
                     // Both placeholders are filled with empty strings, giving plain text without a
                     // link, e.g. "Send comments about this topic to X.".
-                    comments.InnerText = string.Format(str, string.Empty, string.Empty);
+                    comments.InnerXml = string.Format(str, string.Empty, string.Empty);
                 }
                 SetMailToLinkItem(doc);
             }
