@@ -475,10 +475,10 @@ namespace C1.D2H.Sandcastle
 			p.OutputDataReceived -= outputHandler;
 			p.ErrorDataReceived -= errorHanlder;
 
-			// After an abort the loop exits without waiting, so reading ExitCode on a process that
-			// has not yet ended throws. Otherwise a non-zero exit code reports the last error line
+			// After an abort the loop exits without waiting, so the exit code is not read.
+			// Otherwise a non-zero exit code reports the last error line
 			// seen on either stream, or the generic message when no error line was captured.
-			if (p.ExitCode != 0)
+			if (!_abortClick && p.ExitCode != 0)
 			{
 				if (String.IsNullOrEmpty(lastError))
 				{
@@ -511,10 +511,18 @@ namespace C1.D2H.Sandcastle
 			}
 
 			XmlDocument xmlReflection = new XmlDocument();
+			Exception filterError = null;
 			ThreadStart tsReflectionFilter = delegate()
 			{
-				xmlReflection.Load(this.XmlFilePath);
-				filter.Apply(xmlReflection);
+				try
+				{
+					xmlReflection.Load(this.XmlFilePath);
+					filter.Apply(xmlReflection);
+				}
+				catch (Exception ex)
+				{
+					filterError = ex;
+				}
 			};
 			Thread reflectionThread = new Thread(tsReflectionFilter);
 			reflectionThread.Start();
@@ -537,6 +545,10 @@ namespace C1.D2H.Sandcastle
 			// ReflectionOrgPath keeps its earlier contents.
 			if (!_abortClick)
 			{
+				if (filterError != null)
+				{
+					throw new Exception(filterError.Message, filterError);
+				}
 				xmlReflection.Save(_scriptsGenerator.ReflectionOrgPath);
 			}
 		}
