@@ -726,7 +726,7 @@ namespace C1.D2H.Sandcastle {
         /// </summary>
         public void BeginEdit() {
             _editBuffer = new object[]{
-                Assemblies,Dependencies, FrameworkVersion, LanguageSyntax, SdkLinkTypes, VisibilityTypes, VisibilityMembers, _apiFilters, CommentsXsltPath, _companyInfo, _sendingFeedback, _headerText, _externalComponentsConfig
+                Assemblies,Dependencies, FrameworkVersion, LanguageSyntax, SdkLinkTypes, VisibilityTypes, VisibilityMembers, _apiFilters, CommentsXsltPath, _companyInfo, _sendingFeedback, _headerText, _externalComponentsConfig, PresentationStyle
             };
 
             if(_apiFilters != null) {
@@ -766,6 +766,7 @@ namespace C1.D2H.Sandcastle {
             _sendingFeedback = (Generation.SendingFeedbackInfo)_editBuffer[10];
             _headerText = _editBuffer[11] as string;
             _externalComponentsConfig = (C1.D2H.Sandcastle.Generation.ExternalComponentsConfig)_editBuffer[12];
+            PresentationStyle = (C1.D2H.Sandcastle.Generation.PresentationStyle)_editBuffer[13];
         }
         public void EndEdit() {
             if(_editBuffer == null) {
