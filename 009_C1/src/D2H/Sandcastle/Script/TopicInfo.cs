@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using C1.D2H.Sandcastle.Xml;
 using DocToHelp;
@@ -137,7 +138,7 @@ namespace C1.D2H.Sandcastle.Script
 			// Takes the text between '(' and the final character, which is assumed to be ')', e.g.
 			// "(`0,System.Int32)" gives "`0,System.Int32".
 			string s = _apiID.Substring(index + 1, _apiID.Length - index - 2);
-			string[] args = s.Split(',');
+			string[] args = SplitArgs(s);
 			MethodArgumentInfo[] methodArgs = new MethodArgumentInfo[args.Length];
 			XmlNodeList argElements = ApiElement.SelectNodes("parameters/parameter");
 			// Argument text and parameter elements are paired by position; when the lists differ
@@ -145,6 +146,26 @@ namespace C1.D2H.Sandcastle.Script
 			for (int i = 0; i < methodArgs.Length; i++)
 				methodArgs[i] = new MethodArgumentInfo(args[i], argElements[i] as XmlElement);
 			return methodArgs;
+		}
+		private static string[] SplitArgs(string s)
+		{
+			List<string> args = new List<string>();
+			int depth = 0, start = 0;
+			for (int i = 0; i < s.Length; i++)
+			{
+				char c = s[i];
+				if (c == '{' || c == '[')
+					depth++;
+				else if (c == '}' || c == ']')
+					depth--;
+				else if (c == ',' && depth == 0)
+				{
+					args.Add(s.Substring(start, i - start));
+					start = i + 1;
+				}
+			}
+			args.Add(s.Substring(start));
+			return args.ToArray();
 		}
 		public int ID
 		{
@@ -206,12 +227,15 @@ namespace C1.D2H.Sandcastle.Script
 		{
 			_typeName = argText;
 
-			// A type name of "`n" marks a generic parameter; n is stored as the template number,
-			// and text that is not a number makes int.Parse throw.
+			// A type name of "`n" or "``n" marks a generic parameter; the leading digits n are
+			// stored as the template number.
 			if (_typeName[0] == '`')
 			{
-				_typeName = _typeName.Remove(0, 1);
-				_templateNumber = int.Parse(_typeName);
+				_typeName = _typeName.TrimStart('`');
+				int n = 0;
+				while (n < _typeName.Length && char.IsDigit(_typeName[n]))
+					n++;
+				_templateNumber = int.Parse(_typeName.Substring(0, n));
 			}
 
 			// A trailing '@' marks a by-reference argument; it is stripped before the name is
