@@ -370,7 +370,10 @@ namespace C1.Util.IO
 						// characters gives back "\dir\f".
 						normalized = normalized.Substring(2);// cut drive letter
 					}
-					else if (Environment.CurrentDirectory.Length < normalized.Length)
+					else if (Environment.CurrentDirectory.Length < normalized.Length
+						&& normalized.StartsWith(
+							Environment.CurrentDirectory.EndsWith("\\") ? Environment.CurrentDirectory : Environment.CurrentDirectory + "\\",
+							StringComparison.OrdinalIgnoreCase))
 					{
 						// A path under the current directory: the directory prefix and its
 						// separator are removed, so "C:\work" with "C:\work\a.txt" gives "a.txt".
