@@ -65,7 +65,7 @@ namespace C1.Util
 		#region win32 functions
 
 		[DllImport("user32.Dll")]
-		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, long wFlags);
+		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, int wFlags);
 
 		[DllImport("User32.Dll")]
 		private static extern IntPtr GetSystemMenu(int hWnd, bool bRevert);
@@ -195,7 +195,7 @@ namespace C1.Util
 
 		#region FastSetNodeText
 
-		[StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Auto)]
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		private struct TV_ITEM
 		{
 			public int mask;
