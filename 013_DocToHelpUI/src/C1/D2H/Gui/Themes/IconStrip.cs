@@ -59,6 +59,7 @@ namespace C1.D2H.Gui.Themes
 
       // Add the image to the big icon strip.
       _graphics.DrawImage(image, x, y, iWidth, iHeight);
+      image.Dispose();
     }
   }
 }
