@@ -111,9 +111,9 @@ namespace C1.D2H.Gui.Themes
 			string bgImage = (string)_themeEval.Properties["BackGroundImage"];
 			if(bgImage != null && bgImage != "" && System.IO.File.Exists(bgImage))
 			{
-				// File.Copy without overwrite throws if a file with the same name was already
+				// The background image replaces a file with the same name already
 				// copied from the theme folders.
-				File.Copy(bgImage, Path.Combine(_tempFolder, Path.GetFileName(bgImage)));
+				File.Copy(bgImage, Path.Combine(_tempFolder, Path.GetFileName(bgImage)), true);
 			}
 
 			// eval theme files:
