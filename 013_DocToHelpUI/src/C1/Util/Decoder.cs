@@ -183,17 +183,18 @@ namespace C1.Util
 
 			int last = result.Length - 1;
 			string currentWithoutBackSlash;
-			// A piece ending in a backslash is joined with the next one and the loop rechecks the
-			// same index: "a\+b+c" gives {"a+b","","c"}. Emptied slots stay in the array, and the
+			// A piece ending in a backslash is joined with the next ones while it still ends in
+			// one: "a\+b+c" gives {"a+b","","c"}. Emptied slots stay in the array, and the
 			// result keeps the input's length.
 			for (int i = 0; i < last; i++)
 			{
-				if (result[i].EndsWith(@"\"))
+				int next = i + 1;
+				while (next <= last && result[i].EndsWith(@"\"))
 				{
 					currentWithoutBackSlash = result[i].Substring(0, result[i].Length - 1);
-					result[i] = currentWithoutBackSlash + separator + result[i + 1];
-					result[i + 1] = string.Empty;
-					i--;
+					result[i] = currentWithoutBackSlash + separator + result[next];
+					result[next] = string.Empty;
+					next++;
 				}
 			}
 			return result;
