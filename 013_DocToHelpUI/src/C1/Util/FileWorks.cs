@@ -611,8 +611,8 @@ namespace C1.Util
 					return false;
 				}
 
-				FileStream file1 = new FileStream(fileName1, FileMode.Open);
-				FileStream file2 = new FileStream(fileName2, FileMode.Open);
+				FileStream file1 = new FileStream(fileName1, FileMode.Open, FileAccess.Read, FileShare.Read);
+				FileStream file2 = new FileStream(fileName2, FileMode.Open, FileAccess.Read, FileShare.Read);
 				
 				int i1 = file1.ReadByte();
 				int i2 = file2.ReadByte();
