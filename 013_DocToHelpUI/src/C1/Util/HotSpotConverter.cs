@@ -444,6 +444,11 @@ namespace C1.Util
 			// build truehlp hotspot using properties
 			TrueHelpLinkField field = new TrueHelpLinkField();
 			field.Type = (int)BehaviorToMarkKind(hotspot.Behavior);
+			if (hotspot.Behavior == DocToHelp.BehaviorConstants.d2hBehaviorTopicLink
+				&& (hotspot.LinkType == DocToHelp.LinkTypeConstants.d2hLinkJump || hotspot.LinkType == DocToHelp.LinkTypeConstants.d2hLinkPopup))
+			{
+				field.Type = (int)LinkTypeToMarkKind(hotspot.LinkType);
+			}
 			Properties properties = new Properties();
 			properties.Parse(hotspot.Properties, hotspot.Behavior);
 			// window (common)
@@ -602,6 +607,11 @@ namespace C1.Util
 			{
 				text = properties.Unescaped("platform").Trim();
 				field.Platform = (int)StringToPlatform(text.ToLower());
+				if (field.Platform != (int)ConditionPlatform.Unknown && properties.Contains("passthrough")
+					&& properties.Unescaped("passthrough").Trim().ToLower() == "true")
+				{
+					field.Platform |= unchecked((int)ConditionPlatform.Passthrough);
+				}
 				text = (field.Platform != (int)ConditionPlatform.Unknown)
 					? string.Format("Platform: {0}", text) : string.Empty;
 			}
