@@ -39,7 +39,7 @@ namespace C1.Util
         private Control _parent;
         private bool _mousePressed;
         private bool _canRiseDoResize;
-        private bool _canSaveCursor;
+        private bool _canSaveCursor = true;
         private Point _mouseLocation;
         private Point _offset = Point.Empty;
 
