@@ -105,6 +105,9 @@ namespace C1.Util
 			// Pending messages are pumped first because the Click handler may hide, move or close
 			// the parent before the hover state is recomputed from the current cursor.
 			Application.DoEvents();
+			if (_parent.IsDisposed) {
+				return;
+			}
 			Update(_bounds.Contains(_parent.PointToClient(Control.MousePosition)), false);
 		}
 
