@@ -23,7 +23,7 @@ namespace C1.Util.Xml
 			{
 				// FileMode.Open throws for a missing file; the catch then leaves all sizes at
 				// zero.
-				using (FileStream flashFile = File.Open(fileName, FileMode.Open))
+				using (FileStream flashFile = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 				{
 					// determine the header size information
 					flashFile.Seek(8, SeekOrigin.Begin);
