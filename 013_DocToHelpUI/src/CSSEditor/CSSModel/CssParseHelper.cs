@@ -73,11 +73,11 @@ namespace CSSEditor.CSSModel
 
 
         /// <summary>
-        /// The number is limited to 1 to 3 digits with an optional minus sign, so "1234px" matches
-        /// only its last three digits plus the unit.
+        /// The number is limited to 1 to 3 digits with an optional minus sign, so "1234px" does
+        /// not match.
         /// </summary>
         private static readonly Regex rxCssLength = new Regex(
-            @"(?<css_length>(?<number>[-]?\d{1,3})(?<unit_identifier>em|ex|px|in|cm|mm|pt|pc|%))",
+            @"(?<css_length>(?<number>(?<!\d)[-]?\d{1,3})(?<unit_identifier>em|ex|px|in|cm|mm|pt|pc|%))",
             RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
 
         /// <summary>
