@@ -557,9 +557,9 @@ namespace CSSEditor.CSSModel
 
         internal void RemoveRedundantInheritedPropertyEntries()
         {
-            for (StyleDeclaration sd = this; sd != null; sd = ((StyleRule)sd.ParentRule).ParentStyleRule.Style as StyleDeclaration)
+            for (StyleDeclaration sd = this; sd != null; sd = ((StyleRule)sd.ParentRule).ParentStyleRule != null ? ((StyleRule)sd.ParentRule).ParentStyleRule.Style as StyleDeclaration : null)
             {
-                foreach (KeyValuePair<string, object> kvp in sd._properties)
+                foreach (KeyValuePair<string, object> kvp in new List<KeyValuePair<string, object>>(sd._properties))
                 {
                     StyleDeclaration current = sd;
                     while (current != null)
