@@ -297,12 +297,12 @@ namespace CSSEditor.CSSModel
         }
 
         /// <summary>
-        /// Case-sensitive hash while Equals ignores case, so "A.css" and "a.css" are equal but may
-        /// hash differently.
+        /// Case-insensitive hash matching Equals, so "A.css" and "a.css" hash alike; a null file
+        /// name hashes to zero.
         /// </summary>
         public override int GetHashCode()
         {
-            return FileName.GetHashCode();
+            return FileName == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(FileName);
         }
 
         /// <summary>
