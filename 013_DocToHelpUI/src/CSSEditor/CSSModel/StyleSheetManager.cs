@@ -371,7 +371,7 @@ namespace CSSEditor.CSSModel
                     // parent null, and that sheet is skipped.
                     while (parent != null && !parent.Equals(provider.DefaultStyleSheet))
                     {
-                        if (parent.IsProtected)
+                        if (nearestWritable == null && !parent.IsProtected)
                         {
                             nearestWritable = parent;
                         }
