@@ -239,12 +239,19 @@ namespace CSSEditor
             // stay within 0..100.
             maxColor = Math.Abs(Color.White.ToArgb() - Color.Black.ToArgb());
 
-            // FromName resolves only named colors. Hex or rgb() values give an unknown color,
-            // which is compared through its ARGB value as it stands.
-            color1 = Color.FromName(propertyValue1);
-            color2 = Color.FromName(propertyValue2);
+            // FromHtml resolves named and hex colors. Other values, such as rgb(), are compared
+            // as strings.
+            try
+            {
+                color1 = ColorTranslator.FromHtml(propertyValue1);
+                color2 = ColorTranslator.FromHtml(propertyValue2);
+            }
+            catch
+            {
+                return StringComparer(propertyValue1, propertyValue2);
+            }
 
-            return 100 * Math.Abs(color1.ToArgb() - color2.ToArgb()) / maxColor;
+            return (int)Math.Min(100, 100L * Math.Abs((long)color1.ToArgb() - color2.ToArgb()) / maxColor);
         }
 
         #region Distances
