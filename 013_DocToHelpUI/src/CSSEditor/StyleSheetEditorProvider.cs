@@ -48,6 +48,8 @@ namespace CSSEditor
                         _runningInstance.EditorClosed += new EventHandler(EditorClosed);
                         _runningInstance.CloseEditor();
                         _runningInstance = newInstance;
+                        _runningInstance.EditorClosed -= new EventHandler(EditorClosed);
+                        _runningInstance.EditorClosed += new EventHandler(EditorClosed);
                         _runningInstance.ShowOrActivate();
                     }
                 }
