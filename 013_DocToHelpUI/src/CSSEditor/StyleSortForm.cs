@@ -423,15 +423,15 @@ namespace CSSEditor
 			// comparer; the comparer is only ever handed data rows carrying a StyleWrapper.
 			_gridStyles.Sort(_rowComparer);
 			// A count of 1 means only the header is left, either from no provider or from a filter
-			// that matched nothing. The toolbar, grid and OK button are then disabled until a
-			// reload finds rows.
+			// that matched nothing. The grid and OK button are then disabled until a reload finds
+			// rows; the toolbar stays enabled while a provider is set, so the filter can be changed.
 			if (_gridStyles.Rows.Count > 1)
 			{
 				_gridStyles.Select(1, 1, true);
 			}
 			else
 			{
-				toolStrip1.Enabled = false;
+				toolStrip1.Enabled = (_styleSheetProvider != null);
 				_gridStyles.Enabled = false;
 				_btnOK.Enabled = false;
 			}
