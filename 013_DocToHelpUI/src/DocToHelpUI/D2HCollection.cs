@@ -494,21 +494,28 @@ namespace DocToHelpUI
             {
                 RaiseListChangedEvents = false;
 
-                // The first Count rows of DefaultView are read by position, so the view must hold
-                // at least as many rows as the list.
-                for (int i = 0; i < this.Count; i++)
+                // The items already in the list are put back in the order their rows hold in
+                // DefaultView. Items whose rows are not in the view go last.
+                Dictionary<DataRow, T> map = new Dictionary<DataRow, T>();
+
+                foreach (T item in this.Items)
+                    map[item.DataRow] = item;
+
+                int j = 0;
+
+                foreach (DataRowView rowView in _dt.DefaultView)
                 {
-                    SmartDataRow row = (SmartDataRow)_dt.DefaultView[i].Row;
-                    T item = row.Wrapper as T;
+                    T item;
 
-                    if (item == null)
+                    if (map.TryGetValue(rowView.Row, out item))
                     {
-                        item = new T();
-                        item.DataRow = row;
+                        base.SetItem(j++, item);
+                        map.Remove(rowView.Row);
                     }
-
-                    base.SetItem(i, item);
                 }
+
+                foreach (T item in map.Values)
+                    base.SetItem(j++, item);
 
                 RaiseListChangedEvents = true;
             }
