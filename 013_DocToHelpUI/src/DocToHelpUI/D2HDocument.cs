@@ -158,7 +158,7 @@ namespace DocToHelpUI
 				{
 					if(File.Exists(tmpFile))
 						File.Delete(tmpFile);
-					if(File.Exists(FileName) && File.Exists(f))
+					if(string.Compare(FileName, f, true) != 0 && File.Exists(FileName) && File.Exists(f))
 						File.Delete(f);
 				}
 				catch
