@@ -121,6 +121,7 @@ namespace DocToHelpUI
 
         private bool Delete(D2HDocument item, D2HSourceStructure structure)
         {
+            if (structure != null)
             {
                 List<D2HDocumentStructureEntry> children = structure.GetChildren(item);
                 if (children != null)
