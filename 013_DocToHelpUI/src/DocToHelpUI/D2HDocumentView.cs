@@ -542,7 +542,7 @@ namespace DocToHelpUI
                     }
                 }
                 else
-                    document.FileName = name;
+                    document.FileName = newFileName;
 
                 UpdateNodeInfo(document);
 
