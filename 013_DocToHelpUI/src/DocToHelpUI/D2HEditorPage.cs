@@ -129,9 +129,9 @@ namespace DocToHelpUI
 			// Control characters are switched off whenever the source view is entered.
 			if (_editor != null &&  _editor.ViewMode == XHTMLEditorViewModes.Source)
 				_editor.ControlChars = false;
-			// MainForm is not null-checked here, so a mode change on a page outside the main form
-			// throws.
-			MainForm.UpdateRibbonEditorState(Editor.ViewMode == XHTMLEditorViewModes.Source);
+			// The ribbon is only updated when the page is inside the main form.
+			if (MainForm != null)
+				MainForm.UpdateRibbonEditorState(Editor.ViewMode == XHTMLEditorViewModes.Source);
 			// Focus on the page is forwarded to the editor by OnGotFocus.
 			Focus();
 		}
