@@ -72,9 +72,9 @@ namespace DocToHelpUI
 			}
 
 			FileVersionInfo info = FileVersionInfo.GetVersionInfo(execPath);
-			// Both conditions must hold. The product major part must be at least 2006, and the
-			// private part must be at least 270.
-			if(info.ProductMajorPart < 2006 || info.ProductPrivatePart < 270)
+			// The product major part must be at least 2006. For major part 2006 the private part
+			// must also be at least 270.
+			if(info.ProductMajorPart < 2006 || (info.ProductMajorPart == 2006 && info.ProductPrivatePart < 270))
 			{
 				_owner.ShowException(Properties.Resources.sD2HOldVersion, null);
 				return false;
@@ -129,7 +129,11 @@ namespace DocToHelpUI
 				return false;
 
 			if(!CheckRunningWord(target))
+			{
+				if(rebuildTeamList)
+					target.Project.Team.SetVersionControl(false, true);
 				return false;
+			}
 			
 			string cmdArgs = string.Format("{0} \"{1}\" \"{2}\" -p"
 				, rebuildAll ? "-build" : "-make"
@@ -718,7 +722,7 @@ namespace DocToHelpUI
 				string lines = proc.StandardOutput.ReadLine();
 				string lastlines = string.Empty;
 
-				while(!proc.HasExited)
+				while(!proc.HasExited || !proc.StandardOutput.EndOfStream)
 				{
 					//Read lines while string starts with specified tag => D2H:Word:
 
