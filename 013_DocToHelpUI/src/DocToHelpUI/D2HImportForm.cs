@@ -561,7 +561,7 @@ namespace DocToHelpUI
 			{
 				// we add only sutable files for Word or HTML
 				string[] docFiles = GetDocumentFiles(dir);
-				string[] allFiles = Directory.GetFiles(dir);
+				string[] allFiles = SafeGetFiles(dir, "*.*");
 
 				if (docFiles.Length != allFiles.Length)
 				{
