@@ -581,8 +581,11 @@ namespace DocToHelpUI
 
 			D2HProject project = _mainForm.Project;
 			// The project can close after the status check, so it is read again here.
-			if (project == null)
+			if (project == null && !CanProjectIsClosed(type))
+			{
+				_showing = false;
 				throw new Exception(Properties.Resources.sNoOpenProject);
+			}
 			dlg.Project = project;
 			dlg.Editor = Editor;
 			D2HMLHotspot h = (D2HMLHotspot)input;
