@@ -1127,6 +1127,8 @@ namespace DocToHelpUI
 			// This uses the id captured on mouse move, so the tooltip describes the marker the
 			// pointer was over when the timer started.
 			XmlElement element = Common.GetXmlElementById(_htmlEditor.Document, _currentElementId);
+			if(element == null || _currentMarkerInfo == null)
+				return;
 			_toolTip.Load(element, _currentMarkerInfo);
 			_toolTip.Show(_toolTip.Text, _toolTipWindow, x, y);
 		}
