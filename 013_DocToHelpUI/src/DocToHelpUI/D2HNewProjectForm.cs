@@ -1078,9 +1078,9 @@ namespace DocToHelpUI
                         textBoxStep1Browse.Text = oDlg.SelectedPath;
                     }
 
-                    // Setting Text above fired TextChanged, which set the flag. It is cleared so a
-                    // folder picked here does not trigger the replace prompt.
-                    _textBoxStep1BrowseTextChanged = false;
+                    // A folder picked here is user-chosen, so the flag is set and the replace
+                    // prompt applies to it.
+                    _textBoxStep1BrowseTextChanged = true;
                 }
             }
         }
