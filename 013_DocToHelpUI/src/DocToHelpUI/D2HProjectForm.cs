@@ -253,8 +253,8 @@ namespace DocToHelpUI
         {
             Dictionary<string, string> DeletedFolders = new Dictionary<string, string>();
 
-            if (_htmlFolders.RemoveOldSourceDirectoriesFromTargets(DeletedFolders) ||
-                _pluginsFolder.RemoveOldSourceDirectoriesFromTargets(DeletedFolders) ||
+            if (_htmlFolders.RemoveOldSourceDirectoriesFromTargets(DeletedFolders) |
+                _pluginsFolder.RemoveOldSourceDirectoriesFromTargets(DeletedFolders) |
                 _mediaFolder.RemoveOldSourceDirectoriesFromTargets(DeletedFolders))
             {
                 // One line per removed folder, and the message appears only if at least one folder
