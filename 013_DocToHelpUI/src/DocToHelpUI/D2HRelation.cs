@@ -40,9 +40,8 @@ namespace DocToHelpUI
         {
             get
             {
-                // There is no default here, unlike RelatedAsciiName, so an unset jump value fails
-                // on the cast.
-                int id = (int)GetValue("jump");
+                // Topic 0 is used when the jump value is unset, as in RelatedAsciiName.
+                int id = (int)GetValue("jump", 0);
                 return Project.Topics.Find(id);
             }
             set
@@ -84,7 +83,8 @@ namespace DocToHelpUI
 
         public override string ToString()
         {
-            return Related.ToString();
+            D2HTopic related = Related;
+            return related == null ? String.Empty : related.ToString();
         }
 
         public static string FormatCountText(int count)
