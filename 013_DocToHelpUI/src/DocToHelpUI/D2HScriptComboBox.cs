@@ -73,7 +73,7 @@ namespace DocToHelpUI
                 _selectedIndex = SelectedIndex;
                 // The change event is raised only when the real choice changes, not when the same
                 // index is set again.
-                base.OnSelectedItemChanged(e);
+                base.OnSelectedIndexChanged(e);
             }
         }
 
