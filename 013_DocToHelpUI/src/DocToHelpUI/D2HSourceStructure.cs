@@ -245,13 +245,16 @@ namespace DocToHelpUI
 				return;
 			}
 
-			// Each document's top-level topics are walked recursively, so every topic's Parent is
-			// rewritten from this structure; top-level topics get null.
+			// Each document's root topics are walked recursively, so every topic's Parent is
+			// rewritten from this structure; root topics get null.
 			foreach ( D2HDocumentStructureEntry doc in _docs.Values )
 			{
 				foreach ( D2HTopicStructureEntry topic in doc.Topics )
 				{
-					UpdateParent( topic, null );
+					if ( topic.Parent == null )
+					{
+						UpdateParent( topic, null );
+					}
 				}
 			}
 		}
