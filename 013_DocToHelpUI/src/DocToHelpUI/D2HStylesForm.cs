@@ -603,9 +603,9 @@ namespace DocToHelpUI
 			}
 			string prompt = null;
 			List<D2HDocument> list;
-			// The "style in use" prompt applies only to paragraph styles with at least one mapped
-			// document. Other style types always get the plain removal prompt.
-			if (style != null && style.Type == StyleType.Paragraph &&
+			// The "style in use" prompt applies only to paragraph styles and topic types with at
+			// least one mapped document. Other style types always get the plain removal prompt.
+			if (style != null && (style.Type == StyleType.Paragraph || style.Type == StyleType.TopicType) &&
 				StylesToDocuments.TryGetValue(style, out list) && list.Count > 0)
 			{
 				prompt = String.Format(Properties.Resources.sRemoveUsedStylePrompt, style.Name);
