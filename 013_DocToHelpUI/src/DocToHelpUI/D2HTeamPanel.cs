@@ -452,7 +452,7 @@ namespace DocToHelpUI
 					_teamGrid.RefreshData();
 					// Settings are reapplied only after the first layout pass has loaded them (see
 					// OnLayout), so a refresh before the panel is shown does not load them early.
-					if (_layoutChanged)
+					if (_layoutChanged && !_settingsLoaded)
 					{
 						LoadSettings();
 					}
@@ -641,6 +641,11 @@ namespace DocToHelpUI
 		/// <param name="e"></param>
 		private void FileStatusChanged(object sender, TeamEventArgs e)
 		{
+			if (InvokeRequired)
+			{
+				Invoke((MethodInvoker)(() => FileStatusChanged(sender, e)));
+				return;
+			}
 			// Only the rows of the reported files are updated; the grid is not rebuilt.
 			string[] files = e.Files;
 			for (int i = 0; i < files.Length; i++)
@@ -922,7 +927,14 @@ namespace DocToHelpUI
 		{
 			// Every message is logged. Only errors and warnings (Exclamation), when not empty,
 			// also get a pop-up.
-			_logPanel.AddLine(e.Message);
+			if (_logPanel.InvokeRequired)
+			{
+				_logPanel.Invoke((MethodInvoker)(() => _logPanel.AddLine(e.Message)));
+			}
+			else
+			{
+				_logPanel.AddLine(e.Message);
+			}
 			if (e.Level != LogLevel.Silent && e.Level != LogLevel.Info && !string.IsNullOrEmpty(e.Message))
 			{
 				// Only the Error level gets the error icon; Exclamation shows as a warning.
@@ -949,7 +961,7 @@ namespace DocToHelpUI
 		{
 			base.OnLayout(e);
 			// Settings load once, on the first bounds layout while visible. _layoutChanged then
-			// makes every later RefreshData reapply them.
+			// lets a later RefreshData reload them once they are marked for reloading.
 			if (e.AffectedControl == this && e.AffectedProperty == "Bounds" && this.Visible && !_settingsLoaded)
 			{
 				LoadSettings();
