@@ -478,11 +478,11 @@ namespace DocToHelpUI
 
 						/// <summary>
 						/// Enabled is set from the project's load state, so a panel with no project
-						/// throws here rather than opening the menu.
+						/// opens the menu disabled.
 						/// </summary>
 						protected override void OnOpening(CancelEventArgs e)
 			{
-				Enabled = _owner.Project.IsLoaded;
+				Enabled = _owner.Project != null && _owner.Project.IsLoaded;
 				if (Enabled)
 				{
 					_btnRebuildToc.Enabled = ( _owner.TocView != null ) && _owner.TocView.CustomToc && !_owner.IsBuilding;
