@@ -950,7 +950,7 @@ namespace DocToHelpUI
 		#region Protected
 		protected override void OnBeforeLabelEdit(NodeLabelEditEventArgs e)
 		{
-			if (e.CancelEdit && LabelEdit)
+			if (!e.CancelEdit && LabelEdit)
 			{
 				D2HTocEntry entry = (D2HTocEntry)e.Node.Tag;
 				if (entry == null)
@@ -1272,7 +1272,7 @@ namespace DocToHelpUI
 					startOrder = UpdateTopicOrder(node.Nodes, startOrder);
 				}
 				// Any node that has received children is promoted to a book.
-				if (!entry.IsBook && node.Nodes.Count > 0)
+				if (!entry.IsBook && node.Nodes.Count > 0 && !IsFakeBook(node))
 				{
 					entry.IsBook = true;
 					UpdateNodeInfo(node);
