@@ -41,7 +41,7 @@ namespace DocToHelpUI
 				// Any title change goes through Update so that the name, URL, link tags and title
 				// keyword stay in step with it. The guard above skips all of this when the title
 				// is unchanged.
-				Update(value, null, DocumentStyle, AsciiNameAuto, UrlAuto, true, false);
+				Update(value, null, DocumentStyle, AsciiNameAuto, UrlAuto, true, true);
 			}
 		}
 		public string ContentsTitle
