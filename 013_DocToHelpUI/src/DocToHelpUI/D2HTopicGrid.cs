@@ -157,7 +157,8 @@ namespace DocToHelpUI
 
 			// Background refreshes are held off while a cell is being edited and allowed again in
 			// OnAfterEdit, so project change events do not repaint over the open editor.
-			_canRefresh = false;
+			if (!e.Cancel)
+				_canRefresh = false;
 		}
 
 		/// <summary>
@@ -430,7 +431,7 @@ namespace DocToHelpUI
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			HitTestInfo hitTest = this.HitTest();
-			if (hitTest.Type == HitTestTypeEnum.ColumnHeader && !IsBuilding && !this.Cols[hitTest.Column].AllowEditing && this.MainForm != null)
+			if (hitTest.Type == HitTestTypeEnum.Cell && !IsBuilding && !this.Cols[hitTest.Column].AllowEditing && this.MainForm != null)
 				CurrentSelection.OpenTopics();
 			else
 				base.OnDoubleClick(e);
@@ -659,7 +660,7 @@ namespace DocToHelpUI
 			else if (this.SelectedIndex != _selectedIndex)
 			{
 				_selectedIndex = this.SelectedIndex;
-				base.OnSelectedItemChanged(e);
+				base.OnSelectedIndexChanged(e);
 			}
 		}
 
