@@ -46,6 +46,7 @@ namespace DocToHelpUI
 
         private bool _useDefaultWindow;
         private bool _targetChanged;
+        private D2HTarget _pageTarget;
 
         //resizing support
         private C1.Util.SizeGripper _gripper;
@@ -398,9 +399,14 @@ namespace DocToHelpUI
 
         private void ChangeTarget()
         {
-            // If the current page fails to save, the old page stays shown and nothing else is
-            // updated.
-            if(!_page.SaveWindowData()) return;
+            // If the current page fails to save, the old page stays shown, the previous target
+            // is restored and nothing else is updated.
+            if(!_page.SaveWindowData())
+            {
+                _target = _pageTarget;
+                return;
+            }
+            _pageTarget = _target;
             UpdateTargetDropdown();
             
             _previewPane.Target = _target;
