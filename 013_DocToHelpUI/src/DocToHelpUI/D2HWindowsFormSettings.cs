@@ -164,6 +164,7 @@ namespace DocToHelpUI
                 _basePropertiesSettings.Save();
                 _javaHelpPropertiesSettings.Save();
                 _winHelpPropertiesSettings.Save();
+                _htmlHelpPropertiesSettings.Save();
 
             }
             catch { }
