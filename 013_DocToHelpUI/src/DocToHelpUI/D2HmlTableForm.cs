@@ -55,9 +55,9 @@ namespace DocToHelpUI
 		protected override void SaveProperties()
 		{
             D2HMLTable property = new D2HMLTable();
-            // Stores whether the size boxes were enabled, which is the inverse of the edit mode
-            // set in LoadProperties.
-            property.EditMode = _tbRows.Enabled;
+            // Stores the edit mode, which is the inverse of whether the size boxes were enabled
+            // in LoadProperties.
+            property.EditMode = !_tbRows.Enabled;
             // Value stays within 1 to 1,000,000, so the int cast cannot overflow.
             property.Rows = (int)_tbRows.Value;
             property.Cols = (int)_tbCols.Value;
