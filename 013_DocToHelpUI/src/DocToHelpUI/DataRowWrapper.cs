@@ -67,7 +67,7 @@ namespace DocToHelpUI
 		public virtual void Delete()
 		{
 			// delete the entry and invalidate all extender values as well...
-			this.Delete(false);
+			this.Delete(true);
 		}
 		public virtual void Delete(bool withExtender)
 		{
