@@ -89,7 +89,10 @@ namespace DocToHelpUI
                 // Control.FromHandle only finds windows that are wrapped by a managed Control, so
                 // control can be null here for the native edit box of a combo.
                 Control control = Control.FromHandle(comboBoxInfo.Value.hwndEdit);
-                control.BackColor = color;
+                if (control != null)
+                {
+                    control.BackColor = color;
+                }
             }
         }
 
