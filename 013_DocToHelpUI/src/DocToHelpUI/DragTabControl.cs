@@ -364,6 +364,10 @@ namespace DocToHelpUI
 			{
 				if (i > TabPages.Count - 1)
 				{
+					if (SelectedIndex < 0)
+					{
+						return;
+					}
 					i = 0;
 				}
 				if (TabPages[i].TabVisible)
@@ -380,6 +384,10 @@ namespace DocToHelpUI
 			{
 				if (i < 0)
 				{
+					if (TabPages.Count == 0)
+					{
+						return;
+					}
 					i = TabPages.Count - 1;
 				}
 				if (TabPages[i].TabVisible)
@@ -1058,7 +1066,12 @@ namespace DocToHelpUI
 			// The selection is read before removal. A visible page is then searched from the
 			// clamped index downward first, then upward.
 			int selected = _owner.SelectedIndex;
+			DragTabPage selectedTab = _owner.SelectedTab;
 			List.Remove(page);
+			if (page != selectedTab)
+			{
+				selected = IndexOf(selectedTab);
+			}
 
 			selected = Math.Min(selected, this.Count - 1);
 
@@ -1123,6 +1136,11 @@ namespace DocToHelpUI
 			{
 				_owner.Controls.Remove(page);
 			}
+		}
+
+		protected override void OnClearComplete()
+		{
+			base.OnClearComplete();
 			_owner.ItemsChanged();
 		}
 
