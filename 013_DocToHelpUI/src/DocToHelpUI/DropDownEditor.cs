@@ -33,6 +33,13 @@ namespace DocToHelpUI
             // position the form before showing it
             public new void Show()
             {
+                // nothing to drop down until an editor control is assigned
+                if (_ctl == null)
+                {
+                    _owner.DroppedDown = false;
+                    return;
+                }
+
                 // position control
                 UpdateFormBounds();
 
