@@ -131,7 +131,7 @@ namespace DocToHelpUI
 			}
 			else if (_selected != null && level < _level)
 			{
-				TreeNode parent = _selected.Parent;
+				TreeNode parent = _selected;
 				// Moving up to a lower level always goes to the root, just after the selection's
 				// top-level ancestor, whatever level was asked for.
 				while (parent.Parent != null)
