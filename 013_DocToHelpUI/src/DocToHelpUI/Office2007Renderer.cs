@@ -336,10 +336,10 @@ namespace DocToHelpUI
 
     private Brush GetBackgroundBrush(Rectangle r, bool pressed, bool selected, bool blended)
     {
-      // An empty or inverted rectangle makes LinearGradientBrush throw, so a shared stock brush is
-      // returned instead; callers that dispose the result then dispose that stock brush.
+      // An empty or inverted rectangle makes LinearGradientBrush throw, so a new transparent brush
+      // is returned instead; callers own and dispose it like any other result.
       if (r.Width < 1 || r.Height < 1)
-        return Brushes.Transparent;
+        return new SolidBrush(Color.Transparent);
 
       Color colorStart = GetItemGradientBegin(pressed, selected);
       Color colorEnd = GetItemGradientEnd(pressed, selected);
