@@ -19,6 +19,7 @@ namespace DocToHelpUI
         private Thread _thread;
         private Form _form;
         private Cursor _cursor;
+        private bool _closed;
 
         /// <summary>
         /// Creates the instance of the class.
@@ -139,6 +140,7 @@ namespace DocToHelpUI
         /// </summary>
         public void Close()
         {
+            _closed = true;
             if (_form != null)
             {
                 _form.Activated -= new EventHandler(_form_Activated);
@@ -168,7 +170,10 @@ namespace DocToHelpUI
         /// </summary>
         void IDisposable.Dispose()
         {
-            Close();
+            if (!_closed)
+            {
+                Close();
+            }
         }
     }
 }
