@@ -622,9 +622,9 @@ namespace DocToHelpUI
 			D2HProject project = topic.Project;
 			// The handler is detached while raising so this tab does not refresh itself from its
 			// own change; it is attached again afterwards.
-			project.TopicPropertiesChanged -= new TopicEventHandler(Update);
+			project.TopicPropertiesChanged -= new TopicEventHandler(TopicsChanged);
 			project.RaiseTopicPropertiesChanged(new D2HTopic[]{topic});
-			project.TopicPropertiesChanged += new TopicEventHandler(Update);
+			project.TopicPropertiesChanged += new TopicEventHandler(TopicsChanged);
 		}
 		
 		//--------------------------------------------------------------------
