@@ -22,6 +22,7 @@ namespace System.Data.OleDb
 		Double = 5,
 		Date = 7,
 		Boolean = 11,
+		UnsignedTinyInt = 17,
 		BigInt = 20,
 		Guid = 72,
 		Binary = 128,

@@ -245,10 +245,10 @@ namespace DocToHelpUI
                 string columnName = row["COLUMN_NAME"].ToString();
                 if (Tables.Contains(tableName)) {
                     // A table whose key has two or more columns hits this branch on its second
-                    // column and is removed, so only single-column keys are set up. With three
-                    // columns, the third column adds the table back with just that column.
+                    // column and is marked with no key column, so only single-column keys are
+                    // set up.
                     if (pks.Contains(tableName)) {
-                        pks.Remove(tableName);
+                        pks[tableName] = null;
                     } else {
                         pks[tableName] = columnName;
                     }
@@ -257,6 +257,9 @@ namespace DocToHelpUI
 
             foreach (string tableName in pks.Keys) {
                 string pkName = (string)pks[tableName];
+                if (pkName == null) {
+                    continue;
+                }
                 DataTable table = Tables[tableName];
                 DataColumn column = table.Columns[pkName];
                 column.Unique = true;
@@ -540,7 +543,7 @@ namespace DocToHelpUI
                 return OleDbType.Double;
             }
             if (type == typeof(byte)) {
-                return OleDbType.Binary;
+                return OleDbType.UnsignedTinyInt;
             }
             return OleDbType.Empty;
         }
@@ -656,6 +659,9 @@ namespace DocToHelpUI
             UniqueValues uniqueValues = errors.InvalidUniqueValues;
             if (uniqueValues == null) {
                 adapter.ContinueUpdateOnError = prevState;
+                if (errors.Rows != null) {
+                    throw new DataException(errors.Rows[0].RowError);
+                }
                 return;
             }
 
