@@ -271,10 +271,31 @@ namespace DocToHelpUI
       private class DataRowComparer : IComparer<SmartDataRow>
       {
         private string[] _fields;
+        private bool[] _descending;
 
         public DataRowComparer(string[] fields)
         {
-          _fields = fields;
+          _fields = new string[fields.Length];
+          _descending = new bool[fields.Length];
+          for (int i = 0; i < fields.Length; i++)
+          {
+            string field = fields[i].Trim();
+            int space = field.LastIndexOf(' ');
+            if (space > 0)
+            {
+              string direction = field.Substring(space + 1);
+              if (direction.Equals("DESC", StringComparison.OrdinalIgnoreCase))
+              {
+                _descending[i] = true;
+                field = field.Substring(0, space).TrimEnd();
+              }
+              else if (direction.Equals("ASC", StringComparison.OrdinalIgnoreCase))
+              {
+                field = field.Substring(0, space).TrimEnd();
+              }
+            }
+            _fields[i] = field;
+          }
         }
 
         #region IComparer<DataRow> Members
@@ -286,9 +307,13 @@ namespace DocToHelpUI
         public int Compare(SmartDataRow x, SmartDataRow y)
         {
           int compareValue = 0;
-          foreach (string field in _fields)
+          for (int i = 0; i < _fields.Length; i++)
           {
-            compareValue = Compare(x, y, field);
+            compareValue = Compare(x, y, _fields[i]);
+            if (_descending[i])
+            {
+              compareValue = -compareValue;
+            }
             if (compareValue != 0)
             {
               return compareValue;
