@@ -286,7 +286,9 @@ namespace DocToHelpUI
 			// -1 when nothing was highlighted before, which Items[-1] does not accept.
 			int prevIndex = _currentTagIndex;
 			_currentTagIndex = _tagNavigationBar.Items.IndexOf(sender);
-			_tagNavigationBar.Items[prevIndex].Invalidate();
+			if (prevIndex >= 0 && prevIndex < _tagNavigationBar.Items.Count) {
+				_tagNavigationBar.Items[prevIndex].Invalidate();
+			}
 			// TagSelect errors are shown to the user instead of being thrown out of the click
 			// handler.
 			try {
