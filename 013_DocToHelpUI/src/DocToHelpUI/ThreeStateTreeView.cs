@@ -44,6 +44,8 @@ namespace DocToHelpUI
         public void Populate()
         {
             Items.Clear();
+            if (Target == null)
+                return;
             Items.Add(Properties.Resources.sThemeEditor);
             // Only file names are shown, e.g. a full theme path becomes its last segment.
             string[] arr = Target.Theme.ThemeList;
