@@ -219,9 +219,9 @@ namespace DocToHelpUI
 		{			
 			foreach(Row row in _grid.Rows.Selected)
 			{
-				// This tests the grid's current row, not the row being enumerated, so a hidden or
-				// fixed current row yields nothing at all.
-				if (_grid.Row >= _grid.Rows.Fixed && _grid.Rows[_grid.Row].Visible)
+				// This tests the row being enumerated, so hidden or fixed rows are skipped one by
+				// one.
+				if (row.Index >= _grid.Rows.Fixed && row.Visible)
 					yield return row;
 			}
 		}
