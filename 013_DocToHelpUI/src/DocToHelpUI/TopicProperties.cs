@@ -751,6 +751,10 @@ namespace DocToHelpUI
 			}
 
 			LoadTopicsState();
+			EnableChildControls(_gbGeneral);
+			EnableChildControls(_gbAppearance);
+			EnableChildControls(_gbWinHelp);
+			EnableChildControls(_gbModuleLink);
 			LoadDataToGeneralPanel();
 			LoadDataToAppearancePanel();
 			LoadDataToConditionPanel();
@@ -1197,6 +1201,7 @@ namespace DocToHelpUI
 				_gbModuleLink.Enabled = _gbModuleLink.Visible = false;
 				return;
 			}
+			_gbModuleLink.Visible = true;
 			TargetType type = this.TargetType;
 			_gbModuleLink.Enabled = type == DocToHelpUI.TargetType.WinHelp
 				|| type == DocToHelpUI.TargetType.NetHelp
@@ -1231,6 +1236,9 @@ namespace DocToHelpUI
 		private void InitMergeFile(EventHandler clickHandler)
 		{
 			bool editable = SelectedTopics.CanEditProperty(TopicProperty.MergeFile, _editAllSelectedTopics);
+			_btnModuleFileBrowse.Click -= new EventHandler(WinHelpModuleFileBrowse_Click);
+			_btnModuleFileBrowse.Click -= new EventHandler(NetHelpModuleFileBrowse_Click);
+			_btnModuleFileBrowse.Click -= new EventHandler(HtmlHelpModuleFileBrowse_Click);
 			if (editable)
 			{
 				_tbModuleFile.Text = SelectedTopics.CurrentTopic.MergeFile;
@@ -1243,6 +1251,8 @@ namespace DocToHelpUI
 		private void InitMergeContents(EventHandler clickHandler)
 		{
 			bool editable = SelectedTopics.CanEditProperty(TopicProperty.MergeContents, _editAllSelectedTopics);
+			_btnModuleContentsFileBrowse.Click -= new EventHandler(WinHelpModuleContentsFileBrowse_Click);
+			_btnModuleContentsFileBrowse.Click -= new EventHandler(HtmlHelpModuleContentsFileBrowse_Click);
 			if (editable)
 			{
 				_tbModuleContentsFile.Text = SelectedTopics.CurrentTopic.MergeContents;
@@ -1384,7 +1394,7 @@ namespace DocToHelpUI
 
 		private bool SaveDataFromWinHelpPanel(D2HTopic topic)
 		{
-			if (_gbWinHelp.Enabled)
+			if (_gbWinHelp.Enabled && _tbMacro.Enabled)
 			{
 				if (IsNewEditorValue(_tbMacro))
 				{
@@ -1574,6 +1584,28 @@ namespace DocToHelpUI
 			control.CheckState = CheckState.Indeterminate;
 		}
 
+		private void EnableChildControls(Control group)
+		{
+			foreach (Control control in group.Controls)
+			{
+				control.Enabled = true;
+			}
+		}
+
+		private string GetCurrentTopicText(TopicProperty prop)
+		{
+			D2HTopic topic = SelectedTopics.CurrentTopic;
+			switch (prop)
+			{
+				case TopicProperty.ButtonLabel:
+					return topic.ButtonLabel;
+				case TopicProperty.WinHelpMacro:
+					return topic.WinHelpMacro;
+				default:
+					return topic.Comments;
+			}
+		}
+
 		/// <summary>
 		/// A mixed value shows the placeholder, highlights it via _edit_TextChanged, and shows a
 		/// tooltip listing the values. Otherwise the state is cast to string and also becomes the
@@ -1591,7 +1623,12 @@ namespace DocToHelpUI
 			}
 			else
 			{
-				editor.Tag = editor.Text = (string)tooltip.State;
+				string text = tooltip.State as string;
+				if (text == null)
+				{
+					text = GetCurrentTopicText(prop);
+				}
+				editor.Tag = editor.Text = text;
 			}
 		}
 
