@@ -1168,7 +1168,7 @@ namespace DocToHelpUI
 							Exception renameError = null;
 							var convert = new XHTMLConverterSupport(_docView.Project, doc.FileName,
 								targetFileName, doc.Type, pair.Value.BackupOriginal	? ConvertingOriginalFileActionMode.Backup : ConvertingOriginalFileActionMode.Remove,
-								doc.IsWordSource() && _chbUseMap.Checked ? _txtMap.Text : null,
+								doc.IsWordSource() && (pair.Value.UseIndData ? pair.Value.UseMap : _chbUseMap.Checked) ? targetMap : null,
 								false, false, _docView.Project != null ? _docView.Project.Folder + "\\" : null) { ConvertingDocuments = filesToConvert };
 							// Convert runs first and RenameDocument only if it succeeds, so a
 							// failed conversion leaves the project entry untouched; a conversion
