@@ -166,9 +166,10 @@ namespace DocToHelpUI
             error = null;
             try
             {
-                // Removes the output of any earlier run first. A failed conversion then leaves no
-                // stale output behind.
-                File.Delete(_toFileName);
+                // Removes the output of any earlier run first, unless the target is the source
+                // itself. A failed conversion then leaves no stale output behind.
+                if (string.Compare(_toFileName, _fromFileName, true) != 0)
+                    File.Delete(_toFileName);
                 string sourceFileName = null;
 
                 // 1. Prepare: convert to XHTML with Word
@@ -240,10 +241,10 @@ namespace DocToHelpUI
                 }
 
                 // ... remove old file if needed
-                if (result)
+                if (result && string.Compare(_toFileName, _fromFileName, true) != 0)
                 {
-                    // The original is touched only after the output was saved. A failed backup is
-                    // ignored and is reported only through BackupCreated.
+                    // The original is touched only after a separate output was saved. A failed
+                    // backup is ignored and is reported only through BackupCreated.
                     switch (_originalFileAction)
                     {
                         case ConvertingOriginalFileActionMode.Leave:
