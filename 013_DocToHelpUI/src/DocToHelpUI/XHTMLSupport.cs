@@ -1134,18 +1134,22 @@ namespace DocToHelpUI
 					if (IsDHTMLClassName(className))
 					{	// there is hidden <span> tag that contains hotspot properties for DHTML
 						XmlElement textElement = FindDHTMLElement(_editor, element, className, false) as XmlElement;
-						if (isDHTMLClassName) // DHTML => DHTML, change hidden <span>
+						if (isDHTMLClassName && textElement == null) // DHTML => DHTML, hidden <span> is missing
+						{
+							CreateDHTMLTextElement(element, styleName, newHotspot.Properties);
+						}
+						else if (isDHTMLClassName) // DHTML => DHTML, change hidden <span>
 						{
 							EditDHTMLTextElement(element, textElement, styleName, newHotspot.Properties);
 						}
-						else // DHTML => not DHTML, remove hidden <span>
+						else if (textElement != null) // DHTML => not DHTML, remove hidden <span>
 						{
 							XmlUtils.RemoveNode(textElement, true);
 						}
 					}
 					else if (isDHTMLClassName) // not DHTML => DHTML, create and hide <span>
 					{
-						CreateDHTMLTextElement(element, className, newHotspot.Properties);
+						CreateDHTMLTextElement(element, styleName, newHotspot.Properties);
 					}
 				}
 
@@ -1634,15 +1638,18 @@ namespace DocToHelpUI
 
 		private void RemoveOldCollapsibleSections(XmlNode start, XmlNode end)
 		{
-			for (XmlNode node = start.NextSibling; node != null; node = node.NextSibling)
+			XmlNode next = null;
+			for (XmlNode node = start.NextSibling; node != null; node = next)
 			{
+				next = node.NextSibling;
 				if (node == end) break;
 				RemoveCollapsibleSection(node, true, true, true);
 			}
 			// After the new end, markers are removed up to and including the next section start,
 			// so an older end marker cannot close the new section early.
-			for (XmlNode node = end.NextSibling; node != null; node = node.NextSibling)
+			for (XmlNode node = end.NextSibling; node != null; node = next)
 			{
+				next = node.NextSibling;
 				bool startFound = IsCollapsibleSection(node, true, true, true);
 				RemoveCollapsibleSection(node, false, false, true);
 				if (startFound) break;
