@@ -436,7 +436,7 @@ namespace DocToHelpUI
 		/// <remarks>Used only for GeneratedDocumentation list styles.</remarks>
 		public void RemoveListStyle()
 		{
-			if (ListEnabled)
+			if (ListEnabled && _listInfo != null)
 			{
 				XmlNode node = _start.ListItem;
 				// Items with different parents mean the selection ends inside a nested list, so
@@ -1004,13 +1004,16 @@ namespace DocToHelpUI
 		/// <param name="listStyle">If not null applies selected list style to selected items.</param>
 		private void ApplyList(bool orderedList, string listStyle)
 		{
-			// The new list is inserted after the paragraph before the selection, so the start
-			// paragraph must have a previous sibling.
+			// The new list is inserted after the paragraph before the selection, or before the
+			// start paragraph when it has no previous sibling.
 			XmlNode prev = _start.Paragraph.PreviousSibling;
 			XmlDocument doc = _start.Paragraph.OwnerDocument;
 			XmlNode list = doc.CreateElement(
 				orderedList ? _orderedListTag : _unorderedListTag, doc.DocumentElement.NamespaceURI);
-			prev.ParentNode.InsertAfter(list, prev);
+			if (prev != null)
+				prev.ParentNode.InsertAfter(list, prev);
+			else
+				_start.Paragraph.ParentNode.InsertBefore(list, _start.Paragraph);
 
 			List<XmlNode> paragraphsToDelete = new List<XmlNode>();
 			XmlNode paragraph = _start.Paragraph;
