@@ -676,6 +676,7 @@ namespace DocToHelpUI
 		    bool acceptedNode = false;
 			while (!acceptedNode)
 			{
+				nextNode = null;
 				if (currentNode != lastNode && currentNode != null)
 				{
 					// With iterateThroughChildNodes the walk goes in document order, descending
@@ -717,6 +718,7 @@ namespace DocToHelpUI
             bool acceptedNode = false;
             while (!acceptedNode)
             {
+                prevNode = null;
                 if (currentNode != lastNode && currentNode != null)
                 {
                     // This mirrors GetNextXmlNode. Descending goes into the last child, so this is
@@ -1006,10 +1008,10 @@ namespace DocToHelpUI
 				string inline = null;
 				string css = null;
 				ParseHTMLName( name, ref tag, ref style, ref inline, ref css );
-				// This query uses no namespace manager, so it matches only elements in no
-				// namespace, with the lowercased tag and an exact class value.
-				XmlNodeList nodes = xmlDocument.SelectNodes( string.Format( "//{0}{1}", string.IsNullOrEmpty( tag ) ? "*" : tag, 
-					string.IsNullOrEmpty( style ) ? "" : "[@class=\"" + style + "\"]" ) );
+				// This query matches elements in the root element's namespace, with the
+				// lowercased tag and an exact class value.
+				XmlNodeList nodes = xmlDocument.SelectNodes( string.Format( "//xhtml:{0}{1}", string.IsNullOrEmpty( tag ) ? "*" : tag, 
+					string.IsNullOrEmpty( style ) ? "" : "[@class=\"" + style + "\"]" ), xmlns );
 				if ( nodes.Count > 0 )
 				{
 					// As soon as one selector is used in the document, the link is kept.
