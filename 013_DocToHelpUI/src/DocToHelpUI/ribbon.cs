@@ -298,6 +298,12 @@ namespace DocToHelpUI
 							else
 								result = GetSafeItem(((RibbonComboBox)parent).Items, index - 1000);
 						}
+						else
+						{
+							result = GetSafeItem(((RibbonComboBox)parent).MenuItems, name);
+							if (result == null)
+								result = GetSafeItem(((RibbonComboBox)parent).Items, name);
+						}
 					}
 					else if (parent is RibbonGallery)
 					{
@@ -307,6 +313,12 @@ namespace DocToHelpUI
 								result = GetSafeItem(((RibbonGallery)parent).MenuItems, index);
 							else
 								result = GetSafeItem(((RibbonGallery)parent).Items, index - 1000);
+						}
+						else
+						{
+							result = GetSafeItem(((RibbonGallery)parent).MenuItems, name);
+							if (result == null)
+								result = GetSafeItem(((RibbonGallery)parent).Items, name);
 						}
 					}
 					else if (index != -1)
@@ -873,6 +885,7 @@ namespace PropControls
 		{	
 			_frm.Location = PointToScreen(new Point(0, Height));
 			_frm.Size = new Size(Width * 2, Math.Min(_lb.PreferredHeight, Height * 5));
+			_frm.DialogResult = DialogResult.None;
 			_frm.Show();
 			while (_frm.Visible) Application.DoEvents();
 			return _frm.DialogResult;
@@ -896,7 +909,11 @@ namespace PropControls
 		private void _lb_MouseUp(object sender, MouseEventArgs e)
 		{			
 			Control ctl = (Control)sender;
-			if (ctl.ClientRectangle.Contains(new Point(e.X, e.Y))) _frm.Hide();
+			if (ctl.ClientRectangle.Contains(new Point(e.X, e.Y)))
+			{
+				_frm.DialogResult = DialogResult.OK;
+				_frm.Hide();
+			}
 		}
 		private ListBox _lb;
 		private Form _frm;
