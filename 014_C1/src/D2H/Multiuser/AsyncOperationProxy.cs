@@ -51,15 +51,22 @@ namespace C1.D2H.Multiuser
 
 				// Blocks only while the status is still Unknown; if completion or abort already
 				// set a status, it returns without waiting.
-				if (_status == AsyncOperationStatus.Unknown)
+				bool mustWait;
+				lock (this)
 				{
-					bool isNullObject = (_done == null);
-					Logger.WriteString(isNullObject.ToString ());
-					// The event is created here on first wait; OperationCompleted signals it only
-					// if it exists.
-					if (isNullObject)
-						_done = new System.Threading.AutoResetEvent(false);
-
+					mustWait = (_status == AsyncOperationStatus.Unknown);
+					if (mustWait)
+					{
+						bool isNullObject = (_done == null);
+						Logger.WriteString(isNullObject.ToString ());
+						// The event is created here on first wait; OperationCompleted signals it only
+						// if it exists.
+						if (isNullObject)
+							_done = new System.Threading.AutoResetEvent(false);
+					}
+				}
+				if (mustWait)
+				{
 					bool waitResult = _done.WaitOne();
 					Logger.WriteString("WaitOneResult = {0}", waitResult);
 				}
