@@ -361,7 +361,7 @@ namespace  C1.D2H.Multiuser
 				if (!result)
 				{
 					LockToken = string.Empty;
-					if (System.IO.File.Exists(lockfile))
+					if (writer != null && System.IO.File.Exists(lockfile))
 					{
 						System.IO.File.Delete(lockfile);
 					}
