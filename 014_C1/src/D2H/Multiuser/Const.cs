@@ -645,7 +645,7 @@ namespace C1.D2H.Multiuser
 			/// This is the capacity of the buffer passed to PathRelativePathTo. Any longer relative
 			/// path has no room in that buffer.
 			/// </summary>
-			internal const int MAX_PATH		= 255;
+			internal const int MAX_PATH		= 260;
 			
 			internal const int    CB_SETITEMHEIGHT					= 0x153;
 			internal const int    WM_NOTIFY							= 0x4e;
