@@ -460,7 +460,7 @@ namespace C1.D2H.Multiuser
 		{
 			// The backup folder format differs between shared folder and WebDAV; placeholder 0
 			// takes the version and 1 the file name, e.g. version 3 for a file named a.xml.
-			string remotePath = String.Format(Const.GetRemoteBackupFolder(this.TransportSettings.ServerLocation == ServerLocation.SharedFolder),
+			string remotePath = String.Format(Const.GetRemoteBackupFolder(this.TransportSettings.ServerLocation != ServerLocation.WebDavFolder),
 				version.ToString(), this.FileName);
 			return FileTransport.Create(remotePath, this.TransportSettings, this.Tracer);
 		}
