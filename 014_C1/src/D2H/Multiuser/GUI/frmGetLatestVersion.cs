@@ -241,6 +241,8 @@ namespace C1.D2H.Multiuser.GUI
 
 						break;
 				}
+				if (ib.LocalState == LocalState.ControlDisabled)
+					ib.MergeAction = MergeAction.None;
 			} // if (remoteVer != null && localVer != null) 
 
 			// item doesn't exists on server 
