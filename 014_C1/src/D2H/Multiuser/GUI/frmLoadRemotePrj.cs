@@ -139,6 +139,7 @@ namespace C1.D2H.Multiuser.GUI
 			_progress = progress;
 			Font = UIUtils.GetDefaultFont();
 			chbUseWindowsAuthentication.Checked = true;
+			ucOpenProject1.ProjectLoactionChanged += new EventHandler(ucOpenProject1_ProjectLoactionChanged);
 			_recentRepository = new AdminUtil.RecentProjectsRepository(C1.D2H.Multiuser.Const.RecentRegistryKeyName, 10);
 			SetupRepository(_recentRepository);
 		}
