@@ -124,7 +124,7 @@ namespace C1.D2H.Multiuser
 					// Every row reached by GetRowByPath must carry a KeywordsRowInfo in Data.
 					remoteRow.Data = new KeywordsRowInfo();
 
-					Row remoteParentRow = GetParentRow( remoteRow );
+					Row remoteParentRow = remoteKeywords.GetParentRow( remoteRow );
 					if ( remoteParentRow != null )
 					{
 						// update the parent to know it's children
@@ -152,7 +152,7 @@ namespace C1.D2H.Multiuser
 				foreach ( Row row in _rows )
 				{
 					KeywordsRowInfo keywordInfo = (KeywordsRowInfo)row.Data;
-					if ( keywordInfo.Conflict != null )
+					if ( keywordInfo != null && keywordInfo.Conflict != null )
 					{
 						Row topLevelRow = null;
 						for ( Row parentRow = GetParentRow( row ); parentRow != null; parentRow = GetParentRow( parentRow ) )
