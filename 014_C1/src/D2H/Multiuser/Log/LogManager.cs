@@ -137,7 +137,12 @@ namespace C1.D2H.Multiuser.Log
         }
         while (Depth > stopDepthLevel)
         {
+          int prevDepth = Depth;
           _logger.EndWrite();
+          if (Depth >= prevDepth)
+          {
+            break;
+          }
         }
       }
     }
