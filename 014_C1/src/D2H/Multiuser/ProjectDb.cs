@@ -770,10 +770,11 @@ namespace C1.D2H.Multiuser
 			catch (ThreadAbortException) { throw; }
 			catch (Exception)
 			{
+				throw;
 			}
 
-			// Runs after every attempted write, whether or not the command raised an exception, so
-			// the row leaves its changed state either way.
+			// Runs only after a write that raised no exception, so a failed row keeps its changed
+			// state.
 			row.ChangesSaved();
 		}
 
