@@ -583,7 +583,7 @@ public class ProjectMerge : IDisposable
 			{
 				// conflict resolved: change field value and add row
 				int tryIndex = 1;
-				while(remoteTable.GetRowByFieldValue(valField, localRow.GetString(valField))
+				while(GetRowByNameAndValue(remoteTable, name, localRow.GetString(valField))
 					!= null)
 				{
 					localRow.SetValue(valField, val + tryIndex.ToString());
