@@ -597,9 +597,9 @@ namespace C1.D2H.Multiuser
 						if(File.Exists(bfName))
 						{
 							File.SetAttributes(bfName, FileAttributes.Normal);
-							// This temp name is overwritten at line 550 before any use, so the
-							// file created here is not tracked.
-							filenametemp = Path.GetTempFileName();
+							// The temp name stays empty until the project file is moved aside,
+							// so the rollback restores nothing before that point.
+							filenametemp = string.Empty;
 							filenametemp2 = Path.GetTempFileName();
 							// The backup is copied aside so the rollback can put it back if the
 							// merge or the move fails. An empty name means there is no copy to
