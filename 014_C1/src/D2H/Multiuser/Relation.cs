@@ -152,7 +152,7 @@ namespace C1.D2H.Multiuser
 			if (localPrimaryTable == null)
 				return false;
 			Row localPrimaryRow = localPrimaryTable.GetRowById(foreignKeyValue);
-			if (!localPrimaryRow.IsNew)
+			if (localPrimaryRow == null || !localPrimaryRow.IsNew)
 				return false;
 			Row localPrimaryRowClone = localPrimaryRow.Clone;
 			int tmp = localPrimaryRowClone.GetInteger("id");
