@@ -161,9 +161,9 @@ namespace C1.D2H.Multiuser
 					// Both id lists are updated inside CreateUniqueId, so later rows in the same
 					// loop cannot be given the same new id.
 					int newId = CreateUniqueId(oldId, localIds, remoteIds);
-					// Parent and previous links are rewritten only among the new rows, which are
-					// the only ones that can point to an id that did not exist before.
-					ChangeRelatedIds(oldId, newId, rowsNum);
+					// Parent and previous links are rewritten in every local row, since existing
+					// rows may also have been moved under a new row.
+					ChangeRelatedIds(oldId, newId);
 					row.SetValue(_idField, newId);
 					_rowsById.Add(newId, row);
 					_rowsById.Remove(oldId);
@@ -189,11 +189,10 @@ namespace C1.D2H.Multiuser
 			return id;
 		}
 
-		private void ChangeRelatedIds(int oldId, int newId, int[] rowsNum)
+		private void ChangeRelatedIds(int oldId, int newId)
 		{
-			foreach (int rowNum in rowsNum)
+			foreach (Row row in _rows)
 			{
-				Row row = this[rowNum];
 				if (row.GetInteger(_parentField) == oldId)
 					row.SetValue(_parentField, newId);
 
@@ -282,10 +281,8 @@ namespace C1.D2H.Multiuser
 				if (row.Excluded)
 					continue;
 				
-				// Data is only created when missing, so children are added to any list already
-				// stored there.
-				if (row.Data == null)
-					row.Data = new TocRowInfo();
+				// Data is created anew on every pass, so child lists start empty.
+				row.Data = new TocRowInfo();
 
 				int rowId = row.GetInteger(_idField);
 				rowsById.Add(rowId, row);
@@ -395,9 +392,9 @@ namespace C1.D2H.Multiuser
 				if (!(obj is TocRowPosition))
 					return base.Equals(obj);
 				
-				// Equality compares hashes only, so different field values whose XOR matches also
-				// count as equal.
-				return (this.GetHashCode() == ((TocRowPosition) obj).GetHashCode());
+				// Equality compares parent, previous and target; id is left out, as in the hash.
+				TocRowPosition other = (TocRowPosition) obj;
+				return (_parentId == other._parentId) && (_previousId == other._previousId) && (_targetId == other._targetId);
 			}
 
 			public int CompareTo(object obj)
