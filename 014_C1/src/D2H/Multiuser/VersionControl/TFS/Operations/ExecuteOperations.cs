@@ -23,7 +23,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 		{
 			try
 			{
-				// Only the first operation is configured, and its result is returned at once. An
+				// Every operation is configured in turn; the first one that fails returns false. An
 				// empty list returns true.
 				foreach (TFSOperation op in m_operations)
 				{
@@ -35,7 +35,8 @@ namespace C1.D2H.Multiuser.VersionControl.TFS.Operations
 						bRes = (bool)parent.Invoke(new TFSOperation.ConfigureDelegate(op.Configure), new object[]{parent});
 					else
 						bRes = op.Configure(parent);
-					return bRes;
+					if (!bRes)
+						return false;
 				}
 			}
 			catch (Exception ex)
