@@ -522,7 +522,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 
 			private void server_Getting(object sender, GettingEventArgs e)
 			{
-				string path = ConvertD2hxToD2h(e.SourceLocalItem);
+				string path = ConvertD2hxToD2h(e.SourceLocalItem ?? e.TargetLocalItem ?? e.ServerItem);
 				m_progress.SetFile(path);
 				m_progress.WriteLine(string.Format(Const.Messages.DownloadFile, string.Empty, path), LogLevel.Info);
 			}
