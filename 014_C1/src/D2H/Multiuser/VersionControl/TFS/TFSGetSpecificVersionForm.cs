@@ -142,6 +142,16 @@ namespace C1.D2H.Multiuser.VersionControl.TFS {
         }
 
         private void OKBtn_Click(object sender, System.EventArgs e) {
+            if (rbByChangeset.Checked) {
+                try {
+                    new ChangesetVersionSpec(changeSetEdit.Text);
+                }
+                catch (Exception) {
+                    changeSetEdit.Focus();
+                    changeSetEdit.SelectAll();
+                    return;
+                }
+            }
             DialogResult = DialogResult.OK;
         }
 
