@@ -43,7 +43,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS {
         /// </summary>
         void ucTFSServerTree1_VersionControlChanged(object sender, EventArgs e) {
             // load workspaces
-            _ws = ucTFSServerTree1.VersionControl.QueryWorkspaces(Environment.MachineName, UserNameUtil.AuthenticatedUser, null);
+            _ws = ucTFSServerTree1.VersionControl.QueryWorkspaces(null, UserNameUtil.AuthenticatedUser, Environment.MachineName);
         }
 
         /// <summary>
