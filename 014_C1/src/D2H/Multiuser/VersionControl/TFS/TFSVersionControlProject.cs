@@ -298,7 +298,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 			bool result = true;
 			bool needProgress = false;
 			// Updated files are collected during the run and refreshed in the finally block. The
-			// refresh result replaces the operation's result whenever any file was updated.
+			// refresh result is combined with the operation's result whenever any file was updated.
 			_updatedFiles.Clear();
 			// convert Operations
 			TFSOperation[] operations = new TFSOperation[_operations.Length];
@@ -316,7 +316,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 			finally
 			{
 				if (!IsOffline && _updatedFiles.Count > 0)
-					result = RefreshFile(_updatedFiles.ToArray());
+					result &= RefreshFile(_updatedFiles.ToArray());
 			}
 			return result;
 		}
@@ -1479,7 +1479,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 							msg = Const.CannotCheckinProjectBeforeUpgrade;
 					}
 				}
-				else
+				else if (result)
 				{
 					if (!IsCheckedOutByCurrentUser(dhvPath))
 						CheckOut(parentForm, progress, new string[] { dhvPath }, LockLevel.Checkout);
@@ -1783,7 +1783,7 @@ namespace C1.D2H.Multiuser.VersionControl.TFS
 				// null.
 				while (workspace == null)
 				{
-					try { workspace = GetWorkspace(); }
+					try { workspace = GetWorkspace(); if (workspace == null) break; }
 					catch (TeamFoundationServerUnauthorizedException ex)
 					{
 						if (MsgBox(parentForm, string.Format(Const.TFSAuthError, ex.Message), MessageBoxButtons.RetryCancel, MessageBoxIcon.Error)
