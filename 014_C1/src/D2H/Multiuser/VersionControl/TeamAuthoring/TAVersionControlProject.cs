@@ -670,9 +670,9 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 				return false;
 			}
 			// Listeners are told only when the removal succeeded.
-			bool ret = VersionControlProvider.PermanentlyRemoveVersionControl(ProjectFolder);
+			bool ret = VersionControlProvider.PermanentlyRemoveVersionControl(Path.GetDirectoryName(_project.FileName));
 			if (ret)
-				VersionControlProvider.FireProjectStatusChanged(this, new TeamEventArgs(ProjectFullPath, TeamCommand.DeleteTeamAuthoring));
+				VersionControlProvider.FireProjectStatusChanged(this, new TeamEventArgs(_project.FileName, TeamCommand.DeleteTeamAuthoring));
 			return ret;
 		}
 
@@ -1060,6 +1060,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 			Clear();
 
 			_projectInfo = null;
+			m_IsOffline = null;
 
 			if (_multiAuthor == null)
 				return;
@@ -1416,7 +1417,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 			if (!this.Contains(filePath))
 				return null;
 
-			return this[filePath].Version.Version.Major.ToString();
+			return this[filePath].Version == null ? null : this[filePath].Version.Version.Major.ToString();
         }
 
         public DateTime? GetLastCheckinDate(string filePath)
@@ -1426,7 +1427,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 			if (!this.Contains(filePath))
 				return null;
 
-			return this[filePath].Version.Modification.ToLocalTime();
+			return this[filePath].Version == null ? (DateTime?)null : this[filePath].Version.Modification.ToLocalTime();
         }
 
         public int GridColumnWidth(string colName, int defaultWidth)
