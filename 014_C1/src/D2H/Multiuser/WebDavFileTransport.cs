@@ -776,10 +776,12 @@ namespace C1.D2H.Multiuser
 						byte[] buff = new byte[1024];
 						int num;
 						UTF8Encoding enc = new UTF8Encoding();
-						// Each 1024-byte chunk is decoded on its own, so a multi-byte UTF-8
-						// character split across chunks is not decoded whole.
+						// One decoder serves all 1024-byte chunks, so a multi-byte UTF-8
+						// character split across chunks is still decoded whole.
+						Decoder dec = enc.GetDecoder();
+						char[] chars = new char[enc.GetMaxCharCount(buff.Length)];
 						while ((num = stream.Read(buff, 0, buff.Length)) > 0)
-							sw.Write(enc.GetChars(buff, 0, num));
+							sw.Write(chars, 0, dec.GetChars(buff, 0, num, chars, 0));
 						StringBuilder res = sw.GetStringBuilder();
 						return res;
 					}
