@@ -285,7 +285,9 @@ namespace C1.Util.IO
 						// cutting 2 chars leaves "\a\b".
 						if (Path.IsPathRooted(path))
 							normalized = normalized.Substring(2);
-						else if (Environment.CurrentDirectory.Length < normalized.Length)
+						else if (Environment.CurrentDirectory.Length < normalized.Length
+							&& normalized.StartsWith(Environment.CurrentDirectory.EndsWith(@"\") ? Environment.CurrentDirectory
+								: Environment.CurrentDirectory + @"\", StringComparison.OrdinalIgnoreCase))
 							normalized = normalized.Substring(Environment.CurrentDirectory.Length
 								+ (Environment.CurrentDirectory.EndsWith(@"\") ? 0 : 1));
 						else
