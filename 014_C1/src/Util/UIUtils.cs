@@ -52,7 +52,7 @@ namespace C1.Util
 		[DllImport("user32.dll")]
 		private static extern int SendMessage(IntPtr hWnd, int wMsg, IntPtr wParam, ref TV_ITEM tvi);
 
-		[StructLayoutAttribute(LayoutKind.Sequential, Pack=1, CharSet=CharSet.Auto)] 
+		[StructLayoutAttribute(LayoutKind.Sequential, CharSet=CharSet.Auto)] 
 		private struct TV_ITEM
 		{
 			public int mask; 
