@@ -135,6 +135,15 @@ namespace D2H.Tests
 			}, () => view.AddItem(null));
 			Assert.Equal(DialogResult.OK, result);
 			Assert.Equal("platform=winhelp", view.GetItems().TrimStart('|'));
+
+			// Opened again, the dialog restores its saved target list, whose first entry is still its default.
+			string first = null;
+			WithDialog("ConditionDialog", form =>
+			{
+				first = (string)((ComboBox)Find(Find(form, "userViewTargets"), "comboBox")).Items[0];
+				Click(form, "buttonCancel");
+			}, () => view.AddItem(null));
+			Assert.Equal("(None)", first);
 		}
 	}
 }
