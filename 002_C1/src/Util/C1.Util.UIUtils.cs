@@ -14,7 +14,7 @@ namespace C1.Util
 	{
 		#region ** P/Invoke
 		[DllImport("user32.Dll")]
-		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, long wFlags);
+		private static extern IntPtr RemoveMenu(int hMenu, int nPosition, int wFlags);
 		[DllImport("User32.Dll")]
 		private static extern IntPtr GetSystemMenu(int hWnd, bool bRevert);
 		[DllImport("User32.Dll")]
