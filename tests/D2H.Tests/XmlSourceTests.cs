@@ -192,6 +192,14 @@ namespace D2H.Tests
 					Query(connection, "SELECT [title], [xmlid] FROM [topics] ORDER BY [order]"));
 				Assert.Empty(Query(connection, "SELECT [name] FROM [keywords]"));
 			}
+
+			// A topic deeper than the project's heading styles is stored without a style, and is read back on the next
+			// compile.
+			File.WriteAllText(Path.Combine(dir, "guide.xml"), "<doc><topics><topic xmlid='intro' title='Introduction'>" +
+				"<topic xmlid='l2' title='2'><topic xmlid='l3' title='3'><topic xmlid='l4' title='4'><topic xmlid='l5' title='5'/>" +
+				"</topic></topic></topic></topic></topics></doc>");
+			Assert.True(documents.Compile(documents.GetDocumentById(fileId)));
+			Assert.True(documents.Compile(documents.GetDocumentById(fileId)));
 			Directory.Delete(dir, true);
 		}
 
