@@ -1622,7 +1622,7 @@ namespace C1.D2H.Multiuser.GUI
                 Item item = _vcServer.GetItem(VersionControl.TFS.TFSConnection.GetPathInServer(uri));
 
                 // the server project must not be mapped already
-                foreach (Workspace workspace in _vcServer.QueryWorkspaces(Environment.MachineName, VersionControl.TFS.UserNameUtil.AuthenticatedUser, null))
+                foreach (Workspace workspace in _vcServer.QueryWorkspaces(null, VersionControl.TFS.UserNameUtil.AuthenticatedUser, Environment.MachineName))
                 {
                     WorkingFolder workingFolder = workspace.TryGetWorkingFolderForServerItem(item.ServerItem);
                     if (workingFolder != null)
