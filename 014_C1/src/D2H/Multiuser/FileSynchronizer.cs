@@ -1050,7 +1050,7 @@ namespace C1.D2H.Multiuser
 			// Sample folder name: {remoteFolder}\{version}\{path}\
 			//
 
-			string inFolder = string.Format(Const.GetRemoteBackupFolder(TransportSettings.ServerLocation == ServerLocation.SharedFolder),
+			string inFolder = string.Format(Const.GetRemoteBackupFolder(TransportSettings.ServerLocation != ServerLocation.WebDavFolder),
 				LocalVersion.Version.ToString(1), Path.GetDirectoryName(FileName));
 			_transport.CreateFolder(inFolder);
 			//
@@ -1059,7 +1059,7 @@ namespace C1.D2H.Multiuser
 			// Sample name: {remoteFolder}\{version}\{path}\{document_name}
 			//
 			string dest =
-				string.Format(Const.GetRemoteBackup(TransportSettings.ServerLocation == ServerLocation.SharedFolder),
+				string.Format(Const.GetRemoteBackup(TransportSettings.ServerLocation != ServerLocation.WebDavFolder),
 				_transport.TransportSettings.RemoteFolder, LocalVersion.Version.ToString(1), FileName);
 			FileTransport backupCopy = _transport.Copy(dest);
 			Logger.WriteString("Result: {0}", !(backupCopy == null));
