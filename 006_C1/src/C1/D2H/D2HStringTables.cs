@@ -40,7 +40,7 @@ namespace C1.D2H
 				htGetStr.Add("Invalid expression syntax. Double NOT operator.", "表現の構文が不正です。Double は演算子ではありません。");
 				htGetStr.Add("Invalid expression syntax. Operator {0} cannot be used after another logical operator.", "表現の構文が不正です。演算子 {0} を他の論理演算子の後に用いることはできません。");
 				htGetStr.Add("Invalid expression syntax. There must be AND or OR logical operator before attribute '{0}'.", "表現の構文が不正です。属性 '{0}' の前に AND または OR 論理演算子がなければなりません。");
-				htGetStr.Add("Invalid expression syntax. Expression cannot start with a logical operator {0}.", "表現の構文が不正です。表現は論理演算子 {0} から始まらねばなりません。");
+				htGetStr.Add("Invalid expression syntax. Expression cannot start with a logical operator {0}.", "表現の構文が不正です。表現は論理演算子 {0} で始まることはできません。");
 				htGetStr.Add("Invalid expression syntax. Expression cannot end with a logical operator {0}.", "表現の構文が不正です。表現は論理演算子で終了することはできません。");
 				htGetStr.Add("Invalid expression syntax. Attribute '{0}' is specified more than once.", "表現の構文が不正です。属性 '{0}' が複数回指定されています。");
 				htGetStr.Add("Error in reading Doc-To-Help project:\r\n{0}", "Doc-To-Help プロジェクトの読み込み中のエラー:\r\n{0}");
