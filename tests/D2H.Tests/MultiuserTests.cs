@@ -277,6 +277,33 @@ namespace D2H.Tests
 		}
 
 		/// <summary>
+		/// B's new attribute shares its value with another attribute on the server, and B's two new
+		/// contents entries lie under a book and in a target's own contents: all reach the server as
+		/// they are.
+		/// </summary>
+		[Fact]
+		public void NewAttributesAndContentsEntriesMergeUnchanged()
+		{
+			string server = CreateProject(Path.Combine(Dir, "server"), Topic, "x");
+			Execute(server, "INSERT INTO [targets] ([id], [name], [timestamp]) VALUES (1, 'Manual', 0)");
+			Execute(server, "INSERT INTO [attributes] ([id], [name], [value], [timestamp]) VALUES (1, 'Level', 'Expert', 0)");
+			Execute(server, "INSERT INTO [toc] ([id], [alias], [book], [timestamp]) VALUES (1, 'Book', 1, 0)");
+			string local = Path.Combine(Dir, "local.d2h");
+			File.Copy(server, local);
+			Execute(local, "INSERT INTO [attributes] ([id], [name], [value], [timestamp]) VALUES (2, 'Audience', 'Expert', 1)");
+			Execute(local, "INSERT INTO [toc] ([id], [alias], [parent], [timestamp]) VALUES (2, 'In book', 1, 1)");
+			Execute(local, "INSERT INTO [toc] ([id], [alias], [target], [timestamp]) VALUES (3, 'In target', 1, 1)");
+
+			TeamTracer tracer = new TeamTracer();
+			using (ProjectMerge merge = new ProjectMerge(server, local, false))
+				Assert.True(merge.Merge(new ShowDialog(tracer.ShowChildDialog)));
+
+			Assert.Equal(1L, Count(server, "SELECT COUNT(*) FROM [attributes] WHERE [name] = 'Audience' AND [value] = 'Expert'"));
+			Assert.Equal(1L, Count(server, "SELECT COUNT(*) FROM [toc] WHERE [alias] = 'In book' AND [parent] = 1"));
+			Assert.Equal(1L, Count(server, "SELECT COUNT(*) FROM [toc] WHERE [alias] = 'In target' AND [target] = 1"));
+		}
+
+		/// <summary>
 		/// The team server provider with the stand-in server (a folder): author1 shares the
 		/// project, author2 gets it into a second folder; author1 checks the document out,
 		/// changes and checks it in as a changeset; author2 gets the latest version.
