@@ -148,7 +148,9 @@ namespace D2H.Tests
 		{
 			Directory.CreateDirectory(_dir);
 			File.WriteAllText(Path.Combine(_dir, "a.htm"), "<html><head><title>Alpha</title></head><body><p>Gadget text.</p></body></html>");
-			File.WriteAllText(Path.Combine(_dir, "search.cnfg"), "topic=missing.htm\r\ntopic=a.htm\r\n");
+			// a title with quotes stays one string of the topics array
+			File.WriteAllText(Path.Combine(_dir, "b.htm"), "<html><head><title>Say \"Hi\"</title></head><body><p>Other text.</p></body></html>");
+			File.WriteAllText(Path.Combine(_dir, "search.cnfg"), "topic=missing.htm\r\ntopic=a.htm\r\ntopic=b.htm\r\n");
 			List<object[]> logged = new List<object[]>();
 			HostObject target = new HostObject(typeof(DocToHelp.HelpTarget));
 			target.Members["Properties"] = (Func<object[], object>)(args => (short)0);
@@ -161,6 +163,7 @@ namespace D2H.Tests
 
 			Assert.True(netHelp.BuildSearchIndex("search.cnfg", "index.js", _dir));
 			Assert.Equal(new[] { "a.htm" }, Search(File.ReadAllText(Path.Combine(_dir, "index.js")), "gadget"));
+			Assert.Contains(",[\"b.htm\",\"Say \\\"Hi\\\"\"]];", File.ReadAllText(Path.Combine(_dir, "index.js")));
 			object[] warning = Assert.Single(logged);
 			Assert.Contains("missing.htm", (string)warning[0]);
 			Assert.Equal(DocToHelp.ErrorTypeConstants.errTypeWarning, warning[1]);
