@@ -175,6 +175,23 @@ namespace D2H.Tests
 			Assert.Equal("(Root).Overview", context);
 			Assert.Equal("(Root).Overview", Sql("SELECT [value] FROM [extender] WHERE [table]='topics' AND [name]='ContextString' AND [id]=" + topic));
 			Assert.Equal("Overview!" + topic, _d2h.ActiveProject.GetSiblingsEx("(Root)"));
+
+			// Changed to a context another topic has, the string is refused: the topic keeps the one it had.
+			_d2h.ActiveProject.AddSibling("Setup", "(Root)", Convert.ToInt32(Sql("SELECT [id] FROM [topics] WHERE [title]='Footer'")));
+			_answers.Enqueue(form =>
+			{
+				ComboBox name = Field<ComboBox>(form, "cbContextName");
+				form.GetType().GetMethod("cbContextName_DropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { name, EventArgs.Empty });
+				name.SelectedItem = "Setup";
+				form.GetType().GetMethod("cbContextName_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { name, EventArgs.Empty });
+				_answers.Enqueue(box => Answer(box, DialogResult.OK));
+				_answers.Enqueue(f => Field<Button>(f, "cmdCancel").PerformClick());
+				Field<Button>(form, "cmdOk").PerformClick();
+			});
+			editor.Show(project, IntPtr.Zero, topic, context);
+			if (_error != null) throw _error;
+			Assert.True(editor.cancelled());
+			Assert.Equal("(Root).Overview", Sql("SELECT [value] FROM [extender] WHERE [table]='topics' AND [name]='ContextString' AND [id]=" + topic));
 		}
 
 		[Fact]
