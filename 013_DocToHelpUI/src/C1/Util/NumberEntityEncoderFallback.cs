@@ -63,9 +63,9 @@ namespace C1.Util
             if (fallbackCount >= 1)                                  // Not handling recursive calls
                 throw new Exception("Recursive Fallback Exception"); // Throw Exception
 
-            // Each surrogate half is written as its own reference, e.g. high 55357 and low 56832
-            // give "&#55357;&#56832;".
-            strFallback = String.Format("&#{0};&#{1};", (int)charUnknownHigh, (int)charUnknownLow);  // Create HTML Tag
+            // The surrogate pair is written as one reference to its code point, e.g. high 55357
+            // and low 56832 give "&#128512;".
+            strFallback = String.Format("&#{0};", Char.ConvertToUtf32(charUnknownHigh, charUnknownLow));  // Create HTML Tag
 
             fallbackCount = strFallback.Length;                                 // Reset Fallback Count
             fallbackIndex = -1;                                                // Reset Fallback Index
