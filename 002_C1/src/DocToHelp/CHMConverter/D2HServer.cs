@@ -90,9 +90,9 @@ namespace C1.DocToHelp.CHMConverter
 			catch
 			{
 				styleNames.Clear();
-				// The fallback yields ten names, "Heading 0" to "Heading 9", while the success
-				// path yields nine.
-				for(int i=0; i<10; i++)
+				// The fallback yields nine names, "Heading 1" to "Heading 9", as the success
+				// path does.
+				for(int i=1; i<=9; i++)
 				{
 					styleNames.Add("Heading " + i.ToString());
 				}
