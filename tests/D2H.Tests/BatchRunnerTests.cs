@@ -61,14 +61,18 @@ namespace D2H.Tests
 			// The engine's place is taken by a script that echoes its arguments and announces a word processor.
 			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "d2hrunner_" + Guid.NewGuid().ToString("N"))).FullName;
 			string engine = Path.Combine(folder, C1.D2HGlobals.GlobalConst.D2HExeName);
-			File.WriteAllText(engine, "#!/bin/sh\necho \"D2H:Word opened:999999\"\nfor a in \"$@\"; do echo \"arg=$a\"; done\nexit 3\n");
+			File.WriteAllText(engine, "#!/bin/sh\necho \"D2H:Word opened:999999\"\nfor a in \"$@\"; do echo \"arg=$a\"; done\necho \"Target not found\" >&2\nexit 3\n");
 			Process.Start("chmod", "+x \"" + engine + "\"").WaitForExit();
 
 			int exitCode;
-			string output = Run(folder, out exitCode, "-build", "my project.d2h", "NetHelp");
+			// a folder ending in a backslash (this command line doubles it, as the runner's must)
+			string output = Run(folder, out exitCode, "-build", "my project.d2h", @"C:\out\\", "NetHelp");
 			Assert.Contains("arg=-build", output);
 			Assert.Contains("arg=my project.d2h", output);
+			Assert.Contains("arg=C:\\out\\\n", output);
 			Assert.Contains("arg=NetHelp", output);
+			// the engine's error output
+			Assert.Contains("Target not found", output);
 			Assert.DoesNotContain("Word opened", output);
 			Assert.Equal(3, exitCode);
 		}
