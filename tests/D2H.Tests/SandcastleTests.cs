@@ -60,6 +60,10 @@ namespace D2H.Tests
 			string presentation = Path.Combine(dxroot, "Presentation", "vs2005");
 			Directory.CreateDirectory(presentation);
 			File.Copy(Path.Combine(bin, "Sandcastle", "Presentation", "vs2005", "copyOutput.bat"), Path.Combine(presentation, "copyOutput.bat"));
+			// the presentation's shared content, whose footer and comments items take the feedback line
+			Directory.CreateDirectory(Path.Combine(presentation, "content"));
+			File.WriteAllText(Path.Combine(presentation, "content", "shared_content.xml"),
+				"<content><item id=\"footer\"><div id=\"footer\">Footer</div></item><item id=\"comments\">Comments</item></content>");
 			Environment.SetEnvironmentVariable("DXROOT", dxroot);
 
 		}
@@ -95,6 +99,9 @@ namespace D2H.Tests
 			entry.CommentFile = Path.ChangeExtension(assembly, ".xml");
 			properties.Assemblies = new[] { entry };
 			properties.VisibilityTypes = types;
+			// feedback to a company whose name holds a markup character
+			properties.CompanyInfo = new CompanyInfo { Name = "Smith & Sons", EMail = "docs@example.com" };
+			properties.SendingFeedback = new SendingFeedbackInfo { Enabled = true };
 			// the outside components it can add to the tools' build (code blocks, post-transform) are not here
 			ExternalComponentsConfig components = properties.ExternalComponentsConfig;
 			components.Enabled = false;
