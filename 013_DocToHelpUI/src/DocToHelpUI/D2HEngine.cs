@@ -715,6 +715,11 @@ namespace DocToHelpUI
 		private void ExecuteProcess(object info)
 		{
 			Process proc = Process.Start(info as ProcessStartInfo);
+			// The error output is read while the compiler runs, so it never blocks on a full pipe.
+			string errorsinfo = string.Empty;
+			Thread errorReader = new Thread(delegate() { errorsinfo = proc.StandardError.ReadToEnd(); });
+			errorReader.IsBackground = true;
+			errorReader.Start();
 			// Published so CancelBuild on the UI thread can close or kill the process.
 			_buildProcess = proc;
 			try
@@ -754,7 +759,7 @@ namespace DocToHelpUI
 					LogOutput(lines);
 
 				//Show errors
-				string errorsinfo = proc.StandardError.ReadToEnd();
+				errorReader.Join();
 				if(errorsinfo.Length > 0)
 				{
 					_owner.MsgBox("errors found:\r\n" + errorsinfo);
