@@ -324,7 +324,8 @@ namespace D2H.Tests
 	/// <summary>A collapsible section from the Insert tab, in a process of its own.</summary>
 	public class MainWindowCollapsibleSectionTests
 	{
-		// Insert tab: a heading and the paragraph under it made a collapsible section (the dialog's default: collapsed).
+		// Insert tab: a heading and the paragraph under it made a collapsible section (the dialog's default: collapsed);
+		// then a section made over it and the paragraphs around it, whose old markers become paragraphs.
 		[Fact]
 		public void CollapsibleSectionInsertedThroughTheRibbonIsSaved()
 		{
@@ -336,30 +337,41 @@ namespace D2H.Tests
 					m.OpenTopic(m.Project.Topics[0]);
 					XHTMLEditor editor = m.GetActiveEditor();
 					editor.Editor.Design.SelectionStart = editor.Editor.Design.TextLength;
-					editor.Editor.Design.SelectedText = "\r\nSection head\r\nSection body";
+					editor.Editor.Design.SelectedText = "\r\nOuter head\r\nSection head\r\nSection body\r\nOuter body";
 					MainWindowEditorTests.Select(editor, "Section head", "Section head\r\nSection body".Length);
 				});
-				// the button follows the selection: a heading and the paragraphs under it
-				for (int i = 0; i < 50 && !w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled); i++)
-					System.Threading.Thread.Sleep(100);
-				Assert.True(w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled));
-				w.Click("CollapsibleSection");
-				System.Windows.Forms.Form dialog = w.WaitForm("D2HmlCollapsibleSectionForm");
-				Assert.Equal("Section body", w.Run(m => MainWindow.Descendants(dialog).First(c => c.Name == "_txtSection").Text));
-				w.Accept("D2HmlCollapsibleSectionForm");
-				for (int i = 0; i < 50 && w.Run(m => dialog.Visible); i++)
-					System.Threading.Thread.Sleep(100);
-				string file = w.Run(m =>
+				Func<string, string[]> section = body =>
 				{
-					MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
-					return m.GetActiveEditor().DocumentFileName;
+					// the button follows the selection: a heading and the paragraphs under it
+					for (int i = 0; i < 50 && !w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled); i++)
+						System.Threading.Thread.Sleep(100);
+					Assert.True(w.Run(m => MainWindowEditorTests.Item(m, "Insert", "D2HMLStyles", "CollapsibleSection").Enabled));
+					w.Click("CollapsibleSection");
+					System.Windows.Forms.Form dialog = w.WaitForm("D2HmlCollapsibleSectionForm");
+					Assert.Equal(body, w.Run(m => MainWindow.Descendants(dialog).First(c => c.Name == "_txtSection").Text));
+					w.Accept("D2HmlCollapsibleSectionForm");
+					for (int i = 0; i < 50 && w.Run(m => dialog.Visible); i++)
+						System.Threading.Thread.Sleep(100);
+					string file = w.Run(m =>
+					{
+						MainWindow.PerformClick(MainWindow.Ribbon(m).Qat.Items["SaveAll"]);
+						return m.GetActiveEditor().DocumentFileName;
+					});
+					XmlDocument saved = new XmlDocument();
+					saved.Load(file);
+					XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
+					ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
+					return new[] { "//x:c1sectioncollapsed", "//x:c1sectionend" }.Select(path =>
+						string.Join("|", saved.SelectNodes(path, ns).Cast<XmlNode>().Select(n => n.InnerText))).ToArray();
+				};
+				Assert.Equal(new[] { "Section head", "Section body" }, section("Section body"));
+				w.Run(m =>
+				{
+					XHTMLEditor editor = m.GetActiveEditor();
+					string all = editor.Editor.Design.Text;
+					MainWindowEditorTests.Select(editor, "Outer head", all.IndexOf("Outer body", StringComparison.Ordinal) + "Outer body".Length - all.IndexOf("Outer head", StringComparison.Ordinal));
 				});
-				XmlDocument saved = new XmlDocument();
-				saved.Load(file);
-				XmlNamespaceManager ns = new XmlNamespaceManager(saved.NameTable);
-				ns.AddNamespace("x", "http://www.w3.org/1999/xhtml");
-				Assert.Equal("Section head", saved.SelectSingleNode("//x:c1sectioncollapsed", ns).InnerText);
-				Assert.Equal("Section body", saved.SelectSingleNode("//x:c1sectionend", ns).InnerText);
+				Assert.Equal(new[] { "Outer head", "Outer body" }, section("Section headSection bodyOuter body"));
 			}
 		}
 	}
