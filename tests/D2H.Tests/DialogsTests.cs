@@ -115,6 +115,18 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void ConditionDialogKeepsATargetNamedWithPluses()
+		{
+			// a help target's name with pluses, escaped in the list
+			ID2HMLLink link = WithDialog("CollectionDialog", form =>
+			{
+				Assert.Equal(2, ((ListView)Find(Find(form, "conditionView"), "listView")).Items.Count);
+				Click(form, "buttonOK");
+			}, () => new Dialogs().GetCondition(@"For C++|platform=htmlhelp;target=C\+\+ Reference", string.Empty, DisplayProperties.Visible, false, true));
+			Assert.Equal(@"|platform=htmlhelp;target=C\+\+ Reference", link.Properties);
+		}
+
+		[Fact]
 		public void ConditionDialogCancelReturnsNoLink()
 		{
 			Assert.Null(Condition(form => Click(form, "buttonCancel")));
