@@ -85,6 +85,26 @@ namespace D2H.Tests
 				Assert.True(w.Run(m => m.Project.Documents.Cast<main::DocToHelpUI.D2HDocument>().All(d => d.StyleIsValid())));
 				// another start of the program finds this window by its project (IPC)
 				Assert.NotNull(w.Run(m => m.AppWrapper.IpcConnectToIpcObject(file)));
+
+				// the project closed, the wizard again with its folder chosen by Browse: replacing it is asked first
+				w.Click(Resources.sSaveAll);
+				w.Click(Resources.sCloseProject);
+				for (int i = 0; i < 50 && w.Run(m => m.Project.IsLoaded); i++)
+					Thread.Sleep(200);
+				w.Click(Resources.sNewProject);
+				Form wizard = w.WaitForm("D2HNewProjectForm");
+				w.Run(m =>
+				{
+					wizard.Controls.Find("textBoxStep1ProjectName", true)[0].Text = "Guide";
+					wizard.Controls.Find("textBoxStep1Browse", true)[0].Text = folder + Path.DirectorySeparatorChar;
+				});
+				w.Post(m => ((Button)wizard.Controls.Find("buttonStep1Browse", true)[0]).PerformClick());
+				w.Accept("DialogForm");
+				for (int i = 0; i < 50 && w.Run(m => wizard.Controls.Find("textBoxStep1Browse", true)[0].Text) != folder; i++)
+					Thread.Sleep(200);
+				w.Post(m => ((Button)wizard.Controls.Find("buttonNext", true)[0]).PerformClick());
+				Assert.Equal(string.Format(Resources.sReplaceFile, file), w.Message());
+				w.Run(m => wizard.Close());
 			}
 		}
 
