@@ -39,7 +39,7 @@ namespace C1.D2HML.Gui
 			C1Localizer.LocalizeInheritedControl(this, components, new object[] { contextMenu });
 
 			_userData = null;
-			_command = 58634;
+			_command = DocToHelpInstance.Command.GetWindows;
 			_projectDataLoaded = false;
 			if(comboBox.Items.Count != 0) _defaultItem = (string)comboBox.Items[0];
 		}
