@@ -14,7 +14,7 @@ namespace PropControls
 		public ButtonWithImage()
 		{}
 
-		[DefaultValue((int)0), Category("Appearance")]
+		[DefaultValue(0), Category("Appearance")]
 		public int ImageIndent	
 		{
 			get { return _imageIndent; }

@@ -249,7 +249,7 @@ namespace C1.DocToHelp.CHMConverter
 				else
 				{
 					// otherwise take the first target with type == 2 (HTML Help)
-					ArrayList values = ReadTargets((int)2);
+					ArrayList values = ReadTargets(2);
 					if (values.Count != 0)
 					{
 						_defaultTarget = (int)values[0];
@@ -641,13 +641,13 @@ namespace C1.DocToHelp.CHMConverter
 				{
 					if (value != null && value.GetType() == typeof(string) && ((string)value).Length != 0) 
 					{
-						WriteToExtenderStr(destination, (string)name, "targets", (int)0, (string)value);
+						WriteToExtenderStr(destination, (string)name, "targets", 0, (string)value);
 					}
 					else
 					{
 						if (number != null && number.GetType() == typeof(Int32)) 
 						{
-							WriteToExtenderNum(destination, (string)name, "targets", (int)0, (int)number);
+							WriteToExtenderNum(destination, (string)name, "targets", 0, (int)number);
 						}
 					}
 				}
