@@ -1237,8 +1237,7 @@ namespace C1.DocToHelp.CHMConverter
                     return null;
                 }
 
-                TOCItem toc = GetTOCItems(body, null, null);
-                return toc;
+                return GetTOCItems(body, null, null);
             }
             finally
             {

@@ -349,8 +349,7 @@ namespace C1.D2H.XmlSource.Import.Convertors
 
 				case Tables.Keywords:
 					name = row["name"] as string;
-					D2HKeyword keyword =new D2HKeyword( name );
-					return keyword;
+					return new D2HKeyword( name );
 
 				case Tables.Groups:
 					name = row["name"] as string;
