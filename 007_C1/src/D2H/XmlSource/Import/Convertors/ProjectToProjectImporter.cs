@@ -190,10 +190,10 @@ namespace C1.D2H.XmlSource.Import.Convertors
 		private void SetProperties(ICollection[] importCollections, D2HDocument ownerDoc)
 		{
 			// Reverse map, used to tell which source topic a target index entry came from.
-			Hashtable tmp	= new Hashtable();						// source by target (target collection = importProject.Childrens)
+			Hashtable sourcesByTarget	= new Hashtable();						// source by target (target collection = importProject.Childrens)
 			foreach (DictionaryEntry entry in _targetsBySource)
 				if (entry.Value != null)
-					tmp.Add(entry.Value, entry.Key);
+					sourcesByTarget.Add(entry.Value, entry.Key);
 
 			foreach (ICollection collection in importCollections)
 			{
@@ -247,7 +247,7 @@ namespace C1.D2H.XmlSource.Import.Convertors
 							for (int i = targetGroup.Index.Count - 1; i >= 0; i--)
 							{
 								D2HIndexEntry entry		= targetGroup.Index[i];
-								D2HTopic sourceTopic	= tmp[entry.Topic] as D2HTopic;
+								D2HTopic sourceTopic	= sourcesByTarget[entry.Topic] as D2HTopic;
 
 								// An entry whose topic came from outside this import has no source
 								// topic here, so it is removed as well.
