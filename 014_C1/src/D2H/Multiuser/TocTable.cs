@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using TE = Utils;
 
 namespace C1.D2H.Multiuser
 {
