@@ -569,7 +569,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
                 else
 				{
 					// The flag is set only for the duration of the forced project download, then
-					// cleared. It becomes permanent at line 535, and only if the whole sequence
+					// cleared. It becomes permanent below, and only if the whole sequence
 					// succeeded.
 					_projectInfo.Version.VersionControl = true;
 					ok = GetLatestVersion(true);
@@ -1621,7 +1621,7 @@ namespace C1.D2H.Multiuser.VersionControl.TeamAuthoring
 		/// <param name="isOffline">Indicates whether the project is offline.</param>
 		private void SetIsOffline(bool isOffline)
 		{
-			// The cache is set first. The getter at line 1518 then returns the new value without
+			// The cache is set first. The IsOffline getter then returns the new value without
 			// reading the file again.
 			m_IsOffline = isOffline;
 			string settings = Path.Combine(ProjectFolder, @"D2HTeamInfo\TeamSettings");
