@@ -2298,7 +2298,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 		/// </summary>
 		private void SetupRecentProjects()
 		{
-			this._recentRepository = new RecentProjectsRepository(Const.RecentRegistryKeyName, 10);
+			this._recentRepository = new RecentProjectsRepository(Const.RecentRegistryKeyName, AdminConst.RecentListCount);
 			// This startup snapshot keeps menu positions matching their items after AddProject
 			// changes _recentRepository during the session.
 			this._startRecentRepository = (RecentProjectsRepository)this._recentRepository.Clone();

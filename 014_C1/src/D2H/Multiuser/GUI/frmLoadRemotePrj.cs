@@ -129,7 +129,7 @@ namespace C1.D2H.Multiuser.GUI
 			chbUseWindowsAuthentication.Checked = true;
 			ucOpenProject1.ProjectLoactionChanged += new EventHandler(ucOpenProject1_ProjectLoactionChanged);
 
-			_recentRepository = new AdminUtil.RecentProjectsRepository(C1.D2H.Multiuser.Const.RecentRegistryKeyName, 10);
+			_recentRepository = new AdminUtil.RecentProjectsRepository(C1.D2H.Multiuser.Const.RecentRegistryKeyName, AdminUtil.AdminConst.RecentListCount);
 			SetupRepository(_recentRepository);
 		}
 
@@ -140,7 +140,7 @@ namespace C1.D2H.Multiuser.GUI
 			Font = UIUtils.GetDefaultFont();
 			chbUseWindowsAuthentication.Checked = true;
 			ucOpenProject1.ProjectLoactionChanged += new EventHandler(ucOpenProject1_ProjectLoactionChanged);
-			_recentRepository = new AdminUtil.RecentProjectsRepository(C1.D2H.Multiuser.Const.RecentRegistryKeyName, 10);
+			_recentRepository = new AdminUtil.RecentProjectsRepository(C1.D2H.Multiuser.Const.RecentRegistryKeyName, AdminUtil.AdminConst.RecentListCount);
 			SetupRepository(_recentRepository);
 		}
 

@@ -165,7 +165,7 @@ namespace C1.D2H.Multiuser.GUI
             ucSelectProject1.ProjectLoactionChanged+=new EventHandler(ucSelectProject1_ProjectLoactionChanged);
 
 			// create recent repository
-			_recentRepository=new RecentProjectsRepository(Const.RecentRegistryKeyName,10);
+			_recentRepository=new RecentProjectsRepository(Const.RecentRegistryKeyName,AdminConst.RecentListCount);
 
 			// setup the repository
 			SetupRepository(_recentRepository);
