@@ -105,7 +105,7 @@ namespace C1.Util
         }
         public static void DisableCloseButton(Form form)
         {
-            IntPtr hMenu, dMenu;
+            IntPtr hMenu, menuItemCount;
 
             int hwnd = form.Handle.ToInt32();
             try
@@ -118,11 +118,11 @@ namespace C1.Util
                 // button stays.
                 return;
             }
-            dMenu = GetMenuItemCount(hMenu.ToInt32());
+            menuItemCount = GetMenuItemCount(hMenu.ToInt32());
             // The last two system-menu items are removed by position, taken here as the Close item
             // and the separator before it; calling this twice removes more items.
-            RemoveMenu(hMenu.ToInt32(), dMenu.ToInt32() - 1, MF_BYPOSITION | MF_DISABLED);
-            RemoveMenu(hMenu.ToInt32(), dMenu.ToInt32() - 2, MF_BYPOSITION | MF_DISABLED);
+            RemoveMenu(hMenu.ToInt32(), menuItemCount.ToInt32() - 1, MF_BYPOSITION | MF_DISABLED);
+            RemoveMenu(hMenu.ToInt32(), menuItemCount.ToInt32() - 2, MF_BYPOSITION | MF_DISABLED);
             // The caption bar is redrawn so the close button reflects the changed system menu.
             DrawMenuBar(form.Handle.ToInt32());
         }
