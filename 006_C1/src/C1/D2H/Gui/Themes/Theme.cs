@@ -1221,7 +1221,7 @@ namespace C1.D2H.Gui.Themes
 				{
 					if (db.ToolBar[row].IsUseGradientBackgroundNull() || db.ToolBar[row].IsBackgroundRepeatNull())
 					{
-						db.ToolBar[row].UseGradientBackground = (db.ToolBar[row].Appearance == 1 
+						db.ToolBar[row].UseGradientBackground = (db.ToolBar[row].Appearance == ToolBarConstants.AppearanceModernGradient 
 															&& db.ToolBar[row].UseBackgroundPicture);
 						if (db.ToolBar[row].UseBackgroundPicture && 
 							(db.ToolBar[row].UseGradientBackground || db.ToolBar[row].IsBackgroundRepeatNull()))

@@ -45,7 +45,7 @@ namespace C1.D2H.Gui.Themes
         private DataTable getAppearanceDataSource()
         {
             return new DataTable("Appearance") { Columns = { { "ID", typeof(int) }, { "Name", typeof(string) } },
-                                                 Rows = { { 0, ToolbarAppearanceNames.Classic }, { 1, ToolbarAppearanceNames.Modern } } };
+                                                 Rows = { { ToolBarConstants.AppearanceClassic, ToolbarAppearanceNames.Classic }, { ToolBarConstants.AppearanceModern, ToolbarAppearanceNames.Modern } } };
         }
         private DataTable getPositionDataSource()
         {
@@ -400,7 +400,7 @@ namespace C1.D2H.Gui.Themes
             if (cbAppearance.SelectedValue != null)
             {
                 bool wasEnabled = cbUse3DButtons.Enabled;
-                cbUse3DButtons.Enabled = ((int)cbAppearance.SelectedValue != 1);
+                cbUse3DButtons.Enabled = ((int)cbAppearance.SelectedValue != ToolBarConstants.AppearanceModern);
                 if (cbUse3DButtons.Enabled == false)
                 {
                     // Remembers the user's choice so switching back to a 3D-capable appearance
