@@ -67,7 +67,7 @@ namespace C1.D2H.Gui.H20CtxtStrings
 			// Full view is reported only when the dialog asked for it and the project has
 			// siblings.
 			m_fullView = (ceForm.wasFullView() == true) && (prj.GetSiblings("") != "");
-			m_cancelled = (bool)(ceForm.wasCancelled() == true);
+			m_cancelled = (ceForm.wasCancelled() == true);
 
 			// Returns the edited context string. Check cancelled() to know whether to apply it.
 			return ceForm.getContextResult();

@@ -371,7 +371,7 @@ namespace C1.D2H.Gui.MainGUI
 
 				// A null or false result means no new condition was chosen, so the text box is
 				// left as it is.
-				if (result == null || (bool)(result.GetType() == typeof(bool) && !(bool)result))
+				if (result == null || (result.GetType() == typeof(bool) && !(bool)result))
 					return;
 
 				// Otherwise the result is an array whose first element is the condition string.
