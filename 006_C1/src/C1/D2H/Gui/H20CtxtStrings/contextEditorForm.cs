@@ -281,7 +281,7 @@ namespace C1.D2H.Gui.H20CtxtStrings
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "ContextString";
-			this.Load += new System.EventHandler(this.test_Load);
+			this.Load += new System.EventHandler(this.contextEditorForm_Load);
 			this.ResumeLayout(false);
 		}
 		#endregion
@@ -357,7 +357,7 @@ namespace C1.D2H.Gui.H20CtxtStrings
 		/// <summary>
 		/// Load event, adds a new item and selects it.
 		/// </summary>
-		private void test_Load(object sender, System.EventArgs e)
+		private void contextEditorForm_Load(object sender, System.EventArgs e)
 		{
 			addNewComboString();
 		}
