@@ -13,7 +13,7 @@ namespace C1.D2H.Updater
 	/// </summary>
 	public class frmMain : System.Windows.Forms.Form
 	{
-		#region DByCom interface
+		#region Shell interface
 
 		[DllImport("shell32.dll", CharSet=CharSet.Auto)]
 		private static extern int ShellExecute(IntPtr hwnd, string lpOperation, 
