@@ -1,6 +1,6 @@
 // Stand-in for the Background Intelligent Transfer Service (BITS), the Windows service behind the
 // BackgroundCopyManager COM class that the updater creates (Updater.GetBCM). Compiled as source into
-// the updater, it implements the updater's own BITS interfaces (003 Bits/updater.cs) with managed
+// the updater, it implements the updater's own BITS interfaces (003 Bits/BitsInterfaces.cs) with managed
 // objects: a job copies its files from their HTTP URLs to the local names. As with the service, a job
 // outlives the process that made it: it is kept as a file (<temp>/BitsStandIn/<id>.job), so another
 // process finds it by its id and goes on with it when the process that ran it is gone. Files are

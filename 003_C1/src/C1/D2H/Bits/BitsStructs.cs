@@ -4,7 +4,7 @@ namespace C1.D2H.Bits
 	using System.Runtime.InteropServices;
 
 	/// <summary>
-	/// The BITS structures and the job enumerator that the interfaces in updater.cs take, laid out
+	/// The BITS structures and the job enumerator that the interfaces in BitsInterfaces.cs take, laid out
 	/// as the native ones.
 	/// </summary>
 	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
