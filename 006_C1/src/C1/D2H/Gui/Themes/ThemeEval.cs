@@ -140,8 +140,8 @@ namespace C1.D2H.Gui.Themes
 			_properties = properties;
 			_preview = preview;
 			int platform = (int) _properties[ "Platform" ];
-			_isHTML = ( platform == 1 );
-			_isJavaBased = ( platform == 5 || platform == 6 );
+			_isHTML = ( platform == (int) PlatformConstants.d2hPlatformHTML );
+			_isJavaBased = ( platform == (int) PlatformConstants.d2hPlatformJavaHelp || platform == (int) PlatformConstants.d2hPlatformHelp3 );
 			_isHTMLOrJavaBased = _isHTML || _isJavaBased;
 		}
 
