@@ -662,7 +662,7 @@ namespace C1.D2H.Gui.Themes
 				string imgSyncTOC = null;
 				// Style 0 is text only, so these pictures are set only for styles that show a
 				// picture.
-				if (srcCmdRow.Style != 0)
+				if (srcCmdRow.Style != (int)CommandStyle.Text)
 				{
 					imgSearch  = SearchImage;
 					imgSyncTOC = SyncTocImage;
@@ -739,7 +739,7 @@ namespace C1.D2H.Gui.Themes
 				Data.LayoutRow layout = db.Layout.FindByNode(KeyNavigatorLayout);
 				// Only a navigator already placed on the left (Location 5) gets its button color
 				// turned on. Every background copies its color into the new BtnColor column.
-				bool positionIsLeft = layout != null && layout.Location == 5;
+				bool positionIsLeft = layout != null && layout.Location == (int)FramePosition.Left;
 
 				// insert new columns
 				foreach (DataRow bkgRow in db.Background.Rows)
@@ -1079,13 +1079,13 @@ namespace C1.D2H.Gui.Themes
 					// changed to text only, with no pictures.
 					Data.CommandRow favorites  = CreateCommandAsSample(indexCmd, favoritesKey);
 					favorites.Name             = FavoritesValue;
-					favorites.Style            = 0;
+					favorites.Style            = (int)CommandStyle.Text;
 					favorites.NormalPicture    = String.Empty;
 					favorites.OpenPicture      = String.Empty;
 
 					Data.CommandRow favoritesAdd = CreateCommandAsSample(indexCmd, favAddKey);
 					favoritesAdd.Name            = FavoriteAddValue;
-					favoritesAdd.Style           = 0;
+					favoritesAdd.Style           = (int)CommandStyle.Text;
 					favoritesAdd.NormalPicture   = String.Empty;
 					favoritesAdd.OpenPicture     = String.Empty;
 					favoritesAdd.ButtonStyle     = 2;
@@ -1554,7 +1554,7 @@ namespace C1.D2H.Gui.Themes
 				{
 					// A navigator at Location 0 cannot show the title, and Java Help navigators
 					// always scroll.
-					if (row.Location == 0 && row.IncludeTitle)
+					if (row.Location == (int)FramePosition.None && row.IncludeTitle)
 						row.IncludeTitle = false;
 					if (row.Nonscrolling)
 						row.Nonscrolling = false;
@@ -2095,7 +2095,7 @@ namespace C1.D2H.Gui.Themes
 							Path.Combine(Path.Combine(KeyNavigator, KeyCommands), KeyHideNavigationPanel));
 			
 			row.Name             = HideNavigationPanelValue;
-			row.Style            = 1;
+			row.Style            = (int)CommandStyle.Picture;
 			row.ClosePicture     = row.OpenPicture = row.NormalPicture = HideNavigationPanelImage;
 			row.Custom           = false;
 			row.Action           = String.Empty;
