@@ -1059,7 +1059,7 @@ namespace C1.D2H.Gui.Themes
 					for (int i = 0; i < db.TopicTextLayout.Count; i++)
 					{
 						if (db.TopicTextLayout[i].IsPositionNull())
-							db.TopicTextLayout[i].Position = 0;
+							db.TopicTextLayout[i].Position = (int)TopicLayoutPosition.TopLeft;
 					}
 
 					// reset actions of all commands

@@ -730,9 +730,9 @@ namespace C1.D2H.Gui.Themes
 				// Topic text layout position 0 puts the topic toolbar placeholder below the text.
 				// Any other value puts it above.
 				if (wildcard.Found("TopicToolBarTop"))
-					wildcard.Replace("TopicToolBarTop", topicLayout.Position == 0 ? "" : "%TopicToolBar%");
+					wildcard.Replace("TopicToolBarTop", topicLayout.Position == (int)TopicLayoutPosition.TopLeft ? "" : "%TopicToolBar%");
 				if (wildcard.Found("TopicToolBarBottom"))
-					wildcard.Replace("TopicToolBarBottom", topicLayout.Position == 0 ? "%TopicToolBar%" : "");
+					wildcard.Replace("TopicToolBarBottom", topicLayout.Position == (int)TopicLayoutPosition.TopLeft ? "%TopicToolBar%" : "");
 				return;
 			}
 
