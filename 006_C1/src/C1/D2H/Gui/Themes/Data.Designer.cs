@@ -18,12 +18,12 @@ namespace C1.D2H.Gui.Themes {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 add
                 {
-                    this.eg += value;
+                    this.MenuRowChangedEvent += value;
                 }
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 remove
                 {
-                    this.eg -= value;
+                    this.MenuRowChangedEvent -= value;
                 }
             }
 
@@ -35,12 +35,12 @@ namespace C1.D2H.Gui.Themes {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 add
                 {
-                    this.eh += value;
+                    this.MenuRowDeletingEvent += value;
                 }
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 remove
                 {
-                    this.eh -= value;
+                    this.MenuRowDeletingEvent -= value;
                 }
             }
 
@@ -52,12 +52,12 @@ namespace C1.D2H.Gui.Themes {
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 add
                 {
-                    this.ei += value;
+                    this.MenuRowDeletedEvent += value;
                 }
                 [global::System.Diagnostics.DebuggerNonUserCode()]
                 remove
                 {
-                    this.ei -= value;
+                    this.MenuRowDeletedEvent -= value;
                 }
             }
 
@@ -170,32 +170,32 @@ namespace C1.D2H.Gui.Themes {
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanged(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanged(e);
-                if ((this.eg != null)) {
-                    this.eg(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
+                if ((this.MenuRowChangedEvent != null)) {
+                    this.MenuRowChangedEvent(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowChanging(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowChanging(e);
-                if ((this.ef != null)) {
-                    this.ef(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
+                if ((this.MenuRowChangingEvent != null)) {
+                    this.MenuRowChangingEvent(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleted(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleted(e);
-                if ((this.ei != null)) {
-                    this.ei(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
+                if ((this.MenuRowDeletedEvent != null)) {
+                    this.MenuRowDeletedEvent(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
                 }
             }
             
             [global::System.Diagnostics.DebuggerNonUserCode()]
             protected override void OnRowDeleting(global::System.Data.DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.eh != null)) {
-                    this.eh(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
+                if ((this.MenuRowDeletingEvent != null)) {
+                    this.MenuRowDeletingEvent(this, new MenuRowChangeEvent(((MenuRow)(e.Row)), e.Action));
                 }
             }
 

@@ -3184,10 +3184,10 @@ namespace C1.D2H.Gui.Themes {
             private global::System.Data.DataColumn columnForeColor;
             private global::System.Data.DataColumn columnUseBorder;
             private global::System.Data.DataColumn columnBorderColor;
-            private MenuRowChangeEventHandler ef;
-            private MenuRowChangeEventHandler eg;
-            private MenuRowChangeEventHandler eh;
-            private MenuRowChangeEventHandler ei;
+            private MenuRowChangeEventHandler MenuRowChangingEvent;
+            private MenuRowChangeEventHandler MenuRowChangedEvent;
+            private MenuRowChangeEventHandler MenuRowDeletingEvent;
+            private MenuRowChangeEventHandler MenuRowDeletedEvent;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public MenuDataTable() {
                 this.TableName = "Menu";
