@@ -2248,8 +2248,7 @@ namespace C1.D2H.Gui.Themes
 
 			protected override string GetHtmlSource(DocumentEditor editor)
 			{
-				string full = editor.GetHtmlSource();
-				return full;
+				return editor.GetHtmlSource();
 			}
 
 			protected override string GetImageTag(DocumentEditor editor)

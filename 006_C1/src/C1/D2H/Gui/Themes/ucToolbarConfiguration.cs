@@ -577,16 +577,14 @@ namespace C1.D2H.Gui.Themes
 				return -1;
 			// Wraps around: the last node's next index is 0. The node must have a parent, so
 			// toolbar nodes must not reach here.
-			int idx = (node.Index == node.Parent.Nodes.Count-1) ? 0 : node.Index+1;
-			return idx;
+			return (node.Index == node.Parent.Nodes.Count-1) ? 0 : node.Index+1;
 		}
 		private int getPreviousNodeIndex(TreeNode node)
 		{
 			if(node == null)
 				return -1;
 			// Wraps around: the first node's previous index is the last sibling.
-			int idx = (node.Index == 0) ? node.Parent.Nodes.Count-1 : node.Index-1;
-			return idx;
+			return (node.Index == 0) ? node.Parent.Nodes.Count-1 : node.Index-1;
 		}
 
 		private TreeNode getPreviousNode(TreeNode node)
