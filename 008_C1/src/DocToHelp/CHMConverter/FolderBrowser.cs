@@ -24,7 +24,7 @@ namespace C1.DocToHelp.CHMConverter
 		{
 			// The start location and description are set again on every call, so each ShowDialog
 			// opens at My Computer.
-			dlg.StartLocation = (System.Windows.Forms.Design.FolderNameEditor.FolderBrowserFolder)FolderNameEditor.FolderBrowserFolder.MyComputer;
+			dlg.StartLocation = FolderNameEditor.FolderBrowserFolder.MyComputer;
 			dlg.Description = _strTitle;
 			return dlg.ShowDialog(form);
 		}

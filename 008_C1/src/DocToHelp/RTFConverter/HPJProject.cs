@@ -791,7 +791,7 @@ namespace C1.DocToHelp.RTFConverter
 			// [exclude] and are ANDed into the build condition.
 			if(enable == null)
 			{
-				if(!_attributes.Contains((string)line))
+				if(!_attributes.Contains(line))
 				{
 					_attributes.Add(new Attribute(line, true));
 				}

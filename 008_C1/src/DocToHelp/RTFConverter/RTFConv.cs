@@ -881,7 +881,7 @@ namespace C1.DocToHelp.RTFConverter
 						break;
 					default:
 						if (Char.IsLetterOrDigit(ch))
-							result += (char)ch;
+							result += ch;
 						break;
 				}
 			return result;

@@ -1153,7 +1153,7 @@ namespace C1.DocToHelp.RTFConverter
 					}
 					else
 					{
-						int d = (int)(int)RTFConst.Log.Stages[stage + 1].Value - (int)RTFConst.Log.Stages[stage].Value;
+						int d = (int)RTFConst.Log.Stages[stage + 1].Value - (int)RTFConst.Log.Stages[stage].Value;
 						p = (int)RTFConst.Log.Stages[stage].Value + (d * percentage / 100);
 					}
 
@@ -1169,7 +1169,7 @@ namespace C1.DocToHelp.RTFConverter
 					}
 					else
 					{
-                        int d = (int)(int)RTFConst.Log.Stages[_lastStage + 1].Value - (int)RTFConst.Log.Stages[_lastStage].Value;
+                        int d = (int)RTFConst.Log.Stages[_lastStage + 1].Value - (int)RTFConst.Log.Stages[_lastStage].Value;
 						p = _lastProgress + (d * percentage / 100);
 					}
 
