@@ -74,7 +74,7 @@ namespace C1.D2H.Sandcastle.Components
                 if (string.IsNullOrEmpty(refKey))
                 {
                     // Create a copy of the element node
-                    XmlElement copyOfMessedElement = CopyNode((XmlNode)refNode, document) as XmlElement;
+                    XmlElement copyOfMessedElement = CopyNode(refNode, document) as XmlElement;
                     // Save the copy in the buffer
                     string guid = Guid.NewGuid().ToString();
                     // The copy is made before the original is altered, so it keeps the full text
