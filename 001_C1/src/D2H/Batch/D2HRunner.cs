@@ -139,7 +139,7 @@ namespace C1.D2H.Batch
 
 				for (sLine = string.Empty; sLine != null; sLine = _pD2H.StandardOutput.ReadLine())
 				{
-					if (sLine.StartsWith("D2H:Word opened:"))
+					if (sLine.StartsWith(GlobalConst.d2hBatchModeWordOpened))
 					{
 						try
 						{
@@ -149,7 +149,7 @@ namespace C1.D2H.Batch
 						{
 						}
 					}
-					else if (sLine.StartsWith("D2H:Word closed:"))
+					else if (sLine.StartsWith(GlobalConst.d2hBatchModeWordClosed))
 					{
 						try
 						{
