@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 
 using D2H = DocToHelpUI;
-using OT = DocToHelpUI;
 using C1.D2H.Multiuser.VersionControl;
 
 namespace DocToHelpUI
@@ -1079,7 +1078,7 @@ namespace DocToHelpUI
                 // by several groups is updated once.
                 if (!group.IsDeleted && !_topicView.NeedPopulate)
                 {
-                    foreach (OT::D2HIndexEntry entry in group.Index)
+                    foreach (D2H.D2HIndexEntry entry in group.Index)
                         if (!topics.ContainsKey(entry.Topic))
                             topics.Add(entry.Topic, false);
                 }
@@ -1109,7 +1108,7 @@ namespace DocToHelpUI
         {
             // Keywords and groups share the same view type, so the target view is chosen by the
             // group's runtime type.
-            D2HKeywordGroupView view = group is OT::D2HKeyword ? _keywordView : _groupView;
+            D2HKeywordGroupView view = group is D2H.D2HKeyword ? _keywordView : _groupView;
             // A view still waiting to be populated will pick the change up when it is populated,
             // so nothing is updated here and no repopulate is requested.
             if (view.NeedPopulate)
@@ -1124,9 +1123,9 @@ namespace DocToHelpUI
             else if (group.DataRow.RowState == DataRowState.Added)
             {
                 System.Windows.Forms.TreeNode node = view.CreateNode(group);
-                if (group is OT::D2HKeyword)
+                if (group is D2H.D2HKeyword)
                 {
-                    System.Windows.Forms.TreeNode nodeParent = view.FindNode(((OT::D2HKeyword)(object)group).Parent);
+                    System.Windows.Forms.TreeNode nodeParent = view.FindNode(((D2H.D2HKeyword)group).Parent);
                     if (nodeParent == null)
                         view.Nodes.Insert(0, node);
                     else
