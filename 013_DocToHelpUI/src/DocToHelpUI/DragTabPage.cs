@@ -242,7 +242,7 @@ namespace DocToHelpUI
             get
             {
                 DragTabControl tabControl = Parent as DragTabControl;
-                return tabControl != null && (object)tabControl.SelectedTab == this;
+                return tabControl != null && tabControl.SelectedTab == this;
             }
         }
 

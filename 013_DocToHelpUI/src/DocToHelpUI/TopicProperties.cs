@@ -1736,7 +1736,7 @@ namespace DocToHelpUI
 		/// </summary>
 		private void _tbContextID_Validating(object sender, CancelEventArgs e)
 		{
-			if ((object)MainForm != null && MainForm.Project != null)
+			if (MainForm != null && MainForm.Project != null)
 			{
 				string contextIds = _tbContextID.Text.Trim(new char[] { ' ', '+' });
 				Exception ex;

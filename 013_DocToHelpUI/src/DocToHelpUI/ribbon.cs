@@ -31,7 +31,7 @@ namespace DocToHelpUI
 				if (group.IsDisposed)
 					return null;
 				info.Name = group.ID;
-				if ((object)group.Tab == null)
+				if (group.Tab == null)
 					info.Parent = group.Ribbon;
 				else
 					info.Parent = group.Tab;
@@ -42,9 +42,9 @@ namespace DocToHelpUI
 				if (item.IsDisposed)
 					return null;
 				info.Name = item.ID;
-				if ((object)item.Parent != null)
+				if (item.Parent != null)
 					info.Parent = item.Parent;
-				else if ((object)item.Tab != null)
+				else if (item.Tab != null)
 					info.Parent = item.Tab;
 				else
 					info.Parent = item.Ribbon;
