@@ -132,8 +132,7 @@ namespace DocToHelpUI
 			{
 				if (SelectedNode != null)
 				{
-					D2HTopic topic = SelectedNode.Tag as D2HTopic;
-					return topic; 
+					return SelectedNode.Tag as D2HTopic;
 				}
 				return null;
 			}
@@ -689,8 +688,7 @@ namespace DocToHelpUI
 			get
 			{
 				// A selected topic takes precedence over its document.
-				object result = (object)CurrentTopic ?? (object)CurrentDocument;
-				return result;
+				return (object)CurrentTopic ?? CurrentDocument;
 			}
 		}
 		#endregion

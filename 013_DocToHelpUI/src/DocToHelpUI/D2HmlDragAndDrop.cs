@@ -173,8 +173,7 @@ namespace DocToHelpUI
 			// throws.
 			int start = data.IndexOf(StartFragment) + StartFragment.Length;
 			int end = data.IndexOf(EndFragment);
-			string trimmed = data.Substring(start, end - start);
-			return trimmed;
+			return data.Substring(start, end - start);
 		}
 
 		private string RemoveC1(string data)

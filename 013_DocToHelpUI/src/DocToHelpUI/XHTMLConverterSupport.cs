@@ -1006,8 +1006,7 @@ namespace DocToHelpUI
 
         private XmlNode EncloseNodeToList(XmlNode node, bool isBulletList, bool keepLocalFormatting)
         {
-            XmlNode list = XmlNodeHelper.EncloseNodeInElement(node, isBulletList ? Const.Tags.UnorderedList : Const.Tags.OrderedList);
-            return list;
+            return XmlNodeHelper.EncloseNodeInElement(node, isBulletList ? Const.Tags.UnorderedList : Const.Tags.OrderedList);
         }
         
         private void ResetLevels(int level)
@@ -1022,8 +1021,7 @@ namespace DocToHelpUI
         {
             if (_listsByLevels.Count < level)
                 return null;
-            XmlNode list = _listsByLevels[level - 1];
-            return list;
+            return _listsByLevels[level - 1];
         }
 
         private XmlNode GetLastList(out int level)
