@@ -29,14 +29,14 @@ namespace DocToHelpUI
         internal static extern bool GetComboBoxInfo(IntPtr hwndCombo, ref COMBOBOXINFO pcbi);
         public static IntPtr TreeView_GetImageList(MultiStateTreeView tree, int imageType)
         {
-            Message m = Message.Create(tree.Handle, 0x1108, new IntPtr(imageType), IntPtr.Zero);
+            Message m = Message.Create(tree.Handle, TVM_GETIMAGELIST, new IntPtr(imageType), IntPtr.Zero);
             tree.SendMessage(ref m);
             return m.Result;
         }
 
         public static IntPtr TreeView_SetImageList(MultiStateTreeView tree, int imageType, ImageList imgList)
         {
-            Message m = Message.Create(tree.Handle, 0x1109, new IntPtr(imageType), imgList.Handle);
+            Message m = Message.Create(tree.Handle, TVM_SETIMAGELIST, new IntPtr(imageType), imgList.Handle);
             tree.SendMessage(ref m);
             return m.Result;
         }
