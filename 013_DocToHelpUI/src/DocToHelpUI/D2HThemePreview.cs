@@ -9,7 +9,6 @@ using C1.D2H;
 using C1.D2H.Gui.Themes;
 using Native.Html;
 
-using Const = DocToHelpUI.Properties.Settings;
 using Res = DocToHelpUI.Properties.Resources;
 
 namespace DocToHelpUI
