@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Form=System.Windows.Forms.Form;
 
 namespace DocToHelpUI
 {
