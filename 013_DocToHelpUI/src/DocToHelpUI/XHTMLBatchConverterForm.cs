@@ -1146,7 +1146,7 @@ namespace DocToHelpUI
 
 					// all is at least 1 here, because Convert is enabled only when some document
 					// is checked; with 4 documents each one advances the progress bar by 25.
-					float progressStep = 100 / all;
+					float progressStep = ProgressForm.MaxProgressValue / all;
 					float progress = 0;
 
 					progressForm.AllowCancel = all > 1;
@@ -1197,7 +1197,7 @@ namespace DocToHelpUI
 					}
 					cancelled = progressForm.Cancelled;
 					if (!cancelled)
-						progressForm.ShowStatus(100);
+						progressForm.ShowStatus(ProgressForm.MaxProgressValue);
 				}
 				// Cancelling after the last document has started is reported as a normal finish or
 				// as errors, not as a cancellation.
