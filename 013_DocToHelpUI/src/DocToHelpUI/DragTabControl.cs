@@ -530,7 +530,7 @@ namespace DocToHelpUI
 				{
 					// With the close button shown, the list button moves one button width plus 3
 					// px to its left. Otherwise it takes the close button's place.
-					btnLoc.Offset(-btnLoc.Width - 3, 0);
+					btnLoc.Offset(-btnLoc.Width - EXTRA_WIDTH, 0);
 				}
 
 				_btnClose.Visible = _showCloseButton;
@@ -603,11 +603,11 @@ namespace DocToHelpUI
 					int w = TextRenderer.MeasureText(text, font).Width;
 					if (_showImagesOnTabs && page.Image != null)
 					{
-						w += page.Image.Width + 3;
+						w += page.Image.Width + EXTRA_WIDTH;
 					}
 					if (_showTabCloseButton && page == this.SelectedTab)
 					{
-						w += _btnTabClose.Size.Width + 3;
+						w += _btnTabClose.Size.Width + EXTRA_WIDTH;
 					}
 
 					// The widest "first letter + ..." caption sets a floor, so no tab shrinks
