@@ -496,8 +496,8 @@ namespace CSSEditor
 					}
 					else if (e.ClickedItem == _tsbtnMoveUp)
 					{
-						// Move Up stops at 1, which matches minOrder.
-						if (style.SortOrder > 1)
+						// Move Up stops at minOrder.
+						if (style.SortOrder > StyleSortForm.minOrder)
 						{
 							style.SortOrder -= 1;
 						}
