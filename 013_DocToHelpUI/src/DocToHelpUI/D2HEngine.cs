@@ -1067,7 +1067,7 @@ namespace DocToHelpUI
                         // Ticks are 100 ns each, so 10,000,000 ticks make one second and the limit
                         // here is 10 * 10,000,000 ticks, or 10 s. The kill is issued only once;
                         // the canceled flag stops it from repeating.
-                        if (_wordProcess != -1 && span >= 10000000L * cancelByKillDelaySec)
+                        if (_wordProcess != -1 && span >= TimeSpan.TicksPerSecond * cancelByKillDelaySec)
                         {
                             this.CancelBuild(true);
 							canceled = true;
