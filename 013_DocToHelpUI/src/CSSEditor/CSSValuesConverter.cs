@@ -85,8 +85,7 @@ namespace CSSEditor
                 return url;
             // A relative URL is accepted and kept relative inside url('...').
             Uri uri = new Uri(url, UriKind.RelativeOrAbsolute);
-            string cssUrl = string.Format("url('{0}')", uri);
-            return cssUrl;
+            return string.Format("url('{0}')", uri);
         }
 
         public static string UrlFromCssUrl(string cssUrl)

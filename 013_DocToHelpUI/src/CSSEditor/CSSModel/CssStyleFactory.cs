@@ -1040,8 +1040,7 @@ namespace CSSEditor.CSSModel
         /// </returns>
         public static Image GetPreviewImage(StyleRule styleRule, bool updateInnerTextByStyleName)
         {
-            Image previewImage = _ruleStylePreview.GetPreviewImage(styleRule, updateInnerTextByStyleName);
-            return previewImage;
+            return _ruleStylePreview.GetPreviewImage(styleRule, updateInnerTextByStyleName);
         }
 
         /// <summary>
@@ -1253,8 +1252,7 @@ namespace CSSEditor.CSSModel
             // The link uses the absolute path, so the browser's load does not depend on its own
             // base location.
             string fullFileName = Path.GetFullPath(cssFileName);
-            string htmlContents = string.Format("<html><head><link href=\"{0}\" rel=\"stylesheet\" type=\"text/css\" /></head><body></body></html>", fullFileName);
-            return htmlContents;
+            return string.Format("<html><head><link href=\"{0}\" rel=\"stylesheet\" type=\"text/css\" /></head><body></body></html>", fullFileName);
         }
 
         /// <summary>

@@ -503,8 +503,7 @@ namespace C1.D2H.Gui.Dialogs
 		{
 			try
 			{
-				HtmlEditor editor = (HtmlEditor)this._editors[index];
-				return editor;
+				return (HtmlEditor)this._editors[index];
 			}
 			catch { return null; }
 		}
