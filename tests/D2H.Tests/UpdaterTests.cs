@@ -101,7 +101,7 @@ namespace D2H.Tests
 		public void OlderBuildDownloadsTheNewerOne()
 		{
 			string shown;
-			string result = _updater.Execute(UpdateDir, 100, "1.0", out shown);
+			string result = _updater.Execute(UpdateDir, 100, "1.0", false, out shown);
 
 			Assert.Equal("frmSuggestDownload frmStatus ", shown);
 			Assert.Equal("DOWNLOAD", result);
@@ -111,10 +111,19 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void DownloadWithoutReadmeCanBeUpgraded()
+		{
+			string shown;
+			string result = _updater.Execute(UpdateDir, 100, "1.0", true, out shown);
+
+			Assert.Equal(Setup, File.ReadAllBytes(result));
+		}
+
+		[Fact]
 		public void NewestBuildInstalledHasNothingToDo()
 		{
 			string shown;
-			string result = _updater.Execute(UpdateDir, 200, "2.0", out shown);
+			string result = _updater.Execute(UpdateDir, 200, "2.0", false, out shown);
 
 			Assert.Equal(String.Empty, result);
 			Assert.Equal(String.Empty, shown);
@@ -126,13 +135,15 @@ namespace D2H.Tests
 
 	/// <summary>
 	/// Calls Updater.Execute, as the program does at each start, until it returns something or the
-	/// manifest is in; agrees to the download and leaves the status dialog once the download is in.
+	/// manifest is in; agrees to the download and leaves the status dialog once the download is in
+	/// (withoutReadme: deletes the readme then and presses Upgrade after the dialog's next poll).
 	/// </summary>
 	public class UpdaterRun : MarshalByRefObject
 	{
-		public string Execute(string updateDir, int buildNo, string version, out string shown)
+		public string Execute(string updateDir, int buildNo, string version, bool withoutReadme, out string shown)
 		{
 			string forms = String.Empty;
+			DateTime downloaded = DateTime.MaxValue;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate
@@ -143,8 +154,24 @@ namespace D2H.Tests
 					if (!forms.Contains(form.GetType().Name + " "))
 						forms += form.GetType().Name + " ";
 					if (form.GetType().Name == "frmSuggestDownload" ||
-						(form is frmStatus && File.Exists(Path.Combine(updateDir, "D2HTestSetup.exe"))))
+						(form is frmStatus && File.Exists(Path.Combine(updateDir, "D2HTestSetup.exe")) && !withoutReadme))
 						form.DialogResult = DialogResult.OK;
+					else if (form is frmStatus && File.Exists(Path.Combine(updateDir, "D2HTestSetup.exe")))
+					{
+						if (downloaded == DateTime.MaxValue)
+						{
+							File.Delete(Path.Combine(updateDir, "D2HTest_Readme.txt"));
+							downloaded = DateTime.Now;
+						}
+						else if (DateTime.Now > downloaded.AddSeconds(1.5))
+						{
+							Button upgrade = (Button)form.Controls["buttonHide"];
+							if (upgrade.Enabled)
+								upgrade.PerformClick();
+							else
+								form.DialogResult = DialogResult.OK;
+						}
+					}
 				}
 			};
 			timer.Start();

@@ -254,9 +254,9 @@ namespace C1.D2H.Updater
 					}
 					catch{}
 					buttonCancel.Enabled = fhasReadme;
-					// In foreground mode Hide stays disabled until a readme is available.
+					// In foreground mode Upgrade is enabled once the download has completed.
 					if (_foreground)
-						buttonHide.Enabled = fhasReadme;
+						buttonHide.Enabled = true;
 					buttonBackground.Visible = false;
 				}
 			}
