@@ -139,6 +139,31 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void ProjectNamedInTheWorkingFolderIsChosen()
+		{
+			string folder = Path.Combine(_team.Dir, "plain"), cwd = Environment.CurrentDirectory;
+			MultiuserTests.CreateProject(folder, Path.Combine("Documents", "Topic.htm"), "x");
+			TransportSettingsWithProjectName settings = new TransportSettingsWithProjectName();
+			Environment.CurrentDirectory = folder;
+			try
+			{
+				using (frmLoadRemoteProject dialog = new frmLoadRemoteProject(settings, null, false))
+				{
+					dialog.Show();
+					dialog.Controls.Find("cbSharedProject", true)[0].Text = "Guide.d2h";
+					((Button)dialog.Controls.Find("bOk", true)[0]).PerformClick();
+					Assert.Equal(DialogResult.OK, dialog.DialogResult);
+				}
+			}
+			finally
+			{
+				Environment.CurrentDirectory = cwd;
+			}
+			Assert.Equal("Guide.d2h", settings.ProjectName);
+			Assert.Equal(folder + Path.DirectorySeparatorChar, settings.MainSettings.RemoteFolder);
+		}
+
+		[Fact]
 		public void UpgradeReadsTheEngineVersionAndLeavesNewerServerProject()
 		{
 			string remote = Path.Combine(_team.Dir, "repository"), a = Path.Combine(_team.Dir, "a");

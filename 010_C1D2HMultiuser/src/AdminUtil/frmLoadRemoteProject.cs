@@ -376,7 +376,7 @@ namespace C1.D2H.Multiuser.AdminUtil
 				settings.MainSettings.ServerLocation = ServerLocation.SharedFolder;
 				string projectPath = cbSharedProject.Text.Trim();
 				settings.ProjectName = Path.GetFileName(projectPath);
-				string folder = Path.GetDirectoryName(projectPath);
+				string folder = Path.GetDirectoryName(Path.GetFullPath(projectPath));
 				// RemoteFolder must end with a separator, because SetupSettings rebuilds the path
 				// from it. For example, "\\srv\docs\p.d2h" stores "\\srv\docs\" and "p.d2h".
 				if (folder[folder.Length-1] != Path.DirectorySeparatorChar)
