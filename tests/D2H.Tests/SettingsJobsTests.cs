@@ -6,6 +6,11 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
+using CSSType = main::DocToHelpUI.CSSType;
+using D2HImporter = main::DocToHelpUI.D2HImporter;
+using D2HProject = main::DocToHelpUI.D2HProject;
+using ExportImportCollections = main::DocToHelpUI.ExportImportCollections;
+using ExportOrImport = main::DocToHelpUI.ExportOrImport;
 using D2HVariable = main::DocToHelpUI.D2HVariable;
 using D2HVariableGrid = main::DocToHelpUI.D2HVariableGrid;
 using Resources = main::DocToHelpUI.Properties.Resources;
@@ -51,6 +56,21 @@ namespace D2H.Tests
 				w.Run(m => { m.Project.Properties.OnPage = "p."; m.Project.SaveChanges(); });
 				Wizard(w, Resources.sImportSettings, xml);
 				Assert.Equal("see page", w.Run(m => m.Project.Properties.OnPage));
+
+				// a new project that copies all of this one (the new project wizard's copy) keeps a topic's context string
+				string copy = Path.Combine(Path.GetDirectoryName(file), "Copied.d2h");
+				w.Run(m => { m.Project.Topics[0].ContextString = "(Root).Start"; m.Project.SaveChanges(); });
+				Assert.Equal("(Root).Start", w.Run(m =>
+				{
+					using (D2HProject p = new D2HProject())
+					{
+						p.CreateProjectDatabase(copy, CSSType.Max);
+						p.Open(copy);
+						string[] errors = null;
+						Assert.True(D2HImporter.CopyProject(p, file, ExportImportCollections.All, ExportOrImport.Import, ref errors), errors?.FirstOrDefault());
+						return p.Topics[0].ContextString;
+					}
+				}));
 			}
 		}
 	}

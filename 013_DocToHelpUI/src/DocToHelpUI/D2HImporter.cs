@@ -124,8 +124,8 @@ namespace DocToHelpUI {
                         }
                     }
                     // Empty array elements are skipped, so an existing collection is left
-                    // untouched when the export holds no items.
-                    if (arrayNode.ChildNodes.Count > 0)
+                    // untouched when the export holds no items; a fake array is read as a scalar below.
+                    if (arrayNode.ChildNodes.Count > 0 && mInfo != null)
                         mInfo.Invoke(collection, new object[] { this, arrayNode });
                 }
             }
