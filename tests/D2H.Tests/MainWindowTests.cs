@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using D2HProjectPanel = main::DocToHelpUI.D2HProjectPanel;
 using D2HStartPage = main::DocToHelpUI.D2HStartPage;
 using DragTabControl = main::DocToHelpUI.DragTabControl;
 using PinnableFile = main::DocToHelpUI.PinnableFile;
@@ -29,6 +30,15 @@ namespace D2H.Tests
 				string[] tabs = w.Run(m => MainWindow.Ribbon(m).Tabs.Where(t => t.Visible).Select(t => t.ID).ToArray());
 				Assert.Equal(new[] { "Home" }, tabs);
 				Assert.True(w.Run(m => MainWindow.Ribbon(m).ApplicationMenu.LeftPaneItems.Count > 0));
+				// a documents panel's menu opened before the panel has a project
+				w.Run(m =>
+				{
+					using (D2HProjectPanel panel = new D2HProjectPanel())
+					{
+						panel.TreeView.ContextMenuStrip.Show(m, 0, 0);
+						panel.TreeView.ContextMenuStrip.Close();
+					}
+				});
 			}
 		}
 

@@ -1204,7 +1204,7 @@ namespace DocToHelpUI
                 _separator1.Visible = !_owner.ForVariables;
                 // The check mark shows whether the selected document is the project's glossary.
                 _btnGlossary.Checked = doc != null && doc == doc.Project.Properties.Glossary;
-                bool showMultiuser = _owner.Project.Team.Enabled;
+                bool showMultiuser = _owner.Project != null && _owner.Project.Team.Enabled;
                 _btnSeparatorMultiUser.Visible = showMultiuser;
                 _btnMultiUserMenu.Visible = showMultiuser;
                 _btnAddNew.Visible = (D2HMainForm.IsEnterprise);
