@@ -30,6 +30,14 @@ namespace D2H.Tests
 				string[] tabs = w.Run(m => MainWindow.Ribbon(m).Tabs.Where(t => t.Visible).Select(t => t.ID).ToArray());
 				Assert.Equal(new[] { "Home" }, tabs);
 				Assert.True(w.Run(m => MainWindow.Ribbon(m).ApplicationMenu.LeftPaneItems.Count > 0));
+				// the start page taken out of its tab control and put back
+				w.Run(m =>
+				{
+					DragTabControl tabs = (DragTabControl)m.Controls.Find("tabControl", true)[0];
+					D2HStartPage page = tabs.TabPages.OfType<D2HStartPage>().First();
+					tabs.TabPages.Remove(page);
+					tabs.TabPages.Add(page);
+				});
 				// a documents panel's menu opened before the panel has a project
 				w.Run(m =>
 				{

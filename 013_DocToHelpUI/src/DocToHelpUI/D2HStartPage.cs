@@ -116,10 +116,11 @@ namespace DocToHelpUI
 		{
 			Logger.WriteLog("OnParentChanged - begin");
 			// Runs on every parent change, so the page is navigated again and the handler is added
-			// again each time; MainForm must already be set, or the handler hookup throws.
+			// again each time the page's parent chain ends in the main form.
 			Init();
 
-			MainForm.Project.FileNameChanged += new EventHandler(Project_FileNameChanged);
+			if (MainForm != null)
+				MainForm.Project.FileNameChanged += new EventHandler(Project_FileNameChanged);
 			base.OnParentChanged(e);
 			Logger.WriteLog("OnParentChanged - end");
 		}
