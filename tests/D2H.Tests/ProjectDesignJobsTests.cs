@@ -65,6 +65,51 @@ namespace D2H.Tests
 				+ "WHERE e.[table] = 'targets' AND t.id > 7 AND t.type = 2 AND e.name IN ('BaseName', 'theme') ORDER BY e.name"));
 		}
 
+		protected void SelfBrandedHelp3TargetKeepsItsOwnTheme()
+		{
+			// Help 3 targets offered (the installation's EnableHelp3) with a second theme beside Default
+			string plain = Path.Combine(Path.GetDirectoryName(typeof(TargetPropertiesBasic).Assembly.Location), "Themes", "MHS", "Plain");
+			Directory.CreateDirectory(plain);
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VelteNor\Doc-To-Help\Installation"))
+				key.SetValue("EnableHelp3", "1");
+			try
+			{
+				_w.Post(m => typeof(C1.Win.C1Ribbon.RibbonGroup).GetMethod("OnDialogLauncherClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(MainWindow.Ribbon(m).Tabs["Home"].Groups["Targets"], null));
+				Form dlg = _w.WaitForm("D2HTargetsForm");
+				string shown = _w.Run(m =>
+				{
+					ToolStripItem help3 = (ToolStripItem)Get(dlg, "help3ToolStripMenuItem");
+					help3.PerformClick();
+					help3.PerformClick();
+					TreeView tree = (TreeView)Get(dlg, "_tree");
+					// the two added, after the project's own Help 3 target
+					TreeNode[] nodes = tree.Nodes.Cast<TreeNode>().Where(n => Get(n.Tag, "Type").ToString() == "Help3").Skip(1).ToArray();
+					// the second takes the Default theme, the first the Plain theme and is no longer self-branded; the
+					// second, self-branded, is shown again
+					tree.SelectedNode = nodes[1];
+					TargetPropertiesBasic basic = (TargetPropertiesBasic)Get(Get(dlg, "CurrentPage"), "_propsBasic");
+					((ComboBox)Get(basic, "_cmbTheme")).SelectedItem = "Default";
+					tree.SelectedNode = nodes[0];
+					((ComboBox)Get(basic, "_cmbTheme")).SelectedItem = "Plain";
+					((CheckBox)Get(basic, "cbSelfBranded")).Checked = false;
+					tree.SelectedNode = nodes[1];
+					string text = ((ComboBox)Get(basic, "_cmbTheme")).Text;
+					((Button)Get(dlg, "_btnOK")).PerformClick();
+					return text;
+				});
+				_w.Run(m => 0);
+				Assert.Equal("Default", shown);
+				Assert.Equal(new[] { "Plain", "Default" }, Query("SELECT e.value FROM extender e JOIN targets t ON e.id = t.id "
+					+ "WHERE e.[table] = 'targets' AND t.id > 7 AND t.type = 7 AND e.name = 'theme' ORDER BY t.id"));
+			}
+			finally
+			{
+				using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\VelteNor\Doc-To-Help\Installation"))
+					key.DeleteValue("EnableHelp3");
+				Directory.Delete(plain);
+			}
+		}
+
 		protected void ActiveTargetSwitchesFromTheRibbon()
 		{
 			// the target drop-down opened as a click on its arrow opens it, shown a while, then a target picked from it
@@ -289,6 +334,12 @@ namespace D2H.Tests
 	{
 		[Fact]
 		public void Job() { TargetOfEachTypeIsAddedWithItsFolderBaseNameAndTheme(); }
+	}
+
+	public class SelfBrandedTargetJobTests : ProjectDesignJobs
+	{
+		[Fact]
+		public void Job() { SelfBrandedHelp3TargetKeepsItsOwnTheme(); }
 	}
 
 	public class ActiveTargetJobTests : ProjectDesignJobs

@@ -79,8 +79,9 @@ namespace DocToHelpUI
 				// it, so leaving the folder unchanged skips every folder check.
 				_txtFolder.Tag = _txtFolder.Text  = t.Folder;
 				// Only enabled editors are loaded and saved. A hidden or disabled field leaves the
-				// target's value untouched.
-				if (_cmbTheme.Enabled)
+				// target's value untouched; the theme is also loaded when the self-branded box,
+				// which enables it, is shown.
+				if (_cmbTheme.Enabled || cbSelfBranded.Enabled)
 					_cmbTheme.Target = t;
 				if (tbBaseName.Enabled)
 					tbBaseName.Text = t.BaseName;
@@ -517,7 +518,7 @@ namespace DocToHelpUI
         private void cbSelfBranded_CheckedChanged(object sender, EventArgs e)
 	    {
             // Unchecking disables the style sheet, template and theme editors. A disabled theme is
-            // then neither loaded nor saved.
+            // then not saved.
             bool b = ((CheckBox)sender).Checked;
 
 	        _lblCss.Enabled = b;
