@@ -307,6 +307,28 @@ namespace D2H.Tests
 		}
 	}
 
+	/// <summary>Style sheets added to a topic are linked in the order added, the last after the others.</summary>
+	public class StyleSheetLinkJobTests : DesignJob
+	{
+		[Fact]
+		public void AddedStyleSheetIsLinkedAfterTheOthers()
+		{
+			string folder = Path.GetDirectoryName(File);
+			W.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				foreach (string name in new[] { "First.css", "Second.css" })
+				{
+					System.IO.File.WriteAllText(Path.Combine(folder, name), "p { color: red; }");
+					Assert.NotNull(m.GetActiveEditor().AddStyleSheet(Path.Combine(folder, name)));
+				}
+			});
+			XmlNamespaceManager ns;
+			string[] links = Saved(out ns).SelectNodes("//x:head/x:link/@href", ns).Cast<XmlNode>().Select(a => Path.GetFileName(a.Value)).ToArray();
+			Assert.Equal(new[] { "First.css", "Second.css" }, links.Skip(links.Length - 2));
+		}
+	}
+
 	/// <summary>The word-processor templates of the source documents and of the active target, chosen from the Home tab.</summary>
 	public class TemplateJobTests : DesignJob
 	{

@@ -866,7 +866,7 @@ namespace DocToHelpUI
                     linkElement.SetAttribute("type", "text/css");
 
                     // Append new link element at the end of head element
-                    headElement.InsertAfter(linkElement, null);
+                    headElement.AppendChild(linkElement);
                     // The collection is rebuilt from the changed DOM so the new sheet can be found
                     // among the direct links.
                     UpdateDocumentStyleSheetCollection();
