@@ -329,6 +329,25 @@ namespace D2H.Tests
 		}
 	}
 
+	/// <summary>A topic's editor opening its file again, then closed, no longer listens for saved style sheets.</summary>
+	public class StyleSheetSavedJobTests : DesignJob
+	{
+		[Fact]
+		public void ClosedEditorNoLongerFollowsSavedStyleSheets()
+		{
+			Delegate saved = W.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				XHTMLEditor editor = m.GetActiveEditor();
+				Assert.True(editor.Open(editor.DocumentFileName));
+				m.CloseDocument(m.Project.Topics[0].Document, false);
+				return (Delegate)typeof(main::CSSEditor.CSSModel.StyleSheetManager).GetField("StyleSheetSaved",
+					System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+			});
+			Assert.DoesNotContain(saved == null ? new Delegate[0] : saved.GetInvocationList(), d => d.Target is XHTMLEditor);
+		}
+	}
+
 	/// <summary>The word-processor templates of the source documents and of the active target, chosen from the Home tab.</summary>
 	public class TemplateJobTests : DesignJob
 	{

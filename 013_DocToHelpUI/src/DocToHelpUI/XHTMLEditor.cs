@@ -475,6 +475,7 @@ namespace DocToHelpUI
                     DocumentLoaded(this, null);
                 }
 
+                StyleSheetManager.StyleSheetSaved -= OnStyleSheetSaved;
                 StyleSheetManager.StyleSheetSaved += OnStyleSheetSaved;
             }
         }
@@ -634,8 +635,9 @@ namespace DocToHelpUI
                 throw new ApplicationException(string.Format(Properties.Resources.sFileNotExists, fileName));
             }
 
-            // This handler is added with no matching removal before it, so every successful Open
-            // adds one more subscription. Dispose removes one.
+            // Removing the handler before adding it keeps a single subscription when the same
+            // editor opens a file again. Dispose removes it.
+            StyleSheetManager.StyleSheetSaved -= OnStyleSheetSaved;
             StyleSheetManager.StyleSheetSaved += OnStyleSheetSaved;
 
             _initialized = true;
