@@ -204,6 +204,18 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void KeywordMovedToTopLevelIsFoundByName()
+		{
+			// A child keyword enters the project with its parent, and is later moved to the top level.
+			C1.D2H.XmlSource.Import.DOM.D2HProject project = new C1.D2H.XmlSource.Import.DOM.D2HProject();
+			C1.D2H.XmlSource.Import.DOM.D2HKeyword setup = new C1.D2H.XmlSource.Import.DOM.D2HKeyword("setup") { Project = project };
+			C1.D2H.XmlSource.Import.DOM.D2HKeyword options = new C1.D2H.XmlSource.Import.DOM.D2HKeyword("options") { Parent = setup };
+			Assert.Same(options, project.FindKeyword("setup", "options"));
+			options.Parent = null;
+			Assert.Same(options, project.FindKeyword("options"));
+		}
+
+		[Fact]
 		public void MalformedImportDocumentIsRejected()
 		{
 			ImportFileValidator validator = new ImportFileValidator();

@@ -127,6 +127,7 @@ namespace C1.D2H.XmlSource.Import.DOM
                     if (g is D2HKeyword)
                     {
                         D2HKeyword k = g as D2HKeyword;
+                        k.ParentChanged += OnKeywordParentChanged;
 
                         if (k.Parent == null)
                         {
@@ -136,7 +137,6 @@ namespace C1.D2H.XmlSource.Import.DOM
                                 throw new Exception(String.Format("Keyword '{0}' already exists", k.FullName));
 
                             _keywordsByName.Add(k.Name, k);
-                            k.ParentChanged += OnKeywordParentChanged;    
                         }
                     }
                     else
