@@ -62,7 +62,7 @@ namespace C1.D2H.XmlSource
         /// <summary>
         /// Returns current build target.
         /// </summary>
-        public delegate void BuildTargetHandler(Target target);
+        public delegate Target BuildTargetHandler();
 
         /// <summary>
         /// AddScript method instance.
