@@ -200,6 +200,25 @@ namespace D2H.Tests
 				"</topic></topic></topic></topic></topics></doc>");
 			Assert.True(documents.Compile(documents.GetDocumentById(fileId)));
 			Assert.True(documents.Compile(documents.GetDocumentById(fileId)));
+
+			// A nested keyword the project already holds without this document's mark (the author's) is the one the
+			// document's keyword indexes.
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + project))
+			{
+				connection.Open();
+				Execute(connection, "INSERT INTO [keywords] ([name], [parent], [imported]) VALUES ('setup', 0, 0)");
+				Execute(connection, "INSERT INTO [keywords] ([name], [parent], [imported]) VALUES ('options', last_insert_rowid(), 0)");
+			}
+			File.WriteAllText(Path.Combine(dir, "guide.xml"), "<doc><topics><topic xmlid='intro' title='Introduction'/></topics>" +
+				"<keywords><keyword name='setup'><keyword name='options' assoc='intro'/></keyword></keywords></doc>");
+			Assert.True(documents.Compile(documents.GetDocumentById(fileId)));
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + project))
+			{
+				connection.Open();
+				Assert.Equal(new[] { "options|setup|Introduction" }, Query(connection, "SELECT k.[name], p.[name], t.[title] FROM [index] i " +
+					"JOIN [keywords] k ON k.[id] = i.[keyword] JOIN [keywords] p ON p.[id] = k.[parent] JOIN [topics] t ON t.[id] = i.[topic]"));
+				Assert.Equal(new[] { "2" }, Query(connection, "SELECT COUNT(*) FROM [keywords]"));
+			}
 			Directory.Delete(dir, true);
 		}
 

@@ -168,7 +168,11 @@ namespace C1.D2H.XmlSource.Import.Convertors
 							D2HGroup group	= obj as D2HGroup;								// special test for groups, not importable groups are auto
 
 							if (group is D2HKeyword)
-								target = targetProject.FindKeyword((group as D2HKeyword).LongName);
+							{
+								string[] longName	= (group as D2HKeyword).LongName;		// leaf to root: FindKeyword wants root to leaf
+								Array.Reverse(longName);
+								target = targetProject.FindKeyword(longName);
+							}
 							else
 								target = targetProject.FindGroup(group.Name);
 						}
