@@ -125,6 +125,31 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void TopicTheDatabaseRefusesGetsNoKeywords()
+		{
+			string d2h = Path.Combine(_dir, "out", "Refused.d2h");
+			Directory.CreateDirectory(Path.Combine(_dir, "out"));
+			Assert.Equal(1, new D2HProject().CreateProjectDatabase(d2h, main::DocToHelpUI.CSSType.Max));
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + d2h))
+			{
+				connection.Open();
+				using (SqliteCommand command = new SqliteCommand("CREATE TRIGGER [refuse] BEFORE INSERT ON [topics] WHEN NEW.[title]='Introduction' " +
+					"BEGIN SELECT RAISE(ABORT, 'refused'); END", connection))
+					command.ExecuteNonQuery();
+			}
+			WinHelpConverterData data = Data(Hpj, d2h);
+			data.Word = new Microsoft.Office.Interop.Word.ApplicationClass();
+			new WinHelpConverterStarter().Run(data);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + d2h))
+			{
+				connection.Open();
+				// the refused topic's keywords are not left in the index without a topic
+				Assert.Equal(new[] { "installing|Setup", "starting|Usage" }, XmlSourceTests.Query(connection,
+					"SELECT k.[name], t.[title] FROM [keywords] k LEFT JOIN [index] i ON i.[keyword]=k.[id] LEFT JOIN [topics] t ON i.[topic]=t.[id] ORDER BY k.[name]"));
+			}
+		}
+
+		[Fact]
 		public void EngineAddsStylesAndMakesContentsFromTopicLevels()
 		{
 			// the converter's styles and its automatic contents, through the engine's automation server

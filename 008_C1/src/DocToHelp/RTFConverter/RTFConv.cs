@@ -385,6 +385,7 @@ namespace C1.DocToHelp.RTFConverter
 			catch (Exception e)
 			{
 				_feedback.AddWarning(String.Format(RTFConst.Warning.ErrorCreateTopic, topic.Title, e.Message));
+				return;
 			}
 			foreach (string group in topic.Groups)
 				_database.AddGroup(group, topic.Id, -1);
