@@ -137,6 +137,13 @@ namespace D2H.Tests
 		}
 
 		[Fact]
+		public void SiblingFolderIsNotInsideFolder()
+		{
+			Assert.True(C1.Util.IO.IO.IsFolderInside(_tools, Path.Combine(_tools, "x")));
+			Assert.False(C1.Util.IO.IO.IsFolderInside(_tools, _tools + "Old"));
+		}
+
+		[Fact]
 		public void ApiReferenceDocumentBuildsTopicsOfTypesAndMembers()
 		{
 			string output;

@@ -247,16 +247,16 @@ namespace C1.Util.IO
 		}
 
 		/// <summary>
-		/// This is a plain prefix test on lower-cased full paths, so "C:\ab" also counts as inside
-		/// "C:\a".
+		/// This is a prefix test on lower-cased full paths that ends at a separator, so "C:\a\b"
+		/// counts as inside "C:\a" but "C:\ab" does not.
 		/// </summary>
 		internal static bool IsFolderInside ( string folderPath, string path )
 		{
 			folderPath = Path.GetFullPath ( folderPath );
 			path = Path.GetFullPath ( path );
-			folderPath = folderPath.ToLower ();
+			folderPath = folderPath.ToLower ().TrimEnd ( Path.DirectorySeparatorChar ) + Path.DirectorySeparatorChar;
 			path = path.ToLower ();
-			return path.StartsWith ( folderPath );
+			return ( path + Path.DirectorySeparatorChar ).StartsWith ( folderPath );
 		}
 
 		internal static bool DirectoryHasContent ( string path )

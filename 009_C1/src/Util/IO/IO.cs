@@ -281,13 +281,13 @@ namespace C1.Util.IO
 		/// <returns>Returns true if the specified path is inside the folder, so is path contains the folderPath; otherwise, false.</returns>
 		internal static bool IsFolderInside(string folderPath, string path)
 		{
-			// Both paths are made absolute and lower-cased before a plain prefix test, so "C:\Doc"
-			// also matches "c:\docs\x" because no separator boundary is checked.
+			// Both paths are made absolute and lower-cased before a prefix test that ends at a
+			// separator, so "C:\Doc" matches "c:\doc\x" but not "c:\docs\x".
 			folderPath = Path.GetFullPath(folderPath);
 			path = Path.GetFullPath(path);
-			folderPath = folderPath.ToLower();
+			folderPath = folderPath.ToLower().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			path = path.ToLower();
-			return path.StartsWith(folderPath);
+			return (path + Path.DirectorySeparatorChar).StartsWith(folderPath);
 		}
 
 		/// <summary>

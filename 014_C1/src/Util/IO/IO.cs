@@ -205,17 +205,18 @@ namespace C1.Util.IO
 		}
 		
 		/// <summary>
-		/// A plain prefix test on lower-cased full paths, so "C:\Doc" also matches "C:\Docs\x".
+		/// A prefix test on lower-cased full paths that ends at a separator, so "C:\Doc" matches
+		/// "C:\Doc\x" but not "C:\Docs\x".
 		/// </summary>
 		internal static bool IsFolderInside(string folderPath, string path)
 		{
 			folderPath = Path.GetFullPath(folderPath);
 			path = Path.GetFullPath(path);
 
-			folderPath = folderPath.ToLower();
+			folderPath = folderPath.ToLower().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			path = path.ToLower();
 
-			return path.StartsWith(folderPath);
+			return (path + Path.DirectorySeparatorChar).StartsWith(folderPath);
 		}
 				
 		internal static bool DirectoryHasContent(string path)
