@@ -304,6 +304,26 @@ namespace D2H.Tests
 		}
 
 		/// <summary>
+		/// The server's contents run A, B, C, stored with ids out of that order: B's entry added after
+		/// C reaches the server after C, not after A.
+		/// </summary>
+		[Fact]
+		public void NewContentsEntryMergesAfterTheLastSibling()
+		{
+			string server = CreateProject(Path.Combine(Dir, "server"), Topic, "x");
+			Execute(server, "INSERT INTO [toc] ([id], [alias], [previous], [timestamp]) VALUES (1, 'C', 3, 0), (2, 'A', 0, 0), (3, 'B', 2, 0)");
+			string local = Path.Combine(Dir, "local.d2h");
+			File.Copy(server, local);
+			Execute(local, "INSERT INTO [toc] ([id], [alias], [previous], [timestamp]) VALUES (4, 'D', 1, 1)");
+
+			TeamTracer tracer = new TeamTracer();
+			using (ProjectMerge merge = new ProjectMerge(server, local, false))
+				Assert.True(merge.Merge(new ShowDialog(tracer.ShowChildDialog)));
+
+			Assert.Equal(1L, Count(server, "SELECT COUNT(*) FROM [toc] WHERE [alias] = 'D' AND [previous] = 1"));
+		}
+
+		/// <summary>
 		/// The team server provider with the stand-in server (a folder): author1 shares the
 		/// project, author2 gets it into a second folder; author1 checks the document out,
 		/// changes and checks it in as a changeset; author2 gets the latest version.

@@ -320,7 +320,8 @@ namespace C1.D2H.Multiuser
 		}
 		
 		/// <summary>
-		/// Key and sort order for TOC rows, made from id, parent, previous and target.
+		/// Key and sort order for TOC rows: the key made from id, parent, previous and target, the order
+		/// from the row's place in its sibling chain.
 		/// </summary>
 		private class TocRowPosition : System.IComparable
 		{
@@ -328,12 +329,17 @@ namespace C1.D2H.Multiuser
 			private int _parentId;
 			private int _previousId;
 			private int _targetId;
+			private int _order;
 
 			internal TocRowPosition(Row row) : this(row.GetInteger("id"),
 													row.GetInteger("parent"),
 													row.GetInteger("previous"),
 													row.GetInteger("target"))
-			{}
+			{
+				// The row's place among its siblings: the rows reached through "previous", itself included.
+				for (Row r = row; r != null && _order <= row.Table.RowCount; r = row.Table.GetRowById(r.GetInteger("previous")))
+					_order++;
+			}
 
 			internal TocRowPosition(int id, int parentId, int previousId, int targetId)
 			{
@@ -401,11 +407,12 @@ namespace C1.D2H.Multiuser
 				if (this.Equals(obj))
 					return 0;
 				
-				// Sorts this position after obj only when this row's previous id is obj's id.
-				if (this.PreviousId != ((TocRowPosition) obj)._id)
-					return -1;
+				// Sorts by the place among the siblings, then by id.
+				TocRowPosition other = (TocRowPosition) obj;
+				if (_order != other._order)
+					return _order.CompareTo(other._order);
 
-				return 1;
+				return _id.CompareTo(other._id);
 			}
 		}
 	}
