@@ -324,6 +324,32 @@ namespace D2H.Tests
 		}
 
 		/// <summary>
+		/// Settings saved with a user and password, whose credentials key has since gone, switched to
+		/// integrated authentication: saved and loaded again, they keep integrated authentication.
+		/// </summary>
+		[Fact]
+		public void IntegratedAuthenticationStaysWhenTheCredentialsKeyIsGone()
+		{
+			string file = Path.Combine(Dir, "team.xml");
+			TransportSettings settings = Settings(ServerLocation.WebDavFolder, "http://127.0.0.1:18088/team/", Dir);
+			settings.WindowsIntegratedAuthentication = false;
+			settings.User = "author";
+			settings.Password = "secret";
+			settings.Save(file);
+			System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+			saved.Load(file);
+			using (Microsoft.Win32.RegistryKey credentials = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(Const.TeamProjectCredentials, true))
+				credentials.DeleteSubKey(saved.SelectSingleNode("/ts/credentials").InnerText);
+
+			settings.WindowsIntegratedAuthentication = true;
+			settings.Save(file);
+			TransportSettings loaded = new TransportSettings();
+			Assert.True(loaded.Load(file));
+			Assert.True(loaded.WindowsIntegratedAuthentication, File.ReadAllText(file));
+			Assert.DoesNotContain("<credentials>", File.ReadAllText(file));
+		}
+
+		/// <summary>
 		/// The team server provider with the stand-in server (a folder): author1 shares the
 		/// project, author2 gets it into a second folder; author1 checks the document out,
 		/// changes and checks it in as a changeset; author2 gets the latest version.

@@ -380,12 +380,11 @@ namespace C1.D2H.Multiuser
 				{
 					if (credentials != null)
 						credentials.DeleteSubKey(_credentialsID);
-
-					_credentialsID = string.Empty;
 				}
 			}
 			catch
 			{ }
+			_credentialsID = string.Empty;
 		}
 
 		bool CreateCredentials()
