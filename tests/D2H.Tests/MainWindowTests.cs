@@ -37,6 +37,14 @@ namespace D2H.Tests
 					D2HStartPage page = tabs.TabPages.OfType<D2HStartPage>().First();
 					tabs.TabPages.Remove(page);
 					tabs.TabPages.Add(page);
+					// it listens to the project once, and a page disposed with its container no more
+					Assert.Single(ConvertJobs.Field<System.EventHandler>(m.Project, "FileNameChanged").GetInvocationList(), h => h.Target == page);
+					Panel panel = new Panel();
+					m.Controls.Add(panel);
+					panel.Controls.Add(page = new D2HStartPage());
+					panel.Dispose();
+					m.Project.RaiseFileNameChanged();
+					Assert.DoesNotContain(ConvertJobs.Field<System.EventHandler>(m.Project, "FileNameChanged").GetInvocationList(), h => h.Target == page);
 				});
 				// a documents panel's menu opened before the panel has a project
 				w.Run(m =>

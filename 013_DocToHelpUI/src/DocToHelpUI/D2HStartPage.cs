@@ -19,6 +19,7 @@ namespace DocToHelpUI
 		#region Members
 		private WebBrowser _browser;
 		private IOleObject _oleObject;
+		private D2HProject _project;
 		#endregion
 
 		#region Object model
@@ -115,12 +116,15 @@ namespace DocToHelpUI
 		protected override void OnParentChanged(EventArgs e)
 		{
 			Logger.WriteLog("OnParentChanged - begin");
-			// Runs on every parent change, so the page is navigated again and the handler is added
-			// again each time the page's parent chain ends in the main form.
+			// Runs on every parent change, so the page is navigated again and the handler moves to the
+			// project of the main form the page's parent chain now ends in, if any.
 			Init();
 
-			if (MainForm != null)
-				MainForm.Project.FileNameChanged += new EventHandler(Project_FileNameChanged);
+			if (_project != null)
+				_project.FileNameChanged -= new EventHandler(Project_FileNameChanged);
+			_project = MainForm != null ? MainForm.Project : null;
+			if (_project != null)
+				_project.FileNameChanged += new EventHandler(Project_FileNameChanged);
 			base.OnParentChanged(e);
 			Logger.WriteLog("OnParentChanged - end");
 		}
@@ -130,6 +134,11 @@ namespace DocToHelpUI
 		/// <param name="disposing"></param>
 		protected override void Dispose(bool disposing)
 		{
+			if (_project != null)
+			{
+				_project.FileNameChanged -= new EventHandler(Project_FileNameChanged);
+				_project = null;
+			}
 			if (_browser != null)
 			{
 				_browser.Dispose();
