@@ -307,7 +307,10 @@ namespace D2H.Tests
 		}
 	}
 
-	/// <summary>Style sheets added to a topic are linked in the order added, the last after the others.</summary>
+	/// <summary>
+	/// Style sheets added to a topic are linked in the order added, the last after the others; one removed is unlinked
+	/// even past a link whose href is no path.
+	/// </summary>
 	public class StyleSheetLinkJobTests : DesignJob
 	{
 		[Fact]
@@ -326,6 +329,28 @@ namespace D2H.Tests
 			XmlNamespaceManager ns;
 			string[] links = Saved(out ns).SelectNodes("//x:head/x:link/@href", ns).Cast<XmlNode>().Select(a => Path.GetFileName(a.Value)).ToArray();
 			Assert.Equal(new[] { "First.css", "Second.css" }, links.Skip(links.Length - 2));
+		}
+
+		[Fact]
+		public void StyleSheetIsRemovedPastALinkWithAnEmptyHref()
+		{
+			string folder = Path.GetDirectoryName(File);
+			W.Run(m =>
+			{
+				m.OpenTopic(m.Project.Topics[0]);
+				XHTMLEditor editor = m.GetActiveEditor();
+				System.IO.File.WriteAllText(Path.Combine(folder, "Gone.css"), "p { color: red; }");
+				var sheet = editor.AddStyleSheet(Path.Combine(folder, "Gone.css"));
+				// a style sheet link with href="" first in the head
+				XmlNodeList links = editor.Editor.Document.GetElementsByTagName("link");
+				XmlElement empty = (XmlElement)links[links.Count - 1].CloneNode(false);
+				empty.SetAttribute("href", "");
+				links[0].ParentNode.InsertBefore(empty, links[0]);
+				string dir = Environment.CurrentDirectory;
+				editor.RemoveStyleSheet(sheet);
+				Assert.Equal(dir, Environment.CurrentDirectory);
+				Assert.DoesNotContain(links.Cast<XmlElement>(), l => l.GetAttribute("href").EndsWith("Gone.css"));
+			});
 		}
 	}
 

@@ -984,14 +984,27 @@ namespace DocToHelpUI
                         {
                             Uri uriCurrent;
                             // Relative hrefs are resolved the same way as in
-                            // FillDocumentStyleSheetFileNames. There is no finally block here, so
-                            // an exception from the path calls leaves the working directory
-                            // changed.
+                            // FillDocumentStyleSheetFileNames.
                             string oldDir = Environment.CurrentDirectory;
-                            Environment.CurrentDirectory = Path.GetDirectoryName(_fileName);
-                            string css = HttpUtility.UrlDecode(Path.GetFullPath(attrHref.Value));
-                            uriCurrent = new Uri(css, UriKind.Absolute);
-                            Environment.CurrentDirectory = oldDir;
+                            try
+                            {
+                                Environment.CurrentDirectory = Path.GetDirectoryName(_fileName);
+                                string css = HttpUtility.UrlDecode(Path.GetFullPath(attrHref.Value));
+                                uriCurrent = new Uri(css, UriKind.Absolute);
+                            }
+                            catch (ArgumentException)
+                            {
+                                // An href that is not a valid path can't be the sheet removed
+                                continue;
+                            }
+                            catch (NotSupportedException)
+                            {
+                                continue;
+                            }
+                            finally
+                            {
+                                Environment.CurrentDirectory = oldDir;
+                            }
 
                             // Compared as unescaped absolute URIs ignoring case, so the same file
                             // written with different casing or escaping still matches.
@@ -1908,7 +1921,7 @@ namespace DocToHelpUI
                         // Title casing restarts for every node, so the first letter of each text
                         // node is upper-cased.
                         bool upper = true;
-                        if (n == e) end = ranges.End.Offset - 1;
+                        if (n == e) end = r.EndPosition.Offset - 1;
 
                         if (!string.IsNullOrEmpty(n.Value))
                         {
