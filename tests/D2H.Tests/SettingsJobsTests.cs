@@ -73,6 +73,23 @@ namespace D2H.Tests
 				}));
 			}
 		}
+
+		[Fact]
+		public void SettingsFileTheSchemaRefusesIsNotImported()
+		{
+			using (MainWindow w = MainWindow.Start())
+			{
+				string file = MainWindowTests.NewProject(w, "Refused");
+				string xml = Path.Combine(Path.GetDirectoryName(file), "other.xml");
+				// the root is not the D2HProject element the schema declares
+				File.WriteAllText(xml, "<Settings xmlns=\"http://www.doctohelp.com/c1d2h.xsd\"><properties onPage=\"other page\" /></Settings>");
+				w.Run(m => { m.Project.Properties.OnPage = "p."; m.Project.SaveChanges(); });
+				string[] errors = null;
+				Assert.False(w.Run(m => D2HImporter.SettingsFromXml(m.Project, xml, ExportImportCollections.ProjectProperties, string.Empty, ref errors)));
+				Assert.Contains(errors, e => e.Contains("Settings"));
+				Assert.Equal("p.", w.Run(m => m.Project.Properties.OnPage));
+			}
+		}
 	}
 
 	/// <summary>

@@ -398,7 +398,7 @@ namespace DocToHelpUI {
         }
 
         /// <summary>
-        /// In internal mode, errors from earlier calls are dropped after loading, so validation
+        /// In internal mode, errors from earlier calls are dropped before loading, so validation
         /// messages are all that decide the result.
         /// </summary>
         private bool LoadAndCheckXml(bool internalMode) {
@@ -416,9 +416,9 @@ namespace DocToHelpUI {
                 else
                     reader = XmlReader.Create(_xmlStream, settings);
                 _doc = new XmlDocument();
-                _doc.Load(reader);
                 if (internalMode)
                     _errors.Clear();
+                _doc.Load(reader);
                 if (_errors.Count > 0)
                     return false;
                 _nsmngr = new XmlNamespaceManager(_doc.NameTable);
