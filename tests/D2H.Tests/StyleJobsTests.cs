@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
+using Resources = main::DocToHelpUI.Properties.Resources;
 using XHTMLEditor = main::DocToHelpUI.XHTMLEditor;
 using XHTMLEditorViewModes = main::DocToHelpUI.XHTMLEditorViewModes;
 
@@ -370,6 +371,35 @@ namespace D2H.Tests
 					System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
 			});
 			Assert.DoesNotContain(saved == null ? new Delegate[0] : saved.GetInvocationList(), d => d.Target is XHTMLEditor);
+		}
+	}
+
+	/// <summary>A rule changed in the CSS editor's style editor whose sheet's file can't be written: the user is told.</summary>
+	public class StyleSheetNotSavedJobTests : DesignJob
+	{
+		[Fact]
+		public void UnwritableStyleSheetIsReported()
+		{
+			W.Post(m => MainWindow.PerformClick(((C1.Win.C1Ribbon.RibbonMenu)MainWindowEditorTests.Item(m, "Home", "Documents", "SourceCSS")).Items["EditCSSorTemplate"]));
+			Form list = W.WaitForm("StyleRulesCollectionEditorForm");
+			// the loaded sheet's file replaced by a folder of its name
+			string css = Path.Combine(Path.GetDirectoryName(File), "DefaultCSSFiles", "C1H_Source_full.css");
+			System.IO.File.Delete(css);
+			Directory.CreateDirectory(css);
+			W.Post(m =>
+			{
+				Control rules = list.Controls[0];
+				((ListView)ProjectDesignJobs.Get(rules, "_list")).Items.Cast<ListViewItem>().First(i => ProjectDesignJobs.Get(i.Tag, "SelectorText").Equals("h1")).Selected = true;
+				ProjectDesignJobs.Call(rules, "_toolStrip_ItemClicked", rules, new ToolStripItemClickedEventArgs((ToolStripItem)ProjectDesignJobs.Get(rules, "_btnEdit")));
+			});
+			Form editor = W.WaitForm("RuleStyleEditor");
+			W.Post(m =>
+			{
+				object color = ProjectDesignJobs.Get(editor, "_colorPickerStylePropertyControlTextColor");
+				color.GetType().GetProperty("PropertyValue").SetValue(color, "red", null);
+				((Button)ProjectDesignJobs.Get(editor, "buttonOK")).PerformClick();
+			});
+			Assert.Equal(string.Format(Resources.sCannotSaveFile, css), W.Message());
 		}
 	}
 

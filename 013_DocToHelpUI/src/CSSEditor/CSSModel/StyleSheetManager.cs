@@ -221,9 +221,9 @@ namespace CSSEditor.CSSModel
 
             string reSaveValue = data.ToString();
 
-            // Write and access failures are swallowed, and StyleSheetSaved is raised only after a
-            // successful write. The caller therefore cannot tell whether the save worked except
-            // through that event.
+            // On a write or access failure the user is told that the file cannot be saved, and
+            // StyleSheetSaved is raised only after a successful write. The caller therefore cannot
+            // tell whether the save worked except through that event.
             try
             {
                 using (StreamWriter writer = new StreamWriter(filename, false, Encoding.UTF8))
@@ -239,17 +239,19 @@ namespace CSSEditor.CSSModel
             }
             catch (IOException)
             {
-                // ignore exceptions occurring while trying to save CSS to disk
+                MessageBox.Show(string.Format(DocToHelpUI.Properties.Resources.sCannotSaveFile, filename), DocToHelpUI.Properties.Resources.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (ArgumentException)
             {
-                // ignore exceptions occurring while trying to save CSS to disk
+                MessageBox.Show(string.Format(DocToHelpUI.Properties.Resources.sCannotSaveFile, filename), DocToHelpUI.Properties.Resources.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (UnauthorizedAccessException)
             {
+                MessageBox.Show(string.Format(DocToHelpUI.Properties.Resources.sCannotSaveFile, filename), DocToHelpUI.Properties.Resources.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (System.Security.SecurityException)
             {
+                MessageBox.Show(string.Format(DocToHelpUI.Properties.Resources.sCannotSaveFile, filename), DocToHelpUI.Properties.Resources.sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             } 
         }
 
